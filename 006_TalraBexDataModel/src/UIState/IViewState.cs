@@ -1,0 +1,197 @@
+using System.Collections;
+
+namespace TalraBex.DataModel.UIState
+{
+    /// <summary>
+    /// Saved state of one view, held as a set of control states keyed by control type.
+    /// </summary>
+    public interface IViewState
+    {
+        eViewType ViewType { get; } 
+        string ViewName { get; }
+
+        ControlState GetControlState(eControlType xiControlType);       
+
+        /// <summary>
+        /// Add puts in a new control state, while Set replaces an existing one.
+        /// </summary>
+        void AddControlState(ControlState xiControl);
+
+        void SetControlState(ControlState xiControl);
+        ICollection Controls();
+    }
+
+    public enum eViewType
+    {
+        Timeline,
+        ActionList,
+        ActionListOverTime,
+        ActivityGroup,
+        ActivityGroupDetail,
+        ActivityGroupSummary,
+        ProjectDirection,
+
+        ContactList,
+        TeamAvailability,
+        WorkloadAnalysis,
+        ProjectOrganisation,
+        Responsibilities,
+        RiskAnalysis,
+        IssueLog,
+        TitlePage,
+        NetworkDiagram,
+
+        ProjectStatusReport,
+
+        /// <summary>
+        /// Null comes last here, so it does not act as the default value.
+        /// </summary>
+        Null
+    }
+
+    public enum eControlType
+    {
+        PageHeader,
+        TimelineViewTimeline,
+        Table,
+        ActionListOverTime,
+        ActionList,
+        ActivityGroupDetail,
+        ActivityGroupDetailGrid,
+        ActivityGroupDetailHeader,
+        ActivityGroupSummary,
+        ContactList,
+        NetworkDiagram,
+        IssueLog,
+        ResponsibilityMatrix,
+        ProjectStatusReport,
+        ProjectStatusReportAG,
+        ProjectStatusReportMilestone,
+        ProjectDirection,
+
+        Null
+    }
+
+    public enum eALoTSortOrder
+    {
+        AlphabeticalAsc,
+        AlphabeticalDesc,
+        DateAsc,
+        DateDesc,
+        Timeline,
+        UserDefined
+    }
+
+    public enum eTimelineViewPeriodTimeChange
+    {
+        FirstTimePeriod,
+        SecondTimePeriod,
+        ThirdTimePeriod,
+        FourthTimePeriod
+    }
+
+    public enum eColumn
+    {
+        ActivityGroup,
+        ResponsibleContact
+    }
+
+    public enum eTimelineGridLineStyle
+    {
+        Dashed,
+        DashDot,
+        DashDotDot,
+        Dotted,
+        None,
+        Solid
+    }
+
+    /// <summary>
+    /// Bit flags: the low three bits give the content (1 to 7), 0x08 is Gantt, and the higher bits
+    /// give the layout. For example, InterlacedMeetings is 0x10 | 0x01 = 0x11.
+    /// </summary>
+    public enum eTimelineViewMode
+    {
+        Null = 0x00,
+        Meetings = 0x01,
+        Milestones = 0x02,
+        MeetingsMilestones = 0x03,
+        Outputs = 0x04,
+        SuccessMetrics = 0x05,
+        Deliverables = 0x06,
+        KeyIssues = 0x07,
+        Gantt = 0x08,
+        Interlaced = 0x10,
+        Standard = 0x20,
+        Review = 0x40,
+        Budget = 0x80,
+
+        InterlacedMeetings = 0x11,
+        InterlacedMilestones = 0x12,
+        InterlacedMeetingsMilestones = 0x13,
+        InterlacedOutputs = 0x14,
+        InterlacedSuccessMetrics = 0x15,
+        InterlacedDeliverables = 0x16,
+        InterlacedKeyIssues = 0x17,
+        /// <summary>
+        /// InterlacedBudget is 0x10 | 0x80 = 0x90.
+        /// </summary>
+        InterlacedBudget = 0x90,
+
+        /// <summary>
+        /// ReviewStandard is 0x40 | 0x20 = 0x60, and the Review interlaced modes are 0x40 | 0x10
+        /// plus a content value.
+        /// </summary>
+        ReviewStandard = 0x60,
+        ReviewInterlacedMeetings = 0x51,
+        ReviewInterlacedMilestones = 0x52,
+
+        /// <summary>
+        /// This is a mask over the content bits and has the same value as KeyIssues, so a lookup by
+        /// value may return either name.
+        /// </summary>
+        InterlacedOptions = 0x07
+    }
+
+    public enum eTimeScaleRowType
+    {
+        Null,
+        Daily,
+        Weekly,
+        Monthly,
+        Quarterly,
+        Yearly
+    }
+
+    public enum eExtendPage
+    {
+        First,
+        All,
+        None
+    }
+
+    public enum eTitleType
+    {
+        Null,
+        Title,
+        Status,
+        AGStatus,
+        Performance
+    }
+
+    public enum eShowProjectProcess
+    {
+        Hide,
+        FirstPageOnly,
+        AllPages,
+        FirstPageWithoutActivityRows
+    }
+
+    public enum eTimeScaleType
+    {
+        Null,
+        FourWeek,
+        OneWeek,
+        SevenDayWeek
+    }
+}

@@ -1,0 +1,8 @@
+public enum eFormatMode
+{
+	Null = 0,
+	PageHeader,
+	ProjectTimeRange,
+	PageBody,
+	Unhide
+}

@@ -1,0 +1,44 @@
+using System;
+using TalraBex.Language;
+using TalraBex.Utils.Trace;
+using System.Runtime.Serialization;
+
+namespace TalraBex.Common.Exceptions
+{
+	/// <summary>
+	/// Uses the base class's UI text and title. Every constructor, including the deserialization
+	/// one, logs T17000064 and the class name at ERROR level.
+	/// </summary>
+	public class SaveFailedException: TalraBexException
+	{
+		public SaveFailedException(eExceptionSeverity xiSeverity): base(xiSeverity)
+		{
+			Trace.Write(eTraceLevel.ERROR, "T17000064");
+			Trace.Write(eTraceLevel.ERROR, "SaveFailedException");
+		}
+		public SaveFailedException(eExceptionSeverity xiSeverity, string s): base(xiSeverity, s)
+		{
+			Trace.Write(eTraceLevel.ERROR, "T17000064");
+			Trace.Write(eTraceLevel.ERROR, "SaveFailedException");
+		}
+		public SaveFailedException(eExceptionSeverity xiSeverity, string s, Exception e): base(xiSeverity, s, e)
+		{
+			Trace.Write(eTraceLevel.ERROR, "T17000064");
+			Trace.Write(eTraceLevel.ERROR, "SaveFailedException");
+		}
+		public SaveFailedException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext cxt): base(info, cxt)
+		{
+			Trace.Write(eTraceLevel.ERROR, "T17000064");
+			Trace.Write(eTraceLevel.ERROR, "SaveFailedException");
+		}
+		public override eExceptionConsequence Consequence
+		{
+			get
+			{
+				// Information means the user is told of it without the error being treated as
+				// fatal.
+				return eExceptionConsequence.Information;
+			}
+		}
+	}
+}

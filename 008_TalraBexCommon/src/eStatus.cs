@@ -1,0 +1,57 @@
+namespace TalraBex.Common
+{
+	/// <summary>
+	/// Represents the status of a task/meeting.
+	/// </summary>
+	public enum eStatus
+	{
+		/// <summary>
+		/// Placeholder to see if the value has been set.
+		/// </summary>
+		Null,
+		/// <summary>
+		/// Represents the concept of not having begun work on a task/goal/meeting.
+		/// </summary>
+		NotStarted,
+		/// <summary>
+		/// Represents the concept of being in the process of work on a task/goal/meeting.
+		/// </summary>
+		InProgress,
+		/// <summary>
+		/// Represents the concept of completing a task/goal/meeting.
+		/// </summary>
+		Completed,
+		/// <summary>
+		/// Represents the concept of postponing a task/goal/meeting until a later date.
+		/// </summary>
+		Deferred,
+		/// <summary>
+		/// Represents the concept of delaying part or all of a task/goal/meeting while waiting for someone/something else.
+		/// </summary>
+		WaitingOnSomeoneElse,
+		/// <summary>
+		/// Represents the concept of an item having no decided actions from the items owner.
+		/// </summary>
+		Unscheduled,
+        /// <summary>
+		/// Represents the concept of an item of been schedules in the diary
+		/// </summary>
+		Scheduled,
+		/// <summary>
+		/// Represents the concept of completing a task/goal but without having to go through formal procedures such as getting signatures.
+		/// </summary>
+		CompletedAndMinuted,
+
+        /// <summary>
+        /// Represents the concept of a metric having no result for a given period. This could 
+        /// mean that its prudent not to score a metric until the metric's supporting infrastructure is
+        /// in place, or that the metric simply cannot yet be used until it meets certain criteria.
+        /// </summary>
+        NotYetAchieved,
+
+        /// <summary>
+        /// Represents the concept of a metric having a result for a given period.
+        /// </summary>
+        Achieved
+    }
+}

@@ -1,0 +1,3 @@
+namespace ILOG.Views.Util {
+	internal class NamespaceDoc {}
+}

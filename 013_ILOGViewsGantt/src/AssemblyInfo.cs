@@ -1,0 +1,103 @@
+#if !COMPACT_FRAMEWORK
+
+using System;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+// General Information about an assembly is controlled through the following 
+// set of attributes. Change these attribute values to modify the information
+// associated with an assembly.
+[assembly: AssemblyDescription("NET component for ILOG Gantt")]
+#if WINDOWS_FORMS
+#if DEBUG
+[assembly: AssemblyConfiguration("WFDebug")]
+#else
+[assembly: AssemblyConfiguration("WFRelease")]
+#endif
+#elif WEB_FORMS
+#if DEBUG
+[assembly: AssemblyConfiguration("WebDebug")]
+#else
+[assembly: AssemblyConfiguration("WebRelease")]
+#endif
+#else
+#if DEBUG
+[assembly: AssemblyConfiguration("UndefDebug")]
+#else
+[assembly: AssemblyConfiguration("UndefRelease")]
+#endif
+#endif
+
+[assembly: AssemblyCompany("ILOG")]
+[assembly: AssemblyProduct("Gantt .NET")]
+[assembly: AssemblyCopyright("Copyright ILOG 2003")]
+[assembly: AssemblyTrademark("ILOG")]
+[assembly: AssemblyCulture("")]		
+
+
+// Version information for an assembly consists of the following four values:
+//
+//      Major Version
+//      Minor Version 
+//      Build Number
+//      Revision
+//
+
+/* \cond hidden */
+
+#if !GANTT_SHORT_VERSION
+#if VISTUDIO
+[assembly: AssemblyVersion("3.0.2.0")]
+#else
+[assembly: AssemblyVersion("3.0.2.0")]
+#endif
+#endif
+
+/* \endcond */
+
+#if STRONG_NAME
+[assembly: AssemblyKeyFile(@"$(ILOG_DIR)\gantt\lib\net\v1.1\ILOG.Gantt.snk")]
+#endif
+#if STRONG_NAME
+#if DELAY_SIGN
+[assembly: AssemblyDelaySign(true)]
+#endif
+#endif
+#if WINDOWS_FORMS
+[assembly: AssemblyKeyName("")]
+#endif
+#if WEB_FORMS
+[assembly: AssemblyKeyName("")]
+#endif
+
+
+
+//
+// In order to sign your assembly you must specify a key to use. Refer to the 
+// Microsoft .NET Framework documentation for more information on assembly signing.
+//
+// Use the attributes below to control which key is used for signing. 
+//
+// Notes: 
+//   (*) If no key is specified, the assembly is not signed.
+//   (*) KeyName refers to a key that has been installed in the Crypto Service
+//       Provider (CSP) on your machine. KeyFile refers to a file which contains
+//       a key.
+//   (*) If the KeyFile and the KeyName values are both specified, the 
+//       following processing occurs:
+//       (1) If the KeyName can be found in the CSP, that key is used.
+//       (2) If the KeyName does not exist and the KeyFile does exist, the key 
+//           in the KeyFile is installed into the CSP and used.
+//   (*) In order to create a KeyFile, you can use the sn.exe (Strong Name) utility.
+//       When specifying the KeyFile, the location of the KeyFile should be
+//       relative to the project output directory which is
+//       %Project Directory%\obj\<configuration>. For example, if your KeyFile is
+//       located in the project directory, you would specify the AssemblyKeyFile 
+//       attribute as [assembly: AssemblyKeyFile("..\\..\\mykey.snk")]
+//   (*) Delay Signing is an advanced option - see the Microsoft .NET Framework
+//       documentation for more information on this.
+//
+[assembly: CLSCompliant(true)]
+
+#endif

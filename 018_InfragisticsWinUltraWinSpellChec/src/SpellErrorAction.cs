@@ -1,0 +1,30 @@
+using System;
+using System.ComponentModel;
+
+namespace Infragistics.Win.UltraWinSpellChecker
+{
+	/// <summary>
+	/// Identifies what action should be taken when a spelling error is encountered.
+	/// </summary>
+	public enum SpellErrorAction
+	{
+		/// <summary>
+		/// No action.
+		/// </summary>
+		[Obsolete("This value has been deprecated. Use SpellErrorAction.Ignore instead.", false )]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		None = 0,
+		/// <summary>
+		/// Replace the spelling error.
+		/// </summary>
+		Replace = 1,
+		/// <summary>
+		/// Ignore the spelling error.
+		/// </summary>
+		Ignore = 0,
+		/// <summary>
+		/// Mark the spelling error as an error.
+		/// </summary>
+		MarkAsError = 2
+	}
+}
