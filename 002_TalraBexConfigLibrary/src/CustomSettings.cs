@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Diagnostics;
 using Microsoft.Win32;
 
-using Constants;
+using static TalraBex.Constants;
 
 namespace TalraBex.ConfigLibrary
 {
@@ -17,6 +17,8 @@ namespace TalraBex.ConfigLibrary
 		/// runs; ChangeInstance can swap it for a subclass afterwards.
 		/// </summary>
 		private static CustomSettings mInstance = new CustomSettings();
+		private const string CUSTOM_SETTINGS_REGISTRY_ROOT = Constants.Config.RegistryKeys.SubKeys.PRINT;
+		private const string EMAILED_FILENAME = Constants.Config.ValueNames.Application.EMAILED_FILE_NAMES;
 		private DebugSettings mDebug;
 		private ApplicationSettings mApplication;
 		private ColoursSettings mColours;

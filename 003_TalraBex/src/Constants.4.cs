@@ -936,6 +936,23 @@ namespace TalraBex
             }
             #endregion
 
+
+            public class Fonts
+            {
+                public class Default
+                {
+                    public const String DEFAULT_FONTFACE = "Tahoma";
+                    public const String POWERPOINT_EXPORT_FOOTER_FONT_NAME = "Arial";
+                }
+            }
+
+            public class DataModel
+            {
+                public class Default
+                {
+                    public const String DATE_TIME_FORMAT_STRING = "dd/MM/yyyy";
+                }
+            }
         }
         #endregion
 

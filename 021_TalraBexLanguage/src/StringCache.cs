@@ -84,6 +84,17 @@ namespace TalraBex.Language
 		}
 
 		/// <summary>
+		/// Numbered strings are held under their number written with five digits, e.g. "04260".
+		/// </summary>
+		public string this[int xiTag]
+		{
+			get
+			{
+				return GetString(xiTag.ToString("D5"));
+			}
+		}
+
+		/// <summary>
 		/// Custom item names to replace on language screens.
 		/// </summary>
 		public NameValueCollection CustomItemNames

@@ -1,0 +1,81 @@
+using System.Collections.Specialized;
+using System.IO;
+using TalraBex.ConfigLibrary;
+using TalraBex.Language;
+using TalraBex.Utils.Trace;
+using Xunit;
+
+// The program's static state (Trace, Config, the singletons) is used by one thread, as in the program.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TalraBex.Tests
+{
+	public class StringCacheTests
+	{
+		[Fact]
+		public void KnownTagIsLookedUpAndUnknownTagComesBackAsItself()
+		{
+			string text = StringCache.Instance["MessageBoxLicensingFailureText"];
+			Assert.NotEqual("MessageBoxLicensingFailureText", text);
+			Assert.NotEmpty(text);
+			Assert.NotEqual("04260", StringCache.Instance[4260]);
+			Assert.Equal("NoSuchTagAnywhere", StringCache.Instance["NoSuchTagAnywhere"]);
+		}
+
+		[Fact]
+		public void TokensAreReplacedFromTheTableOrTheCustomItemNames()
+		{
+			StringCache cache = StringCache.Instance;
+			NameValueCollection previous = cache.CustomItemNames;
+			try
+			{
+				cache.CustomItemNames = new NameValueCollection();
+				Assert.Equal("Action", cache["ActionTag"]);
+				cache.CustomItemNames.Add("ACTION", "Task");
+				Assert.Equal("Task", cache["ActionTag"]);
+			}
+			finally
+			{
+				cache.CustomItemNames = previous;
+			}
+		}
+	}
+
+	public class ConfigAndTraceTests
+	{
+		[Fact]
+		public void ValueWrittenIsReadBackThroughTheRegistry()
+		{
+			Config.Instance.WriteString("TestValue", "Tests", "written", false);
+			Config.Instance.ClearRegistryCache();
+			Assert.Equal("written", Config.Instance.ReadString("TestValue", "Tests", "default", false));
+			Assert.Equal("default", Config.Instance.ReadString("NeverWritten", "Tests", "default", false));
+		}
+
+		[Fact]
+		public void TraceLineReachesItsFile()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "TalraBexTraceTest.txt");
+			File.Delete(file);
+			Config.Instance.WriteString("TraceFile", "", file, false);
+			Config.Instance.WriteInt("TraceLevel", "", (int)eTraceLevel.Error);
+			try
+			{
+				Trace.Write(eTraceLevel.None, "");
+				Trace.Close();
+				Trace.Write(eTraceLevel.Error, "an error line");
+				Trace.Write(eTraceLevel.Detailed, "a detailed line");
+				Trace.Close();
+				string text = File.ReadAllText(file);
+				Assert.Contains("an error line", text);
+				Assert.DoesNotContain("a detailed line", text);
+			}
+			finally
+			{
+				Config.Instance.WriteInt("TraceLevel", "", (int)eTraceLevel.None);
+				Trace.Write(eTraceLevel.None, "");
+				Trace.Close();
+			}
+		}
+	}
+}
