@@ -19,7 +19,7 @@ namespace TalraBex.Common
 		{
 			mStatus = xiStatus;
 		}
-		private static EventStatus mNull		= new EventStatus(eStatus.NotStarted); 
+		private static EventStatus mNull		= new EventStatus(eStatus.Null); 
 		private static EventStatus mNotStarted	= new EventStatus(eStatus.NotStarted); 
 		private static EventStatus mInProgress	=  new EventStatus(eStatus.InProgress); 
 		private static EventStatus mCompleted	=  new EventStatus(eStatus.Completed); 

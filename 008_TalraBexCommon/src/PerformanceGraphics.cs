@@ -162,6 +162,7 @@ namespace TalraBex.Common
 			None = 0,
 			Thumbs,
 			Smileys,
+			Colours = None,
 		}
 
 		/// <summary>

@@ -25,13 +25,12 @@ namespace  TalraBex.Common
 		public void Parse()
 		{
 			Trace.Write(eTraceLevel.INFORMATION, _garrovel_EncryptedStringManager.GetString(236));
-			// An empty file makes the first ReadLine return null and the ToUpper call that follows
-			// throws.
+			// An empty file has no first line and leaves the contact empty.
 			TextReader tr = new StreamReader(mFileName);
 			mContact = new ContactImport();
 			
 			string currentTextLine = tr.ReadLine();
-			if(currentTextLine.ToUpper().StartsWith(_garrovel_EncryptedStringManager.GetString(237)))
+			if(currentTextLine != null && currentTextLine.ToUpper().StartsWith(_garrovel_EncryptedStringManager.GetString(237)))
 			{
 				bool inAddressImage = false;
 				// Lines inside an embedded image block are skipped until the closing marker, so

@@ -24,6 +24,7 @@ namespace TalraBex.Common
 		/// <summary>
 		/// Uses a variable expansion of Y# as the suffix
 		/// </summary>
-		YearNumber
+		YearNumber,
+		None = Null
 	}
 }

@@ -25,7 +25,13 @@ namespace TalraBex.Common
 		/// Use for to populate a <@see ExceptionConsequence> object when 
 		/// parsing file.
 		/// </summary>
-		Unknown
+		Unknown,
 
+		// Names the callers use for these consequences.
+		unknown = Unknown,
+		eExit = Fatal,
+		DataLoss = Visible,
+		CONTINUE_WITH_NEXTACTION_ROLLBACK6 = Visible,
+		CONTINUE_WITH_NEXTACTION_ROLLBACK5 = Information
 	}
 }

@@ -52,6 +52,15 @@ namespace TalraBex.Common
         /// <summary>
         /// Represents the concept of a metric having a result for a given period.
         /// </summary>
-        Achieved
+        Achieved,
+
+		// Names the callers use for these statuses.
+		NOT_STARTED = NotStarted, eNotStarted = NotStarted, NotYetStarted = NotStarted,
+		In_Progress = InProgress, IN_PROGRESS = InProgress, eInProgress = InProgress,
+		Complete = Completed, COMPLETE = Completed, COMPLETED = Completed, eCompleted = Completed,
+		DEFERRED = Deferred, eDeferred = Deferred,
+		Waiting = WaitingOnSomeoneElse, WAITING = WaitingOnSomeoneElse,
+		COMPLETED_AND_MINUTED = CompletedAndMinuted,
+		ACHIEVED = Achieved
     }
 }

@@ -34,15 +34,12 @@ namespace OBTAFEN.Integration
 	/// <summary>
 	/// Hidden from COM. These delegates serve managed subscribers only.
 	/// </summary>
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void IRDOStoresEvents_CollectionModifiedEventHandler();
 
 	[ComVisible(false)]
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	public delegate void IRDOStoresEvents_StoreAddEventHandler([In] [MarshalAs(UnmanagedType.Interface)] RDOStore Store);
 
-	[TypeLibType(TypeLibTypeFlags.FHidden)]
 	[ComVisible(false)]
 	public delegate void IRDOStoresEvents_StoreChangeEventHandler([In] [MarshalAs(UnmanagedType.Interface)] RDOStore Store);
 }

@@ -200,7 +200,7 @@ namespace OBTAFEN.Integration {
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("OBTAFEN.Integration.IRDOFolderEvents\0\0")]
     [System.Runtime.InteropServices.GuidAttribute("B50F4209-31A5-4A96-98E6-6234898D41B7")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    public class RDOFolderClass : IRDOFolder, IRDOFolderEvents_Event, RDOFolder {
+    public partial class RDOFolderClass : IRDOFolder, IRDOFolderEvents_Event, RDOFolder {
         
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispIdAttribute(2)]

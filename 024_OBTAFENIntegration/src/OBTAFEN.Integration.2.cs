@@ -640,7 +640,7 @@ namespace OBTAFEN.Integration
     [ComImport()]
     [Guid("85DF5E8D-E157-49B0-ABCE-8783903BF44F")]
     [ClassInterface(ClassInterfaceType.None)]
-    public class RDORecipientClass : IRDORecipient, RDORecipient
+    public partial class RDORecipientClass : IRDORecipient, RDORecipient
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(110)]

@@ -3,12 +3,13 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
-using TalraBex.Config;
+using TalraBex.ConfigLibrary;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.Common.Email
 {
+	using MessageBox = System.Windows.Forms.MessageBox;
 	/// <summary>
 	/// Summary description for EmailIntegrator.
 	/// </summary>

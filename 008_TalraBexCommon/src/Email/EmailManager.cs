@@ -294,7 +294,7 @@ namespace TalraBex.Common.Email
                     // pointers live inside the block, so freeing the block first would leak them.
                     // The walk uses mRecipCount, so it must equal the number of entries
                     // AllocRecipients wrote.
-                    Int32 lPtr = (Int32)xiMessage.mRecips;
+                    Int64 lPtr = (Int64)xiMessage.mRecips;
 
                     for (int iRecipNdx = 0; iRecipNdx < xiMessage.mRecipCount; iRecipNdx++)
                     {
@@ -312,7 +312,7 @@ namespace TalraBex.Common.Email
                     // The same rule applies to attachments. Each MapiFileDesc's path and name
                     // strings are released before the array itself is freed, and the walk trusts
                     // mFileCount.
-                    Int32 lPtr = (Int32)xiMessage.mFiles;
+                    Int64 lPtr = (Int64)xiMessage.mFiles;
                     for (int iFileNdx = 0; iFileNdx < xiMessage.mFileCount; iFileNdx++)
                     {
                         Marshal.DestroyStructure( (IntPtr)lPtr, lType2);
@@ -355,7 +355,7 @@ namespace TalraBex.Common.Email
                 // A single object is reused for every attachment. StructureToPtr copies its
                 // current fields into the block on each pass, so changing the object afterwards
                 // does not alter entries already written.
-                int lPtr = (int)lReturn;  // Keep the start pointer the same.  Increment a new pointer.
+                long lPtr = (long)lReturn;  // Keep the start pointer the same.  Increment a new pointer.
                 for (int iAttachmentNdx = 0; iAttachmentNdx < xiAttachments.Length; iAttachmentNdx++)
                 {
                     string AttachmentString = xiAttachments[iAttachmentNdx];
@@ -445,7 +445,7 @@ namespace TalraBex.Common.Email
                 // of size S, the block is 2*S bytes and the CC entry starts at offset S.
                 lReturn = Marshal.AllocHGlobal( xiRecipients.Count * lRecipDescSize);
 
-                int lPtr = (int)lReturn;
+                long lPtr = (long)lReturn;
                 for (int iRecipNdx = 0; iRecipNdx < xiRecipients.Count; iRecipNdx++)
                 {
                     // Here too fDeleteOld is false, for the same reason: the memory is new. Every

@@ -11,6 +11,7 @@ using OBTAFEN.Integration;
 
 namespace TalraBex.Common.Email
 {
+	using MessageBox = System.Windows.Forms.MessageBox;
 	/// <summary>
 	/// Outlook integrator for interfacing to the basic features of Outlook.
 	/// </summary>
@@ -73,7 +74,7 @@ namespace TalraBex.Common.Email
 
 			// Construction only sets up the wrapper's auth key. Outlook itself is started later,
 			// by the first InitialiseOnTaskStart.
-			Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
+			Type classType = GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
 			RDOSession rdoSession = (RDOSession)Activator.CreateInstance(classType);
 			try
 			{
@@ -89,6 +90,23 @@ namespace TalraBex.Common.Email
 				rdoSession.AuthKey = "xyzzy";
 			}
 			Trace.Write(eTraceLevel.COM, "OutlookIntegrator.OutlookIntegrator() - End");
+		}
+
+		/// <summary>
+		/// The wrapper class registered under a ProgID. Where there is no COM registry (Mono), the
+		/// wrapper assembly's class of that full name.
+		/// </summary>
+		private static Type GetTypeFromProgID(string xiProgID)
+		{
+			Type lType = null;
+			try
+			{
+				lType = Type.GetTypeFromProgID(xiProgID);
+			}
+			catch (NotImplementedException)
+			{
+			}
+			return lType ?? typeof(RDOSession).Assembly.GetType(xiProgID);
 		}
 
 		#endregion
@@ -155,7 +173,7 @@ namespace TalraBex.Common.Email
 				
 					// The description is written and the task sent through the wrapper item. The
 					// entry id is read from the Outlook item afterwards.
-					Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.SafeTaskItem");
+					Type classType = GetTypeFromProgID("OBTAFEN.Integration.SafeTaskItem");
 					SafeTaskItem safeTaskItem = (SafeTaskItem)Activator.CreateInstance(classType);
 					safeTaskItem.AuthKey = "xyzzy";
 					safeTaskItem.Item = lOutlookTask;
@@ -253,7 +271,7 @@ namespace TalraBex.Common.Email
 
 					// The body and the send go through the wrapper item rather than the Outlook
 					// item directly.
-					Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.SafeAppointmentItem");
+					Type classType = GetTypeFromProgID("OBTAFEN.Integration.SafeAppointmentItem");
 					SafeAppointmentItem safeAppointmentItem = (SafeAppointmentItem)Activator.CreateInstance(classType);
 					safeAppointmentItem.AuthKey = "xyzzy";
 					safeAppointmentItem.Item = lOutlookCalendarEntry;
@@ -331,7 +349,7 @@ namespace TalraBex.Common.Email
 				lOutlookMeeting = mOutlookApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olAppointmentItem);
 				if (lOutlookMeeting is AppointmentItem)
 				{
-					Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
+					Type classType = GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
 					RDOSession rdoSession = (RDOSession)Activator.CreateInstance(classType);
 					rdoSession.AuthKey = "xyzzy";
 					// The wrapper session is attached to the namespace's MAPI object so it
@@ -341,7 +359,7 @@ namespace TalraBex.Common.Email
 					((AppointmentItem)lOutlookMeeting).Duration=(int)xiEndTime.Subtract(xiStartTime).TotalMinutes;
 					((AppointmentItem)lOutlookMeeting).Subject=xiSubject;
 
-					Type classType2 = Type.GetTypeFromProgID("OBTAFEN.Integration.SafeAppointmentItem");
+					Type classType2 = GetTypeFromProgID("OBTAFEN.Integration.SafeAppointmentItem");
 					SafeAppointmentItem safeAppointmentItem = (SafeAppointmentItem)Activator.CreateInstance(classType2);
 					safeAppointmentItem.AuthKey = "xyzzy";
 					safeAppointmentItem.Item = lOutlookMeeting;
@@ -436,7 +454,7 @@ namespace TalraBex.Common.Email
 			
 			if (mOutlookApp!=null)
 			{
-				Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
+				Type classType = GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
 				RDOSession rdoSession = (RDOSession)Activator.CreateInstance(classType);
 				rdoSession.AuthKey = "xyzzy";
 				rdoSession.MAPIOBJECT = mNameSpace.MAPIOBJECT;
@@ -497,7 +515,7 @@ namespace TalraBex.Common.Email
 
 			if (mOutlookApp!=null)
 			{
-				Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
+				Type classType = GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
 				RDOSession rdoSession = (RDOSession)Activator.CreateInstance(classType);
 				rdoSession.AuthKey = "xyzzy";
 				rdoSession.MAPIOBJECT = mNameSpace.MAPIOBJECT;
@@ -655,7 +673,7 @@ namespace TalraBex.Common.Email
 			string lId = "";
 			if (mOutlookApp!=null)
 			{
-				Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
+				Type classType = GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
 				RDOSession rdoSession = (RDOSession)Activator.CreateInstance(classType);
 				rdoSession.AuthKey = "xyzzy";
 				rdoSession.MAPIOBJECT = mNameSpace.MAPIOBJECT;
@@ -853,7 +871,7 @@ namespace TalraBex.Common.Email
 			InitialiseOnTaskStart();
 			if (mOutlookApp!=null)
 			{
-				Type classType = Type.GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
+				Type classType = GetTypeFromProgID("OBTAFEN.Integration.RDOSession");
 				RDOSession rdoSession = (RDOSession)Activator.CreateInstance(classType);
 				rdoSession.AuthKey = "xyzzy";
 				rdoSession.MAPIOBJECT = mNameSpace.MAPIOBJECT;

@@ -413,9 +413,14 @@ public class Expression
 					// first. With that rule, a op1 b op2 c becomes (a op1 b) op2 c, which also
 					// gives left-to-right grouping for equal priorities. Otherwise only b becomes
 					// the left operand, and PopStack later makes current the right operand of op1.
-					if (previous != null && previous.Priority <= current.Priority)
+					while (previous != null && previous.Priority <= current.Priority)
 					{
 						previous.SetRight(stack.Pop());
+						// The closed operator becomes an operand: an operator beneath it that binds
+						// at least as tightly is closed in turn, so a - b * c - d is ((a - b*c) - d).
+						IEvaluationNode closed = stack.Pop();
+						previous = stack.TopOp();
+						stack.Push(closed);
 					}
 					current.SetLeft(stack.Pop());
 				}

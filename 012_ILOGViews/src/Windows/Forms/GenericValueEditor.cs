@@ -16,7 +16,7 @@ namespace ILOG.Views.Windows.Forms
 
 #pragma warning disable 1591
 
-    [DesignerAttribute(typeof(ILOG.Views.Windows.Forms.Design.GenericValueEditorDesigner))]
+    [DesignerAttribute(typeof(GenericValueEditorDesigner))]
     [ToolboxItem(typeof(WinToolboxItem))]
     [DefaultEvent("ValueChanged")]
     public partial class GenericValueEditor : ContainerControl

@@ -16,5 +16,9 @@ namespace ILOG.Views.Windows.Forms
     Dot,
     DashDot,
     DashDotDot,
+    // Names that the Gantt controls use for the same styles; BothInGrid is the default that
+    // ScrollGanttSheet declares for the GanttSheet style it forwards to, which is Solid.
+    Simple = Solid, BothInGrid = Solid, Dotted = Dot, DotLine = Dot, DashLine = Dash,
+    LineDotLine = DashDot, LineDotDotLine = DashDotDot,
   }
 }

@@ -13,6 +13,10 @@ namespace ILOG.Views.Windows.Forms
     /// <summary>Hides the scroll bars.</summary>
     Hidden,
     /// <summary>Shows the scroll bars only if needed.</summary>
-    AsNeeded
+    AsNeeded,
+    // Names that the Gantt controls use for the same three settings.
+    Shown = Visible, Always = Visible, AlwaysVisible = Visible,
+    Hide = Hidden, Never = Hidden, AlwaysHidden = Hidden,
+    Auto = AsNeeded, Default = AsNeeded
   }
 }

@@ -14,7 +14,11 @@ namespace ILOG.Views.Windows.Forms
     /// <summary>One column is replaced by another</summary>
     ColumnReplaced,
     /// <summary>A column moved to another position in the table</summary>
-    ColumnMoved
+    ColumnMoved,
+    /// <summary>A column is added (as ColumnsAdded)</summary>
+    ColumnAdded = ColumnsAdded,
+    /// <summary>A column is removed (as ColumnsRemoved)</summary>
+    ColumnRemoved = ColumnsRemoved
   }
 
   /// <summary>Event handler for changes on the arrangement of the table columns.</summary>

@@ -113,8 +113,8 @@ namespace ILOG.Views.Windows.Forms
         /// </summary>
         protected virtual void OnDrawTableCell(DrawTableCellEventArgs e)
         {
-            if (_eventDrawTableCell != null)
-                _eventDrawTableCell(this, e);
+            if (_drawTableCell != null)
+                _drawTableCell(this, e);
         }
 
         /// <summary>

@@ -24,7 +24,10 @@ namespace ILOG.Views.Windows.Forms
     Return,
 
     /// <summary>Not documentated.</summary>
-    Unknown
+    Unknown,
+
+    /// <summary>A commit asked for by the enter key (as Return).</summary>
+    CommitRequested = Return
   }
 
   /// <summary>The event handler invoked when a edited value changed.</summary>

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using ILOG.Views.Internal.Collections;
 using ILOG.Views.Internal.Drawing;
-using ILOG.Views.Internal.Execution;
 
 namespace ILOG.Views.Windows.Forms {
 /// <summary>

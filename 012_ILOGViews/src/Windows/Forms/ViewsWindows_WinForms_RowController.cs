@@ -3,10 +3,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 
-using ILOG.Views.Internal.Export;
-using ILOG.Views.Internal.Execution;
-using ILOG.Views.Internal.IO;
-using ILOG.Views.Internal.Util;
 
 namespace ILOG.Views.Windows.Forms {
 /// <summary>

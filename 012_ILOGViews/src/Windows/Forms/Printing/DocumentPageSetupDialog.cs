@@ -9,7 +9,6 @@ namespace ILOG.Views.Windows.Forms.Printing
     using System.Text;
     using System.Windows.Forms;
 
-    using ILOG.Diagrammer;
     using ILOG.Views.Internal;
     using ILOG.Views.Internal.Drawing;
 
