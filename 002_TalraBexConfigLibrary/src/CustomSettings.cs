@@ -2173,6 +2173,15 @@ namespace TalraBex.ConfigLibrary
 				}
 			}
 
+			/// <summary>
+			/// Whether the open project sets its own font colour; the application's settings alone
+			/// never do.
+			/// </summary>
+			public virtual bool ProjectHasCustomFontColourSet
+			{
+				get { return false; }
+			}
+
 			public virtual System.Drawing.Color DefaultItemText
 			{
 				get 

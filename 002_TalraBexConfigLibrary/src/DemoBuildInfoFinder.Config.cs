@@ -29,6 +29,15 @@ namespace TalraBex.ConfigLibrary
 
 		public static Config Instance => mInstance;
 
+		/// <summary>
+		/// The recent-file slots: value names under the RecentFiles category.
+		/// </summary>
+		public const string RECENT_FILE_ENTRY_1 = "RecentFile1";
+		public const string RECENT_FILE_ENTRY_2 = "RecentFile2";
+		public const string RECENT_FILE_ENTRY_3 = "RecentFile3";
+		public const string RECENT_FILE_ENTRY_4 = "RecentFile4";
+		public const string VALUE_ENTRY = TalraBex.Constants.Config.RegistryKeys.SubKeys.RECENTFILES;
+
 		private Config()
 		{
 		}
@@ -51,6 +60,11 @@ namespace TalraBex.ConfigLibrary
 			{
 				return xiDefault;
 			}
+		}
+
+		public string ReadString(string xiName, string xiCategory, string xiDefault)
+		{
+			return ReadString(xiName, xiCategory, xiDefault, false);
 		}
 
 		public string ReadString(string xiName, string xiCategory, string xiDefault, bool xiMachine)
@@ -132,6 +146,11 @@ namespace TalraBex.ConfigLibrary
 		public void WriteBool(string xiName, string xiCategory, bool xiValue)
 		{
 			WriteRegistryBool(xiName, xiCategory, xiValue);
+		}
+
+		public void WriteString(string xiName, string xiCategory, string xiValue)
+		{
+			WriteString(xiName, xiCategory, xiValue, false);
 		}
 
 		public void WriteString(string xiName, string xiCategory, string xiValue, bool xiMachine)

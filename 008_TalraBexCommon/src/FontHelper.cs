@@ -31,7 +31,7 @@ namespace TalraBex.Common
 
             foreach (FontFamily fam in FontFamily.Families)
             {
-                if ( mFontFamilies.ContainsKey( fam.Name) )
+                if ( mFontFamilies.ContainsKey( fam.Name.ToLower()) )
                 {
 					mFontFamilies.Remove ( fam.Name.ToLower() );
 					mFontFamilies.Add ( fam.Name.ToLower(), new FontFamily( fam.Name ) );

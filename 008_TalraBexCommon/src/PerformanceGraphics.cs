@@ -163,6 +163,7 @@ namespace TalraBex.Common
 			Thumbs,
 			Smileys,
 			Colours = None,
+			Electric = None,
 		}
 
 		/// <summary>

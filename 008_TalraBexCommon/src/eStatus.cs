@@ -54,6 +54,17 @@ namespace TalraBex.Common
         /// </summary>
         Achieved,
 
+		/// <summary>
+		/// Issue impacts, the state of a meeting that has taken place, and the status report's
+		/// traffic-light colours.
+		/// </summary>
+		Minor,
+		Major,
+		Occured,
+		Green,
+		Red,
+		Amber,
+
 		// Names the callers use for these statuses.
 		NOT_STARTED = NotStarted, eNotStarted = NotStarted, NotYetStarted = NotStarted,
 		In_Progress = InProgress, IN_PROGRESS = InProgress, eInProgress = InProgress,

@@ -2,6 +2,7 @@ using System;
 
 using System.ComponentModel;
 using System.Globalization;
+using ILOG.Views.Gantt.Data;
 
 namespace ILOG.Views.Gantt {
 
@@ -86,7 +87,6 @@ namespace ILOG.Views.Gantt {
 		}
 		set {
 			if (_timeLine != value) {
-				// The Disposed handler is only removed here, never added.
 				if (_timeLine is System.ComponentModel.IComponent) {
 					((System.ComponentModel.IComponent) _timeLine).Disposed -= new EventHandler(DetachTimeLine);
 				}
@@ -94,6 +94,9 @@ namespace ILOG.Views.Gantt {
 					_timeLine.TimeLineChanged -= new TimeLineChangeEventHandler(TimeLineHasChanged);
 				}
 				_timeLine = value;
+				if (_timeLine is System.ComponentModel.IComponent) {
+					((System.ComponentModel.IComponent) _timeLine).Disposed += new EventHandler(DetachTimeLine);
+				}
 				if (_timeLine != null) {
 					_timeLine.TimeLineChanged += new TimeLineChangeEventHandler(TimeLineHasChanged);
 				}

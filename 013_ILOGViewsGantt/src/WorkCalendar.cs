@@ -4,6 +4,7 @@ using System.Collections;
 using System.Globalization;
 using System.ComponentModel.Design.Serialization;
 using ILOG.Views.Gantt.Windows.Forms.Design;
+using ILOG.Views.Gantt.Data;
 
 namespace ILOG.Views.Gantt
 {

@@ -43,33 +43,6 @@ namespace ILOG.Views.Gantt {
     }
 
     /// <summary>
-    /// A settable span of time that raises events before and after each change.
-    /// </summary>
-    public interface ITimeRange {
-        System.DateTime StartTime {
-            get;
-            set;
-
-        }
-
-        System.DateTime EndTime {
-            get;
-            set;
-
-        }
-
-        DateTimeInterval TimeInterval {
-            get;
-            set;
-
-        }
-
-        event TimeRangeChangeEventHandler TimeRangeChanging;
-
-        event TimeRangeChangeEventHandler TimeRangeChanged;
-    }
-
-    /// <summary>
     /// A time line whose visible width in pixels can be read and watched.
     /// </summary>
     public interface ITimeScrollable : ITimeLine {

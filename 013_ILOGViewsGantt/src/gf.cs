@@ -3,7 +3,10 @@ namespace ILOG.Views.Gantt {
 
     public enum TimeLineEventType {
         FirstVisibleTimeChanged,
-        ConversionChanged
+        ConversionChanged,
+        VisibleTimeChanged = FirstVisibleTimeChanged,
+        FirstVisibleTimeChanging = FirstVisibleTimeChanged,
+        Reset
     }
 
     public delegate void TimeRangeChangeEventHandler(object sender, TimeRangeChangeEventArgs e);

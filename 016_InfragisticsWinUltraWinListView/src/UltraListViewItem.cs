@@ -1017,7 +1017,7 @@ namespace Infragistics.Win.UltraWinListView
 			// across the width. Such views scroll horizontally; all other views scroll vertically.
 			if ( listView.ItemSettingsResolved.IsMultiColumnList || 
 				     ( listView.IsViewIconic && 
-					       listView.ItemSettingsResolved.Alignment != Alignment.Left ) )
+					       listView.ItemSettingsResolved.Alignment != ItemAlignment.LeftToRight ) )
 				scrollOrientation = Orientation.Horizontal;
 
             Size itemSize = listView.ItemSettingsResolved.ItemSize;

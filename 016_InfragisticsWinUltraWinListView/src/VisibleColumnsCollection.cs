@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Infragistics.Win;
+using Infragistics.Shared;
 using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinListView

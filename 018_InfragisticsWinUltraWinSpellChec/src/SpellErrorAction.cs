@@ -19,6 +19,10 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		/// </summary>
 		Replace = 1,
 		/// <summary>
+		/// The name the program's spell check manager uses for Replace.
+		/// </summary>
+		ResumeReplaceOnce = Replace,
+		/// <summary>
 		/// Ignore the spelling error.
 		/// </summary>
 		Ignore = 0,

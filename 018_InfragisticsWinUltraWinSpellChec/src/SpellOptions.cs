@@ -56,9 +56,6 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		{
 			int count = 0;
 
-            // ShouldSerializeAllowCapitalizedWords and the other calls that have no body in this
-            // file must compare the field with its DEFAULT_ constant, just as the ones shown here
-            // do.
             if ( this.ShouldSerializeAllowCapitalizedWords() )
                 count++;
 
@@ -197,6 +194,15 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		}
 
 		/// <summary>
+		/// Returns true if the AllowCapitalizedWords should be persisted.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
+		protected bool ShouldSerializeAllowCapitalizedWords()
+		{
+			return(this.allowCapitalizedWords != DEFAULT_AllowCapitalizedWords);
+		}
+
+		/// <summary>
 		/// Resets the AllowCapitalizedWords to its default value: DEFAULT_AllowCapitalizedWords.
 		/// </summary>
 		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
@@ -278,6 +284,15 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		}
 
 		/// <summary>
+		/// Returns true if the AllowMixedCase should be persisted.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
+		protected bool ShouldSerializeAllowMixedCase()
+		{
+			return(this.allowMixedCase != DEFAULT_AllowMixedCase);
+		}
+
+		/// <summary>
 		/// Resets the AllowMixedCase to its default value: DEFAULT_AllowMixedCase.
 		/// </summary>
 		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
@@ -310,6 +325,15 @@ namespace Infragistics.Win.UltraWinSpellChecker
                     this.NotifyPropChange(PropertyIds.AllowWordsWithDigits);
                 }
 			}
+		}
+
+		/// <summary>
+		/// Returns true if the AllowWordsWithDigits should be persisted.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
+		protected bool ShouldSerializeAllowWordsWithDigits()
+		{
+			return(this.allowWordsWithDigits != DEFAULT_AllowWordsWithDigits);
 		}
 
 		/// <summary>
@@ -389,6 +413,15 @@ namespace Infragistics.Win.UltraWinSpellChecker
                     this.NotifyPropChange(PropertyIds.CheckCompoundWords);
                 }
 			}
+		}
+
+		/// <summary>
+		/// Returns true if the CheckCompoundWords should be persisted.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
+		protected bool ShouldSerializeCheckCompoundWords()
+		{
+			return(this.checkCompoundWords != DEFAULT_CheckCompoundWords);
 		}
 
 		/// <summary>
@@ -607,6 +640,15 @@ namespace Infragistics.Win.UltraWinSpellChecker
                     this.NotifyPropChange(PropertyIds.SeparateHyphenWords);
                 }
 			}
+		}
+
+		/// <summary>
+		/// Returns true if the SeparateHyphenWords should be persisted.
+		/// </summary>
+		[ EditorBrowsable( EditorBrowsableState.Advanced ) ]
+		protected bool ShouldSerializeSeparateHyphenWords()
+		{
+			return(this.separateHyphenWords != DEFAULT_SeparateHyphenWords);
 		}
 
 		/// <summary>

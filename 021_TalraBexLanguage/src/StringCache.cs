@@ -84,6 +84,11 @@ namespace TalraBex.Language
 		}
 
 		/// <summary>
+		/// The first number of the program's own numbered strings.
+		/// </summary>
+		public const int USER_GENERATED = 0;
+
+		/// <summary>
 		/// Numbered strings are held under their number written with five digits, e.g. "04260".
 		/// </summary>
 		public string this[int xiTag]

@@ -52,11 +52,11 @@ namespace ILOG.Views.Internal
       _strings[Milliseconds] = "milliseconds";
       _strings[ShortMilliseconds] = "ms";
       _strings[DateNA] = "N/A";
-      _strings[HalfYearLongTitle] = "Half ";
+      _strings[HalfYearLongTitle] = "Half";
       _strings[HalfYearShortTitle] = "H";
-      _strings[QuarterLongTitle] = "Quarter ";
+      _strings[QuarterLongTitle] = "Quarter";
       _strings[QuarterShortTitle] = "Q";
-      _strings[WeekLongTitle] = "Week ";
+      _strings[WeekLongTitle] = "Week";
       _strings[WeekShortTitle] = "W";
       _strings["Printing.pagePattern"] = "&[Page]";
       _strings["Printing.pagesPattern"] = "&[Pages]";

@@ -5,7 +5,6 @@ using System.Drawing.Design;
 
 using ILOG.Views;
 using ILOG.Views.Util;
-using ILOG.Views.Util.Text;
 using ILOG.Views.Util.Collections;
 
 namespace ILOG.Views.Gantt.Data

@@ -7,7 +7,6 @@ using System.Drawing.Design;
 using ILOG.Views.Gantt.Data.Design;
 using Runtime = System.Runtime;
 using ILOG.Views.Internal.Collections;
-using ILOG.Views.Gantt.Data.Support;
 
 namespace ILOG.Views.Gantt.Data {
 

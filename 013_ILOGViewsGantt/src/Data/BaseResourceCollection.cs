@@ -3,7 +3,6 @@ using System.Collections;
 using System.Text;
 
 using ILOG.Views.Util.Collections;
-using ILOG.Diagnostics;
 
 namespace ILOG.Views.Gantt.Data
 {

@@ -362,7 +362,7 @@ namespace ILOG.Views.Gantt.Data {
 	/// <summary>
 	/// An attribute to customize Gantt properties.
 	/// </summary>
-	[AttributeUsage(AttributeTargets.Property)]
+	[AttributeUsage(AttributeTargets.Property | AttributeTargets.Class)]
 	public sealed class GanttPropertyAttribute : Attribute {
 		bool _browsable;
 		bool _serializable;

@@ -145,7 +145,7 @@ namespace ILOG.Views.Gantt.Data
             foreach (IReservation res in this.Reservations)
             {
                 SchedulingResource rs = (SchedulingResource)res.Resource;
-                if (rs.Type == SchedulingResourceType.Worker)
+                if (rs.Type == ResourceType.Work)
                 {
                     WorkCalendar cal = rs.Calendar;
                     // A worker calendar counts on its own only when it derives from another base
@@ -188,7 +188,7 @@ namespace ILOG.Views.Gantt.Data
             foreach (IReservation res in this.Reservations)
             {
                 SchedulingResource rs = (SchedulingResource)res.Resource;
-                if (rs.Type == SchedulingResourceType.Worker)
+                if (rs.Type == ResourceType.Work)
                 {
                     WorkCalendar cal = rs.Calendar;
                     if (cal != null && (cal.BaseCalendar != this.GanttModel.Calendar || cal.IsModifiedFromBaseCalendar()))
@@ -223,7 +223,7 @@ namespace ILOG.Views.Gantt.Data
             foreach (IReservation res in this.Reservations)
             {
                 SchedulingResource rs = (SchedulingResource)res.Resource;
-                if (rs.Type == SchedulingResourceType.Worker)
+                if (rs.Type == ResourceType.Work)
                 {
                     WorkCalendar cal = rs.Calendar;
                     if (cal != null && (cal.BaseCalendar != this.GanttModel.Calendar ||
@@ -259,7 +259,7 @@ namespace ILOG.Views.Gantt.Data
             foreach (IReservation res in this.Reservations)
             {
                 SchedulingResource rs = (SchedulingResource)res.Resource;
-                if (rs.Type == SchedulingResourceType.Worker)
+                if (rs.Type == ResourceType.Work)
                 {
                     WorkCalendar cal = rs.Calendar;
                     if (cal != null && (cal.BaseCalendar != this.GanttModel.Calendar ||
@@ -1491,7 +1491,7 @@ namespace ILOG.Views.Gantt.Data
     /// <summary>
     /// Comparison helpers. When both values are equal, the second argument is returned.
     /// </summary>
-    internal sealed class TimeUtil
+    internal sealed partial class TimeUtil
     {
         private TimeUtil()
         {

@@ -1,6 +1,7 @@
 namespace ILOG.Views.Gantt.Data {
     public enum ActivitiesAction {
         Add,
+        Create = Add,
         Delete,
         PropertyChange,
         Move,
@@ -11,6 +12,7 @@ namespace ILOG.Views.Gantt.Data {
 
     public enum ActivityConstraintType {
         AsSoonAsPossible,
+        Free = AsSoonAsPossible,
         AsLateAsPossible,
         FinishNoLaterThan,
         FinishNoEarlierThan,
@@ -463,6 +465,7 @@ namespace ILOG.Views.Gantt.Data {
 
     public enum ReservationsAction {
         Add,
+        Create = Add,
         Delete,
         PropertyChange,
         Reset
@@ -478,6 +481,8 @@ namespace ILOG.Views.Gantt.Data {
     public enum ResourcesAction {
         Add,
         Delete,
+        Insert = Add,
+        Remove = Delete,
         PropertyChange,
         Move,
         Reset

@@ -24,7 +24,14 @@ namespace ILOG.Views.Windows.Forms
     /// <summary>A value has changed in the model.</summary>
     Change,
     /// <summary>The columns were reset.</summary>
-    Reset
+    Reset,
+    /// <summary>The selection was asked to be scrolled into view (no table raises it).</summary>
+    ScrollSelectionIntoView,
+    /// <summary>Selecting was allowed or forbidden (no table raises it).</summary>
+    SetAllowSelection,
+    // Names that the Gantt sheet uses for the same actions.
+    Insert = Add, Remove = Delete, Clear = Reset, SetRowHeight = Resize,
+    SetFirstVisibleRow = Scroll, SetSelectionInterval = SelectionChanged
   }
 
   /// <summary>Event handler for changes on <see cref="IRowController"/> instances.</summary>

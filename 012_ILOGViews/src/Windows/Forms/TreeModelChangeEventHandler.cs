@@ -17,7 +17,9 @@ namespace ILOG.Views.Windows.Forms
     /// <summary>A node's property has changed.</summary>
     PropertyChange,
     /// <summary>The tree model has been reset.</summary>
-    Reset
+    Reset,
+    // Names that the Gantt tables use for the same actions.
+    NodesAdded = Add, Insert = Add, NodesRemoved = Delete, Remove = Delete
   }
 
   /// <summary>Event handler for changes on <see cref="ITreeModel"/> instances.</summary>

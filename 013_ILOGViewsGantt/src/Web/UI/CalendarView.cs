@@ -13,7 +13,6 @@ namespace ILOG.Views.Gantt.Web.UI
     using System.Drawing;
     using ILOG.Views.Windows;
     using ILOG.Views.Web.UI;
-    using CWFP=ILOG.Views.Web.UI.FontInfo; // conflicts with System.Web.UI.WebControls.FontInfo;
     using ILOG.Views.Internal;
 
     [
@@ -422,10 +421,10 @@ namespace ILOG.Views.Gantt.Web.UI
       ]
       public ILOG.Views.Web.UI.FlatStyle FlatStyle {
         get {
-          return InnerControl.FlatStyle;
+          return (ILOG.Views.Web.UI.FlatStyle)InnerControl.FlatStyle;
         }
         set {
-          InnerControl.FlatStyle = value;
+          InnerControl.FlatStyle = (System.Windows.Forms.FlatStyle)value;
         }
       }
 

@@ -13,12 +13,9 @@ namespace ILOG.Views.Gantt.Web.UI
     using System.Web.UI.WebControls;
     using System.Collections;
 
-    using ILOG.Diagrams;
-    using ILOG.Views.Compatibility;
     using ILOG.Views.Internal;
     using ILOG.Views.Windows.Forms;
     using ILOG.Views.Gantt.Data;
-    using ILOG.Views.Gantt.Internal;
     using ILOG.Views.Gantt.Windows.Forms;
 
     /// <summary>

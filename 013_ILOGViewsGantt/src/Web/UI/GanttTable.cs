@@ -1,6 +1,5 @@
 namespace ILOG.Views.Gantt.Web.UI
 {
-	using ILOG.Views.Data;
 	using ILOG.Views.Internal;
 	using ILOG.Views.Windows.Forms;
 	using ILOG.Views.Web.UI;

@@ -754,7 +754,7 @@ namespace ILOG.Views.Gantt.Web.UI
 		{
 			// Cell-area and table coordinates are read once. They are used to convert each tooltip
 			// area from cell-local coordinates to image coordinates.
-			GanttTable table = InnerControl.GanttTable;
+			ILOG.Views.Gantt.Windows.Forms.GanttTable table = InnerControl.GanttTable;
 			Rectangle cellsRectangle = table.CellsRectangle;
 			int firstColumn = table.ColumnFromPoint(cellsRectangle.Left);
 			int columnCount = table.Columns.Count;
@@ -1644,11 +1644,11 @@ namespace ILOG.Views.Gantt.Web.UI
 		{
 			get
 			{
-				return InnerControl.FlatStyle;
+				return (ILOG.Views.Web.UI.FlatStyle)InnerControl.FlatStyle;
 			}
 			set
 			{
-				InnerControl.FlatStyle = value;
+				InnerControl.FlatStyle = (System.Windows.Forms.FlatStyle)value;
 			}
 		}
 
@@ -2591,7 +2591,7 @@ namespace ILOG.Views.Gantt.Web.UI
 		{
 			// Depth-first walk from the root (node null) that records collapsed, selected and
 			// custom-height nodes by identifier. The recursion depth equals the depth of the tree.
-			GanttTable table = InnerControl.GanttTable;
+			ILOG.Views.Gantt.Windows.Forms.GanttTable table = InnerControl.GanttTable;
 
 			// Add current node information
 			if (node != null)
@@ -2696,7 +2696,7 @@ namespace ILOG.Views.Gantt.Web.UI
 		/// </summary>
 		internal void LoadDataRelatedViewState()
 		{
-			GanttTable table = InnerControl.GanttTable;
+			ILOG.Views.Gantt.Windows.Forms.GanttTable table = InnerControl.GanttTable;
 
 			// Expand all nodes to prepare getting definitive indices
 			ExpandAll();

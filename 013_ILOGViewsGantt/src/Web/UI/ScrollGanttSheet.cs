@@ -546,7 +546,7 @@ namespace ILOG.Views.Gantt.Web.UI
 				// back to this control is assigned without checking.
 				if (Site != null && Site.DesignMode)
 				{
-					TimeControl.CheckForTimeLineCycles(this, value);
+					ILOG.Views.Gantt.Windows.Forms.TimeControl.CheckForTimeLineCycles(this, value);
 				}
 				InnerControl.TimeLine = value;
 			}
@@ -1225,11 +1225,11 @@ namespace ILOG.Views.Gantt.Web.UI
 		{
 			get
 			{
-				return InnerControl.FlatStyle;
+				return (ILOG.Views.Web.UI.FlatStyle)InnerControl.FlatStyle;
 			}
 			set
 			{
-				InnerControl.FlatStyle = value;
+				InnerControl.FlatStyle = (System.Windows.Forms.FlatStyle)value;
 			}
 		}
 

@@ -107,8 +107,8 @@ namespace ILOG.Views.Gantt.Web.UI {
     [Description("The drawing mode for separators.")]
     [ViewStateProperty]
     public ILOG.Views.Web.UI.FlatStyle FlatStyle {
-      get { return InnerControl.FlatStyle; }
-      set { InnerControl.FlatStyle = value; }
+      get { return (ILOG.Views.Web.UI.FlatStyle)InnerControl.FlatStyle; }
+      set { InnerControl.FlatStyle = (System.Windows.Forms.FlatStyle)value; }
     }
 
     /// <include file='Doc/Gantt/Doc_Web.xml' path='Web/TimeScale/PaintTicks/*'/>

@@ -128,6 +128,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
       /// User can edit both properties (from and to properties).
       /// </summary>
       FromAndToProperties,
+      Move = FromAndToProperties,
       /// <summary>
       /// User can edit the "from" property.
       /// </summary>

@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using ILOG.Views.Windows.Forms;
 using ILOG.Views.Internal.Drawing;
-using ILOG.Views.Internal.Drawing.Specialized;
 
 
 namespace ILOG.Views.Gantt.Windows.Forms

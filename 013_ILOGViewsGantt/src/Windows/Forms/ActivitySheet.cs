@@ -10,7 +10,6 @@ namespace ILOG.Views.Gantt.Windows.Forms
     using System.Drawing.Printing;
     using System.Text;
     using System.Windows.Forms;
-    using ILOG.Diagnostics;
     using ILOG.Views.Gantt.Windows.Forms.Printing;
     using ILOG.Views.Internal.Expressions;
     using ILOG.Views.Gantt.Data;

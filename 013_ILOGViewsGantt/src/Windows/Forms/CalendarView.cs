@@ -17,7 +17,6 @@ using ILOG.Views;
 using ILOG.Views.Internal;
 using ILOG.Views.Internal.Drawing;
 using ILOG.Views.Internal.Expressions;
-using ILOG.Views.Windows.Design;
 using ILOG.Views.Windows.Forms;
 
 using ILOG.Views.Gantt.Data;

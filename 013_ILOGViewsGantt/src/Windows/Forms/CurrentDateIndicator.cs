@@ -1,7 +1,6 @@
 namespace ILOG.Views.Gantt.Windows.Forms {
     using System;
     using System.ComponentModel;
-    using ILOG.Views.Gantt.Util;
     
     /// <summary>
     /// An DateIndicator that is associated with the current date.

@@ -307,7 +307,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 				DateTime time1 = sampler.GetNextTime(time0);
 				// If one step is 5 pixels wide or less, no lines are drawn, to avoid a solid smear
 				// of lines.
-				if (TimeControl.GetSizeOf(time1 - time0) <= 5)
+				if (TimeControl.GetSizeOf(time0, time1) <= 5)
 					return;
 				RectangleF clipBounds = g.ClipBounds;
 				// inflate bounds by 1 pixel to make sure to not skip

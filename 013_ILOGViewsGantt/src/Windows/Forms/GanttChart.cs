@@ -16,7 +16,7 @@ namespace ILOG.Views.Gantt.Windows.Forms {
   /// <seealso cref="ILOG.Views.Gantt.Windows.Forms.ActivityTable"/>
   /// <seealso cref="ILOG.Views.Gantt.Windows.Forms.ScrollActivitySheet"/>
   /// <seealso cref="ILOG.Views.Gantt.Windows.Forms.ActivitySheet"/>
-  [LicenseProvider(typeof(ILOGWinFormsLicenseProvider))]
+  [LicenseProvider(typeof(ILOG.Views.Gantt.ILOGWinFormsLicenseProvider))]
   public class GanttChart : HierarchyChart, IActivityRowController, IGanttRowController, IRowController {
     /// <summary>
     /// Creates a Gantt chart.

@@ -12,7 +12,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
   /// This event occurs as needed to perform custom hit-testing within activity bars.
   /// </overviewdoc>
   /// <seealso cref="GanttSheet.HitTestBarStyle">GanttSheet.HitTestBarStyle</seealso>
-  public class HitTestBarStyleEventArgs : System.EventArgs
+  public partial class HitTestBarStyleEventArgs : System.EventArgs
   {
     Graphics g;
     ActivityBarStyle bs;

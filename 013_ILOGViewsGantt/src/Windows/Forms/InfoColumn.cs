@@ -832,7 +832,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 		/// <param name="property">
 		/// name of the changed property</param>
 		/// <seealso cref="TableColumn.Invalidate(String)"/>
-		protected override void RowsChanged(object[] nodes, int[] indexes, string property)
+		protected internal override void RowsChanged(object[] nodes, int[] indexes, string property)
 		{
 			// Null or more than 10 changed nodes repaints the whole column instead of going cell
 			// by cell.
@@ -887,7 +887,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 		/// <param name="property">the name of the property</param>
 		/// <returns>true</returns>
 		/// <seealso cref="TableColumn.Invalidate(String)"/>
-		protected override bool ShouldInvalidateColumn(string property)
+		protected internal override bool ShouldInvalidateColumn(string property)
 		{
 			// Every model property change invalidates this column, since any of them can change
 			// which icons apply.

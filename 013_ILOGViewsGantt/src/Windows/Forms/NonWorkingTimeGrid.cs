@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
+using ILOG.Views.Gantt.Data;
 
 namespace ILOG.Views.Gantt.Windows.Forms
 {

@@ -1,11 +1,9 @@
-using ILOG.Views.Gantt.Internal;
 using ILOG.Views.Gantt.Data;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using ILOG.Views.Internal;
 using ILOG.Views.Windows.Forms;
-using ILOG.Views.Widgets;
 using ILOG.Views;
 using ILOG.Views.Gantt;
 

@@ -2,18 +2,11 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using ILOG.Diagrams;
-using ILOG.Views.Flow;
 using System.ComponentModel;
 using System.Text;
-using ILOG.Diagrams.GraphLayout;
-using ILOG.Diagrams.Popups;
 using System.Drawing.Drawing2D;
 using ILOG.Views.Gantt.Data;
 using System.Drawing.Design;
-using ILOG.Views.Internal.Serializing;
-using ILOG.Views.Globalization;
-using ILOG.Views.Drawing;
 using ILOG.Views.Internal.Drawing;
 
 

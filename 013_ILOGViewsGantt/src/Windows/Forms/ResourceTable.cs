@@ -317,7 +317,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
     private bool _hasReservationsColumn = false;
 
     // refine
-    protected override void ColumnChanged(ILOG.Views.Windows.Forms.TableColumn
+    protected internal override void ColumnChanged(ILOG.Views.Windows.Forms.TableColumn
       column, bool size) {
       // The base runs first, then the flag is recomputed, because a column's mapping name can
       // change without any collection event.

@@ -7,6 +7,8 @@ using System.Drawing.Imaging;
 
 using System.Windows.Forms;
 using ILOG.Views.Internal;
+using ExtendedWindowStyles = ILOG.Views.Internal.WindowStyle;
+using WindowStyles = ILOG.Views.Internal.WindowStyle;
 
 
 namespace ILOG.Views.Gantt.Windows.Forms

@@ -1395,7 +1395,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
     protected override void OnTimeLineChanged(TimeLineChangeEventArgs e)
     {
       // A reset adjusts no rows here, though the base handler still runs.
-      if (e.EventType != TimeLineChangeEventArgs.EventTypes.Reset)
+      if (e.EventType != TimeLineEventType.Reset)
         OnAdjustRows(EventArgs.Empty);
       base.OnTimeLineChanged(e);
     }

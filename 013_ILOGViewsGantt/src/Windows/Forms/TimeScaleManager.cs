@@ -5,6 +5,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
     using System.Drawing;
     using System.Collections;
     using System.Globalization;
+    using ILOG.Views.Gantt.Data;
 
     internal class TimeScaleManager
     {

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using ILOG.Views.Util;
+using ILOG.Views.Gantt.Data;
 
 
 namespace ILOG.Views.Gantt.Windows.Forms

@@ -3,7 +3,6 @@ using System.Collections;
 using ILOG.Views.Windows.Forms;
 using ILOG.Views.Gantt.Data;
 using System.ComponentModel;
-using ILOG.Views.Internal.Variables;
 using ILOG.Views.Internal.Collections;
 using System.Drawing;
 
@@ -238,7 +237,7 @@ namespace ILOG.Views.Gantt.Windows.Forms {
         }
 
         /// <inheritdoc/>
-        protected override void ColumnChanged(TableColumn column, bool size) {
+        protected internal override void ColumnChanged(TableColumn column, bool size) {
             base.ColumnChanged(column, size);
             UpdateColumnFlags();
         }

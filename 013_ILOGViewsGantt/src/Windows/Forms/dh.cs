@@ -9,6 +9,7 @@ namespace ILOG.Views.Gantt.Windows.Forms {
 
     public enum ActivityLayoutStyle {
         Simple,
+        OneItemPerLine = Simple,
         Cascade,
         Pretty
     }

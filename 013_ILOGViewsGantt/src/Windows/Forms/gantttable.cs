@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using ILOG.Views.Windows.Forms;
 using ILOG.Views.Gantt.Data;
-using ILOG.Views.Internal.Variables;
 
 namespace ILOG.Views.Gantt.Windows.Forms {
     /// <summary>

@@ -1,12 +1,16 @@
 // Stand-in for ILOG's ImageControl (ILOG.Views.Web.UI), the base of the Gantt library's web
 // controls, which the partial source does not hold. Written from its callers: a web control that
-// shows its content as an image (an <img> element pointing at ImageUrl) with an optional image map,
-// turns a click on the image into a postback and OnClick with the clicked point, and lets
-// subclasses take properties out of the view state.
+// shows its content as an image (Image, which subclasses set in GenerateImageURL, written into the
+// page as a PNG) with an optional image map of tooltip areas, turns a click on the image into a
+// postback and OnClick with the clicked point, and lets subclasses take properties out of the
+// view state.
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Globalization;
+using System.IO;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
@@ -29,12 +33,50 @@ namespace ILOG.Views.Web.UI
       remove { Events.RemoveHandler(EventClick, value); }
     }
 
+    private System.Drawing.Image _image;
+
+    /// <summary>The image shown; when set, the page carries it as a PNG.</summary>
+    [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+    public System.Drawing.Image Image
+    {
+      get { return _image; }
+      set
+      {
+        _image = value;
+        if (_image != null)
+          using (MemoryStream stream = new MemoryStream())
+          {
+            _image.Save(stream, ImageFormat.Png);
+            _imageUrl = "data:image/png;base64," + Convert.ToBase64String(stream.ToArray());
+          }
+      }
+    }
+
     /// <summary>The address of the image shown.</summary>
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     public string ImageUrl
     {
       get { return _imageUrl; }
       set { _imageUrl = value ?? String.Empty; }
+    }
+
+    /// <summary>Writes an area of the image map with a tooltip and, when href is given, a link.</summary>
+    protected void AddToolTipMapArea(HtmlTextWriter writer, Rectangle area, string toolTip, string href)
+    {
+      writer.AddAttribute("shape", "rect");
+      writer.AddAttribute("coords", String.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}",
+        area.Left, area.Top, area.Right, area.Bottom));
+      if (toolTip != null)
+      {
+        writer.AddAttribute(HtmlTextWriterAttribute.Title, toolTip);
+        writer.AddAttribute(HtmlTextWriterAttribute.Alt, toolTip);
+      }
+      if (href != null)
+        writer.AddAttribute(HtmlTextWriterAttribute.Href, href);
+      else
+        writer.AddAttribute("nohref", "nohref");
+      writer.RenderBeginTag(HtmlTextWriterTag.Area);
+      writer.RenderEndTag();
     }
 
     /// <summary>Whether a click on the image posts back.</summary>

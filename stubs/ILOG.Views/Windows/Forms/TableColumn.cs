@@ -195,6 +195,24 @@ namespace ILOG.Views.Windows.Forms
       }
     }
 
+    private Image _headerImage;
+
+    /// <summary>The image drawn in the column header, before the header text.</summary>
+    [DefaultValue(null), Category("Appearance")]
+    public Image HeaderImage
+    {
+      get { return _headerImage; }
+      set
+      {
+        if (_headerImage != value)
+        {
+          _headerImage = value;
+          if (_table != null)
+            _table.ColumnChanged(this, false);
+        }
+      }
+    }
+
     [DefaultValue(false), Category("Appearance")]
     public bool WordWrapping
     {
@@ -348,10 +366,20 @@ namespace ILOG.Views.Windows.Forms
       return new Rectangle[] { new Rectangle(0, 0, Width, _table.GetRowHeight(rowIndex)) };
     }
 
+    private bool _showToolTip = true;
+
+    /// <summary>Whether the column's cells show tooltips.</summary>
+    [DefaultValue(true), Category("Behavior")]
+    public bool ShowToolTip
+    {
+      get { return _showToolTip; }
+      set { _showToolTip = value; }
+    }
+
     /// <summary>Whether the cell shows a tooltip at a point (relative to the cell).</summary>
     public virtual bool ShouldShowToolTip(int rowIndex, Point p)
     {
-      string text = GetToolTipValue(rowIndex, p);
+      string text = _showToolTip ? GetToolTipValue(rowIndex, p) : null;
       return text != null && text.Length != 0;
     }
 
@@ -411,6 +439,16 @@ namespace ILOG.Views.Windows.Forms
     {
       if (background != null)
         g.FillRectangle(background, bounds);
+      if (_headerImage != null)
+      {
+        int y = bounds.Y + Math.Max(0, (bounds.Height - _headerImage.Height) / 2);
+        int x = isRightToLeft ? bounds.Right - 2 - _headerImage.Width : bounds.X + 2;
+        g.DrawImage(_headerImage, x, y, _headerImage.Width, _headerImage.Height);
+        int used = _headerImage.Width + 4;
+        bounds.Width = Math.Max(0, bounds.Width - used);
+        if (!isRightToLeft)
+          bounds.X += used;
+      }
       using (StringFormat sf = new StringFormat(StringFormatFlags.NoWrap))
       {
         sf.Alignment = _textAlign;

@@ -288,17 +288,17 @@ namespace ILOG.Views.Windows.Forms
       }
     }
 
-    internal object GetParent(object node)
+    public object GetParent(object node)
     {
       return _view.GetParent(node);
     }
 
-    internal object GetChild(object node, int index)
+    public object GetChild(object node, int index)
     {
       return _view.GetChild(node, index);
     }
 
-    internal int GetChildCount(object node)
+    public int GetChildCount(object node)
     {
       return _view.GetChildCount(node);
     }
@@ -328,7 +328,7 @@ namespace ILOG.Views.Windows.Forms
     }
 
     /// <summary>Whether the node has a row; the root (null) counts as shown.</summary>
-    private bool IsRowVisible(object node)
+    public bool IsRowVisible(object node)
     {
       return node == null || IndexOfRow(node) != -1;
     }
@@ -415,7 +415,7 @@ namespace ILOG.Views.Windows.Forms
     }
 
     /// <summary>Expands or collapses the node of a row.</summary>
-    public void SetRowExpanded(int row, bool expanded)
+    private void SetRowExpanded(int row, bool expanded)
     {
       object node = GetValueAt(row);
       if (IsLeaf(node) || IsRowExpanded(node) == expanded)
@@ -460,9 +460,186 @@ namespace ILOG.Views.Windows.Forms
       model.Insert(newParent, node, index);
     }
 
+    public int GetIndexOfChild(object parent, object child)
+    {
+      return _view.GetIndexOfChild(parent, child);
+    }
+
+    private static readonly object EventNodeStateChanging = new object();
+    private static readonly object EventNodeStateChanged = new object();
+
+    /// <summary>Occurs before a node is expanded or collapsed; the change can be cancelled.</summary>
+    [Category("Behavior"), Description("Occurs when a node is being expanded or collapsed.")]
+    public event NodeStateChangeEventHandler NodeStateChanging
+    {
+      add { Events.AddHandler(EventNodeStateChanging, value); }
+      remove { Events.RemoveHandler(EventNodeStateChanging, value); }
+    }
+
+    /// <summary>Occurs after a node has been expanded or collapsed.</summary>
+    [Category("Behavior"), Description("Occurs when a node has been expanded or collapsed.")]
+    public event NodeStateChangeEventHandler NodeStateChanged
+    {
+      add { Events.AddHandler(EventNodeStateChanged, value); }
+      remove { Events.RemoveHandler(EventNodeStateChanged, value); }
+    }
+
+    protected virtual void OnNodeStateChanging(NodeStateChangeEventArgs e)
+    {
+      NodeStateChangeEventHandler handler = Events[EventNodeStateChanging] as NodeStateChangeEventHandler;
+      if (handler != null)
+        handler(this, e);
+    }
+
+    protected virtual void OnNodeStateChanged(NodeStateChangeEventArgs e)
+    {
+      NodeStateChangeEventHandler handler = Events[EventNodeStateChanged] as NodeStateChangeEventHandler;
+      if (handler != null)
+        handler(this, e);
+    }
+
+    /// <summary>Expands or collapses a node, shown or not; handlers of NodeStateChanging may refuse.</summary>
+    private void SetNodeExpanded(object node, bool expanded)
+    {
+      if (node == null || _view.IsLeaf(node) || IsRowExpanded(node) == expanded)
+        return;
+      NodeStateChangeEventArgs e = new NodeStateChangeEventArgs(node, expanded);
+      OnNodeStateChanging(e);
+      if (e.Cancel)
+        return;
+      int row = IndexOfRow(node);
+      if (row != -1)
+        SetRowExpanded(row, expanded);
+      else if (expanded == AutoExpand)
+        _expandedCollapsedRows.Remove(node);
+      else
+        _expandedCollapsedRows.Add(node);
+      OnNodeStateChanged(new NodeStateChangeEventArgs(node, expanded));
+    }
+
+    public void ExpandRow(object node)
+    {
+      SetNodeExpanded(node, true);
+    }
+
+    public void CollapseRow(object node)
+    {
+      SetNodeExpanded(node, false);
+    }
+
+    public void ExpandRow(int row)
+    {
+      SetNodeExpanded(GetValueAt(row), true);
+    }
+
+    public void CollapseRow(int row)
+    {
+      SetNodeExpanded(GetValueAt(row), false);
+    }
+
+    /// <summary>Expands every node.</summary>
+    public void ExpandAll()
+    {
+      ExpandAll(null);
+    }
+
+    /// <summary>Collapses every node.</summary>
+    public void CollapseAll()
+    {
+      CollapseAll(null);
+    }
+
+    /// <summary>Collapses node and all its descendants.</summary>
+    public void CollapseAll(object node)
+    {
+      SetExpandedDeep(node, false);
+      RefreshNode(null);
+    }
+
+    /// <summary>Shows the nodes down to the given outline level (the roots are level 0): the
+    /// nodes above it are expanded, those at it and below are collapsed.</summary>
+    public void ShowOutlineLevel(int level)
+    {
+      SetOutlineLevel(null, 0, level);
+      RefreshNode(null);
+    }
+
+    private void SetOutlineLevel(object node, int depth, int level)
+    {
+      int count = GetChildCount(node);
+      for (int i = 0; i < count; i++)
+      {
+        object child = GetChild(node, i);
+        if (!_view.IsLeaf(child))
+        {
+          if ((depth < level) == AutoExpand)
+            _expandedCollapsedRows.Remove(child);
+          else
+            _expandedCollapsedRows.Add(child);
+        }
+        SetOutlineLevel(child, depth + 1, level);
+      }
+    }
+
+    /// <summary>The height of a node's row, shown or not.</summary>
+    public int GetRowHeight(object node)
+    {
+      int row = IndexOfRow(node);
+      if (row != -1)
+        return GetRowHeight(row);
+      TableRow cached = node == null ? null : _tableRowsCache[node] as TableRow;
+      return cached != null ? cached.height : PreferredRowHeight;
+    }
+
+    /// <summary>Sets the height of a node's row, shown or not.</summary>
+    public void SetRowHeight(object node, int height)
+    {
+      int row = IndexOfRow(node);
+      if (row != -1)
+      {
+        SetRowHeight(row, height);
+        return;
+      }
+      if (height < 0)
+        throw new ArgumentOutOfRangeException("height");
+      TableRow cached = _tableRowsCache[node] as TableRow;
+      if (cached == null)
+        _tableRowsCache[node] = new TableRow(node, height);
+      else
+        cached.height = height;
+    }
+
+    /// <summary>Scrolls the rows up by one.</summary>
+    public void ScrollUp()
+    {
+      if (RowCount > 0)
+        FirstVisibleRow = Math.Max(0, FirstVisibleRow - 1);
+    }
+
+    /// <summary>Scrolls the rows down by one.</summary>
+    public void ScrollDown()
+    {
+      if (RowCount > 0)
+        FirstVisibleRow = Math.Min(RowCount - 1, FirstVisibleRow + 1);
+    }
+
+    /// <summary>Scrolls the rows up by the rows that the table shows.</summary>
+    public void PageUp()
+    {
+      if (RowCount > 0)
+        VerticalScrollTo(Math.Max(0, VerticalOffset - CellsRectangle.Height));
+    }
+
+    /// <summary>Scrolls the rows down by the rows that the table shows.</summary>
+    public void PageDown()
+    {
+      if (RowCount > 0)
+        VerticalScrollTo(VerticalOffset + CellsRectangle.Height);
+    }
+
     public void ToggleExpandRow(int row)
     {
-      SetRowExpanded(row, !IsRowExpanded(row));
+      SetNodeExpanded(GetValueAt(row), !IsRowExpanded(row));
     }
 
     #endregion
@@ -668,7 +845,7 @@ namespace ILOG.Views.Windows.Forms
         return;
       InternalSetRowHeight(row, height);
       RecomputeRowIndexesAndPositions(row);
-      OnRowControllerChanged(new RowControllerChangeEventArgs(RowControllerAction.Resize, row));
+      OnRowControllerChanged(new RowControllerChangeEventArgs(row, height));
       UpdateScroll();
       InternalInvalidate();
     }
@@ -717,6 +894,39 @@ namespace ILOG.Views.Windows.Forms
           OnRowControllerChanged(new RowControllerChangeEventArgs(RowControllerAction.CurrentRow, value));
         }
       }
+    }
+
+    /// <summary>A click on the table's image (web pages) at pt, in the table's coordinates: on a
+    /// scroll bar it scrolls, on a tree button it expands or collapses the row, on a cell it makes
+    /// the cell current and selects its row.</summary>
+    internal void OnImageClick(Point pt)
+    {
+      ScrollBar bar = null;
+      if (_vScrollBar != null && GetFlag(FlagVScrollBarVisible) && _vScrollBar.Bounds.Contains(pt))
+        bar = _vScrollBar;
+      else if (_hScrollBar != null && GetFlag(FlagHScrollBarVisible) && _hScrollBar.Bounds.Contains(pt))
+        bar = _hScrollBar;
+      if (bar != null)
+      {
+        using (ScrollBarWrapper w = new ScrollBarWrapper(bar))
+        {
+          pt.Offset(-bar.Left, -bar.Top);
+          w.OnClick(pt);
+        }
+        return;
+      }
+      HitTestInfo hti = HitTest(pt);
+      if (hti.Type != HitTestType.Cell)
+        return;
+      TreeColumn treeColumn = Columns[hti.Column] as TreeColumn;
+      if (treeColumn != null &&
+          treeColumn.HitTestExpandButton(pt, hti.Row, GetCellBounds(hti.Row, hti.Column), IsRightToLeft()))
+      {
+        treeColumn.OnExpandButtonClicked(hti.Row);
+        return;
+      }
+      SetCurrentCell(hti.Row, hti.Column);
+      SetSelectionInterval(hti.Row, hti.Row);
     }
 
     /// <summary>Whether the selection anchor names a row.</summary>

@@ -17,7 +17,6 @@ using ILOG.Views.Gantt.Web.UI;
 using ILOG.Views.Gantt.Windows.Forms;
 using ILOG.Views.Web.UI.Design;
 using ILOG.Views.Gantt.Windows.Forms.Design;
-using ILOG.Views.Gantt.Web.UI.Util;
 using ILOG.Views.Internal;
 using ILOG.Views.Windows.Forms;
 
@@ -278,7 +277,7 @@ namespace ILOG.Views.Gantt.Web.UI.Design
 	{
 	  changeService.OnComponentChanging(chart, propDesc);
 	}
-	GanttSheet.SetDesignTimeBarStyles(chart,
+	ILOG.Views.Gantt.Windows.Forms.GanttSheet.SetDesignTimeBarStyles(chart,
 	  collection, editor.Styles);
 	if (changeService != null)
 	{

@@ -13,7 +13,6 @@ using System.Windows.Forms.Design;
 using System.Web.UI;
 using System.Web.UI.Design;
 
-using ILOG.Views.Data;
 
 using ILOG.Views.Internal;
 
@@ -59,7 +58,7 @@ namespace ILOG.Views.Gantt.Web.UI.Design
 				}
 				// The sheet applies the edited styles against the collection it held before the
 				// dialog, so both are passed.
-				GanttSheet.SetDesignTimeBarStyles(sheet,
+				ILOG.Views.Gantt.Windows.Forms.GanttSheet.SetDesignTimeBarStyles(sheet,
 								  styles, editor.Styles);
 				if (cs != null) {
 					// Old and new values are the same collection object, because the change

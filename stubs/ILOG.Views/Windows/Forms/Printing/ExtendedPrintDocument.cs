@@ -60,6 +60,15 @@ namespace ILOG.Views.Windows.Forms.Printing
       set { _addHeadersAndFooters = value; }
     }
 
+    private bool _mustPrintFrame;
+
+    /// <summary>Whether a frame is drawn around the content of each page (FrameSize).</summary>
+    public bool MustPrintFrame
+    {
+      get { return _mustPrintFrame; }
+      set { _mustPrintFrame = value; }
+    }
+
     /// <summary>Whether pages are printed across, then down.</summary>
     public bool IsOverThenDownOrder
     {
@@ -143,6 +152,8 @@ namespace ILOG.Views.Windows.Forms.Printing
       {
         g.Clip = clip;
       }
+      if (_mustPrintFrame)
+        g.DrawRectangle(Pens.Black, _frameSize.X, _frameSize.Y, _frameSize.Width, _frameSize.Height);
 
       _pageIndex++;
       e.HasMorePages = !e.Cancel && _pageIndex < _pages;

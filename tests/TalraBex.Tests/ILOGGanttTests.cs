@@ -1,0 +1,255 @@
+using System;
+using System.Collections;
+using ILOG.Views.Gantt;
+using Xunit;
+
+namespace TalraBex.Tests
+{
+    /// <summary>
+    /// DateTimeInterval, the time span that every activity, reservation and time range of the
+    /// Gantt timelines carries: ordering of its ends, the duration rules, union, overlap,
+    /// containment and its text forms.
+    /// </summary>
+    public class ILOGGanttDateTimeIntervalTests
+    {
+        private static readonly DateTime Mon9 = new DateTime(2026, 12, 14, 9, 0, 0);
+
+        [Fact]
+        public void Construction_OrdersTheEnds_AndRefusesNegativeDurations()
+        {
+            DateTimeInterval swapped = new DateTimeInterval(Mon9.AddHours(3), Mon9);
+            Assert.Equal(Mon9, swapped.Start);
+            Assert.Equal(Mon9.AddHours(3), swapped.End);
+            Assert.Equal(TimeSpan.FromHours(3), swapped.Duration);
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => new DateTimeInterval(Mon9, TimeSpan.FromHours(-1)));
+            DateTimeInterval interval = new DateTimeInterval(Mon9, TimeSpan.FromHours(1));
+            Assert.Throws<ArgumentOutOfRangeException>(() => interval.Duration = TimeSpan.FromTicks(-1));
+
+            interval.SetInterval(Mon9.AddHours(2), Mon9);
+            Assert.Equal(new DateTimeInterval(Mon9, TimeSpan.FromHours(2)), interval);
+        }
+
+        [Fact]
+        public void MovingTheStart_KeepsTheDuration()
+        {
+            DateTimeInterval interval = new DateTimeInterval(Mon9, TimeSpan.FromHours(2));
+            interval.Start = Mon9.AddDays(1);
+            Assert.Equal(Mon9.AddDays(1).AddHours(2), interval.End);
+            Assert.Equal(TimeSpan.FromHours(2), interval.Duration);
+        }
+
+        [Fact]
+        public void UnionOverlapsAndContains_CountBothEndsIn()
+        {
+            DateTimeInterval morning = new DateTimeInterval(Mon9, Mon9.AddHours(3));
+            DateTimeInterval afternoon = new DateTimeInterval(Mon9.AddHours(3), Mon9.AddHours(8));
+            DateTimeInterval evening = new DateTimeInterval(Mon9.AddHours(9), Mon9.AddHours(10));
+
+            Assert.True(morning.Overlaps(afternoon));
+            Assert.False(morning.Overlaps(evening));
+            Assert.True(morning.Contains(Mon9.AddHours(3)));
+            Assert.False(morning.Contains(Mon9.AddHours(3).AddTicks(1)));
+
+            DateTimeInterval all = morning;
+            all.Union(evening);
+            Assert.Equal(Mon9, all.Start);
+            Assert.Equal(Mon9.AddHours(10), all.End);
+            Assert.True(all.Contains(afternoon));
+
+            DateTimeInterval earlier = evening;
+            earlier.Union(morning);
+            Assert.Equal(all, earlier);
+
+            Assert.True(DateTimeInterval.Empty.IsEmpty());
+            Assert.False(new DateTimeInterval(Mon9, TimeSpan.Zero).IsEmpty());
+        }
+
+        [Fact]
+        public void ToString_FormatsTheStartTheEndOrTheDuration()
+        {
+            DateTimeInterval interval = new DateTimeInterval(Mon9, TimeSpan.FromMinutes(90));
+            IFormatProvider inv = System.Globalization.CultureInfo.InvariantCulture;
+            Assert.Equal("09:00", interval.ToString("SHH:mm", inv));
+            Assert.Equal("10:30", interval.ToString("eHH:mm", inv));
+            Assert.Equal("01:30:00", interval.ToString("d", inv));
+            Assert.Equal("09:00 -> 10:30", interval.ToString("xHH:mm", inv));
+        }
+    }
+
+    /// <summary>
+    /// The work-time arithmetic of WorkCalendar that the timelines (TimelineManager on
+    /// WorkCalendar.Standard) and the scheduler rest on: work between two times, adding and
+    /// removing work, and the next working time, across lunch breaks, weekends and whole weeks.
+    /// </summary>
+    public class ILOGGanttWorkCalendarTests
+    {
+        // Monday 14 December 2026; the standard calendar works Monday to Friday, 8-12 and 13-17.
+        private static DateTime Day(int day, int hour, int minute = 0)
+        {
+            return new DateTime(2026, 12, day, hour, minute, 0);
+        }
+
+        [Fact]
+        public void WorkBetween_CountsOnlyWorkingHours_AndIsSignedByOrder()
+        {
+            WorkCalendar cal = WorkCalendar.Standard;
+            Assert.Equal(TimeSpan.FromHours(7), cal.WorkBetween(Day(14, 9), Day(14, 17)));
+            Assert.Equal(TimeSpan.FromHours(-7), cal.WorkBetween(Day(14, 17), Day(14, 9)));
+            // Friday 16:00 to Monday 09:00: one hour each side of the weekend.
+            Assert.Equal(TimeSpan.FromHours(2), cal.WorkBetween(Day(18, 16), Day(21, 9)));
+            Assert.Equal(TimeSpan.Zero, cal.WorkBetween(Day(19, 10), Day(20, 15)));
+            // Two whole working weeks.
+            Assert.Equal(TimeSpan.FromHours(80), cal.WorkBetween(Day(14, 8), Day(25, 17)));
+        }
+
+        [Fact]
+        public void AddAndRemove_SkipBreaksAndWeekends()
+        {
+            WorkCalendar cal = WorkCalendar.Standard;
+            Assert.Equal(Day(14, 14), cal.Add(Day(14, 11), TimeSpan.FromHours(2)));
+            Assert.Equal(Day(21, 9), cal.Add(Day(18, 16), TimeSpan.FromHours(2)));
+            Assert.Equal(Day(18, 16), cal.Remove(Day(21, 9), TimeSpan.FromHours(2)));
+            Assert.Equal(Day(14, 11), cal.Remove(Day(14, 14), TimeSpan.FromHours(2)));
+            Assert.Equal(Day(14, 11), cal.Add(Day(14, 11), TimeSpan.Zero));
+        }
+
+        [Fact]
+        public void AddAndRemove_WholeWeeks_EndAtTheEdgeOfAWorkingTime()
+        {
+            WorkCalendar cal = WorkCalendar.Standard;
+            Assert.Equal(Day(25, 17), cal.Add(Day(14, 8), TimeSpan.FromHours(80)));
+            Assert.Equal(Day(14, 8), cal.Remove(Day(25, 17), TimeSpan.FromHours(80)));
+        }
+
+        [Fact]
+        public void NextAndPreviousWorkingTime_LeaveTheWeekendAndTheLunchBreak()
+        {
+            WorkCalendar cal = WorkCalendar.Standard;
+            Assert.Equal(Day(21, 8), cal.NextWorkingTime(Day(19, 10)));
+            Assert.Equal(Day(14, 13), cal.NextWorkingTime(Day(14, 12, 30)));
+            Assert.Equal(Day(18, 17), cal.PreviousWorkingTime(Day(19, 10)));
+            Assert.Equal(Day(14, 10), cal.NextWorkingTime(Day(14, 10)));
+        }
+
+        [Fact]
+        public void Remove_OnACalendarWhoseOnlyWorkIsAnExceptionPeriod_FindsThatWork()
+        {
+            // No working weekday at all: the only work is 9-17 on the days of one exception period.
+            WorkCalendar cal = new WorkCalendar("Period only", null);
+            foreach (DayOfWeek d in Enum.GetValues(typeof(DayOfWeek)))
+                cal.SetNonWorking(d);
+            cal.SetWorkingTimes(Day(16, 0), Day(17, 0),
+                new WorkingTime[] { new WorkingTime(TimeSpan.FromHours(9), TimeSpan.FromHours(17)) });
+
+            DateTime added = cal.Add(Day(14, 10), TimeSpan.FromHours(2));
+            Assert.Equal(Day(16, 11), added);
+
+            DateTime removed = cal.Remove(Day(21, 12), TimeSpan.FromHours(2));
+            Assert.NotEqual(DateTime.MinValue, removed);
+            Assert.True(removed >= Day(16, 9) && removed < Day(18, 0));
+            Assert.Equal(TimeSpan.FromHours(2), cal.WorkBetween(removed, Day(21, 12)));
+        }
+    }
+
+    /// <summary>
+    /// The stepping of the time scales and grids: a DefaultTimeSampler enumerates the unit
+    /// boundaries within its range (a trimmed start before the range is moved to the next step,
+    /// the end is included), refuses to go on once it is changed mid-enumeration, and a
+    /// TimeRange lets its TimeRangeChanging handlers cancel or replace a new interval.
+    /// </summary>
+    public class ILOGGanttTimeSamplingTests
+    {
+        private static ArrayList Times(IEnumerable sampler)
+        {
+            ArrayList times = new ArrayList();
+            foreach (DateTime t in sampler)
+                times.Add(t);
+            return times;
+        }
+
+        [Fact]
+        public void DaySampler_EnumeratesTheDayStartsInsideItsRange()
+        {
+            DefaultTimeSampler sampler = new DefaultTimeSampler(
+                new DateTime(2026, 12, 14, 10, 0, 0), new DateTime(2026, 12, 17), TimeUnit.Day);
+            Assert.Equal(new object[] { new DateTime(2026, 12, 15), new DateTime(2026, 12, 16), new DateTime(2026, 12, 17) },
+                Times(sampler).ToArray());
+
+            DefaultTimeSampler hours = new DefaultTimeSampler(
+                new DateTime(2026, 12, 14, 8, 0, 0), new DateTime(2026, 12, 14, 14, 0, 0), TimeUnit.Hour, 3);
+            Assert.Equal(new object[] { new DateTime(2026, 12, 14, 9, 0, 0), new DateTime(2026, 12, 14, 12, 0, 0) },
+                Times(hours).ToArray());
+        }
+
+        [Fact]
+        public void Sampler_ChangedDuringEnumeration_Throws()
+        {
+            DefaultTimeSampler sampler = new DefaultTimeSampler(
+                new DateTime(2026, 12, 14), new DateTime(2026, 12, 20), TimeUnit.Day);
+            IEnumerator e = sampler.GetEnumerator();
+            Assert.True(e.MoveNext());
+            sampler.EndTime = new DateTime(2026, 12, 30);
+            Assert.Throws<InvalidOperationException>(() => e.MoveNext());
+            Assert.Throws<ArgumentOutOfRangeException>(() => sampler.Steps = 0);
+        }
+
+        private class DisposableTimeLine : LinearTimeLine, System.ComponentModel.IComponent
+        {
+            public System.ComponentModel.ISite Site { get; set; }
+            public event EventHandler Disposed;
+            public void Dispose()
+            {
+                if (Disposed != null)
+                    Disposed(this, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void Iterator_FollowsItsTimeLine_AndLetsGoOfItWhenItIsDisposed()
+        {
+            DefaultTimeIterator iterator = new DefaultTimeIterator();
+            DisposableTimeLine timeLine = new DisposableTimeLine();
+            iterator.TimeLine = timeLine;
+            int changes = 0;
+            iterator.TimeIteratorChanged += delegate { changes++; };
+
+            timeLine.FirstVisibleTime = new DateTime(2026, 12, 1);
+            Assert.Equal(0, changes);
+            timeLine.SetTimeInterval(new DateTime(2026, 12, 1), new DateTime(2026, 12, 8), 700);
+            Assert.Equal(1, changes);
+
+            timeLine.Dispose();
+            Assert.Null(iterator.TimeLine);
+            timeLine.SetTimeInterval(new DateTime(2026, 12, 1), new DateTime(2026, 12, 2), 700);
+            Assert.Equal(2, changes);
+        }
+
+        [Fact]
+        public void TimeRange_ChangingHandlers_CancelOrReplaceTheInterval()
+        {
+            DateTime start = new DateTime(2026, 12, 14);
+            TimeRange range = new TimeRange(start, start.AddDays(1));
+            int changed = 0;
+            range.TimeRangeChanged += delegate { changed++; };
+
+            TimeRangeChangeEventHandler cancel = delegate(object s, TimeRangeChangeEventArgs e) { e.Cancel = true; };
+            range.TimeRangeChanging += cancel;
+            range.EndTime = start.AddDays(5);
+            Assert.Equal(start.AddDays(1), range.EndTime);
+            range.TimeRangeChanging -= cancel;
+
+            range.TimeRangeChanging += delegate(object s, TimeRangeChangeEventArgs e)
+            {
+                e.TimeInterval = new DateTimeInterval(e.TimeInterval.Start, TimeSpan.FromDays(2));
+            };
+            range.EndTime = start.AddDays(5);
+            Assert.Equal(start.AddDays(2), range.EndTime);
+            Assert.Equal(1, changed);
+
+            // A start after the end swaps the two.
+            range.StartTime = start.AddDays(3);
+            Assert.Equal(start.AddDays(2), range.StartTime);
+        }
+    }
+}

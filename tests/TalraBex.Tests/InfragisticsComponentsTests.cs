@@ -1,0 +1,220 @@
+using System.Collections;
+using System.ComponentModel;
+using System.IO;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinListView;
+using Infragistics.Win.UltraWinSpellChecker;
+using Xunit;
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// The spell checker that every title, bullet and grid text box registers with. The control meets its
+	/// licence check at construction, so the checking code is driven from behind it: its engine, and the
+	/// error, suggestion and change records that UltraSpellChecker builds from the engine's findings.
+	/// </summary>
+	public class SpellCheckerTests
+	{
+		/// <summary>
+		/// Gives the tests UltraSpellChecker's way of collecting errors (ErrorCollection.Add keeps them
+		/// once each, in text order).
+		/// </summary>
+		private class Errors : ErrorCollection
+		{
+			public void AddError(Error error) { this.Add(error); }
+		}
+
+		/// <summary>
+		/// Checks the text as UltraSpellChecker.CheckTextSubString does: one Error for each bad word, with
+		/// the engine's suggestions for it.
+		/// </summary>
+		private static Errors Check(ICheckerEngine engine, string text)
+		{
+			engine.Check(text);
+			Errors errors = new Errors();
+			BadWord word;
+			while ((word = engine.NextBadWord()) != null)
+				errors.AddError(new Error(word.Word, word.StartPosition, new SuggestionCollection(engine.FindSuggestions()), ErrorType.Spelling));
+			return errors;
+		}
+
+		private static ICheckerEngine EngineWithDictionary(params string[] words)
+		{
+			string path = Path.GetTempFileName();
+			File.WriteAllLines(path, words);
+			SpellChecker engine = new SpellChecker();
+			engine.DictFile = new DictFile(path);
+			File.Delete(path);
+			return engine;
+		}
+
+		[Fact]
+		public void TheControlRefusesWithoutALicence()
+		{
+			Assert.Throws<LicenseException>(() => new UltraSpellChecker());
+		}
+
+		[Fact]
+		public void MisspeltWordsAreFoundInPlaceWithSuggestions()
+		{
+			ICheckerEngine engine = EngineWithDictionary("this", "is", "a", "test", "text", "of", "the", "plan");
+
+			Errors errors = Check(engine, "Ths is a tset of the plan.");
+
+			Assert.Equal(2, errors.Count);
+			Assert.Equal("Ths", errors[0].CheckedWord);
+			Assert.Equal(0, errors[0].StartIndex);
+			Assert.Contains("This", new ArrayList(errors[0].Suggestions).ToArray());
+			Assert.Equal("tset", errors[1].CheckedWord);
+			Assert.Equal(9, errors[1].StartIndex);
+			Assert.Equal(12, errors[1].EndIndex);
+			Assert.True(errors[1].ContainsIndex(12));
+			Assert.False(errors[1].ContainsIndex(13));
+			Assert.Equal("test", errors[1].Suggestions[0]);
+		}
+
+		[Fact]
+		public void CorrectTextGivesNoErrorsAndAnAddedWordIsNoLongerAnError()
+		{
+			ICheckerEngine engine = EngineWithDictionary("the", "plan", "is", "ready");
+
+			Assert.Equal(0, Check(engine, "The plan is ready.").Count);
+			Assert.Equal(1, Check(engine, "The Gantt plan is ready.").Count);
+
+			Assert.True(engine.AddWord("Gantt"));
+			Assert.False(engine.AddWord("Gantt"));
+			Assert.Equal(0, Check(engine, "The Gantt plan is ready.").Count);
+		}
+
+		[Fact]
+		public void SuggestionsAreKeptOnceEachInTheirOrder()
+		{
+			SuggestionCollection suggestions = new SuggestionCollection(new[] { "test", "text", "test", "tent" });
+
+			Assert.Equal(3, suggestions.Count);
+			Assert.Equal("test", suggestions[0]);
+			Assert.Equal("text", suggestions[1]);
+			Assert.Equal("tent", suggestions[2]);
+		}
+
+		[Fact]
+		public void ATypedChangeIsFoundBetweenTheOldAndNewText()
+		{
+			TextChangeInfo insertion = TextChangeInfo.GetChange("abXYc", "abc");
+			Assert.Equal(2, insertion.StartChangeIndex);
+			Assert.Equal(3, insertion.EndChangeIndex);
+			Assert.Equal(2, insertion.Magnitude);
+
+			TextChangeInfo deletion = TextChangeInfo.GetChange("abd", "abcd");
+			Assert.Equal(2, deletion.StartChangeIndex);
+			Assert.Equal(2, deletion.EndChangeIndex);
+			Assert.Equal(-1, deletion.Magnitude);
+
+			TextChangeInfo none = TextChangeInfo.GetChange("same", "same");
+			Assert.Equal(0, none.Magnitude);
+			Assert.Equal(0, none.EndChangeIndex);
+		}
+	}
+
+	/// <summary>
+	/// UltraListView items with their check boxes, as the dialogues use them (the calendar export and
+	/// unhide lists: items added with a value, checked, and read back through CheckedItems).
+	/// </summary>
+	public class ListViewCheckedItemsTests
+	{
+		private static UltraListView CheckedList()
+		{
+			UltraListView list = new UltraListView();
+			list.View = UltraListViewStyle.List;
+			list.ViewSettingsList.CheckBoxStyle = CheckBoxStyle.CheckBox;
+			return list;
+		}
+
+		[Fact]
+		public void CheckedItemsHoldTheCheckedOnesInListOrder()
+		{
+			using (UltraListView list = CheckedList())
+			{
+				UltraListViewItem first = list.Items.Add("a", "first");
+				UltraListViewItem second = list.Items.Add("b", "second");
+				UltraListViewItem third = list.Items.Add("c", "third");
+
+				third.CheckState = CheckState.Checked;
+				first.CheckState = CheckState.Checked;
+
+				Assert.Equal(3, list.Items.Count);
+				Assert.Equal(2, list.CheckedItems.Count);
+				Assert.Same(first, list.CheckedItems[0]);
+				Assert.Same(third, list.CheckedItems[1]);
+				Assert.False(list.CheckedItems.Contains(second));
+				Assert.Equal("third", list.CheckedItems[1].Value);
+
+				first.CheckState = CheckState.Unchecked;
+				Assert.Equal(1, list.CheckedItems.Count);
+				Assert.Same(third, list.CheckedItems[0]);
+			}
+		}
+
+		[Fact]
+		public void AnItemCheckedBeforeItJoinsTheListIsCheckedInIt()
+		{
+			using (UltraListView list = CheckedList())
+			{
+				UltraListViewItem item = new UltraListViewItem("value", (UltraListViewSubItem[])null);
+				item.CheckState = CheckState.Checked;
+
+				list.Items.Add(item);
+
+				Assert.Same(list, item.Control);
+				Assert.True(list.CheckedItems.Contains(item));
+			}
+		}
+
+		[Fact]
+		public void TheChangingEventCanRefuseOrChangeTheNewState()
+		{
+			using (UltraListView list = CheckedList())
+			{
+				UltraListViewItem item = list.Items.Add("a", "first");
+				int changed = 0;
+				list.ItemCheckStateChanged += delegate { changed++; };
+
+				ItemCheckStateChangingEventHandler refuse = delegate(object sender, ItemCheckStateChangingEventArgs e) { e.Cancel = true; };
+				list.ItemCheckStateChanging += refuse;
+				item.CheckState = CheckState.Checked;
+				Assert.Equal(CheckState.Unchecked, item.CheckState);
+				Assert.Equal(0, list.CheckedItems.Count);
+				Assert.Equal(0, changed);
+				list.ItemCheckStateChanging -= refuse;
+
+				list.ItemCheckStateChanging += delegate(object sender, ItemCheckStateChangingEventArgs e) { e.NewValue = CheckState.Indeterminate; };
+				item.CheckState = CheckState.Checked;
+				Assert.Equal(CheckState.Indeterminate, item.CheckState);
+				Assert.Equal(1, changed);
+			}
+		}
+
+		[Fact]
+		public void ARemovedItemLeavesTheCheckedItemsUnchecked()
+		{
+			using (UltraListView list = CheckedList())
+			{
+				UltraListViewItem first = list.Items.Add("a", "first");
+				UltraListViewItem second = list.Items.Add("b", "second");
+				first.CheckState = CheckState.Checked;
+				second.CheckState = CheckState.Checked;
+
+				list.Items.Remove(first);
+
+				Assert.Equal(1, list.Items.Count);
+				Assert.Null(first.Control);
+				Assert.Equal(CheckState.Unchecked, first.CheckState);
+				Assert.Equal(1, list.CheckedItems.Count);
+				Assert.Same(second, list.CheckedItems[0]);
+
+				list.Items.Clear();
+				Assert.Equal(0, list.CheckedItems.Count);
+			}
+		}
+	}
+}
