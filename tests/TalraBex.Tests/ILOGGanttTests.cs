@@ -153,6 +153,38 @@ namespace TalraBex.Tests
     }
 
     /// <summary>
+    /// Work durations as the Gantt data edit and show them (WorkDurationConverter): units of
+    /// hours, days, weeks and months at 8 working hours a day, 5 days a week, 20 days a month when
+    /// no model says otherwise; plain numbers are days; the text form is always in days.
+    /// </summary>
+    public class ILOGGanttWorkDurationTests
+    {
+        private static readonly System.Globalization.CultureInfo Inv = System.Globalization.CultureInfo.InvariantCulture;
+
+        [Theory]
+        [InlineData("2h", 120.0)]
+        [InlineData("3 hours", 180.0)]
+        [InlineData("1.5 days", 720.0)]
+        [InlineData("2d", 960.0)]
+        [InlineData("1 week", 2400.0)]
+        [InlineData("1 month", 9600.0)]
+        [InlineData("3", 1440.0)]
+        public void Parse_ConvertsEachUnitToWorkingMinutes(string text, double minutes)
+        {
+            Assert.Equal(TimeSpan.FromMinutes(minutes), ILOG.Views.Gantt.Data.WorkDurationConverter.ParsePrettyTimeSpan(null, text, Inv));
+        }
+
+        [Fact]
+        public void Pretty_WritesDays_SingularOnlyForExactlyOne()
+        {
+            Assert.Equal("1.5 days", ILOG.Views.Gantt.Data.WorkDurationConverter.PrettyTimeSpan(null, TimeSpan.FromMinutes(720), Inv));
+            Assert.Equal("1 day", ILOG.Views.Gantt.Data.WorkDurationConverter.PrettyTimeSpan(null, TimeSpan.FromHours(8), Inv));
+            Assert.Equal("0 days", ILOG.Views.Gantt.Data.WorkDurationConverter.PrettyTimeSpan(null, TimeSpan.Zero, Inv));
+            Assert.Throws<FormatException>(() => ILOG.Views.Gantt.Data.WorkDurationConverter.ParsePrettyTimeSpan(null, "two days", Inv));
+        }
+    }
+
+    /// <summary>
     /// The stepping of the time scales and grids: a DefaultTimeSampler enumerates the unit
     /// boundaries within its range (a trimmed start before the range is moved to the next step,
     /// the end is included), refuses to go on once it is changed mid-enumeration, and a
@@ -250,6 +282,23 @@ namespace TalraBex.Tests
             // A start after the end swaps the two.
             range.StartTime = start.AddDays(3);
             Assert.Equal(start.AddDays(2), range.StartTime);
+        }
+    }
+}
+
+namespace TalraBex.Tests
+{
+    /// <summary>
+    /// The component licence check of the Gantt controls that the program's timelines derive
+    /// from: with no key and no licence resource, a ScheduleChart built at run time is refused.
+    /// </summary>
+    public class ILOGGanttLicenceTests
+    {
+        [Fact]
+        public void ScheduleChart_BuiltWithoutAKey_IsRefused()
+        {
+            Assert.Throws<System.ComponentModel.LicenseException>(
+                () => new ILOG.Views.Gantt.Windows.Forms.ScheduleChart());
         }
     }
 }
