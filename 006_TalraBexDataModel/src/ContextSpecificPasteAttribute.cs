@@ -5,14 +5,7 @@ using TalraBex.Utils.Trace;
 
 namespace TalraBex.DataModel
 {
-  /// <summary>
-  /// Describes how a marked property is treated when an object is pasted.
-  /// </summary>
-  public enum ePasteContext
-  {
-    Ignore,
-    NoPaste
-  }
+  // ePasteContext is declared once, in ePasteContext.cs (it holds Ignore and the paste contexts).
 
   /// <summary>
   /// Several markers may sit on one property, each naming the declaring type it applies to, and

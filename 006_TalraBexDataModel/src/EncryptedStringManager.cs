@@ -6,7 +6,7 @@ using System.IO.Compression;
 /// Strings are read lazily: the whole table is decrypted and inflated on the first GetString call,
 /// and each entry is parsed only when it is first asked for.
 /// </summary>
-[TalraBex.Language.StringCache(Exclude = false, Feature = "<Type encryptMsil=\"true\" encryptStrings=\"false\" />")]
+[System.Reflection.Obfuscation(Exclude = false, Feature = "<Type encryptMsil=\"true\" encryptStrings=\"false\" />")]
 internal class EncryptedStringManager
 {
 	private static string[] _strings;

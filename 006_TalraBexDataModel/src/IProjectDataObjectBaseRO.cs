@@ -2,7 +2,7 @@ using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Filters;

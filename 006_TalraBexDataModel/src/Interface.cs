@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
-using BulletHelper;
+using static TalraBex.DataModel.BulletHelper;
 using TalraBex.Common;
 using TalraBex.Common.Exceptions;
 using TalraBex.Common.MessageBox;

@@ -17,13 +17,12 @@ using TalraBex.Utils;
 using TalraBex.Utils.Trace;
 using TalraBex.Common;
 using TalraBex.Common.Exceptions;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 
 using TalraBex.ConfigLibrary;
 
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Filters;
-using TalraBex.DataModel.Database;
 using TalraBex.DataModel.Comparers;
 
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Reflection;
 using TalraBex.DataModel.Comparers;
 using TalraBex.DataModel.Filters;
-using TalraBex.DataModel.ObjectTypes;
 
 namespace TalraBex.DataModel
 {

@@ -31,5 +31,13 @@ namespace TalraBex.DataModel
 
 		Text								= 0x2000,
 		BulletText			= 0x6000,
+
+		// Names the callers use for these items.
+		None = Null, NONE = Null, Unknown = Null, UNKNOWN = Null,
+		ACTIVITY_GROUP = ActivityGroup, ACTIVITYGROUP = ActivityGroup, eActivityGroup = ActivityGroup,
+		SubActivity = SubActivityGroup,
+		EventMeeting = Meeting, MEETING = Meeting, eMeeting = Meeting,
+		EventMilestone = Milestone, MILESTONE = Milestone, eMilestone = Milestone,
+		CONTACT = Contact, BULLET = Bullet, TEXT = Text, TimelineEvent = Event,
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;

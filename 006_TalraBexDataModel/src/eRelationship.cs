@@ -1,7 +1,7 @@
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
 
@@ -31,6 +31,11 @@ namespace TalraBex.DataModel
 		IssueHasProject,
 		StatusReportHasProject,
 
-		ActionPointHasIssue
+		ActionPointHasIssue,
+
+		// Names the callers use when sorting or filtering a collection of their own, where no
+		// relationship applies.
+		None = Null, NONE = Null, eNone = Null, kNotSet = Null, notRelated = Null,
+		OwnCollection = Null, Ignorable = Null, Ownership = Null, Parent = Null
 	}
 }

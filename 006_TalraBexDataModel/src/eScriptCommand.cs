@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 

@@ -1,11 +1,7 @@
 // Stand-in for the status bar control of Infragistics.Win.UltraWinStatusBar, absent from part 011
 // (which holds only NativeWindowMethods). Its one caller (019's menu agent) only tests whether a
 // control is a status bar; a plain Windows Forms status bar showing its text serves.
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-
-// 019 (the toolbars) calls this assembly's internal NativeWindowMethods.
-[assembly: InternalsVisibleTo("Infragistics.Win.UltraWinToolbars")]
 
 namespace Infragistics.Win.UltraWinStatusBar
 {

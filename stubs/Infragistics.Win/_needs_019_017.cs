@@ -1,5 +1,17 @@
 // Stand-in: core types that the toolbars part (019) uses and the core stand-in did not yet hold,
 // added by the toolbars helper for the core helper to merge or move. Plain shapes from 019's callers.
+// Notes from the core's owner (merged and kept here; the core's own files hold the rest):
+// - SubObjectBase.ShouldSerialize() is public virtual (016 overrides it as public). 019's
+//   'protected internal override bool ShouldSerialize()' (SettingsBase subclasses, SharedProps) needs the
+//   019 bases SettingsBase / ToolPropsBase to declare 'protected internal new virtual bool ShouldSerialize()'.
+// - KeyedSubObjectBase.OnAddedToCollection/OnRemovedFromCollection are protected virtual (019 overrides them
+//   as protected); IKeyedSubObject is implemented explicitly.
+// - Core now holds DropDownManager (+ DropDownManagerParameters, DropDownRepositionInfo), TabManager/ITabItem/
+//   ITabProvider (UltraWinTabs), ProgressBarEditor (namespace Infragistics.Win.UltraWinProgressBar),
+//   EventManagerBase, the UltraComponentControlManagerBase virtuals, ButtonUIElementBase.ButtonClick etc.
+// - using-directives of namespaces that no caller takes a type from (Infragistics.Win.UltraWinMdi, .WelviLia,
+//   .CalcEngine, .Tab, .Resources, Infragistics.Shared.Resources, .Licensing) bind nothing: the core does not
+//   invent types for them; drop those usings in the part (with the lead's agreement).
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -34,6 +46,44 @@ namespace Infragistics.Win
 	/// <summary>Stand-in: the colours of the Office-like drawing styles.</summary>
 	public class MicrosoftColorTable
 	{
+		// The named colours of a style; no theme is loaded, so each is the matching system colour.
+		public Color ToolbarGradientDark { get { return SystemColors.Control; } }
+		public Color PopupMenuBorder { get { return SystemColors.ControlDark; } }
+		public Color ToolbarGradientLight { get { return SystemColors.ControlLightLight; } }
+		public Color MenuDroppedBackColor { get { return SystemColors.ControlLight; } }
+		public Color ToolForecolor { get { return SystemColors.ControlText; } }
+		public Color ToolBorder { get { return SystemColors.ControlDark; } }
+		public Color ToolHighlightForecolor { get { return SystemColors.ControlText; } }
+		public Color ToolBorderMouseDown { get { return SystemColors.ControlDark; } }
+		public Color ToolBorderHighlight { get { return SystemColors.ControlDark; } }
+		public Color TaskPaneActiveCaptionLight { get { return SystemColors.ControlLightLight; } }
+		public Color TaskPaneActiveCaptionDark { get { return SystemColors.Control; } }
+		public Color MenuItemCheckmarkHighlight { get { return SystemColors.Highlight; } }
+		public Color MenuItemCheckmark { get { return SystemColors.Highlight; } }
+		public Color MenuIconAreaGradientLight { get { return SystemColors.ControlLightLight; } }
+		public Color MenuIconAreaGradientDark { get { return SystemColors.Control; } }
+		public Color MenuIconAreaExpandedGradientLight { get { return SystemColors.ControlLightLight; } }
+		public Color MenuIconAreaExpandedGradientDark { get { return SystemColors.Control; } }
+		public Color MainMenuBarGradientLight { get { return SystemColors.ControlLightLight; } }
+		public Color MainMenuBarGradientDark { get { return SystemColors.Control; } }
+		public Color HighlightPopupMenuItem { get { return SystemColors.Highlight; } }
+		public Color DockAreaGradientLight { get { return SystemColors.ControlLightLight; } }
+		public Color DockAreaGradientDark { get { return SystemColors.Control; } }
+		public Color FloatingControlContainerToolbar { get { return SystemColors.Control; } }
+	}
+
+	/// <summary>Stand-in: the Office 2003 style's colour table.</summary>
+	public static class Office2003ColorTable
+	{
+		private static readonly MicrosoftColorTable colors = new MicrosoftColorTable();
+		public static MicrosoftColorTable Colors { get { return colors; } }
+	}
+
+	/// <summary>Stand-in: the Visual Studio 2005 style's colour table.</summary>
+	public static class VisualStudio2005ColorTable
+	{
+		private static readonly MicrosoftColorTable colors = new MicrosoftColorTable();
+		public static MicrosoftColorTable Colors { get { return colors; } }
 	}
 
 	/// <summary>Stand-in: draws a drop shadow beside a form.</summary>
@@ -42,15 +92,102 @@ namespace Infragistics.Win
 		private Form form;
 		private Rectangle exclusionRect;
 		public ShadowManager(Form form, Rectangle exclusionRect) { this.form = form; this.exclusionRect = exclusionRect; }
+		public ShadowManager(Form form, Rectangle exclusionRect, Rectangle dropRect, bool supplemental, bool showShadow) : this(form, exclusionRect) { }
 		public void Dispose() { }
+
+		// Drawn plainly, a drop-down has no shadow: showing and hiding one keeps only its place.
+		public void Show() { }
+		public void Show(Rectangle rect, Rectangle exclusionRect) { this.exclusionRect = exclusionRect; }
+		public void Hide() { }
 	}
 
 	/// <summary>Stand-in: holds a set of appearances by id.</summary>
 	[Serializable]
-	public class AppearancesManager
+	public class AppearancesManager : Infragistics.Shared.SubObjectBase
 	{
 		private Array propIds;
-		public AppearancesManager(Array propIds) { this.propIds = propIds; }
+		private object owner;
+		private AppearanceHolder[] holders;
+		private AppearancesCollection appearances;
+
+		public AppearancesManager(Array propIds) { this.Initialize(null, propIds); }
+
+		/// <summary>Starts again with one empty slot per property id.</summary>
+		public void Initialize(object owner, Array propIds)
+		{
+			this.owner = owner;
+			this.propIds = propIds;
+			this.holders = new AppearanceHolder[propIds == null ? 0 : propIds.Length];
+		}
+
+		/// <summary>The collection that named appearances are taken from.</summary>
+		public AppearancesCollection Appearances
+		{
+			get { return this.appearances; }
+			set
+			{
+				this.appearances = value;
+				foreach (AppearanceHolder h in this.holders)
+					if (h != null)
+						h.Collection = value;
+			}
+		}
+
+		private AppearanceHolder Holder(int index, bool create)
+		{
+			if (this.holders[index] == null && create)
+			{
+				AppearanceHolder h = new AppearanceHolder();
+				h.Collection = this.appearances;
+				h.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				this.holders[index] = h;
+			}
+			return this.holders[index];
+		}
+
+		public AppearanceBase GetAppearance(int index) { return this.Holder(index, true).Appearance; }
+
+		public void SetAppearance(int index, AppearanceBase appearance) { this.Holder(index, true).Appearance = appearance; }
+
+		public bool HasAppearance(int index) { AppearanceHolder h = this.Holder(index, false); return h != null && h.HasAppearance; }
+
+		public bool ShouldSerializeAppearance(int index) { AppearanceHolder h = this.Holder(index, false); return h != null && h.ShouldSerialize(); }
+
+		public void ResetAppearance(int index) { AppearanceHolder h = this.Holder(index, false); if (h != null) h.Reset(); }
+
+		/// <summary>Merges the appearance at the index (when there is one) into appData for the requested properties.</summary>
+		public void MergeAppearance(int index, ref AppearanceData appData, ref AppearancePropFlags requestedProps)
+		{
+			if (this.HasAppearance(index))
+				this.GetAppearance(index).MergeData(ref appData, ref requestedProps);
+		}
+
+		public override bool ShouldSerialize()
+		{
+			for (int i = 0; i < this.holders.Length; i++)
+				if (this.ShouldSerializeAppearance(i))
+					return true;
+			return false;
+		}
+
+		public override void Reset()
+		{
+			for (int i = 0; i < this.holders.Length; i++)
+				this.ResetAppearance(i);
+		}
+
+		protected override void OnSubObjectPropChanged(Infragistics.Shared.PropChangeInfo propChange)
+		{
+			this.NotifyPropChange(AppearancePropIds.Data, propChange);
+		}
+
+		protected override void OnDispose()
+		{
+			foreach (AppearanceHolder h in this.holders)
+				if (h != null)
+					h.Dispose();
+			base.OnDispose();
+		}
 	}
 
 	/// <summary>Stand-in: defers drop-downs and close-ups of a popup owner.</summary>
@@ -113,15 +250,50 @@ namespace Infragistics.Win.Layout
 	public class GridBagLayoutManager
 	{
 		private LayoutItemsCollection layoutItems = new LayoutItemsCollection();
+		private int[] columnWidths = new int[0];
+
 		public LayoutItemsCollection LayoutItems { get { return this.layoutItems; } }
+		public bool ExpandToFitWidth { get; set; }
+		public bool ExpandToFitHeight { get; set; }
+
+		/// <summary>The widths of the columns of the last layout.</summary>
+		public int[] ColumnWidths { get { return this.columnWidths; } }
+
+		public void InvalidateLayout() { this.columnWidths = new int[0]; }
+
+		/// <summary>Lays the visible items out left to right in the container's bounds, each at its preferred
+		/// width (sharing out the rest when asked to fill the width) and the full height when asked.</summary>
+		public void LayoutContainer(ILayoutContainer container, object containerContext)
+		{
+			Rectangle bounds = container.GetBounds(containerContext);
+			System.Collections.ArrayList visible = new System.Collections.ArrayList();
+			int total = 0;
+			foreach (object o in this.layoutItems)
+			{
+				ILayoutItem item = o as ILayoutItem;
+				if (item != null && item.IsVisible)
+				{
+					visible.Add(item);
+					total += item.PreferredSize.Width;
+				}
+			}
+			int extra = this.ExpandToFitWidth && visible.Count > 0 ? Math.Max(0, bounds.Width - total) / visible.Count : 0;
+			this.columnWidths = new int[visible.Count];
+			int x = bounds.X;
+			for (int i = 0; i < visible.Count; i++)
+			{
+				ILayoutItem item = (ILayoutItem)visible[i];
+				int w = item.PreferredSize.Width + extra;
+				int h = this.ExpandToFitHeight ? bounds.Height : Math.Min(bounds.Height, item.PreferredSize.Height);
+				container.PositionItem(item, new Rectangle(x, bounds.Y, w, h), containerContext);
+				this.columnWidths[i] = w;
+				x += w;
+			}
+		}
 	}
 }
 
-namespace Infragistics.Win.UltraWinMaskedEdit
-{
-	/// <summary>Stand-in: where a masked editor shows its spin buttons.</summary>
-	public enum SpinButtonDisplayStyle { None = 0 }
-}
+// SpinButtonDisplayStyle (Infragistics.Win.UltraWinMaskedEdit): merged into the core (Win/Editors.cs).
 
 namespace Infragistics.Win.Design
 {
@@ -167,5 +339,7 @@ namespace Infragistics.Shared
 	/// <summary>Stand-in: the property grid of the property pages.</summary>
 	public class UltraPropPagePropertyGrid : PropertyGrid
 	{
+		/// <summary>Shows the object's properties.</summary>
+		public void Initialize(object selectedObject) { this.SelectedObject = selectedObject; }
 	}
 }

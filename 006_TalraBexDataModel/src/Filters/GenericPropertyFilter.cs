@@ -2,7 +2,7 @@ using System;
 using System.Reflection;
 
 using TalraBex.Common;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
 

@@ -2,10 +2,9 @@ using System;
 using System.Reflection;
 
 using TalraBex.Common;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
-using TalraBex.Errors;
 
 
 namespace TalraBex.DataModel.Filters

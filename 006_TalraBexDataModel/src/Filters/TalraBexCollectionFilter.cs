@@ -1,8 +1,7 @@
 using System;
 
 using TalraBex.Common;
-using TalraBex.Constants;
-using TalraBex.Errors;
+using static TalraBex.Constants;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.DataModel.Filters

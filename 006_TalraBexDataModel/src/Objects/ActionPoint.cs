@@ -17,6 +17,9 @@ namespace TalraBex.DataModel.Objects
 	[XmlType("ActionPoint")]
 	public class ActionPoint : ProjectDataObjectBase, IProjectDataObjectBaseRO, IActionPointRO
 	{
+		// Action points are sorted by id: the name of that property.
+		public const string PROPERTY_ACTION_POINT_ID_NAME = "Id";
+
 		protected Contact	mResponsibleContact;
 		protected eColour mStatusColour;
 		protected Common.eStatus mStatus;

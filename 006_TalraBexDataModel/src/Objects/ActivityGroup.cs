@@ -1372,9 +1372,9 @@ namespace TalraBex.DataModel.Objects
 		internal void CreateEventFire()
 		{
 			// Nothing fires when no handler is attached.
-			if (this.OnObjectCreated != null)
+			if (OnObjectCreated != null)
 			{
-				this.OnObjectCreated(this, new DataObjectCreatedEventArgs(this));
+				OnObjectCreated(this, new DataObjectCreatedEventArgs(this));
 			}
 		}
 

@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using TalraBex.Common;
 using TalraBex.ConfigLibrary;
 using TalraBex.DataModel.Collections;
-using TalraBex.DataModel.Collections.Base;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.Utils.Trace;

@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects.ReadOnly;

@@ -14,13 +14,11 @@ namespace TalraBex.DataModel.Objects
 
 	using TalraBex.Common;
 	using TalraBex.Common.Email;
-	using TalraBex.Common.Enums;
 	using TalraBex.Common.Exceptions;
 	using TalraBex.ConfigLibrary;
 	using TalraBex.DataModel.Collections;
-	using TalraBex.DataModel.Publishing;
+	using TalraBex.DataModel.Collections.ReadOnly;
 	using TalraBex.Language;
-	using TalraBex.ResizeLib.Importing;
 	using TalraBex.Utils.Trace;
 
 
@@ -404,7 +402,7 @@ namespace TalraBex.DataModel.Objects
 					}
 					else
 					{
-						return SubActivityGroup.ResponsibleContact;
+						return (Contact) SubActivityGroup.ResponsibleContact;
 					}
 				}
 				else
@@ -929,7 +927,7 @@ namespace TalraBex.DataModel.Objects
 				if ((newMember) && (mActivityGroupDetailCachedUDSO != mActivityGroupDetailCurrentUDSO) && (SubActivityGroup != null) && (SubActivityGroup.Events != null))
 				{
 					//Update the UDSO on the objects in the users scheduling collection
-					mActivityGroupDetailCurrentUDSO = TalraBex.DataModel.Objects.ProjectDataObjectBase.UpdateUDSOs(SubActivityGroup.Events, this, mActivityGroupDetailCachedUDSO, mActivityGroupDetailCurrentUDSO, typeof(Event).GetField("mActivityGroupDetailCurrentUDSO", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), "ActivityGroupDetailCurrentUDSO");
+					mActivityGroupDetailCurrentUDSO = TalraBex.DataModel.ProjectDataObjectBase.UpdateUDSOs(SubActivityGroup.Events, this, mActivityGroupDetailCachedUDSO, mActivityGroupDetailCurrentUDSO, typeof(Event).GetField("mActivityGroupDetailCurrentUDSO", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic), "ActivityGroupDetailCurrentUDSO");
 
 					//Update our own property accordingly
 					ChangeEventFire("ActivityGroupDetailCurrentUDSO", mId, mActivityGroupDetailCurrentUDSO);

@@ -11,7 +11,10 @@ namespace TalraBex.DataModel.Objects
 		ProjectProcess,
 		RiskMitigation,
 		IssueManagement,
-		PlaceHolder
+		PlaceHolder,
+
+		// Names the callers use for these kinds.
+		ProjectProcessActivityGroup = ProjectProcess, PPActivityGroup = ProjectProcess
 	}
 
 	/// <summary>
@@ -46,7 +49,21 @@ namespace TalraBex.DataModel.Objects
 		Summary,
 		StatusReportSummary,
 		StatusReportIssue,
-		Null
+		Null,
+
+		// Names the callers use for these kinds.
+		Normal = Generic, NORMAL = Generic, NormalBullet = Generic,
+		BUDGET = Budget, BudgetText = Budget, kBudget = Budget,
+		DELIVERABLES = Deliverable, Deliverables = Deliverable, DeliverableText = Deliverable, kDeliverable = Deliverable, DELIVERABLE = Deliverable,
+		OBJECTIVES = ProjectObjective, Objectives = ProjectObjective, ProjectObjectiveText = ProjectObjective, kProjectObjective = ProjectObjective,
+		OBJECTIVE = ProjectObjective, Objective = ProjectObjective,
+		ISSUES = KeyIssue, KeyIssues = KeyIssue, KEY_ISSUES = KeyIssue, KEYISSUES = KeyIssue, ProjectIssueText = KeyIssue, kKeyIssue = KeyIssue, KEY_ISSUE = KeyIssue,
+		SUCCESS_CRITERIA = SuccessMetric, SuccessMetrics = SuccessMetric, SUCCESS_METRICS = SuccessMetric, SUCCESSMETRICS = SuccessMetric,
+		SuccessMetricText = SuccessMetric, kSuccessMetric = SuccessMetric, SUCCESS_METRIC = SuccessMetric,
+		FREE_TYPE = FreeText, FREETEXT = FreeText, FreeTextPageBullet = FreeText, Comment = FreeText, COMMENTS = FreeText,
+		SCOPE_IN = ScopeIn, ScopeInText = ScopeIn, kScopeIn = ScopeIn,
+		SCOPE_OUT = ScopeOut, ScopeOutText = ScopeOut, kScopeOut = ScopeOut, ScopeOutBullet = ScopeOut, ScopeOutOfBullet = ScopeOut,
+		None = Null, NotSet = Null, kNotSet = Null
 	}
 
 	/// <summary>
@@ -78,7 +95,10 @@ namespace TalraBex.DataModel.Objects
 		Null = 0,
 		Action,
 		Meeting,
-		Milestone
+		Milestone,
+
+		// Names the callers use for these kinds.
+		ACTION = Action, MEETING = Meeting, MILESTONE = Milestone
 	}
 
 	/// <summary>
@@ -136,6 +156,13 @@ namespace TalraBex.DataModel.Objects
 		MainTimeline,
 		GanttTimeline,
 		ReviewTimeline,
-		ProjectProcess
+		ProjectProcess,
+		// A row kept out of sight: its sort order changes raise no event (TimelineRow.SortOrder).
+		Hidden,
+
+		// Names the callers use for these rows.
+		Timeline = MainTimeline, Gantt = GanttTimeline,
+		Review = ReviewTimeline, TimelineReview = ReviewTimeline, ReviewRow = ReviewTimeline, kReviewRow = ReviewTimeline,
+		Project = ProjectProcess, ProjectProcessRow = ProjectProcess
 	}
 }

@@ -12,12 +12,12 @@ using System.Collections.Specialized;
 
 using TalraBex.Common;
 using TalraBex.Common.Exceptions;
-using TalraBex.Common.PerformanceGraphics;
+using static TalraBex.Common.PerformanceGraphics;
 using TalraBex.Language;
 using TalraBex.ConfigLibrary;
 using TalraBex.Utils;
-using TalraBex.Utils.Localisation;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.Root;

@@ -25,7 +25,7 @@ namespace TalraBex.DataModel.Objects
 		/// The static creation handler is shared by every instance and is not serialized.
 		/// </summary>
 		[NonSerialized()]
-		protected static TalraBex.DataModel.Objects.DataObjectBase.ObjectCreatedEventHandler mOnObjectCreated;
+		protected static DataObjectBase.ObjectCreatedEventHandler mOnObjectCreated;
 		#endregion
 
 		#region Constructor
@@ -131,7 +131,7 @@ namespace TalraBex.DataModel.Objects
 		/// Fired when a new SubActivityGroup instance is created - see Interface for handler.
 		/// </summary>
 		[XmlIgnore()]
-		public static TalraBex.DataModel.Objects.DataObjectBase.ObjectCreatedEventHandler OnObjectCreated
+		public static DataObjectBase.ObjectCreatedEventHandler OnObjectCreated
 		{
 			get
 			{

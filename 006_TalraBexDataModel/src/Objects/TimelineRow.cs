@@ -22,11 +22,16 @@ namespace TalraBex.DataModel.Objects
 		/// </summary>
 		protected static System.Collections.Specialized.HybridDictionary mRelationshipCache;
 		[NonSerialized]
-		protected static DataModel.Objects.DataObjectBase.ObjectCreatedEventHandler mOnObjectCreated;
+		protected static DataObjectBase.ObjectCreatedEventHandler mOnObjectCreated;
 		[NonSerialized]
-		protected static DataModel.Objects.DataObjectBase.ObjectCreatedEventHandler mOnObjectDeleted;
+		protected static DataObjectBase.ObjectCreatedEventHandler mOnObjectDeleted;
 		private int mSortOrder;
 		private eTimelineRowType mType;
+		// The names that the change events carry are the names of the properties.
+		public const string SortOrderEvent = "SortOrder";
+		public const string TypeEvent = "Type";
+		private const string TraceCategoryDescription = "TimelineRow";
+		private const string UnableToCompareDifferentTypes = "A timeline row can only be compared with another timeline row.";
 		private ProjectDataObjectBase mParent;
 		protected TalraBex.DataModel.Collections.ActivityGroupCollection mMainActivityGroups;
 		protected TalraBex.DataModel.Collections.ActivityGroupCollection mReviewActivityGroups;
@@ -288,7 +293,7 @@ namespace TalraBex.DataModel.Objects
 		/// not add another one.
 		/// </summary>
 		[System.Xml.Serialization.XmlIgnore]
-		public static DataModel.Objects.DataObjectBase.ObjectCreatedEventHandler OnObjectCreated
+		public static DataObjectBase.ObjectCreatedEventHandler OnObjectCreated
 		{
 			get
 			{
@@ -301,7 +306,7 @@ namespace TalraBex.DataModel.Objects
 		}
 
 		[System.Xml.Serialization.XmlIgnore]
-		public static DataModel.Objects.DataObjectBase.ObjectCreatedEventHandler OnObjectDeleted
+		public static DataObjectBase.ObjectCreatedEventHandler OnObjectDeleted
 		{
 			get
 			{
@@ -558,7 +563,7 @@ namespace TalraBex.DataModel.Objects
 			}
 			else
 			{
-				throw new ArgumentException( Language.UnableToCompareDifferentTypes );
+				throw new ArgumentException( UnableToCompareDifferentTypes );
 			}
 		}
 		#endregion

@@ -2,11 +2,9 @@ using System;
 
 using TalraBex.Common;
 using TalraBex.ConfigLibrary;
-using TalraBex.UIHelpers;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
 using System.Xml.Serialization;
-using TalraBex.DataModel.Columns;
 
 namespace TalraBex.DataModel.UIState
 {

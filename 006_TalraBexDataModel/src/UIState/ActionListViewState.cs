@@ -12,8 +12,8 @@ using TalraBex.DataModel.Objects;
 using TalraBex.Language;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace.Trace;
 using System.Xml.Serialization;
-using TalraBex.DataModel.Columns;
 
 namespace TalraBex.DataModel.UIState
 {

@@ -9,9 +9,9 @@ using TalraBex.DataModel.Filters;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.Comparers;
-using TalraBex.UIHelpers;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace.Trace;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 

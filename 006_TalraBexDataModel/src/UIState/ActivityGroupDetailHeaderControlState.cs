@@ -7,11 +7,10 @@ using TalraBex.Common;
 using TalraBex.ConfigLibrary;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.Filters;
-using TalraBex.UIHelpers;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace.Trace;
 using System.Xml.Serialization;
-using TalraBex.DataModel.Columns;
 
 namespace TalraBex.DataModel.UIState
 {

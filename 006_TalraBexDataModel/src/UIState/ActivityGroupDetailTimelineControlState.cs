@@ -7,6 +7,7 @@ using TalraBex.ConfigLibrary;
 using TalraBex.DataModel.Filters;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace.Trace;
 using TalraBex.DataModel.Objects.ReadOnly;
 using System.Xml.Serialization;
 

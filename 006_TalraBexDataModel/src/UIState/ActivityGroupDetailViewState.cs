@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 using TalraBex.ConfigLibrary;
 using TalraBex.Utils.Trace;
 using TalraBex.Common;
-using TalraBex.DataModel.Events;
 using TalraBex.DataModel.Objects;
 
 using System.Drawing;

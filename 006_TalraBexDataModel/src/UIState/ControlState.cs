@@ -6,12 +6,10 @@ namespace TalraBex.DataModel.UIState
 	using System.Windows.Forms;
 
 	using TalraBex.DataModel.Filters;
-	using TalraBex.DataModel.Model;
 	using TalraBex.DataModel;
 	using TalraBex.Utils.Trace;
-	using TalraBex.Utils.Configuration;
 
-	using _garrovel_EncryptedStringManager = TalraBex.Language.EncryptedStringManager;
+	using _garrovel_EncryptedStringManager = TalraBex.DataModel.Resources;
 
 	/// <summary>
 	/// ControlState represents the visual state of a single control.

@@ -6,7 +6,6 @@ namespace TalraBex.DataModel.UIState
 	using System.Windows.Forms;
 
 	using TalraBex.DataModel.Filters;
-	using TalraBex.DataModel.Model;
 	using TalraBex.DataModel;
 
 	/// <summary>

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 using TalraBex.Language;
 using TalraBex.Common;
 using TalraBex.Common.Exceptions;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Utils.Trace;
 using TalraBex.ConfigLibrary;
 using TalraBex.DataModel.Objects.ReadOnly;
@@ -146,14 +146,41 @@ namespace TalraBex.DataModel.UIState
             PostalAddress,
             Additional1,
             Additional2,
-            Additional3
+            Additional3,
+
+            // Names the callers use for these columns.
+            None = Null, NONE = Null, Undefined = Null,
+            UDSO = UserDefinedSortOrder, ContactUDSOSortPosition = UserDefinedSortOrder,
+            ActivityGroupSummaryCurrentUDSO = UserDefinedSortOrder, IssueLog_Act_Row_UDSO = UserDefinedSortOrder,
+            IssueLog_Action_DueDate = DueDate, ActionPointStatus = ActionStatus,
+            AG_Title = ActivityGroupTitle, eIssueTitle = IssueName, SubActivityGroup = SubGroup,
+            ActivitiyGroupTimelineOrder = ActivityGroupTimelineOrder,
+            ResponsibleContact = Responsible, IssueResponsibleContact = IssueResponsible,
+            DeliverableBullets = Deliverables, ProjectObjectiveBullets = Objectives, KeyIssueBullets = KeyIssues,
+            SuccessMetricBullets = SuccessMetrics, BudgetBullets = ActivityGroupBudget, FreeTextBullets = ActivityGroupFreeText,
+            IssueLog_Issue_Id = IssueId, IssueLog_Issue_Name = IssueName, IssueLog_Issue_Bullets = IssueDescription,
+            IssueLog_Issue_DateRaised = DateRaised, IssueLog_RiskImpact = Impact, IssueLog_Issue_ResponsibleContact = IssueResponsible,
+            IssueLog_Issue_Status = IssueStatus, IssueLog_Action_Name = ActionPointDescription,
+            IssueLog_Action_ResponsibleContact = ActionPointResponsible, IssueLog_Action_Status = ActionStatus,
+            IssueLog_Action_Performance = Performance,
+            ColName_Description = Description, ColName_ResponsibleContact = Responsible, ColName_Completion = Completion,
+            ColName_BaselineStartDateString = BaselineStartDate, ColName_StartDate = StartDate,
+            ColName_BaselineEndDateString = BaselineEndDate, ColName_EndDate = EndDate, ColName_Status = Status,
+            ColName_Comments = Comment, ReportMilestoneSlippage = Slippage, ReportMilestoneComments = Comment,
+            CONTACTLISTNAME = ContactName, Role = ProjectRole, Contact_JobTitle = JobTitle, ContactPosition = JobTitle,
+            EmailAddress = Email, CONTACTEMAILADDRESS = Email, ContactEMail = Email, Contact_HomePhone = HomePhone,
+            ContactHomePhone = HomePhone, OfficeFax = BusinessFax, ContactCompany = Company, ContactAddress = BusinessAddress,
+            ContactWorkPhone = OfficePhone, ContactMobilePhone = MobilePhone
         }
 
         public enum eSortOrder
         {   Ascending,
             Descending,
             None,
-            Timeline
+            Timeline,
+
+            // Names the callers use for these orders.
+            eAscending = Ascending, AZ = Ascending, ZA = Descending
         }
 
         #endregion

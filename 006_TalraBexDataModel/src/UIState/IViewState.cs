@@ -46,7 +46,25 @@ namespace TalraBex.DataModel.UIState
         /// <summary>
         /// Null comes last here, so it does not act as the default value.
         /// </summary>
-        Null
+        Null,
+
+        // Names the callers use for these views.
+        CombinedTimelineView = Timeline, TIMELINE = Timeline, TIMELINE_VIEW = Timeline, eTimeline = Timeline, eViewType_Timeline = Timeline,
+        ActionListGridsView = ActionList, ActionListView = ActionList, kActionListView = ActionList, ACTIONLISTS = ActionList, cActionList = ActionList,
+        ActionListOverTimeView = ActionListOverTime, ACTION_LIST_OVER_TIME = ActionListOverTime, kActionListOverTime = ActionListOverTime,
+        ActivityGroupView = ActivityGroup,
+        ActivityGroupDetailView = ActivityGroupDetail, ACTIVITYGROUPDETAIL = ActivityGroupDetail, ACTIVITY_GROUP_DETAIL = ActivityGroupDetail,
+        ACTIVITYGROUP_DETAIL = ActivityGroupDetail, GroupDetail = ActivityGroupDetail, kActivityGroupDetailView = ActivityGroupDetail,
+        eActivityGroupDetailPage = ActivityGroupDetail, SubActivityDetail = ActivityGroupDetail, ActionListByAssignee = ActivityGroupDetail,
+        ActivityGroupSummaryView = ActivityGroupSummary, kActivityGroupSummaryView = ActivityGroupSummary, ActionListByActivityGroup = ActivityGroupSummary,
+        ProjectDirectionView = ProjectDirection, kProjectDirection = ProjectDirection, eProjectDirection = ProjectDirection,
+        ContactListView = ContactList, Contacts = ContactList, kContactListView = ContactList,
+        WorkloadAnalysisView = WorkloadAnalysis, ProjectOrganisationView = ProjectOrganisation, ResponsibilitiesMatrixView = Responsibilities,
+        RiskAnalysisView = RiskAnalysis, TitlePageView = TitlePage, NetworkDiagramView = NetworkDiagram,
+        IssueLogView = IssueLog, Issues = IssueLog, IssuesView = IssueLog, eIssueLog = IssueLog, kIssueLog = IssueLog,
+        StatusReportView = ProjectStatusReport, PROJECT_STATUS_REPORT = ProjectStatusReport, PROJECTSTATUSREPORT = ProjectStatusReport,
+        ProjectStatus = ProjectStatusReport, StatusReport = ProjectStatusReport, kStatusReport = ProjectStatusReport, Status = ProjectStatusReport,
+        None = Null, NotSet = Null
     }
 
     public enum eControlType
@@ -69,7 +87,26 @@ namespace TalraBex.DataModel.UIState
         ProjectStatusReportMilestone,
         ProjectDirection,
 
-        Null
+        Null,
+
+        // Names the callers use for these controls.
+        Timeline = TimelineViewTimeline, TIMELINE = TimelineViewTimeline, eTimeline = TimelineViewTimeline,
+        eTimelineControl = TimelineViewTimeline, TIMELINECONTROL = TimelineViewTimeline,
+        PAGE_HEADER = PageHeader, PageHeaderControl = PageHeader, kPageHeader = PageHeader, Header = PageHeader, HEADER = PageHeader,
+        eHeader = PageHeader, cHeader = PageHeader, ePageHeader = PageHeader,
+        ActionListOverTimeGrid = ActionListOverTime, ALOTBody = ActionListOverTime,
+        Grid = ActionList, cActionListGrid = ActionList, ActionListActionGrid = ActionList,
+        ACTIVITYGROUPDETAILGRID = ActivityGroupDetailGrid, eActivityGroupDetailGrid = ActivityGroupDetailGrid,
+        eActivityGroupDetailTimeline = ActivityGroupDetail, eActivityGroupDetail = ActivityGroupDetail, activityGroupDetail = ActivityGroupDetail,
+        ActivityGroupDetailControl = ActivityGroupDetail,
+        eActivityGroupDetailHeader = ActivityGroupDetailHeader, ActivityGroupHeader = ActivityGroupDetailHeader,
+        ActivityGroupSummaryGrid = ActivityGroupSummary,
+        ContactListGrid = ContactList, CONTACTLISTGRID = ContactList, GridControl = ContactList,
+        IssueLogGrid = IssueLog, eIssuesGrid = IssueLog,
+        PROJECT_STATUS_REPORT_LAYOUT = ProjectStatusReport, ProjectStatus = ProjectStatusReport,
+        PROJECT_STATUS_AG_GRID = ProjectStatusReportAG, ProjectStatusReportMilestoneGrid = ProjectStatusReportMilestone,
+        PROJECT_DIRECTION = ProjectDirection, eProjectDirection = ProjectDirection, ProjectDirectionMatrixCS = ProjectDirection,
+        None = Null
     }
 
     public enum eALoTSortOrder
@@ -150,7 +187,21 @@ namespace TalraBex.DataModel.UIState
         /// This is a mask over the content bits and has the same value as KeyIssues, so a lookup by
         /// value may return either name.
         /// </summary>
-        InterlacedOptions = 0x07
+        InterlacedOptions = 0x07,
+
+        // Names the callers use for these modes.
+        None = Null,
+        MEETINGS = Meetings, kMeetings = Meetings, MeetingsOnly = Meetings,
+        MILESTONES = Milestones, kMilestones = Milestones, MilestonesOnly = Milestones,
+        MeetingsAndMilestones = MeetingsMilestones, kMeetingsAndMilestones = MeetingsMilestones, Both = MeetingsMilestones,
+        kSuccessMetrics = SuccessMetrics, kDeliverables = Deliverables, kKeyIssues = KeyIssues, kBudget = Budget,
+        GANTT = Gantt, kInterlacedView = Interlaced, StandardTimelineView = Standard,
+        ReviewMode = Review, EMBEDDED_REVIEW = Review, eReviewMode = Review, kReview = Review, BaselineWithActual = Review, Ghosted = Review,
+        TimelineReviewView = ReviewStandard,
+        InterlacedMeetingsView = InterlacedMeetings, InterlacedMilestonesView = InterlacedMilestones,
+        InterlacedMeetingsMilestonesView = InterlacedMeetingsMilestones, InterlacedOutputsView = InterlacedOutputs,
+        InterlacedSuccessMetricsView = InterlacedSuccessMetrics, InterlacedDeliverablesView = InterlacedDeliverables,
+        InterlacedKeyIssuesView = InterlacedKeyIssues, InterlacedBudgetView = InterlacedBudget
     }
 
     public enum eTimeScaleRowType
@@ -192,6 +243,12 @@ namespace TalraBex.DataModel.UIState
         Null,
         FourWeek,
         OneWeek,
-        SevenDayWeek
+        SevenDayWeek,
+
+        // Names the callers use for these scales: a week of working days, a week of seven days,
+        // four weeks.
+        Weekdays = OneWeek, WeekdaysOnly = OneWeek, FiveDayWeek = OneWeek, FiveDay = OneWeek,
+        SevenDays = SevenDayWeek, SevenDay = SevenDayWeek, FULL_WEEK = SevenDayWeek, Week = SevenDayWeek,
+        FourWeeks = FourWeek, FOUR_WEEKS = FourWeek, QUAD_WEEK = FourWeek, FourWeekMonth = FourWeek
     }
 }

@@ -19,6 +19,11 @@ namespace TalraBex.DataModel.UIState
 	[Serializable]
 	public class PageHeaderControlState : ControlState
 	{
+		// The names that the change events carry are the names of the properties.
+		private const string PROPERTY_TITLE_SELECTION_STATE = "TitleSelection";
+		private const string PROPERTY_BULLET_SELECTION_STATE = "BulletSelection";
+		private const string PROPERTY_SHOWBRILANIXS = "ShowBrilanixs";
+
 		/// <summary>
 		/// The default font size in points for the title label.
 		/// </summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Xml.Serialization;
-using Constants;
+using static TalraBex.Constants;
 using TalraBex.Utils.Trace;
 using TalraBex.Common;
 using TalraBex.Language;

@@ -2,9 +2,8 @@ using System;
 
 using TalraBex.Common;
 using TalraBex.ConfigLibrary;
-using TalraBex.ConfigLibrary.CustomSettings;
+using static TalraBex.ConfigLibrary.CustomSettings;
 using TalraBex.DataModel.Objects;
-using TalraBex.Utils.Licensing;
 using TalraBex.Utils.Trace;
 using System.Xml.Serialization;
 using TalraBex.DataModel;

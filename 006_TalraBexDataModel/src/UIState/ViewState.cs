@@ -8,7 +8,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Xml.Serialization;
 
 using TalraBex.Common;
-using TalraBex.ConfigLibrary.CustomSettings;
+using static TalraBex.ConfigLibrary.CustomSettings;
 using TalraBex.DataModel.Objects;
 using TalraBex.Utils.Trace;
 using TalraBex.DataModel;

@@ -36,6 +36,13 @@ namespace Infragistics.Win.Misc
 
 		public Color BackColorInternal { get { return this.BackColor; } set { this.BackColor = value; } }
 		public bool WrapText { get; set; } = true;
+
+		/// <summary>The label's outer border: none, or a plain single border.</summary>
+		public UIElementBorderStyle BorderStyleOuter
+		{
+			get { return this.BorderStyle == System.Windows.Forms.BorderStyle.None ? UIElementBorderStyle.None : UIElementBorderStyle.Solid; }
+			set { this.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle; }
+		}
 		public UIElementBorderStyle BorderStyleInner { get; set; }
 	}
 
@@ -85,6 +92,14 @@ namespace Infragistics.Win.Misc
 
 		public bool ExpandToFitHeight { get; set; }
 		public bool ExpandToFitWidth { get; set; }
+		public Margins Margins { get; } = new Margins();
+
+		/// <summary>The size a control has in its cell unless its constraint fills the cell.</summary>
+		public void SetPreferredSize(Control control, Size size)
+		{
+			if (control != null)
+				control.Size = size;
+		}
 
 		public void SetGridBagConstraint(Control control, GridBagConstraint constraint)
 		{

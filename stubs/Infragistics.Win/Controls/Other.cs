@@ -160,7 +160,7 @@ namespace Infragistics.Win.AppStyling
 
 namespace Infragistics.Win.AppStyling.Runtime
 {
-	public enum ApplyAppStyling { Default = 0, Always, Never, OnlyIfFormInherits }
+	public enum ApplyAppStyling { Default = 0, Always, Never, OnlyIfFormInherits, On = Always, Off = Never, ControlLevel, ControlIsNotStyled, ApplyIGAppStyling = Always, DoNotApplyIGAppStyling = Never }
 
 	/// <summary>Stand-in: the styling settings given to a standard control.</summary>
 	public class InboxControlStyleSettings
@@ -181,6 +181,9 @@ namespace Infragistics.Win.AppStyling.Runtime
 	{
 		private Hashtable settings = new Hashtable();
 
+		public string DefaultStyleSetName { get; set; }
+		public string DefaultStyleLibraryName { get; set; }
+
 		public InboxControlStyler() { }
 		public InboxControlStyler(IContainer container) { if (container != null) container.Add(this); }
 
@@ -200,7 +203,43 @@ namespace Infragistics.Win.FormattedLinkLabel
 	{
 		private string value;
 
+		/// <summary>Stand-in: the kinds of markup a parse accepts.</summary>
+		[Flags]
+		public enum ValueType { PlainText = 0, Formatting = 1, Links = 2, All = 3, TextPlusIneffectiveTags = 4 }
+
 		public ParsedFormattedTextValue(string value) { this.value = value; }
+
+		/// <summary>Parses markup; text whose tags do not pair up is refused with an error.</summary>
+		public static ParsedFormattedTextValue Parse(string rawText, ValueType valueType, out Exception error)
+		{
+			error = null;
+			string text = rawText ?? string.Empty;
+			int depth = 0;
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(text, "<(/?)([a-zA-Z]+)[^>]*?(/?)>"))
+			{
+				if (m.Groups[3].Value == "/")
+					continue;
+				depth += m.Groups[1].Value == "/" ? -1 : 1;
+				if (depth < 0)
+					break;
+			}
+			if (depth != 0)
+			{
+				error = new FormatException("The formatted text has unbalanced tags.");
+				return null;
+			}
+			return new ParsedFormattedTextValue(text);
+		}
+
+		/// <summary>The size the plain text needs in the control's font (wrapped at the width when it is positive).</summary>
+		public Size CalcSize(Control control, ref AppearanceData appearance, int width)
+		{
+			Font baseFont = control == null ? Control.DefaultFont : control.Font;
+			Font font = appearance.CreateFont(baseFont) ?? baseFont;
+			return width > 0
+				? TextRenderer.MeasureText(this.PlainText, font, new Size(width, int.MaxValue), TextFormatFlags.WordBreak)
+				: TextRenderer.MeasureText(this.PlainText, font);
+		}
 
 		/// <summary>The markup as given.</summary>
 		public string Value { get { return this.value; } }

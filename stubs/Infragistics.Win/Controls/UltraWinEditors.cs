@@ -68,6 +68,7 @@ namespace Infragistics.Win
 namespace Infragistics.Win.UltraWinEditors
 {
 	public enum InvalidTextBehavior { Default = 0, Revert, RetainValue, DisplayErrorMessage }
+	public enum EditCheckStyle { Default = 0, Check, Button, Custom, RadioButton }
 	public enum NumericType { Integer = 0, Double, Decimal }
 
 	/// <summary>Stand-in: the base of the text editors: a Windows Forms text box with the editor settings.</summary>
@@ -274,6 +275,13 @@ namespace Infragistics.Win.UltraWinEditors
 	/// <summary>Stand-in: a check box editor.</summary>
 	public class UltraCheckEditor : CheckBox
 	{
+		private ControlAppearance appearance;
+
+		public UltraCheckEditor() { this.appearance = new ControlAppearance(this); }
+
+		/// <summary>The editor's appearance (colours and font are applied).</summary>
+		public new AppearanceBase Appearance { get { return this.appearance.Appearance; } set { this.appearance.Appearance = value; } }
+		public EditCheckStyle Style { get; set; }
 		public bool UseMnemonics { get { return this.UseMnemonic; } set { this.UseMnemonic = value; } }
 		public object Value { get { return this.Checked; } set { this.Checked = value is bool && (bool)value; } }
 	}
@@ -344,6 +352,30 @@ namespace Infragistics.Win.UltraWinEditors
 		public object DisplayStyle { get; set; }
 		public ButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
 
+		public bool AlwaysInEditMode { get; set; }
+
+		/// <summary>The editor buttons on the right (kept; the up-down arrows stand for the spin button).</summary>
+		public System.Collections.ArrayList ButtonsRight { get; } = new System.Collections.ArrayList();
+
+		public event SpinButtonClickEventHandler EditorSpinButtonClick;
+
+		/// <summary>The up-down arrows raise EditorSpinButtonClick (Next for up, Previous for down) and step the value.</summary>
+		public override void UpButton()
+		{
+			SpinButtonClickEventHandler h = this.EditorSpinButtonClick;
+			if (h != null)
+				h(this, new SpinButtonClickEventArgs(SpinButtonItem.Next));
+			base.UpButton();
+		}
+
+		public override void DownButton()
+		{
+			SpinButtonClickEventHandler h = this.EditorSpinButtonClick;
+			if (h != null)
+				h(this, new SpinButtonClickEventArgs(SpinButtonItem.Previous));
+			base.DownButton();
+		}
+
 		public object MinValue { get { return this.Minimum; } set { this.Minimum = Convert.ToDecimal(value); } }
 		public object MaxValue { get { return this.Maximum; } set { this.Maximum = Convert.ToDecimal(value); } }
 
@@ -354,10 +386,12 @@ namespace Infragistics.Win.UltraWinEditors
 		}
 	}
 
+	public enum SpinButtonItem { Next, Previous, First, Last }
+
 	public class SpinButtonClickEventArgs : EventArgs
 	{
-		public SpinButtonClickEventArgs(bool up) { this.Up = up; }
-		public bool Up { get; private set; }
+		public SpinButtonClickEventArgs(SpinButtonItem buttonType) { this.ButtonType = buttonType; }
+		public SpinButtonItem ButtonType { get; private set; }
 	}
 
 	public delegate void SpinButtonClickEventHandler(object sender, SpinButtonClickEventArgs e);
@@ -370,11 +404,11 @@ namespace Infragistics.Win.UltraWinEditors
 		public string Key { get; set; }
 		public event SpinButtonClickEventHandler Click;
 
-		public void PerformClick(bool up)
+		public void PerformClick(SpinButtonItem item)
 		{
 			SpinButtonClickEventHandler h = this.Click;
 			if (h != null)
-				h(this, new SpinButtonClickEventArgs(up));
+				h(this, new SpinButtonClickEventArgs(item));
 		}
 	}
 

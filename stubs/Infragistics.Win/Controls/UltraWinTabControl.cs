@@ -29,6 +29,12 @@ namespace Infragistics.Win.UltraWinTabControl
 		public AppearanceBase Appearance { get; set; }
 		public string ToolTipText { get; set; }
 
+		/// <summary>The tab's accessible object: that of its tab control.</summary>
+		public AccessibleObject AccessibilityObject
+		{
+			get { return this.TabControl == null ? null : this.TabControl.AccessibilityObject; }
+		}
+
 		public string Text
 		{
 			get { return this.text; }
@@ -111,6 +117,9 @@ namespace Infragistics.Win.UltraWinTabControl
 		}
 
 		public int IndexOf(UltraTab tab) { return this.InnerList.IndexOf(tab); }
+
+		/// <summary>The index of the tab with the key; -1 when there is none.</summary>
+		public int IndexOf(string key) { UltraTab t = this[key]; return t == null ? -1 : this.InnerList.IndexOf(t); }
 		public bool Exists(string key) { return this[key] != null; }
 		public void DirtyVisibleTabs() { this.owner.OnTabsChanged(); }
 	}
@@ -179,6 +188,7 @@ namespace Infragistics.Win.UltraWinTabControl
 		public SharedControlsCollection SharedControls { get { return this.sharedControls; } }
 		public TabPageMarginsInfo TabPageMargins { get; } = new TabPageMarginsInfo();
 		public UltraTabControlStyle Style { get; set; }
+		public UIElementButtonStyle TabButtonStyle { get; set; }
 		public TabOrientation TabOrientation { get; set; }
 		public AppearanceBase Appearance { get; set; }
 		public AppearanceBase ClientAreaAppearance { get; set; }
@@ -371,7 +381,7 @@ namespace Infragistics.Win.UltraWinTabControl
 
 namespace Infragistics.Win.UltraWinTabs
 {
-	public enum TabStyle { Default = 0, Standard, Flat, Office, Excel, PropertyPage, StateButtons, Button, VisualStudio, VisualStudio2005, WindowsXPTaskbar, MicrosoftPowerPoint, Office2007Ribbon }
+	public enum TabStyle { Default = 0, Standard, Flat, Office, Office2000, Excel, PropertyPage, StateButtons, Button, VisualStudio, VisualStudio2005, WindowsXPTaskbar, MicrosoftPowerPoint, Office2003Ribbon, Office2007Ribbon }
 	public enum TabOrientation { Default = 0, TopLeft, TopRight, BottomLeft, BottomRight, LeftTop, LeftBottom, RightTop, RightBottom }
 	[Flags]
 	public enum TabState { None = 0, Normal = 1, Selected = 2, Focused = 4, Hot = 8, Hovering = 16, Pressed = 32, Active = 64 }

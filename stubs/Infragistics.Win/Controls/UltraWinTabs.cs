@@ -11,8 +11,8 @@ using System.Windows.Forms;
 namespace Infragistics.Win
 {
 	public enum GlowOrientation { Top = 0, Bottom, Left, Right }
-	public enum MenuStyle { Default = 0, Office2003, Office2007, VisualStudio2005, Standard }
-	public enum ScaleImage { Never = 0, OnlyWhenNeeded, Always }
+	public enum MenuStyle { Default = 0, Standard, Office2000, OfficeXP, Office2003, Office2007, VisualStudio2005 }
+	public enum ScaleImage { Never = 0, OnlyWhenNeeded, Always, No = Never, Yes = Always }
 }
 
 namespace Infragistics.Win.UltraWinTabs
@@ -22,6 +22,9 @@ namespace Infragistics.Win.UltraWinTabs
 	/// <summary>Stand-in: a tab that the tab manager shows.</summary>
 	public interface ITabItem
 	{
+		AccessibleObject AccessibilityObject { get; }
+		bool HotTrack { get; }
+		int Index { get; }
 		string Key { get; }
 		string TabText { get; }
 		bool Visible { get; }
@@ -100,6 +103,9 @@ namespace Infragistics.Win.UltraWinTabs
 		private TabManager manager;
 
 		public TabGroupUIElement(UIElement parent, TabManager manager) : base(parent) { this.manager = manager; }
+
+		/// <summary>Sets the manager whose tabs the element shows (for subclasses that get it later).</summary>
+		protected void InitializeTabManager(TabManager manager) { this.manager = manager; }
 
 		public TabManager TabManager { get { return this.manager; } }
 
@@ -214,6 +220,58 @@ namespace Infragistics.Win.UltraWinTabs
 				return (ITabItem[])list.ToArray(typeof(ITabItem));
 			}
 		}
+
+		public ITabItem FirstVisibleTabItem { get { ITabItem[] t = this.VisibleTabItems; return t.Length > 0 ? t[0] : null; } }
+		public ITabItem FirstDisplayedTabItem { get { return this.FirstVisibleTabItem; } }
+
+		public ITabItem FirstSelectableTabItem
+		{
+			get
+			{
+				foreach (ITabItem t in this.VisibleTabItems)
+					if (t.Enabled)
+						return t;
+				return null;
+			}
+		}
+
+		/// <summary>The visible tab after (or before) the given one; with wrap, round from the end (or start).</summary>
+		public ITabItem GetNextVisibleTabItem(ITabItem tab, bool wrap) { return this.Step(tab, 1, wrap, false); }
+		public ITabItem GetPreviousVisibleTabItem(ITabItem tab, bool wrap) { return this.Step(tab, -1, wrap, false); }
+		public ITabItem GetNextSelectableTabItem(ITabItem tab, bool wrap) { return this.Step(tab, 1, wrap, true); }
+		public ITabItem GetPreviousSelectableTabItem(ITabItem tab, bool wrap) { return this.Step(tab, -1, wrap, true); }
+
+		private ITabItem Step(ITabItem tab, int delta, bool wrap, bool selectableOnly)
+		{
+			ITabItem[] tabs = this.VisibleTabItems;
+			int n = tabs.Length;
+			if (n == 0)
+				return null;
+			int i = Array.IndexOf(tabs, tab);
+			for (int k = 1; k <= n; k++)
+			{
+				int j = i + delta * k;
+				if (j < 0 || j >= n)
+				{
+					if (!wrap)
+						return null;
+					j = ((j % n) + n) % n;
+				}
+				if (!selectableOnly || tabs[j].Enabled)
+					return tabs[j];
+			}
+			return null;
+		}
+
+		/// <summary>Marks the layout out of date: the tab elements are rebuilt when next drawn.</summary>
+		public void Dirty()
+		{
+			this.DirtyFont();
+			foreach (UIElement e in this.elements.Values)
+				e.DirtyChildElements();
+		}
+
+		public void DirtyTabItem(ITabItem tab) { this.InvalidateTabItem(tab); }
 
 		public ITabItem LastSelectableTabItem
 		{

@@ -62,7 +62,7 @@ namespace Infragistics.Shared
 	/// <summary>Stand-in: a keyed sub object that also tells when its key changes.</summary>
 	public interface IKeyedSubObjectEx : IKeyedSubObject
 	{
-		void OnKeyChanged(string oldKey);
+		string KeyLowercaseInterned { get; }
 	}
 
 	/// <summary>Stand-in: an object that is disposed once.</summary>

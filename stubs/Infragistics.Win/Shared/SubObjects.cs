@@ -55,6 +55,9 @@ namespace Infragistics.Shared
 	[Serializable]
 	public abstract class SubObjectBase : IDisposable
 	{
+		/// <summary>The ids that the base classes report their own property changes with.</summary>
+		public enum NotifyId { Key, Tag }
+
 		[NonSerialized] private SubObjectPropChangeEventHandler propChanged;
 		[NonSerialized] private SubObjectDisposedEventHandler disposedHandler;
 		private object tag;
@@ -109,8 +112,6 @@ namespace Infragistics.Shared
 		[Browsable(false)]
 		public bool HasListeners { get { return this.propChanged != null; } }
 
-
-		public virtual string Key { get { return null; } set { } }
 
 		public virtual void Dispose()
 		{
@@ -175,12 +176,24 @@ namespace Infragistics.Shared
 	public abstract class KeyedSubObjectBase : SubObjectBase, IKeyedSubObject
 	{
 		private string key;
+		[NonSerialized] private string keyLowercaseInterned;
 		[NonSerialized] private KeyedSubObjectsCollectionBase primaryCollection;
+
+		/// <summary>The key in lower case, interned, so keys can be compared by reference.</summary>
+		public string KeyLowercaseInterned
+		{
+			get
+			{
+				if (this.keyLowercaseInterned == null && this.key != null)
+					this.keyLowercaseInterned = string.Intern(this.key.ToLowerInvariant());
+				return this.keyLowercaseInterned;
+			}
+		}
 
 		protected KeyedSubObjectBase() { }
 		protected KeyedSubObjectBase(string key) { this.key = key; }
 
-		public override string Key
+		public virtual string Key
 		{
 			get { return this.key; }
 			set
@@ -190,6 +203,8 @@ namespace Infragistics.Shared
 				if (this.primaryCollection != null)
 					this.primaryCollection.ValidateKey(value, this);
 				this.key = value;
+				this.keyLowercaseInterned = null;
+				this.NotifyPropChange(NotifyId.Key);
 			}
 		}
 

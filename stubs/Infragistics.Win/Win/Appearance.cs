@@ -451,6 +451,19 @@ namespace Infragistics.Win
 			set { this.data.Cursor = value; this.NotifyPropChange(AppearancePropIds.Cursor); }
 		}
 
+		/// <summary>The text alignment as its name (designer code sets it so).</summary>
+		public string TextHAlignAsString
+		{
+			get { return this.TextHAlign.ToString(); }
+			set { this.TextHAlign = (HAlign)Enum.Parse(typeof(HAlign), value, true); }
+		}
+
+		public string TextVAlignAsString
+		{
+			get { return this.TextVAlign.ToString(); }
+			set { this.TextVAlign = (VAlign)Enum.Parse(typeof(VAlign), value, true); }
+		}
+
 		public FontData FontData
 		{
 			get

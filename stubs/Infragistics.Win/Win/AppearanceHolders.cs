@@ -8,6 +8,9 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win
 {
+	/// <summary>Stand-in: the ids that FontData reports its changes with.</summary>
+	public enum FontDataPropIds { Name, SizeInPoints, Bold, Italic, Underline, Strikeout }
+
 	/// <summary>Stand-in: the font settings of an appearance; unset parts come from the base font.</summary>
 	[Serializable]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
@@ -16,8 +19,6 @@ namespace Infragistics.Win
 		private string name;
 		private float sizeInPoints;
 		private DefaultableBoolean bold, italic, underline, strikeout;
-
-		public enum FontDataPropIds { Name, SizeInPoints, Bold, Italic, Underline, Strikeout }
 
 		public string Name { get { return this.name; } set { this.name = value; this.NotifyPropChange(FontDataPropIds.Name); } }
 		public float SizeInPoints { get { return this.sizeInPoints; } set { this.sizeInPoints = value; this.NotifyPropChange(FontDataPropIds.SizeInPoints); } }

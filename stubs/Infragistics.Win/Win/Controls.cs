@@ -33,6 +33,7 @@ namespace Infragistics.Win
 	public interface IUltraControl
 	{
 		ControlUIElementBase ControlUIElement { get; }
+		bool IsFlatMode { get; }
 	}
 
 	/// <summary>Stand-in: a component that reports property changes of itself and its sub objects.</summary>

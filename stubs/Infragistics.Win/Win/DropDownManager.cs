@@ -253,6 +253,11 @@ namespace Infragistics.Win
 			w.Bounds = dropDownRect;
 		}
 
+		public static void ResetDropDownPositionAndSize(Control owningControl, Rectangle dropDownRect, Rectangle exclusionRect, bool keepExclusionRect)
+		{
+			ResetDropDownPositionAndSize(owningControl, dropDownRect, exclusionRect, keepExclusionRect, null);
+		}
+
 		public static GrabHandleLocation GetRequiredGrabHandleLocation(Rectangle exclusionRect, Rectangle requestedRect, Control owningControl, bool alignRight, DropDownPosition position, DropDownRepositionInfo repositionInfo)
 		{
 			return GrabHandleLocation.None;

@@ -314,6 +314,15 @@ namespace Infragistics.Win
 			return false;
 		}
 		public virtual bool IsKeyMapped(Keys keyData, EmbeddableUIElementBase element) { return false; }
+
+		public event KeyEventHandler KeyDown;
+		public event KeyEventHandler KeyUp;
+		public event KeyPressEventHandler KeyPress;
+
+		/// <summary>Passes an editor's key on to the owner's listeners.</summary>
+		public void RaiseKeyDown(KeyEventArgs e) { KeyEventHandler h = this.KeyDown; if (h != null) h(this, e); }
+		public void RaiseKeyUp(KeyEventArgs e) { KeyEventHandler h = this.KeyUp; if (h != null) h(this, e); }
+		public void RaiseKeyPress(KeyPressEventArgs e) { KeyPressEventHandler h = this.KeyPress; if (h != null) h(this, e); }
 		public virtual object GetMinValue(object ownerContext) { return null; }
 		public virtual object GetMaxValue(object ownerContext) { return null; }
 		public virtual void GetFormatInfo(object ownerContext, out string format, out IFormatProvider provider) { format = null; provider = null; }
@@ -338,12 +347,6 @@ namespace Infragistics.Win
 		public virtual UIRole GetUIRole(object ownerContext) { return null; }
 	}
 
-	/// <summary>Stand-in: a control or object that owns an editor.</summary>
-	public interface IEmbeddableEditorOwner
-	{
-		EmbeddableEditorBase Editor { get; }
-	}
-
 	/// <summary>Stand-in: a control that provides an editor for others to use.</summary>
 	public interface IProvidesEmbeddableEditor
 	{
@@ -363,6 +366,8 @@ namespace Infragistics.Win
 		}
 
 		public EmbeddableUIElementBase EmbeddableElement { get; private set; }
+		public bool NotifyParentElement { get; set; } = true;
+		public EmbeddableClickEventArgs.EmbeddableElementType ElementType { get; set; }
 		public bool IsButton { get; private set; }
 		public MouseEventArgs MouseArgs { get; private set; }
 		public bool EatMessage { get; set; }
@@ -372,6 +377,11 @@ namespace Infragistics.Win
 
 	public class EmbeddableClickEventArgs : EventArgs
 	{
+		/// <summary>Stand-in: the part of an embeddable element that was clicked.</summary>
+		public enum EmbeddableElementType { Other = 0, Text, DropDownButton, Button, Image, CheckBox }
+
+		public EmbeddableElementType ElementType { get; set; }
+
 		public EmbeddableClickEventArgs(bool isButton, bool isDoubleClick) { this.IsButton = isButton; this.IsDoubleClick = isDoubleClick; }
 		public bool IsButton { get; private set; }
 		public bool IsDoubleClick { get; private set; }
@@ -389,6 +399,7 @@ namespace Infragistics.Win
 		}
 
 		public bool ForceExit { get; private set; }
+		public bool IsForcingExit { get { return this.ForceExit; } }
 		public bool ApplyChanges { get; set; }
 	}
 
@@ -435,6 +446,8 @@ namespace Infragistics.Win
 		public virtual bool SupportsDropDown { get { return false; } }
 		public virtual bool SupportsSelectableText { get { return false; } }
 		public virtual bool SupportsSpellChecking { get { return false; } }
+		/// <summary>True when the editor sizes itself to its text while editing; false by default.</summary>
+		public virtual bool SupportsAutoSizeEdit { get { return false; } }
 		public virtual bool IsDroppedDown { get { return false; } }
 		public virtual bool CanFocus { get { return false; } }
 		public virtual bool Focused { get { return false; } }
@@ -623,6 +636,9 @@ namespace Infragistics.Win
 		}
 		public virtual object TextToDataValue(string text) { return text; }
 		public virtual bool IsValidValue(object value) { return true; }
+
+		/// <summary>Closes the editor's drop-down; it has none by default.</summary>
+		public virtual void CloseUp() { this.OnAfterCloseUp(); }
 		public virtual object GetDataFilteredDestinationValue(object value, ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext) { return value; }
 
 		public virtual void Dispose()
@@ -631,7 +647,7 @@ namespace Infragistics.Win
 		}
 	}
 
-	public enum ConversionDirection { EditorToOwner, OwnerToEditor, DisplayToEditor, EditorToDisplay }
+	public enum ConversionDirection { EditorToOwner, OwnerToEditor, DisplayToEditor, EditorToDisplay, DataTypeToEditor, EditorToDataType }
 
 	/// <summary>Stand-in: the element that shows an editor's value for one owner context.</summary>
 	public abstract class EmbeddableUIElementBase : UIElement
@@ -741,6 +757,7 @@ namespace Infragistics.Win
 		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
 		public int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
 		public int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
+		public bool AcceptsReturn { get { return this.TextBox.AcceptsReturn; } set { this.TextBox.AcceptsReturn = value; } }
 	}
 
 	public class EditorWithTextUIElement : EmbeddableUIElementBase
@@ -800,6 +817,16 @@ namespace Infragistics.Win
 		public EditorWithMask(EmbeddableEditorOwnerBase defaultOwner) : base(defaultOwner) { }
 
 		public string InputMask { get; set; }
+		public string MaskInput { get { return this.InputMask; } set { this.InputMask = value; } }
+		public MaskMode MaskDisplayMode { get; set; }
+		public MaskMode MaskClipMode { get; set; }
+		public MaskMode MaskDataMode { get; set; }
+		public char PromptChar { get; set; } = '_';
+		public SpinButtonDisplayStyle SpinButtonDisplayStyle { get; set; }
+		public System.Collections.ArrayList Sections { get; } = new System.Collections.ArrayList();
+
+		/// <summary>A prompt character is any printable character other than a mask character.</summary>
+		public static bool IsValidPromptChar(char c) { return !char.IsControl(c) && c != '\0'; }
 		public override EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase defaultOwner) { return new EditorWithMask(defaultOwner) { InputMask = this.InputMask }; }
 	}
 
@@ -826,10 +853,16 @@ namespace Infragistics.Win.UltraWinProgressBar
 	/// minimum and maximum values, with the value as text).</summary>
 	public class ProgressBarEditor : EditorWithText
 	{
+		/// <summary>The text shown over the bar; the value's text when none is set.</summary>
+		public string Label { get; set; }
+		public ProgressBarStyle Style { get; set; }
+
 		public ProgressBarEditor() { }
 		public ProgressBarEditor(EmbeddableEditorOwnerBase defaultOwner) : base(defaultOwner) { }
 
 		public override EmbeddableEditorBase Clone(EmbeddableEditorOwnerBase defaultOwner) { return new ProgressBarEditor(defaultOwner); }
+
+		public override string DataValueToText(object dataValue) { return this.Label ?? base.DataValueToText(dataValue); }
 
 		public override EmbeddableUIElementBase GetEmbeddableElement(UIElement parentElement, EmbeddableEditorOwnerBase owner, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip, EmbeddableUIElementBase previousElement)
 		{
@@ -871,5 +904,26 @@ namespace Infragistics.Win.UltraWinProgressBar
 			try { return o == null ? fallback : Convert.ToDouble(o, System.Globalization.CultureInfo.InvariantCulture); }
 			catch (Exception) { return fallback; }
 		}
+	}
+}
+
+namespace Infragistics.Win
+{
+	/// <summary>Stand-in: how a progress bar fills.</summary>
+	public enum ProgressBarStyle { Default = 0, Continuous, Segmented, SegmentedPartial }
+}
+
+namespace Infragistics.Win.UltraWinMaskedEdit
+{
+	/// <summary>Stand-in: where a masked editor shows its spin buttons.</summary>
+	public enum SpinButtonDisplayStyle { None = 0, OnRight, OnLeft }
+
+	/// <summary>Stand-in: a section of an edit mask (the masked text is edited plainly).</summary>
+	public abstract class EditSectionBase
+	{
+		public string Text { get; set; }
+
+		/// <summary>True when the section's text fits the section; any text does here, as masks are kept but not applied.</summary>
+		public virtual bool ValidateSection(bool showError) { return true; }
 	}
 }

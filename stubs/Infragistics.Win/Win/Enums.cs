@@ -12,7 +12,7 @@ namespace Infragistics.Win
 	public enum Alpha { Default = 0, UseAlphaLevel, Opaque, Transparent }
 	public enum GradientStyle { Default = 0, None, Vertical, Horizontal, VerticalBump, HorizontalBump, GlassTop20, GlassTop50, Office2007RibbonPagerButton, Circular, Rectangular, Elliptical, ForwardDiagonal, BackwardDiagonal }
 	public enum GradientAlignment { Default = 0, Element, Client, Form, Container }
-	public enum BackHatchStyle { Default = 0, None }
+	public enum BackHatchStyle { Default = 0, None, Horizontal, Vertical, Cross, BackwardDiagonal, ForwardDiagonal, DiagonalCross, Percent05, Percent25, Percent50, Percent75, Percent90 }
 	public enum ImageBackgroundStyle { Default = 0, Centered, Stretched, Tiled }
 	public enum ImageBackgroundOrigin { Default = 0, Element, Client, Form, Container }
 	public enum TextTrimming { Default = 0, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath, EndEllipsis = EllipsisCharacter }

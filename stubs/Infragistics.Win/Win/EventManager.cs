@@ -57,6 +57,14 @@ namespace Infragistics.Win
 
 		public override UIElementButtonStyle ButtonStyle { get { return UIElementButtonStyle.ComboBox; } }
 
+		/// <summary>The appearance a button has before its owner's is applied; none by default.</summary>
+		protected virtual void InitializeDefaultAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps) { }
+
+		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
+		{
+			this.InitializeDefaultAppearance(ref appearance, ref requestedProps);
+		}
+
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
 			DrawUtility.DrawArrow(drawParams.Graphics, this.RectInsideBorders, ArrowUIElement.ArrowOrientation.Down,
@@ -76,6 +84,7 @@ namespace Infragistics.Win
 			EmbeddableUIElementBase e = this.EmbeddableElement;
 			if (e != null && e.Owner != null)
 				e.Owner.ResolveAppearance(e.OwnerContext, ref appearance, ref requestedProps, EmbeddableEditorArea.Button, false, null);
+			base.InitAppearance(ref appearance, ref requestedProps);
 		}
 	}
 }

@@ -14,31 +14,43 @@ namespace Infragistics.Win
 	/// <summary>Stand-in: four margins.</summary>
 	[Serializable]
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class Margins
+	public class Margins : SubObjectBase
 	{
 		private object owner;
+		private int left, top, right, bottom;
+
+		public enum MarginsPropIds { Left, Top, Right, Bottom }
 
 		public Margins() { }
 		public Margins(object owner) { this.owner = owner; }
 		public Margins(int left, int top, int right, int bottom) { this.SetMargins(left, top, right, bottom); }
 		public Margins(int left, int top, int right, int bottom, bool notify) : this(left, top, right, bottom) { }
 
-		public int Left { get; set; }
-		public int Top { get; set; }
-		public int Right { get; set; }
-		public int Bottom { get; set; }
+		public int Left { get { return this.left; } set { this.left = value; this.NotifyPropChange(MarginsPropIds.Left); } }
+		public int Top { get { return this.top; } set { this.top = value; this.NotifyPropChange(MarginsPropIds.Top); } }
+		public int Right { get { return this.right; } set { this.right = value; this.NotifyPropChange(MarginsPropIds.Right); } }
+		public int Bottom { get { return this.bottom; } set { this.bottom = value; this.NotifyPropChange(MarginsPropIds.Bottom); } }
 		public object Owner { get { return this.owner; } }
+
+		/// <summary>The left and right margins together.</summary>
+		public int Width { get { return this.left + this.right; } }
+
+		/// <summary>The top and bottom margins together.</summary>
+		public int Height { get { return this.top + this.bottom; } }
 
 		public void SetMargins(int left, int top, int right, int bottom)
 		{
-			this.Left = left;
-			this.Top = top;
-			this.Right = right;
-			this.Bottom = bottom;
+			this.left = left;
+			this.top = top;
+			this.right = right;
+			this.bottom = bottom;
+			this.NotifyPropChange(MarginsPropIds.Left);
 		}
 
-		public bool ShouldSerialize() { return this.Left != 0 || this.Top != 0 || this.Right != 0 || this.Bottom != 0; }
-		public void Reset() { this.SetMargins(0, 0, 0, 0); }
+		public Margins Clone() { return new Margins(this.left, this.top, this.right, this.bottom); }
+
+		public override bool ShouldSerialize() { return this.left != 0 || this.top != 0 || this.right != 0 || this.bottom != 0; }
+		public override void Reset() { this.SetMargins(0, 0, 0, 0); }
 	}
 
 	/// <summary>Stand-in: the widths of an element's borders.</summary>
@@ -74,13 +86,13 @@ namespace Infragistics.Win
 	/// <summary>Stand-in: supplies an element's text.</summary>
 	public interface IUIElementTextProvider
 	{
-		string GetText(UIElement element);
-		bool IsMultiLine(UIElement element);
-		bool WrapText(UIElement element);
-		bool IsVertical(UIElement element);
-		bool HotkeyPrefix(UIElement element);
-		Padding GetTextPadding(UIElement element);
-		void AdjustTextDisplayRect(UIElement element, ref Rectangle displayRect);
+		string GetText(DependentTextUIElement element);
+		bool IsMultiLine(DependentTextUIElement element);
+		bool WrapText(DependentTextUIElement element);
+		bool IsVertical(DependentTextUIElement element);
+		System.Drawing.Text.HotkeyPrefix HotkeyPrefix(DependentTextUIElement element);
+		void GetTextPadding(DependentTextUIElement element, ref Size padding);
+		void AdjustTextDisplayRect(DependentTextUIElement element, ref Rectangle displayRect);
 	}
 
 	/// <summary>Stand-in: supplies an element's appearance, cursor and borders.</summary>
@@ -206,6 +218,8 @@ namespace Infragistics.Win
 		public bool Enabled { get; set; } = true;
 	}
 
+	public enum ToolTipTextStyle { Default = 0, Raw, Formatted }
+
 	/// <summary>Stand-in: an object that gives a tool tip for the pointer position.</summary>
 	public interface IToolTipItem
 	{
@@ -227,7 +241,7 @@ namespace Infragistics.Win
 		public string ToolTipTitle { get { return this.tip.ToolTipTitle; } set { this.tip.ToolTipTitle = value ?? string.Empty; } }
 		public ToolTipDisplayStyle DisplayStyle { get; set; }
 		public UIElementBorderStyle BorderStyle { get; set; }
-		public object ToolTipTextStyle { get; set; }
+		public ToolTipTextStyle ToolTipTextStyle { get; set; }
 		public Font Font { get; set; }
 		public int RightMargin { get; set; }
 		public bool DisplayShadow { get; set; }
@@ -284,6 +298,30 @@ namespace Infragistics.Win
 		}
 
 		public bool IsButtonPressed { get { return this.pressed; } }
+
+		/// <summary>The button's style; set it to override the default.</summary>
+		public UIElementButtonStyle Style { get; set; }
+
+		/// <summary>Fills in the colours of an Office 2007 ribbon button for its state: plain system colours.</summary>
+		public static void ResolveOffice2007RibbonButtonAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps,
+			bool enabled, bool isChecked, bool isPressed, bool isSelected, bool isHotTracked)
+		{
+			if ((requestedProps & AppearancePropFlags.BackColor) != 0)
+			{
+				appearance.BackColor = isPressed || isChecked ? SystemColors.ControlDark : isHotTracked || isSelected ? SystemColors.ControlLight : SystemColors.Control;
+				requestedProps &= ~AppearancePropFlags.BackColor;
+			}
+			if ((requestedProps & AppearancePropFlags.ForeColor) != 0)
+			{
+				appearance.ForeColor = enabled ? SystemColors.ControlText : SystemColors.GrayText;
+				requestedProps &= ~AppearancePropFlags.ForeColor;
+			}
+			if ((requestedProps & AppearancePropFlags.BorderColor) != 0 && (isHotTracked || isPressed || isChecked))
+			{
+				appearance.BorderColor = SystemColors.ControlDarkDark;
+				requestedProps &= ~AppearancePropFlags.BorderColor;
+			}
+		}
 		public override UIElementBorderStyle BorderStyle { get { return UIElementBorderStyle.Solid; } }
 
 		public event UIElementEventHandler ElementClick;
@@ -337,7 +375,9 @@ namespace Infragistics.Win
 	public class ArrowUIElement : ButtonUIElementBase
 	{
 		public enum ArrowOrientation { Up, Down, Left, Right }
-		public enum ArrowSize { Small, Medium, Large }
+		public enum ArrowSize { Small, Medium, Large, ExtraLarge }
+
+		private Image image;
 
 		public ArrowUIElement(UIElement parent, object owner, ArrowOrientation orientation, ArrowSize size) : base(parent)
 		{
@@ -347,6 +387,30 @@ namespace Infragistics.Win
 
 		public ArrowOrientation Orientation { get; set; }
 		public ArrowSize Size { get; set; }
+
+		public void Initialize(ArrowOrientation orientation, ArrowSize size)
+		{
+			this.Orientation = orientation;
+			this.Size = size;
+			this.image = null;
+		}
+
+		/// <summary>The arrow drawn on a small transparent bitmap sized for the arrow size.</summary>
+		public Image Image
+		{
+			get
+			{
+				if (this.image == null)
+				{
+					int s = this.Size == ArrowSize.Small ? 7 : this.Size == ArrowSize.Medium ? 9 : this.Size == ArrowSize.Large ? 11 : 15;
+					Bitmap b = new Bitmap(s, s);
+					using (Graphics g = Graphics.FromImage(b))
+						DrawUtility.DrawArrow(g, new Rectangle(0, 0, s, s), this.Orientation, SystemColors.ControlText);
+					this.image = b;
+				}
+				return this.image;
+			}
+		}
 
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
@@ -363,7 +427,20 @@ namespace Infragistics.Win
 			this.ScrollButton = scrollButtonType;
 		}
 
+		public ScrollButtonUIElement(UIElement parent, ScrollButton scrollButtonType, int repeatDelay, int initialDelay)
+			: this(parent, scrollButtonType)
+		{
+			this.RepeatDelay = repeatDelay;
+			this.InitialDelay = initialDelay;
+		}
+
+		public int RepeatDelay { get; private set; }
+		public int InitialDelay { get; private set; }
+
 		public ScrollButton ScrollButton { get; private set; }
+
+		/// <summary>True when the arrow is sized from the system scroll bar size.</summary>
+		protected virtual bool BaseArrowSizeOnSystemSize { get { return false; } }
 
 		/// <summary>True when the button scrolls as soon as the mouse enters it.</summary>
 		protected virtual bool AutoScrollOnMouseEnter { get { return false; } }
@@ -449,6 +526,29 @@ namespace Infragistics.Win
 
 		public static Region CreateRoundedRegion(Rectangle rect, int radius, Corners corners) { return new Region(rect); }
 		public static Region CreateBorderRegion(Rectangle rect, UIElementBorderStyle style, Corners corners) { return new Region(rect); }
+		public static Region CreateBorderRegion(Rectangle rect, UIElementBorderStyle style) { return new Region(rect); }
+
+		/// <summary>Draws a one-pixel border with the pen on the given sides.</summary>
+		public static void DrawRounded1Border(Graphics graphics, Border3DSide sides, Pen pen, Rectangle rect, Rectangle invalidRect, Corners corners, bool drawAllCorners)
+		{
+			if (graphics == null || pen == null || rect.Width <= 0 || rect.Height <= 0)
+				return;
+			int r = rect.Right - 1, b = rect.Bottom - 1;
+			if ((sides & Border3DSide.Left) != 0) graphics.DrawLine(pen, rect.Left, rect.Top, rect.Left, b);
+			if ((sides & Border3DSide.Top) != 0) graphics.DrawLine(pen, rect.Left, rect.Top, r, rect.Top);
+			if ((sides & Border3DSide.Right) != 0) graphics.DrawLine(pen, r, rect.Top, r, b);
+			if ((sides & Border3DSide.Bottom) != 0) graphics.DrawLine(pen, rect.Left, b, r, b);
+		}
+
+		/// <summary>Draws a ribbon button's border plainly: dark when pressed, grey otherwise.</summary>
+		public static void DrawOffice2007RibbonButtonBorders(ref UIElementDrawParams drawParams, UIElementButtonState state, bool enabled, Corners corners)
+		{
+			UIElement e = drawParams.Element;
+			if (e == null)
+				return;
+			Color c = !enabled ? SystemColors.GrayText : (state & UIElementButtonState.Pressed) != 0 ? SystemColors.ControlDarkDark : SystemColors.ControlDark;
+			UIElement.DrawPlainBorders(drawParams.Graphics, UIElementBorderStyle.Solid, Border3DSide.All, c, e.Rect);
+		}
 
 		public static void AdjustHAlign(HAlign align, ref Rectangle rect, Rectangle within)
 		{

@@ -63,6 +63,10 @@ namespace Infragistics.Win
 
 		private Color ForeColorOrDefault { get { return this.appearanceData.ForeColor.IsEmpty ? SystemColors.ControlText : this.appearanceData.ForeColor; } }
 
+		/// <summary>The glyphs that check boxes and radio buttons are drawn with; none, so they are drawn plainly.</summary>
+		public static GlyphInfoBase Office2007CheckBoxGlyphInfo { get { return null; } }
+		public static GlyphInfoBase Office2007RadioButtonGlyphInfo { get { return null; } }
+
 		public Pen GetPen(Color color) { return new Pen(color); }
 		public Pen GetPen(Color color, int width) { return new Pen(color, width); }
 		public Brush CreateSolidBrush(Color color) { return new SolidBrush(color); }
@@ -365,7 +369,7 @@ namespace Infragistics.Win
 		/// <summary>The deepest element that contains the point.</summary>
 		public UIElement ElementFromPoint(Point point)
 		{
-			if (!this.rect.Contains(point))
+			if (!this.Contains(point, true))
 				return null;
 			this.VerifyChildElements();
 			if (this.childElementsCollection != null)
@@ -453,6 +457,7 @@ namespace Infragistics.Win
 			Font elementFont = appearance.CreateFont(font ?? (control != null ? control.Font : null)) ?? font;
 			UIElementDrawParams p = new UIElementDrawParams(this, graphics, invalidRect, appearance, elementFont);
 			GraphicsState state = graphics.Save();
+			this.IsDrawing = true;
 			try
 			{
 				if (this.ClipSelf)
@@ -472,6 +477,7 @@ namespace Infragistics.Win
 			}
 			finally
 			{
+				this.IsDrawing = false;
 				graphics.Restore(state);
 			}
 		}
@@ -560,7 +566,16 @@ namespace Infragistics.Win
 		protected virtual void OnMousePanVertical(int delta) { }
 		protected virtual bool WantsInputNotification(UIElementInputType inputType, Point point) { return true; }
 		public virtual bool PointInAdjustableArea(Point point) { return false; }
-		protected virtual Cursor GetAdjustableCursor(Point point) { return null; }
+		public virtual Cursor GetAdjustableCursor(Point point) { return null; }
+
+		/// <summary>The selectable item the element shows; none by default.</summary>
+		public virtual Infragistics.Shared.ISelectableItem SelectableItem { get { return null; } }
+
+		/// <summary>True when the point is in the element (in its visible part unless clipping is ignored).</summary>
+		public virtual bool Contains(Point point, bool ignoreClipping) { return (ignoreClipping ? this.rect : this.ClipRect).Contains(point); }
+
+		/// <summary>True when Escape ends a capture the element holds.</summary>
+		public virtual bool CancelCaptureOnEscape { get { return true; } }
 		public virtual void GetAdjustmentRange(Point point, out UIElementAdjustmentRangeParams range) { range = new UIElementAdjustmentRangeParams(); }
 		public virtual void ApplyAdjustment(Point delta) { }
 		public virtual bool ShouldDrawFocus(object ownerContext) { return false; }
@@ -575,12 +590,95 @@ namespace Infragistics.Win
 		internal void RaiseDoubleClick() { this.OnDoubleClick(false); }
 		internal void RaiseCaptureAborted() { this.OnCaptureAborted(); }
 
+		/// <summary>True while the element is being drawn.</summary>
+		public bool IsDrawing { get; private set; }
+
+		/// <summary>Starts an animated change of the element; drawn plainly, the element is just redrawn.</summary>
+		public void InitiateTransition(object transitionSettings, UIElementTransitionType transitionType) { this.Invalidate(); }
+
+		/// <summary>Draws the element with the given parameters' graphics.</summary>
+		public void DrawElement(ref UIElementDrawParams drawParams) { this.Draw(drawParams.Graphics, drawParams.InvalidRect, drawParams.Font); }
+
+		/// <summary>From the evaluator's starting element, the nearest candidate element in the direction
+		/// (by position among the candidates under the same root), wrapping round when the evaluator asks.</summary>
+		public static UIElement FindElementInDirection(FindDirection direction, FindElementEvaluator evaluator)
+		{
+			UIElement start = evaluator == null ? null : evaluator.StartingElement;
+			if (start == null)
+				return null;
+			UIElement root = start;
+			while (root.Parent != null)
+				root = root.Parent;
+			ArrayList candidates = new ArrayList();
+			CollectCandidates(root, evaluator, candidates);
+			candidates.Remove(start);
+			UIElement best = null;
+			int bestDistance = int.MaxValue;
+			foreach (UIElement e in candidates)
+			{
+				int d = DirectedDistance(start.Rect, e.Rect, direction);
+				if (d > 0 && d < bestDistance)
+				{
+					best = e;
+					bestDistance = d;
+				}
+			}
+			if (best == null && evaluator.WrapAround)
+				foreach (UIElement e in candidates)
+				{
+					int d = -DirectedDistance(start.Rect, e.Rect, direction);
+					if (d > 0 && (best == null || d > bestDistance || bestDistance == int.MaxValue))
+					{
+						best = e;
+						bestDistance = d;
+					}
+				}
+			return best;
+		}
+
+		private static void CollectCandidates(UIElement e, FindElementEvaluator evaluator, ArrayList list)
+		{
+			if (evaluator.IsFindCandidate(e))
+				list.Add(e);
+			if (e.childElementsCollection != null)
+				foreach (UIElement child in e.childElementsCollection)
+					CollectCandidates(child, evaluator, list);
+		}
+
+		private static int DirectedDistance(Rectangle from, Rectangle to, FindDirection direction)
+		{
+			switch (direction)
+			{
+				case FindDirection.Up: return from.Top - to.Top;
+				case FindDirection.Down: return to.Top - from.Top;
+				case FindDirection.Left: return from.Left - to.Left;
+				default: return to.Left - from.Left;
+			}
+		}
+
 		/// <summary>The object that gives this element's tool tip.</summary>
 		public IToolTipItem ToolTipItem { get; set; }
 
 		public virtual bool HasChildElements { get { return this.childElementsCollection != null && this.childElementsCollection.Count > 0; } }
 
 		/// <summary>Takes an existing child of the given type and context out of the list, for reuse.</summary>
+		/// <summary>Takes the existing element of the type with the given context out of the list, for reuse.</summary>
+		public static UIElement ExtractExistingElement(IList elements, Type type, object context)
+		{
+			if (elements == null)
+				return null;
+			for (int i = 0; i < elements.Count; i++)
+			{
+				UIElement e = elements[i] as UIElement;
+				if (e != null && e.GetType() == type && (context == null || e.PrimaryContext == context))
+				{
+					elements.RemoveAt(i);
+					return e;
+				}
+			}
+			return null;
+		}
+
 		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
 		{
 			if (elements == null)
@@ -634,11 +732,23 @@ namespace Infragistics.Win
 		public MouseButtons Button;
 		public Point Point;
 		public int Clicks;
+
+		public int X { get { return this.Point.X; } }
+		public int Y { get { return this.Point.Y; } }
+		public MouseButtons Buttons { get { return this.Button; } }
 	}
+
+	public enum FindDirection { Up, Down, Left, Right }
+	public enum UIElementTransitionType { Fade, FadeIn, TransitionFade, StateChange }
 
 	/// <summary>Stand-in: the root element of a control; the control hands it painting and mouse input.</summary>
 	public abstract class ControlUIElementBase : UIElement
 	{
+		private static ControlUIElementBase elementWithCapture;
+
+		/// <summary>The control element that holds the mouse capture, if any.</summary>
+		public static ControlUIElementBase ControlElementWithMouseCapture { get { return elementWithCapture; } }
+
 		/// <summary>The control's state flags that its key mappings test.</summary>
 		protected virtual long CurrentState { get { return 0; } }
 
@@ -697,6 +807,9 @@ namespace Infragistics.Win
 		public override Control Control { get { return this.control; } }
 		public override ControlUIElementBase ControlElement { get { return this; } }
 
+		/// <summary>The control as the core's control interface.</summary>
+		public virtual IUltraControl UltraControl { get { return this.control as IUltraControl; } }
+
 		public UIElement LastElementEntered { get { return this.lastElementEntered; } }
 		public UIElement ElementWithMouseCapture { get { return this.captureElement; } }
 
@@ -726,7 +839,8 @@ namespace Infragistics.Win
 		/// <summary>Routes a mouse-down to the element under the pointer and its ancestors.</summary>
 		public virtual bool ProcessMouseDown(object sender, MouseEventArgs e)
 		{
-			UIElement element = this.ElementFromPoint(new Point(e.X, e.Y));
+			UIElement element = this.ElementFromPoint(this.AdjustMousePosition(new Point(e.X, e.Y)));
+			bool selected = this.ProcessSelection(element, e);
 			for (UIElement el = element; el != null; el = el.Parent)
 			{
 				UIElement capture = null;
@@ -736,7 +850,31 @@ namespace Infragistics.Win
 					return true;
 				}
 				if (capture != null)
+				{
 					this.captureElement = capture;
+					elementWithCapture = this;
+				}
+			}
+			return selected;
+		}
+
+		/// <summary>A click on an element that shows a selectable item goes to the control's selection
+		/// manager, through the strategy it gives for the item.</summary>
+		private bool ProcessSelection(UIElement element, MouseEventArgs e)
+		{
+			ISelectionManager manager = this.control as ISelectionManager;
+			if (manager == null || element == null)
+				return false;
+			for (UIElement el = element; el != null; el = el.Parent)
+			{
+				Infragistics.Shared.ISelectableItem item = el.SelectableItem;
+				if (item == null)
+					continue;
+				ISelectionStrategy strategy = manager.GetSelectionStrategy(item);
+				if (strategy == null)
+					return false;
+				MouseMessageInfo info = new MouseMessageInfo { Button = e.Button, Point = e.Location, Clicks = e.Clicks };
+				return strategy.OnMouseMessage(item, ref info);
 			}
 			return false;
 		}
@@ -745,6 +883,8 @@ namespace Infragistics.Win
 		{
 			UIElement target = this.captureElement ?? this.ElementFromPoint(new Point(e.X, e.Y));
 			this.captureElement = null;
+			if (elementWithCapture == this)
+				elementWithCapture = null;
 			for (UIElement el = target; el != null; el = el.Parent)
 				if (el.RaiseMouseUp(e))
 					return true;
@@ -839,6 +979,7 @@ namespace Infragistics.Win
 
 		public virtual string Text { get { return this.text; } set { this.text = value; } }
 		public Size Padding { get; set; }
+		public bool Vertical { get; set; }
 		public bool MultiLine { get; set; }
 		public bool WrapText { get; set; }
 		public bool HotkeyPrefix { get; set; }
@@ -849,16 +990,23 @@ namespace Infragistics.Win
 		}
 	}
 
-	/// <summary>Stand-in: a text element whose text comes from an owner.</summary>
-	public abstract class DependentTextUIElement : UIElement
+	/// <summary>Stand-in: a text element whose text comes from a text provider.</summary>
+	public class DependentTextUIElement : UIElement
 	{
-		protected DependentTextUIElement(UIElement parent) : base(parent) { }
+		private IUIElementTextProvider provider;
 
-		protected abstract string Text { get; }
+		public DependentTextUIElement(UIElement parent, IUIElementTextProvider provider) : base(parent) { this.provider = provider; }
+
+		public IUIElementTextProvider TextProvider { get { return this.provider; } set { this.provider = value; } }
+
+		public virtual string Text { get { return this.provider == null ? null : this.provider.GetText(this); } }
 
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
-			drawParams.DrawString(this.Text, this.RectInsideBorders);
+			Rectangle r = this.RectInsideBorders;
+			if (this.provider != null)
+				this.provider.AdjustTextDisplayRect(this, ref r);
+			drawParams.DrawString(this.Text, r);
 		}
 	}
 
@@ -872,6 +1020,16 @@ namespace Infragistics.Win
 		public Image Image { get { return this.image; } set { this.image = value; } }
 		public bool Scaled { get; set; }
 		public bool MaintainAspectRatio { get; set; }
+
+		/// <summary>Where the image is drawn: the element's inside, or the image's own size at its corner.</summary>
+		public Rectangle ImageRect
+		{
+			get
+			{
+				Rectangle r = this.RectInsideBorders;
+				return this.Scaled || this.image == null ? r : new Rectangle(r.Location, this.image.Size);
+			}
+		}
 
 		protected override void DrawImage(ref UIElementDrawParams drawParams)
 		{
@@ -893,6 +1051,10 @@ namespace Infragistics.Win
 		public bool SupportsUpDownAdjustments { get; private set; }
 
 		public override bool Adjustable { get { return true; } }
-		protected override Cursor GetAdjustableCursor(Point point) { return this.SupportsLeftRightAdjustments ? Cursors.SizeWE : Cursors.SizeNS; }
+		public override Cursor GetAdjustableCursor(Point point) { return this.SupportsLeftRightAdjustments ? Cursors.SizeWE : Cursors.SizeNS; }
+
+		/// <summary>Told the new horizontal distance while the element is dragged.</summary>
+		protected virtual void OnNewDeltaX(int newDeltaX) { }
+		protected virtual void OnNewDeltaY(int newDeltaY) { }
 	}
 }

@@ -1,6 +1,6 @@
 using TalraBex.Common;
 using TalraBex.DataModel.Collections.ReadOnly;
-using TalraBex.Common.PerformanceGraphics;
+using static TalraBex.Common.PerformanceGraphics;
 using TalraBex.DataModel.Collections;
 
 namespace TalraBex.DataModel.Objects.ReadOnly

@@ -1,7 +1,7 @@
 using System;
 
 using TalraBex.Common;
-using TalraBex.Common.PerformanceGraphics;
+using static TalraBex.Common.PerformanceGraphics;
 using TalraBex.DataModel.Objects.ReadOnly;
 
 namespace TalraBex.DataModel.Objects.ReadOnly

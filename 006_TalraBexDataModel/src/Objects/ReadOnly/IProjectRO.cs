@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using TalraBex.Common;
-using TalraBex.Common.PerformanceGraphics;
+using static TalraBex.Common.PerformanceGraphics;
 using TalraBex.DataModel.Collections.ReadOnly;
 using System.Globalization;
 using TalraBex.DataModel.UIState;

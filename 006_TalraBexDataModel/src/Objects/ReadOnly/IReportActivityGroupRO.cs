@@ -1,6 +1,6 @@
 using System;
 using TalraBex.Common;
-using TalraBex.Common.PerformanceGraphics;
+using static TalraBex.Common.PerformanceGraphics;
 
 namespace TalraBex.DataModel.Objects.ReadOnly
 {

@@ -1,5 +1,5 @@
 using TalraBex.Common;
-using TalraBex.Common.PerformanceGraphics;
+using static TalraBex.Common.PerformanceGraphics;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;

@@ -1,0 +1,25 @@
+// Stand-in core pieces that the UltraWinGrid stand-in (stubs/Infragistics.Win.UltraWinGrid) needs and that
+// the core stand-in did not yet hold, written from the grid's and the program's callers. The core's owner
+// may move or merge these.
+using System.Runtime.CompilerServices;
+
+// The grid's elements run the control's draw filter in each drawing phase, which needs the phase setter
+// of UIElementDrawParams and the element drawing entry that the core keeps internal.
+[assembly: InternalsVisibleTo("Infragistics.Win.UltraWinGrid")]
+
+// EmbeddableEditorBase.SupportsAutoSizeEdit (asked here): added to the core (Win/Editors.cs).
+// - UltraControlBase.SupportThemes with a setter (005 GridBase.9.cs and ActionListOverTimeGrid.8.cs set it to false).
+// - EmbeddableEditorBase.SelectedText / SelectionStart / SelectionLength (005 SpellCheckManager.cs reads them off
+//   cell.EditorResolved; EditorWithText has them).
+// - UIElement.Contains(Point) with one argument (005 GridBase.3.cs), UIElement.PointInElement(Point, bool, bool)
+//   with three (005 ActionListOverTimeGrid.6.cs), and a parameterless protected UIElement constructor
+//   (005 BulletBoxEditAreaUIElement, ContactEditAreaUIElement, ActivityGroupEditAreaUIElement: base()).
+
+namespace Infragistics.Win
+{
+	/// <summary>Stand-in: the drop-down button part of a combo editor's element (005 GridBase.8.cs looks for it among the element's children).</summary>
+	public class EditorWithComboDropDownButtonUIElement : UIElement
+	{
+		public EditorWithComboDropDownButtonUIElement(UIElement parent) : base(parent) { }
+	}
+}
