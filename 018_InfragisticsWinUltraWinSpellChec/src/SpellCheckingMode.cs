@@ -20,6 +20,10 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		/// <summary>
 		/// Spell checking will be preformed in a modal dialog when the UltraTextEditor control is validated and as the uses text changes.
 		/// </summary>
-		DialogOnValidatingAndAsYouType
+		DialogOnValidatingAndAsYouType,
+		/// <summary>
+		/// The name the program's spell check manager uses for AsYouType.
+		/// </summary>
+		AsYouTypeCheckingEnabled = AsYouType
 	}
 }

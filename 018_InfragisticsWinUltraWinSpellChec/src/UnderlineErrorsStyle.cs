@@ -14,6 +14,14 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		/// <summary>Two holding the underlining markup.</summary>
 		DoubleLine,
 		/// <summary>Squiggle lines versus straight lines for underlining markup.</summary>
-		Squiggle
+		Squiggle,
+		/// <summary>
+		/// A dotted line under the error (the program's spell check manager uses it).
+		/// </summary>
+		Dotted,
+		/// <summary>
+		/// The name the program's spell check manager uses for None.
+		/// </summary>
+		NoUnderline = None
 	}
 }

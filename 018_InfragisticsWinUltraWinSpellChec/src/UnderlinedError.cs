@@ -95,6 +95,13 @@ namespace Infragistics.Win.UltraWinSpellChecker
 
 						break;
 
+					case UnderlineErrorsStyle.Dotted:
+
+						pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+						grfx.DrawLine(pen, start, end);
+
+						break;
+
                     case UnderlineErrorsStyle.None:
 						break;
 				}
