@@ -11,16 +11,11 @@ namespace TalraBex.ControlLib
 	using DataModel;
 	using TalraBex.Common;
 	using System.Collections.Generic;
-	using TalraBex.PresenterCommandLib.Commands;
 	using TalraBex.DataModel.UIState;
 	using TalraBex.Controller;
 	using TalraBex.Pagination;
-	using TalraBex.DataModel.ProjectState;
 	using TalraBex.DataModel.Objects;
 	using TalraBex.DataModel.Objects.ReadOnly;
-	using TalraBex.PresenterCommandLib;
-	using TalraBex.DataModel.CommandParameters.ReadOnly;
-	using TalraBex.Cache;
 	using Infragistics.Win.UltraWinGrid;
 	using Infragistics.Win;
 	using TalraBex.ResizeLib;

@@ -7,23 +7,18 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using TalraBex.Commands;
 using TalraBex.Common;
-using TalraBex.Common.DrawItems;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.UIState.ControlViewSettings;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
 using TalraBex.Utils.DrawItems;
-using TalraBex.Utils.ExceptionHandling;
-using CommonConstants = TalraBex.Common.Constants;
 using Trace = TalraBex.Utils.Trace.Trace;
 using eTraceLevel = TalraBex.Utils.Trace.eTraceLevel;
 using eStatus = TalraBex.Common.eStatus;
-using Resources = TalraBex.Language.Resources;
 
 namespace TalraBex.ControlLib
 {

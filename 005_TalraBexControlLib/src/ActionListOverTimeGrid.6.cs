@@ -16,7 +16,6 @@ using TalraBex.DataModel.UIState;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.ResizeLib;
-using TalraBex.Utils.Drawing;
 using TalraBex.Utils.DrawItems;
 using TalraBex.Utils.Trace;
 

@@ -16,12 +16,13 @@ using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Misc;
 using TalraBex.Controller;
 using TalraBex.DataModel;
-using TalraBex.DataModel.Interface;
+using static TalraBex.DataModel.Interface;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
+using ProjectDataObjects = TalraBex.DataModel.Interface;
 
 namespace TalraBex.ControlLib
 {
@@ -382,7 +383,7 @@ namespace TalraBex.ControlLib
 				Point lWhere = new Point(e.X, e.Y);
 				// In Add mode a mouse-up is the drop itself. The application goes back to Normal
 				// mode after every drop, even one that missed every cell.
-				DropAtPosition(ApplicationStateManager.Instance.CurrentAddObject, lWhere, true);
+				DropAtPosition((IProjectDataObjectBaseRO)ApplicationStateManager.Instance.CurrentAddObject, lWhere, true);
 				ApplicationStateManager.Instance.ChangeToNormalMode();
 
 				// Focus on the text box if we're waiting, and click into grid..

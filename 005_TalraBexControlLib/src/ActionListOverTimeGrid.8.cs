@@ -13,7 +13,6 @@ using TalraBex.ControlLib.Misc;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.DataModel.Timing;
 using TalraBex.DataModel.UIState;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
@@ -732,11 +731,6 @@ namespace TalraBex.ControlLib
 				}
 			}
 		}
-
-		#region Delegates
-
-		public delegate void ALOTFocusOnDateRequestedHandler(object sender, ALOTFocusOnDateEventArgs args);
-		#endregion
 
 		private void usrGrid_KeyDown(object sender, KeyEventArgs e)
 		{

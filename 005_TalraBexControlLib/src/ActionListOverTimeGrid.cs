@@ -12,23 +12,17 @@ using Infragistics.Win.UltraWinGrid;
 
 using TalraBex.Common;
 using TalraBex.ConfigLibrary;
-using TalraBex.ConfigLibrary.CustomSettings;
-using TalraBex.Constants;
+using static TalraBex.ConfigLibrary.CustomSettings;
+using static TalraBex.Constants;
 using TalraBex.Controller;
 using TalraBex.ControlLib.Grid;
 using TalraBex.ControlLib.Misc;
-using TalraBex.ControlLib.ProgressTimeline;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
-using TalraBex.DataModel.Meta;
-using TalraBex.DataModel.Meta.AwayTask;
-using TalraBex.DataModel.Meta.RecordColumn;
-using TalraBex.DataModel.MetaColumns;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.Utilities;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
 using TalraBex.Utils.Trace;
@@ -36,14 +30,9 @@ using TalraBex.Utils.Trace;
 
 using Trace = TalraBex.Utils.Trace.Trace;
 
-using TalraBexColumnDefaultValue = TalraBex.DataModel.Meta.RecordColumn.TalraBexColumnDefaultValue;
-using TalraBexCurrentTemplate = TalraBex.DataModel.Meta.TalraBexCurrentTemplate;
-using TalraBexRegionCurrentTemplateManager = TalraBex.DataModel.Meta.TalraBexRegionCurrentTemplateManager;
-using TalraBexUDFCollection = TalraBex.DataModel.Meta.TalraBexUDFCollection;
-using Time = TalraBex.DataModel.Objects.Time;
 
 using TalraBex.ControlLib.SpellChecker;
-using TalraBex.DataModel.Meta.ActionListOverTime;
+using Appearance = Infragistics.Win.Appearance;
 
 namespace TalraBex.ControlLib
 {
@@ -60,12 +49,6 @@ namespace TalraBex.ControlLib
 		/// Holds designer components; they are disposed together with this control.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-
-		public DateTime TimescaleStartDate
-		{
-			get;
-			set;
-		}
 
 		#region Define events
 

@@ -13,9 +13,7 @@ namespace TalraBex.ControlLib
     using TalraBex.DataModel.Objects;
     using TalraBex.DataModel.Objects.ReadOnly;
     using TalraBex.Utils.Trace;
-    using TalraBex.ControlLib.Properties;
     using TalraBex.Language;
-    using TalraBexv3.Controls;
     using Infragistics.Win.UltraWinEditors;
     using TalraBex.ConfigLibrary;
     using TalraBex.ResizeLib;

@@ -6,7 +6,6 @@ using TalraBex.Language;
 using TalraBex.Commands;
 
 using TalraBex.Common;
-using TalraBex.CommandLink;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
 using TalraBex.DataModel.Objects.ReadOnly;

@@ -121,8 +121,8 @@ namespace TalraBex.ControlLib
 
             // The data model types are actually always enum values within the bullet type
             // enum group.
-            usrSummaryBox.BulletType                        = eBulletType.SummaryBullet;
-            usrIssuesBox.BulletType                         = eBulletType.IssueBullet;
+            usrSummaryBox.BulletType                        = eBulletType.StatusReportSummary;
+            usrIssuesBox.BulletType                         = eBulletType.StatusReportIssue;
             usrCurrentMilestonesGrid.IsDueMilestonesGrid    = true;
             usrFutureMilestonesGrid.IsDueMilestonesGrid     = false;
 

@@ -2091,7 +2091,7 @@ namespace TalraBex.ControlLib
 			// The surviving bullet is passed as the event sender here, unlike the other events in
 			// this batch.
 			FireOnControlChanged(e.BulletToAppend, new ControlChangedEventArgs(e.BulletToAppend, lcChange));
-			FireOnControlDestroyed(sender, new ControlDestroyedEventArgs(e.BulletToDelete));
+			FireOnControlDestroyed(sender, new ControlDestroyedEventArgs((DataObjectBase)e.BulletToDelete));
 			FireOnBatchEnd(sender, new ControlBatchEventArgs());
 
 			BulletBoxControl lcBulletBox = (BulletBoxControl)sender;
@@ -2108,7 +2108,7 @@ namespace TalraBex.ControlLib
 		protected void StandardOnDeleteEmptyBullet(object xiSender, BulletDeleteEventArgs xiArgs)
 		{
 			FireOnBatchStart(xiSender, new ControlBatchEventArgs());
-			FireOnControlDestroyed(xiSender, new ControlDestroyedEventArgs(xiArgs.Bullet));
+			FireOnControlDestroyed(xiSender, new ControlDestroyedEventArgs((DataObjectBase)xiArgs.Bullet));
 			FireOnBatchEnd(xiSender, new ControlBatchEventArgs());
 		}
 	}

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
-using TalraBex.DataModel.Objects.ReadWrite;
 using TalraBex.Controller;
 
 

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using TalraBex.Language;
 using TalraBex.Controller;
+using LicenseManager = TalraBex.Controller.LicenseManager;
 
 namespace TalraBex.Dialogues
 {

@@ -4,7 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Constants;
+using static TalraBex.Constants;
 using TalraBex.Common;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;

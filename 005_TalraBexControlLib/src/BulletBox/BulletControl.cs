@@ -12,7 +12,6 @@ using TalraBex.DataModel.Objects;
 using TalraBex.Utils.Trace;
 using TalraBex.Language;
 using TalraBex.ConfigLibrary;
-using TalraBex.ConfigLibrary.Exceptions;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.SpellChecker;
 

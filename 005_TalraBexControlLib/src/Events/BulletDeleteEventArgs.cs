@@ -1,6 +1,7 @@
 using System;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.Utils;
+using Trace = TalraBex.Utils.Trace;
 
 namespace TalraBex.ControlLib.Events
 {

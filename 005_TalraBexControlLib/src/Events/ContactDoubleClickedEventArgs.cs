@@ -1,6 +1,5 @@
 using System;
 using TalraBex.Utils.Trace;
-using TalraBex.Common.Chart;
 using TalraBex.DataModel.Objects.ReadOnly;
 
 namespace TalraBex.ControlLib.Events

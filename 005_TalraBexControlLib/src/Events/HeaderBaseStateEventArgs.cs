@@ -1,5 +1,6 @@
 using System;
 using TalraBex.Utils;
+using Trace = TalraBex.Utils.Trace;
 
 namespace TalraBex.ControlLib.Events
 {

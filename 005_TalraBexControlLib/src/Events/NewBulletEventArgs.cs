@@ -5,7 +5,6 @@ using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 
 using TalraBex.Utils.Trace;
-using TalraBex.Utils.CommandLinking;
 
 namespace TalraBex.ControlLib.Events
 {

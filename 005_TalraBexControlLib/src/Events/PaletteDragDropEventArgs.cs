@@ -3,7 +3,6 @@ using TalraBex.Controller;
 using TalraBex.Commands;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
-using TalraBex.DataModel.Objects.ReadWrite;
 using TalraBex.ControlLib.Palette;
 using TalraBex.ConfigLibrary;
 

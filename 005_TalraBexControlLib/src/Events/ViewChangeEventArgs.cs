@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using TalraBex.Utils.CommandLinking;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.ViewData;
 using TalraBex.DataModel.Objects;
 
 using TalraBex.Utils.Trace;

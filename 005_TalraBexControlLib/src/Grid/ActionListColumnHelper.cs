@@ -5,7 +5,6 @@ using System.Reflection;
 
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.Common.Data;
 using TalraBex.Common.Exceptions;
 using TalraBex.ConfigLibrary;
 using TalraBex.ControlLib.Events;

@@ -6,20 +6,19 @@ using System.Windows.Forms;
 using TalraBex.Common;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Grid.Editors;
-using TalraBex.ControlLib.ILOGViewsIntegration;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Filters;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
-using TalraBex.Localised;
 using TalraBex.Utils.Trace;
 using Infragistics.Win;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
 using Trace=TalraBex.Utils.Trace.Trace;
+using DateTimeEditor = Infragistics.Win.DateTimeEditor;
 
 namespace TalraBex.ControlLib.Grid
 {

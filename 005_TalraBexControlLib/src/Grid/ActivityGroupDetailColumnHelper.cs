@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Reflection;
 
 using TalraBex.DataModel;
-using TalraBex.DataModel.Interface;
+using static TalraBex.DataModel.Interface;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.UIState;
 using TalraBex.ControlLib.Grid.Editors;
@@ -25,6 +25,7 @@ using TalraBex.Utils.Trace;
 using Infragistics.Win;
 using TalraBex.ControlLib.Events;
 using TalraBex.DataModel.Objects.ReadOnly;
+using TalraBexCore = TalraBex.DataModel.Interface;
 
 namespace TalraBex.ControlLib.Grid
 {

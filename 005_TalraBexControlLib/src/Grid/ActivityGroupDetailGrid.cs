@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using TalraBex.Common;
 using TalraBex.Controller;
-using TalraBex.Controller.ImportExport;
 using TalraBex.ConfigLibrary;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Grid.Editors.Contact;
@@ -15,7 +14,6 @@ using TalraBex.DataModel;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.DataModel.ProjectDataSubControllers.Events;
 using TalraBex.DataModel.UIState;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
@@ -266,12 +264,12 @@ namespace TalraBex.ControlLib.Grid
 
                 // The title comes from the first sort column. That cast needs the state to be
                 // ActivityGroupDetailControlState with at least one sort entry.
-                string colTitle = GridControlState.ColumnTitle((agdcState.ColumnSortOrder[0] as ColumnSortOrderInfo).Name);
+                string colTitle = GridControlState.ColumnTitle(agdcState.ColumnSortOrder[0].Name);
                 string format = StringCache.Instance.GetString("ActivityGroupDetailGridTitleFormat");
 
                 // A real sort column gets the sort prefix. The placeholder order gets a single
                 // leading space instead.
-                if ((agdcState.ColumnSortOrder[0] as ColumnSortOrderInfo).Name != GridControlState.eColumnName.IsPlaceHolderOrder)
+                if (agdcState.ColumnSortOrder[0].Name != GridControlState.eColumnName.IsPlaceHolderOrder)
                 {
                     colTitle = StringCache.Instance.GetString("GridSortOrderPrefixTag") + colTitle;
                 }

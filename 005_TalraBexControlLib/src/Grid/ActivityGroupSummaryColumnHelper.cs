@@ -9,11 +9,9 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using TalraBex.Common;
 using TalraBex.Common.Exceptions;
-using TalraBex.Common.WindowsFormsHelpers;
 using TalraBex.Commands.Helpers;
 using TalraBex.ConfigLibrary;
-using TalraBex.ConfigLibrary.CustomSettings;
-using TalraBex.ControlLib.Controls;
+using static TalraBex.ConfigLibrary.CustomSettings;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Grid.Editors;
 using TalraBex.DataModel;
@@ -25,6 +23,8 @@ using TalraBex.DataModel.UIState;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
 using Nullable = Infragistics.Win.UltraWinGrid.Nullable;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using DateTimeEditor = TalraBex.ControlLib.Grid.Editors.DateTimeEditor;
 
 namespace TalraBex.ControlLib.Grid
 {

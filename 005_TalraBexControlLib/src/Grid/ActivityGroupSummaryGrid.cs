@@ -8,22 +8,16 @@ using System.Windows.Forms;
 using ILOG.Views;
 using Infragistics.Shared;
 using Infragistics.Win;
-using Infragistics.Win.CalcEngine;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Infragistics.Win.UltraWinSpellChecker;
 using Infragistics.Win.Misc;
-using Infragistics.Win.UltraWinToolbars;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Grid.Editors;
 using TalraBex.ControlLib.Grid.Editors.Bullet;
-using TalraBex.ControlLib.DialogueBox;
-using TalraBex.ControlLib.Chart;
 using TalraBex.Common;
 using TalraBex.Common.MessageBox;
 using TalraBex.Controller;
-using TalraBex.Controller.Formatting.Table;
-using TalraBex.Controller.Mapping;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Objects;
@@ -31,11 +25,11 @@ using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
 using TalraBex.ConfigLibrary;
 using TalraBex.Language;
-using TalraBex.Language.Commands;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
-using TalraBex.ControlLib.Grid.Editors.Range;
-using TalraBex.DataModel.Properties;
+using DateTimeEditor = TalraBex.ControlLib.Grid.Editors.DateTimeEditor;
+using TalraBex.DataModel.Collections.ReadOnly;
+using Infragistics.Win.UltraWinDataSource;
 
 namespace TalraBex.ControlLib.Grid
 {

@@ -17,10 +17,7 @@ using TalraBex.DataModel.Collections;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
 using TalraBex.ControlLib.Events;
-using TalraBex.ControlLib.Activation;
-using TalraBex.ControlLib.CommittableControl;
 using TalraBex.ControlLib.Grid;
-using TalraBex.ControlLib.Grid.Events;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 
@@ -31,33 +28,9 @@ using TalraBex.Commands;
 namespace TalraBex.ControlLib.Grid
 {
 
-    public abstract class GridBase : TalraBexComplexControlBase, ICommittable, IUIElementDrawFilter, IEditableTextControl, TalraBex.ControlLib.ITextPasteTarget
+    public abstract partial class GridBase : TalraBexComplexControlBase, ICommittable, IUIElementDrawFilter, IEditableTextControl, TalraBex.ControlLib.ITextPasteTarget
     {
 
-        protected TalraBexUltraGrid mGrid;
-
-        public abstract GridBaseColumnHelper ColumnHelper
-        {
-            get;
-        }
-
-        public abstract int ActiveRowId
-        {
-            get;
-            set;
-        }
-        public abstract TalraBex.DataModel.UIState.GridControlState.eColumnName ActiveColumn
-        {
-            get;
-            set;
-        }
-
-        protected abstract bool ActivateCell
-        {
-            get;
-            set;
-        }
-        
         /// <summary>
         /// Hook called for each object in a delete. It returns true by default, and derived grids
         /// override it to stop or adjust the delete of one object.

@@ -12,14 +12,13 @@ using Infragistics.Win.UltraWinDataSource;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
 using TalraBex.Common;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Language;
 using TalraBex.Commands;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
 using TalraBex.ControlLib.SpellChecker;
-using TalraBex.Utils.ToolTip;
 
 namespace TalraBex.ControlLib.Grid
 {

@@ -11,9 +11,7 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 using TalraBex.Commands;
 using TalraBex.Common;
-using TalraBex.Common.Constants;
 using TalraBex.Common.Exceptions;
-using TalraBex.ConfigLibrary.Constants;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Grid.Editors;
 using TalraBex.ControlLib.Grid.Editors.ActivityGroup;
@@ -354,7 +352,7 @@ namespace TalraBex.ControlLib.Grid
 			if ( ApplicationStateManager.Instance.CurrentMode == eApplicationMode.Add)
 			{
 			    // Add object then exit add mode
-				PerformAdd(ApplicationStateManager.Instance.CurrentAddObject, e.X, e.Y);
+				PerformAdd((IProjectDataObjectBaseRO)ApplicationStateManager.Instance.CurrentAddObject, e.X, e.Y);
 			}
 			else if( ApplicationStateManager.Instance.CurrentMode == eApplicationMode.FormatPainterActive)
 			{

@@ -20,14 +20,11 @@ using Infragistics.Win;
 using DialogResult = System.Windows.Forms.DialogResult;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
-using TalraBex.DataModel.UIState.GridControlState;
+using static TalraBex.DataModel.UIState.GridControlState;
 using TalraBex.ConfigLibrary;
-using TalraBex.DataModel.Commands;
-using DataSetTableObjects;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinSchedule;
 using TalraBex.ResizeLib;
-using ResizeLib;
 
 namespace TalraBex.ControlLib.Grid
 {
@@ -76,7 +73,7 @@ namespace TalraBex.ControlLib.Grid
                         ColumnSort columnSortOrder = new ColumnSort(eColumnName.RowID, eSortOrder.Ascending);
                         updates1.Add(columnSortPropertyInfo1, new ColumnSort[] { columnSortOrder });
 
-                        TalraBexCollectionComparer[] newSortOrders = mControlState.ChangeControlSortOrder(mControlState.ControlType,
+                        TalraBexCollectionComparer[] newSortOrders = ((GridControlState)mControlState).ChangeControlSortOrder(mControlState.ControlType,
                                                                                                              ColumnHelper.RowDataSourceType(),
                                                                                                              new PropertyInfo[] { ColumnHelper.GetUDSOProperty() },
                                                                                                              true /*assert RowID the sorting*/);
@@ -288,7 +285,7 @@ namespace TalraBex.ControlLib.Grid
             Hashtable updates = new Hashtable();
 
             PropertyInfo propertyInfo = mControlState.GetType().GetProperty("SortOrder");
-            TalraBexCollectionComparer[] newSortOrders = mControlState.ChangeControlSortOrder(mControlState.ControlType,
+            TalraBexCollectionComparer[] newSortOrders = ((GridControlState)mControlState).ChangeControlSortOrder(mControlState.ControlType,
                                                                                              ColumnHelper.RowDataSourceType(),
                                                                                              xiSortOrders,
                                                                                              xiAscending);
@@ -350,7 +347,7 @@ namespace TalraBex.ControlLib.Grid
         protected void CreateSortOrderSnapshots()
         {
             ArrayList myObjects = new ArrayList();
-            Type sortProperty = mControlState.GridCurrentSortOrderInfo.DeclaringType;
+            Type sortProperty = ((GridControlState)mControlState).GridCurrentSortOrderInfo.DeclaringType;
             if (sortProperty == typeof(Event))
             {
                 myObjects = new ArrayList(Interface.Instance.CurrentProject.Events);
@@ -363,7 +360,7 @@ namespace TalraBex.ControlLib.Grid
             foreach (IProjectDataObjectBaseRO item in myObjects)
             {
                 ListDictionary updates = new ListDictionary();
-                updates.Add(mControlState.GridCurrentSortOrderInfo, mControlState.GridCurrentSortOrderInfo.GetValue(item, null));
+                updates.Add(((GridControlState)mControlState).GridCurrentSortOrderInfo, ((GridControlState)mControlState).GridCurrentSortOrderInfo.GetValue(item, null));
                 mUpdatesToMake.Add(new ControlChangedEventArgs(item, updates));
             }
         }

@@ -16,7 +16,6 @@ using TalraBex.ResizeLib;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinScheduleBase;
 using Infragistics.Win.UltraWinSchedule;
 
 using TalraBex.Common;
@@ -26,21 +25,13 @@ using TalraBex.CommandLink;
 using TalraBex.ConfigLibrary;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.UIState.DataServiceTypes;
 using TalraBex.ControlLib;
 using TalraBex.ControlLib.Events;
-using TalraBex.ControlLib.Backup;
-using TalraBex.ControlLib.Controls;
 using TalraBex.ControlLib.Grid.Editors;
 using TalraBex.ControlLib.Grid.Editors.Bullet;
-using TalraBex.DataModel.Constants;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.LanguageLibrary;
 
-using TalraBex.BuildConstants;
-using TalraBex.ControlLib.Resources;
-using TalraBex.ControlLib.Schedule;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
 
@@ -589,8 +580,6 @@ namespace TalraBex.ControlLib.Grid
         {
             SetText(xiTextToSet, true);
         }
-
-        public abstract void SetText(EditableText xiTextToSet, bool xiExecuteAsBatch);
 
         public virtual void OpenBatch(string xiUndoString)
         {

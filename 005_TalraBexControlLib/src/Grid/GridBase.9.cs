@@ -10,14 +10,7 @@ using ILOG.Views.Gantt;
 using Infragistics.Win.UltraWinDataSource;
 using TalraBex.Utils.Trace;
 using TalraBex.Utils.DrawItems;
-using TalraBex.Utils.UndoRedo;
-using TalraBex.Utils.WinFormsUtils;
-using TalraBex.Utils.DragDropTargets;
-using TalraBex.Common.TypeManager;
-using TalraBex.Common.UEChecks;
 using TalraBex.Controller;
-using TalraBex.Commands.CellCommands;
-using TalraBex.Controller.Grid;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
 using TalraBex.DataModel.Collections;
@@ -25,9 +18,6 @@ using TalraBex.ControlLib.Grid.Editors.Bullet;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
 using TalraBex.ConfigLibrary;
-using TalraBex.Utils.TextPasteManager;
-using TalraBex.Utils.TooltipManager;
-using TalraBex.Utils.Messages;
 
 namespace TalraBex.ControlLib.Grid
 {

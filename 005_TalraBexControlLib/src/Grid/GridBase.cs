@@ -10,8 +10,7 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDataSource;
 
 using TalraBex.DataModel;
-using TalraBex.DataModel.Interfaces;
-using TalraBex.DataModel.UIState.GridControlState;
+using static TalraBex.DataModel.UIState.GridControlState;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.Comparers;
@@ -20,18 +19,15 @@ using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
 
 using TalraBex.ControlLib.BulletBox;
-using TalraBex.ControlLib.Controllers;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Grid.Editors.Bullet;
-using TalraBex.ControlLib.Grid.PGT;
 
 using TalraBex.Utils.Trace;
 using TalraBex.Language;
-using TalraBex.ControlLib.Buffers.Simple;
 using TalraBex.Commands;
 
-using ResizeLib;
 using TalraBex.ControlLib.SpellChecker;
+using Appearance = Infragistics.Win.Appearance;
 
 namespace TalraBex.ControlLib.Grid
 {

@@ -7,7 +7,7 @@ using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
 
 using TalraBex.Utils.Trace;
-using TalraBex.DataModel.UIState.GridControlState;
+using static TalraBex.DataModel.UIState.GridControlState;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;
@@ -36,7 +36,10 @@ namespace TalraBex.ControlLib.Grid
 		{
 			Null,
 			CellValue,
-			CellParent
+			CellParent,
+
+			// The sort dialogues ask for the properties a column sorts by, which is its cell value.
+			Header = CellValue, CellText = CellValue
 		}
 
 		public  GridBaseColumnHelper ()

@@ -9,13 +9,10 @@ using Infragistics.Win.UltraWinGrid;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.User;
-using TalraBex.DataModel.View;
 using TalraBex.Common;
 using TalraBex.ConfigLibrary;
 using TalraBex.ControlLib.Grid.Editors;
 using TalraBex.Commands;
-using TalraBex.Utils.Paginators;
 
 using TalraBex.Utils.Trace;
 

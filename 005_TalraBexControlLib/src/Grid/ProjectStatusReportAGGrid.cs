@@ -9,29 +9,24 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win;
 
-using TalraBex.Utils.PerformanceAnalysis;
 using TalraBex.Utils.Trace;
 using TalraBex.Common;
 using TalraBex.Controller;
 using TalraBex.DataModel;
-using TalraBex.DataModel.CPM;
-using TalraBex.DataModel.Modelling.Event;
-using TalraBex.DataModel.Modelling.Link;
-using TalraBex.DataModel.Modelling.Tree;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
 using TalraBex.Commands;
-using TalraBex.Commands.CommandBase;
+using static TalraBex.Commands.CommandBase;
 using TalraBex.ConfigLibrary;
 using TalraBex.ControlLib.Grid;
 using TalraBex.ControlLib.Grid.Editors;
 using TalraBex.Language;
 using TalraBex.Pagination;
-using EditableText = TalraBex.ControlLib.Grid.EditableText;
+using EditableText = TalraBex.ControlLib.EditableText;
 using ResizeManager = TalraBex.ResizeLib.ResizeManager;
-using Measure = TalraBex.Utils.PerformanceAnalysis.Measure;
 using Interface = TalraBex.DataModel.Interface;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace TalraBex.ControlLib.Grid
 {

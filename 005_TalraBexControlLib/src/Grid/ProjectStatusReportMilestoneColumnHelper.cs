@@ -6,14 +6,13 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;												  
 using Infragistics.Win.UltraWinDataSource;											  
 using Infragistics.Win.UltraWinSchedule;											 
-using Command = TalraBex.Commands.Command;											  
 using TalraBex.DataModel;															  
 using TalraBex.DataModel.Objects;													  
 using TalraBex.DataModel.UIState;													  
-using TalraBex.DataModel.UIState.GridControlState;									  
+using static TalraBex.DataModel.UIState.GridControlState;									  
 using UIState = TalraBex.DataModel.UIState;
 using TalraBex.ConfigLibrary;														  
-using TalraBex.ConfigLibrary.CustomSettings;										  
+using static TalraBex.ConfigLibrary.CustomSettings;										  
 using TalraBex.Utils.Trace;															  
 using TalraBex.ControlLib.Grid.Editors;												  
 																					  

@@ -9,15 +9,11 @@ using Infragistics.Win;
 
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
-using TalraBex.DataModel.Rules;
 using TalraBex.DataModel.UIState;
 
 using TalraBex.Controller;
 
 
-using TalraBex.Objects;
-using TalraBex.DataModel.XMLTags;
-using TalraBex.Controller.DCSManager;
 using TalraBex.ConfigLibrary;
 using TalraBex.Language;
 using TalraBex.ResizeLib;

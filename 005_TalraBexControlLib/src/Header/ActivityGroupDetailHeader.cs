@@ -6,7 +6,7 @@ using System.Collections;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.BulletHelper;
+using static TalraBex.DataModel.BulletHelper;
 using TalraBex.DataModel.Comparers;
 using TalraBex.Controller;
 using TalraBex.Utils.Trace;
@@ -132,8 +132,8 @@ namespace TalraBex.ControlLib.Header
 			lBulletBox = NewBulletBox(eBulletType.Budget, String.Empty, lBulletBoxHeaderFont, true);
 			mBulletBoxControls.Add(eBulletType.Budget, lBulletBox);
 
-			lBulletBox = NewBulletBox(eBulletType.Misc, String.Empty, lBulletBoxHeaderFont, true);
-			mBulletBoxControls.Add(eBulletType.Misc, lBulletBox);
+			lBulletBox = NewBulletBox(eBulletType.FreeText, String.Empty, lBulletBoxHeaderFont, true);
+			mBulletBoxControls.Add(eBulletType.FreeText, lBulletBox);
 
 			Trace.Write(eTraceLevel.flow,"Exit : ActivityGroupDetailHeader.CreateBulletBoxControls()");
 		}
@@ -233,7 +233,7 @@ namespace TalraBex.ControlLib.Header
 			ControlFromBulletEnum(eBulletType.Objectives).ClearBulletData();
 			ControlFromBulletEnum(eBulletType.SuccessMetrics).ClearBulletData();
 			ControlFromBulletEnum(eBulletType.Budget).ClearBulletData();
-			ControlFromBulletEnum(eBulletType.Misc).ClearBulletData();
+			ControlFromBulletEnum(eBulletType.FreeText).ClearBulletData();
 
 			if(lState != null)
 			{
@@ -376,7 +376,7 @@ namespace TalraBex.ControlLib.Header
 								lControl.TitleText = StringCache.Instance.GetString("ActivityGroupBudgetText");
 								break;
 
-							case eBulletType.Misc :
+							case eBulletType.FreeText :
 								lControl.TitleText = StringCache.Instance.GetString("ActivityGroupFreeText");
 								break;
 						}

@@ -6,18 +6,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using TalraBex.Commands;
 using TalraBex.Common;
-using TalraBex.Common.AbstractInterfaces;
 using TalraBex.Common.Exceptions;
-using TalraBex.Common.Interfaces;
 using TalraBex.Common.MessageBox;
-using TalraBex.Common.PrintInterface;
-using TalraBex.Common.Utils;
-using TalraBex.CommandLink;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.ConfigLibrary;
-using TalraBex.ConfigLibrary.LibInfo;
-using TalraBex.ConfigLibrary.Option;
-using TalraBex.ConfigLibrary.Printing;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Collections;
@@ -29,20 +21,8 @@ using TalraBex.DataModel.UIState;
 using TalraBex.ControlLib;
 using TalraBex.ControlLib.BulletBox;
 using TalraBex.ControlLib.Events;
-using TalraBex.ControlLib.LineagePanel;
-using TalraBex.ControlLib.CardView;
-using TalraBex.ControlLib.CompletionCalendar;
-using TalraBex.ControlLib.Declaration;
-using TalraBex.ControlLib.Diagram;
-using TalraBex.ControlLib.GanttView;
 using TalraBex.ControlLib.Grid;
 using TalraBex.ControlLib.Header;
-using TalraBex.ControlLib.Plugin;
-using TalraBex.ControlLib.Table;
-using TalraBex.ControlLib.ReviewPanel;
-using TalraBex.ControlLib.BusinessChangePanel;
-using TalraBex.ControlLib.RiskPanel;
-using TalraBex.ControlLib.TimedDecisionPanel;
 using TalraBex.ControlLib.Title;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
@@ -1222,9 +1202,9 @@ namespace TalraBex.ControlLib.Header
 			{
 				Hashtable lChanges = new Hashtable();
 				eBrilanixStatus lNewStatus;
-				if(lBullet.BrilanixStatus == eBrilanixStatus.Done)
+				if(lBullet.BrilanixStatus == eBrilanixStatus.Full)
 				{
-					lNewStatus = eBrilanixStatus.NoBall;
+					lNewStatus = eBrilanixStatus.Empty;
 				}
 				else
 				{

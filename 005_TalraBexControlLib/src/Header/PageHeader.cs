@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TalraBex.Utils.Trace;
 using TalraBex.Controller;
-using TalraBex.DataModel.BulletHelper;
+using static TalraBex.DataModel.BulletHelper;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.UIState;
 using TalraBex.Language;
@@ -213,7 +213,7 @@ namespace TalraBex.ControlLib.Header
             case eBulletType.Deliverable:
               bbc.TitleText = StringCache.Instance.GetString("ProjectDeliverablesText");
               break;
-            case eBulletType.Issue:
+            case eBulletType.KeyIssue:
               bbc.TitleText = StringCache.Instance.GetString("ProjectIssuesText");
               break;
             case eBulletType.Objective:
@@ -228,7 +228,7 @@ namespace TalraBex.ControlLib.Header
             case eBulletType.FreeTextPageBullet:
               bbc.TitleText = StringCache.Instance.GetString("ProjectFreeText");
               break;
-            case eBulletType.ScopeOutBullet:
+            case eBulletType.ScopeIn:
               bbc.TitleText = StringCache.Instance.GetString("ProjectScopeInText");
               break;
             case eBulletType.ScopeOutOfBullet:

@@ -33,7 +33,7 @@ namespace TalraBex.ControlLib.Misc
             // Any grouping other than eActivityGroup is shown as the contact grouping.
             switch (xiCurrentGrouping)
             {
-                case DataModel.UIState.eColumn.eActivityGroup:
+                case DataModel.UIState.eColumn.ActivityGroup:
                 {
                     lbxGroups.SelectedIndex = 0;
                     break;
@@ -150,11 +150,11 @@ namespace TalraBex.ControlLib.Misc
             lbxGroups.Enabled = false;
             if (lbxGroups.SelectedIndex == 0)
             {
-                mCallBack.Invoke(DataModel.UIState.eColumn.eActivityGroup);
+                mCallBack.Invoke(DataModel.UIState.eColumn.ActivityGroup);
             }
             else
             {
-                mCallBack.Invoke(DataModel.UIState.eColumn.eContact);
+                mCallBack.Invoke(DataModel.UIState.eColumn.ResponsibleContact);
             }
             Close();
         }

@@ -7,14 +7,11 @@ namespace TalraBex.ControlLib.Misc
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using Common;
-    using Config;
     using ConfigLibrary;
     using Controller;
     using DataModel;
     using DataModel.Objects.ReadOnly;
-    using DataModel.Objects.Writable;
     using DataModel.UIState;
-    using DataModel.Utils;
     using ILOG.Views.Gantt.Data;
     using Infragistics.Win.UltraWinEditors;
     using Language;
@@ -518,11 +515,11 @@ namespace TalraBex.ControlLib.Misc
         /// </summary>
         private void InitializeComponent()
         {
-            this.usrStartEndCalendar = new TalraBex.ControlLib.StartEndDateCalendar();
+            this.usrStartEndCalendar = new TalraBex.ControlLib.Misc.StartEndDateCalendar();
             this.btnOk = new System.Windows.Forms.Button();
             this.btnFitToEvents = new System.Windows.Forms.Button();
             this.pnlContainer = new System.Windows.Forms.Panel();
-            this.usrSingleCalendar = new TalraBex.ControlLib.CalendarAndDate();
+            this.usrSingleCalendar = new TalraBex.ControlLib.Misc.CalendarAndDate();
             this.pnlContainer.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -4,7 +4,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-using Constants;
+using static TalraBex.Constants;
 using TalraBex.Utils.Trace;
 
 #endregion

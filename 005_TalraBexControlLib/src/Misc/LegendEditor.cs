@@ -3,9 +3,8 @@
 using System;
 using System.Windows.Forms;
 
-using Constants;
+using static TalraBex.Constants;
 using TalraBex.Utils.Trace;
-using ResizeLib; 
 
 #endregion
 

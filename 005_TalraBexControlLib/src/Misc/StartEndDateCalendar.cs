@@ -336,8 +336,8 @@ namespace TalraBex.ControlLib.Misc
 			this.components = new System.ComponentModel.Container();
 			this.ultraCalendarStartLook = new Infragistics.Win.UltraWinSchedule.UltraCalendarLook(this.components);
 			this.ultraCalendarEndLook = new Infragistics.Win.UltraWinSchedule.UltraCalendarLook(this.components);
-			this.calendarAndDateStart = new TalraBex.ControlLib.CalendarAndDate();
-			this.calendarAndDateEnd = new TalraBex.ControlLib.CalendarAndDate();
+			this.calendarAndDateStart = new TalraBex.ControlLib.Misc.CalendarAndDate();
+			this.calendarAndDateEnd = new TalraBex.ControlLib.Misc.CalendarAndDate();
 			this.SuspendLayout();
 			// 
 			// ultraCalendarStartLook

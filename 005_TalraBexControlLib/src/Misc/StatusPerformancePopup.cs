@@ -9,7 +9,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win;
 
-using Utils.ApplicationCommands;
 using TalraBex.ConfigLibrary;
 using TalraBex.Common;
 using TalraBex.DataModel;
@@ -412,7 +411,7 @@ namespace TalraBex.ControlLib.Misc
       // 
       // mCompletionTextBox
       // 
-      this.mCompletionTextBox = new TalraBex.ControlLib.NumericTextBox();
+      this.mCompletionTextBox = new TalraBex.ControlLib.Misc.NumericTextBox();
       int width = (int)ResizeManager.GetSize(50);
       this.mCompletionTextBox.Location = new System.Drawing.Point(90, 13);
       this.mCompletionTextBox.MaximumValue = 100;

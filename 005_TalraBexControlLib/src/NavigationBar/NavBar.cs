@@ -7,11 +7,10 @@ using System.Windows.Forms;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
 using TalraBex.Common.Email;
-using TalraBex.Controller.Security;
 using TalraBex.ControlLib.Misc;
 using TalraBex.DataModel;
+using UIState = TalraBex.DataModel.UIState;
 using TalraBex.Controller;
-using TalraBex.Common.Security;
 
 using Infragistics.Win;
 

@@ -12,7 +12,7 @@ using TalraBex.ConfigLibrary;
 using TalraBex.Commands;
 using TalraBex.Common;
 using TalraBex.DataModel;
-using TalraBex.DataModel.BulletHelper;
+using static TalraBex.DataModel.BulletHelper;
 using TalraBex.DataModel.UIState;
 using TalraBex.Common.MessageBox;
 
@@ -21,7 +21,6 @@ using TalraBex.Utils.Trace;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.ControlLib.BulletBox;
-using TalraBex.ControlLib.ListControl;
 using TalraBex.ControlLib.Events;
 using TalraBex.Controller;
 using TalraBex.ResizeLib;
@@ -532,7 +531,7 @@ namespace TalraBex.ControlLib.ProjectDirection
             return null;
 		}
 
-        public override void ChangeItemIndent(TalraBex.ControlLib.IndentableControlBase.eChangeIndent xiIndent)
+        public override void ChangeItemIndent(eChangeIndent xiIndent)
         {
             BulletBoxControl bulletBox = this.CurrentBulletBox();
             // The cursor and selection are saved before the base class changes the indent and
@@ -1071,9 +1070,9 @@ namespace TalraBex.ControlLib.ProjectDirection
                 // The status cycles through the enum in steps of one and wraps from SUB_TASK_BLOCK
                 // back to NONE. This relies on the values from NONE to SUB_TASK_BLOCK being
                 // consecutive.
-                if (bullet.BrilanixStatus == eBrilanixStatus.SUB_TASK_BLOCK)
+                if (bullet.BrilanixStatus == eBrilanixStatus.Full)
                 {
-                    newStatus = eBrilanixStatus.NONE;
+                    newStatus = eBrilanixStatus.Empty;
                 }
                 else
                 {

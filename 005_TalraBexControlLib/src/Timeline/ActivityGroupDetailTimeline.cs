@@ -9,18 +9,17 @@ using ILOG.Views;
 using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Data;
 using ILOG.Views.Gantt.Windows.Forms;
-using ILOG.Views.Swing;
 using TalraBex.Common;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.ConfigLibrary;
-using TalraBex.CommandLinks;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
+using eTimelineMode = TalraBex.DataModel.UIState.eTimelineViewMode;
 using TalraBex.Language;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Timeline.Data;
@@ -303,7 +302,7 @@ namespace TalraBex.ControlLib.Timeline
       get  
       {
         Trace.Write(eTraceLevel.low, "Get the property RowFilter");
-        return new ILOGRowFilter(eILOGTimelineRowType.ActivityGroupRow, eShowProjectProcess.None);
+        return new ILOGRowFilter((int)eILOGTimelineRowType.ActivityGroupRow, eShowProjectProcess.None);
       }
       // The setter only traces; the filter is always an activity-group row with no project
       // process.

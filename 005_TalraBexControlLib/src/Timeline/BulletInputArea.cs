@@ -10,18 +10,12 @@ using TalraBex.DataModel.Objects;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.Collections.ReadOnly;
-using TalraBex.DataModel.Collections.ReadWrite;
-using TalraBex.DataModel.xiBaseClass;
-using TalraBex.DataModel.Objects.xiBaseClass.ReadOnly;
 
 using TalraBex.Commands;
 using TalraBex.Common;
 using TalraBex.Common.Exceptions;
 
-using Common.Constants;
-using Common.Language;
 using TalraBex.ControlLib.BulletBox;
-using TalraBex.ControlLib.Enum;
 
 using TalraBex.ControlLib.Events;
 
@@ -387,7 +381,7 @@ namespace TalraBex.ControlLib.Timeline
 
 			//Merge into our first bullet (by definition we have navigated up to our current bullet from the last) and delete our current one
 			UpdateCommand lUpdate = new UpdateCommand(e.BulletToAppend, lTextPair);
-			DestroyCommand lDelete = new DestroyCommand(e.BulletToDelete);
+			DestroyCommand lDelete = new DestroyCommand((ProjectDataObjectBase)e.BulletToDelete);
 
 			ArrayList lUpdateGroup = new ArrayList();
 			lUpdateGroup.Add(lUpdate);
@@ -458,7 +452,7 @@ namespace TalraBex.ControlLib.Timeline
 		{
 			Trace.Write(eTraceLevel.VERBOSE_FLOW, "Entry: BulletInputArea.DeleteEmptyBullet()");
 
-			DestroyCommand lDeleteEmptyBullet = new DestroyCommand(xiArgs.Bullet);
+			DestroyCommand lDeleteEmptyBullet = new DestroyCommand((ProjectDataObjectBase)xiArgs.Bullet);
 			CommandManager.Instance.ExecuteCommand(lDeleteEmptyBullet);
 
 			Trace.Write(eTraceLevel.VERBOSE_FLOW, "Exit: BulletInputArea.DeleteEmptyBullet()");

@@ -1,12 +1,9 @@
 using System.Windows.Forms;
-using ILOG.Diagrams.GDI;
 using ILOG.Views;
 using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Data;
-using ILOG.Views.Gantt.CPM;
 using ILOG.Views.Gantt.Windows.Forms;
 using TalraBex.Utils.Trace;
-using ULib = ILOG.Diagrams.GDI.Util;
 
 namespace TalraBex.ControlLib.Timeline
 {

@@ -1,9 +1,6 @@
 using System;
-using ILOG.Diagrams.GDI;
 using ILOG.Views;
-using ILOG.Views.Data;
 using ILOG.Views.Gantt;
-using ILOG.Views.Gantt.Symbols;
 using ILOG.Views.Gantt.Windows.Forms;
 using TalraBex.Common;
 using TalraBex.Utils.Trace;

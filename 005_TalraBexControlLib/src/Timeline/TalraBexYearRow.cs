@@ -4,7 +4,6 @@ using ILOG.Views.Gantt.Windows.Forms;
 
 using TalraBex.Utils.Trace;
 using TalraBex.Common;
-using TalraBex.DataModel.TimeConfig;
 
 namespace TalraBex.ControlLib.Timeline
 {

@@ -11,7 +11,6 @@ using TalraBex.ControlLib.SpellChecker;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Timeline.Data;
 using TalraBex.ConfigLibrary;
-using TalraBex.ControlLib.GanttViewUtility;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.Utils.Trace;
@@ -147,7 +146,7 @@ namespace TalraBex.ControlLib.Timeline
 			mOriginalText = xiItem.Activity.Name;
 
 			mItemDraw.CalculateLayout(ApplicationStateManager.Instance.AppGraphics);
-			mMinHeight = Math.Min(mItemDraw.TextRectangle.Height, xiMaxHeight);
+			mMinHeight = Math.Min((int)mItemDraw.TextRectangle.Height, xiMaxHeight);
 
 			mTextBox = new TextInputAreaRichTextBox();
 			mTextBox.ScrollBars = RichTextBoxScrollBars.None;
@@ -157,11 +156,11 @@ namespace TalraBex.ControlLib.Timeline
 			mTextBox.ForeColor = mItemDraw.ItemTextColour;
 			mTextBox.BackColor = mItemDraw.ItemTextBackColour;
 			this.BackColor = mItemDraw.ItemTextBackColour;
-			mTextBox.Width = mItemDraw.TextRectangle.Width;
+			mTextBox.Width = (int)mItemDraw.TextRectangle.Width;
 			mTextBox.SelectionAlignment = HorizontalAlignment.Center;
 			SpellCheckManager.Instance.RegisterControl(mTextBox);
 
-			this.Width = mItemDraw.TextRectangle.Width; //The actual height is set by mTextBox_ContentsResized()
+			this.Width = (int)mItemDraw.TextRectangle.Width; //The actual height is set by mTextBox_ContentsResized()
 			this.Location = xiLocation;
 			// An empty name raises no ContentsResized, so the height is set here. It includes room
 			// for the spell-check underline when checking as you type is on.

@@ -20,15 +20,11 @@ using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Timeline.Data;
 using TalraBex.ControlLib.Timeline.Data.DataSetHelpers;
 using TalraBex.DataModel;
-using TalraBex.DataModel.Collections.Actual;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Filters;
-using TalraBex.DataModel.Filters.Linqs;
 using TalraBex.DataModel.Objects;
-using TalraBex.DataModel.Objects.Actual;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
-using TalraBex.Events;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
 using TalraBex.Utils.DrawItems;
@@ -3508,9 +3504,9 @@ namespace TalraBex.ControlLib.Timeline
 						outlineEnd = mEnd;
 					}
 					RectangleF outlineBar = new RectangleF(
-							xiSheet.GetLocation(outlineStart),
+							(float)xiSheet.GetLocation(outlineStart),
 							xiSheet.GetRowPosition(actualRowNumber),
-							xiSheet.GetLocation(outlineEnd) - xiSheet.GetLocation(outlineStart),
+							(float)(xiSheet.GetLocation(outlineEnd) - xiSheet.GetLocation(outlineStart)),
 							xiSheet.GetRowHeight(actualRowNumber));
 
 					// The row we are working with returns named event rows above it,

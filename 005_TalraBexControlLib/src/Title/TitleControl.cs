@@ -12,10 +12,8 @@ using TalraBex.Controller;
 using Infragistics.Win.UltraWinSpellChecker;
 using TalraBex.ControlLib.SpellChecker;
 using TalraBex.Commands;
-using TalraBex.CommandLink;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.DataServices;
 using TalraBex.DataModel.Objects;
 using TalraBex.Utils.Trace;
 

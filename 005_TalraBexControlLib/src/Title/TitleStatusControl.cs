@@ -262,7 +262,7 @@ namespace TalraBex.ControlLib.Title
                         foreColour = CustomSettings.Colours.ProjectStatusGreenText;
                     break;
 
-                case DataModel.Objects.eColour.Amber:
+                case DataModel.Objects.eColour.Orange:
                     if (xiGreyscale == true)
                         foreColour = CustomSettings.Colours.ProjectStatusGreyscaleOrangeText;
                     else
@@ -302,7 +302,7 @@ namespace TalraBex.ControlLib.Title
                         returnColour = CustomSettings.Colours.ProjectStatusGreen;
                     break;
 
-                case DataModel.Objects.eColour.Amber:
+                case DataModel.Objects.eColour.Orange:
                     if (xiGreyscale == true)
                         returnColour = CustomSettings.Colours.ProjectStatusGreyscaleOrange;
                     else

@@ -17,7 +17,7 @@ namespace TalraBex.Dialogues.ControlFormat
 	/// </summary>
 	public class ActionListOverTimeDateFormatPage : ControlFormatDialoguePageBase
 	{
-      private TalraBex.Dialogues.DateFormatControl usrDateFormat;
+      private TalraBex.Dialogues.ControlFormat.DateFormatControl usrDateFormat;
 		System.ComponentModel.IContainer components;
       private ActionListOverTimeControlState mState;
       private Hashtable mCurrentFormats = new Hashtable();
@@ -44,7 +44,7 @@ namespace TalraBex.Dialogues.ControlFormat
 		private void InitializeComponent()
 		{
          ResourceManager resources = new ResourceManager(typeof(ActionListOverTimeDateFormatPage));
-         this.usrDateFormat = new TalraBex.Dialogues.DateFormatControl();
+         this.usrDateFormat = new TalraBex.Dialogues.ControlFormat.DateFormatControl();
          this.SuspendLayout();
          // 
          // usrDateFormat

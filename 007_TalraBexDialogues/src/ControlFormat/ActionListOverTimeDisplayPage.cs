@@ -8,7 +8,7 @@ using System.Collections.Specialized;
 
 using TalraBex.Language;
 using TalraBex.Utils;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Controller;
 using TalraBex.Commands;
 using TalraBex.Common;

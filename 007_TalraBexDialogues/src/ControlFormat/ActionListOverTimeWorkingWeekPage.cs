@@ -11,7 +11,6 @@ using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.UIState;
 using TalraBex.Language;
-using TalraBex.Shared;
 
 using DayOfWeek = System.DayOfWeek;
 

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TalraBex.Commands;
-using TalraBex.Utils.Forms;
 using TalraBex.Utils.Trace;
 using TalraBex.DataModel.UIState;
 using TalraBex.DataModel;

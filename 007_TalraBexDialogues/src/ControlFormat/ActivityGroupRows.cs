@@ -10,9 +10,9 @@ using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
-using TalraBex.Dialogues.Base;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
+using eTimelineMode = TalraBex.DataModel.UIState.eTimelineViewMode;
 
 namespace TalraBex.Dialogues.ControlFormat
 {

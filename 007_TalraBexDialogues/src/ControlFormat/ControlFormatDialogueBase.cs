@@ -4,7 +4,6 @@ using System.Drawing;
 
 using TalraBex.Language;
 using TalraBex.DataModel.UIState;
-using TalraBex.Dialogues.Base;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.Dialogues.ControlFormat

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using TalraBex.Dialogues.Base;
 using TalraBex.DataModel.UIState;
 using TalraBex.Language;
 

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using TalraBex.Language;
 using TalraBex.DataModel.UIState;
-using TalraBex.Dialogues.Base;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.Dialogues.ControlFormat

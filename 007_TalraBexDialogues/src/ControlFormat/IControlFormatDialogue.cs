@@ -1,4 +1,5 @@
 using TalraBex.DataModel;
+using UIState = TalraBex.DataModel.UIState;
 
 namespace TalraBex.Dialogues.ControlFormat
 {

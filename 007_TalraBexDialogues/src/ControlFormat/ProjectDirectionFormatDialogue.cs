@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using TalraBex.ControlLib;
 using TalraBex.Commands;
-using TalraBex.Commands.Drawing;
-using TalraBex.Commands.UIState;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using System.Reflection;

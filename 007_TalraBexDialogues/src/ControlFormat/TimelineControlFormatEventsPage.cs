@@ -7,11 +7,8 @@ namespace TalraBex.Dialogues.ControlFormat
 	using System.Windows.Forms;
 
 	using TalraBex.Commands;
-	using TalraBex.ConfigLibrary.Collections;
-	using TalraBex.Dialogues.ButtonCallbackClasses;
 	using TalraBex.Language;
 	using TalraBex.Dialogues.ControlFormat.DialogueControls;
-	using TalraBex.ConfigLibrary.Collections.INI;
 	using TalraBex.DataModel.UIState;
 	using TalraBex.Utils.Trace;
 

@@ -7,10 +7,9 @@ using System.Windows.Forms;
 using System.Diagnostics;
 
 using TalraBex.ControlLib.Misc;
-using TalraBex.Dialogues.Common;
 using TalraBex.DataModel.UIState;
-using TalraBex.Controller.Utils;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace.Trace;
 using TalraBex.Language;
 
 using TalraBex.Commands;

@@ -8,7 +8,7 @@ namespace TalraBex.Dialogues.ControlFormat
 	using System.Windows.Forms;
 
 	using Commands;
-	using Constants;
+	using static TalraBex.Constants;
 	using DataModel;
 	using DataModel.UIState;
 	using TalraBex.Language;

@@ -15,6 +15,7 @@ using TalraBex.DataModel.UIState;
 using TalraBex.Pagination;
 using TalraBex.Dialogues.ControlFormat.DialogueControls;
 using TalraBex.DataModel.Collections.ReadOnly;
+using eTimelineMode = TalraBex.DataModel.UIState.eTimelineViewMode;
 
 namespace TalraBex.Dialogues.ControlFormat
 {

@@ -7,7 +7,6 @@ using System.Collections.Specialized;
 
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
-using TalraBex.Utils.OrderedSetExtensions;
 using TalraBex.Commands;
 using TalraBex.Common;
 using TalraBex.Controller;

@@ -4,14 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TalraBex.Common;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.ControlLib.Misc;
 using TalraBex.DataModel.UIState;
 using TalraBex.Dialogues;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
 using TalraBex.Commands;
-using TalraBex.Constants.Settings;
+using static TalraBex.Constants.Settings;
 
 namespace TalraBex.Dialogues.ControlFormat {
 	/// <summary>

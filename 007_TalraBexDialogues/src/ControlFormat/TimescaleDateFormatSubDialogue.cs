@@ -4,11 +4,11 @@ using System.Windows.Forms;
 using System.Resources;
 
 using TalraBex.Common;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
 using TalraBex.DataModel.UIState;
-using TalraBex.Constants.Settings;
+using static TalraBex.Constants.Settings;
 
 namespace TalraBex.Dialogues.ControlFormat {
 	/// <summary>

@@ -311,7 +311,7 @@ namespace TalraBex.Dialogues.ControlFormat
 		protected void UpdateStartEndDateText()
 		{
 			Trace.Write(eTraceLevel.VERBOSE, "TimescaleFormatDialoguePage::UpdateStartEndDateText");
-			DateFormat dateFormat;
+			TalraBexDateFormat dateFormat;
 			
 			// The format is read but not kept, and the method only traces.
 			dateFormat = DateFormat.GetSystemDateFormat();

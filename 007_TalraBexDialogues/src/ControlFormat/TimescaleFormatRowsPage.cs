@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TalraBex.Common;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.DataModel.UIState;
 using System.Collections.Specialized;
 using TalraBex.Language;
@@ -12,10 +12,7 @@ using Infragistics.Win.UltraWinTree;
 using TalraBex.Commands;
 
 using TalraBex.Controller;
-using TalraBex.Controller.Dialogues;
 using TalraBex.DataModel;
-using TalraBex.DataModel.Business;
-using TalraBex.Infragistics;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.Dialogues.ControlFormat

@@ -24,6 +24,7 @@ using TalraBex.ControlLib.Misc;
 
 using TalraBex.Commands;
 using TalraBex.Controller;
+using eTimeLineAgendaOptions = TalraBex.DataModel.UIState.eTimelineViewMode;
 
 #endregion
 

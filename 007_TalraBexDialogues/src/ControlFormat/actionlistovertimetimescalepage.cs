@@ -197,7 +197,7 @@ namespace TalraBex.Dialogues.ControlFormat
 			
 			usrStartEndDate.DateChanged+=new EventHandler(usrStartEndDate_DateChanged);
 		
-			DateFormat lFormat = DateFormat.GetSystemDateFormat();
+			TalraBexDateFormat lFormat = DateFormat.GetSystemDateFormat();
 			// Marked dirty at once so SaveChanges runs for this page even if the user never
 			// touches it.
 			Dirty = true;
@@ -289,7 +289,7 @@ namespace TalraBex.Dialogues.ControlFormat
 		}
 		private void usrStartEndDate_DateChanged(object sender, EventArgs e)
 		{
-			DateFormat lFormat = DateFormat.GetSystemDateFormat();
+			TalraBexDateFormat lFormat = DateFormat.GetSystemDateFormat();
 
 			// The maximum is set again on each date change so it follows the timescale type last
 			// reported by the display page.

@@ -10,7 +10,6 @@ using TalraBex.Common;
 using TalraBex.Commands;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
-using TalraBex.Dialogues.Shared;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.UIState;
@@ -18,6 +17,7 @@ using TalraBex.ControlLib.Grid;
 
 namespace TalraBex.Dialogues.GridSortDialogue
 {
+	using Contact = TalraBex.DataModel.Objects.Contact;
 	/// <summary>
 	/// Dialogue for choosing the sort column and sort direction of a grid.
 	/// </summary>

@@ -7,6 +7,7 @@ namespace TalraBex.Dialogues.Options {
     using TalraBex.Language;
     using TalraBex.DataModel;
     using TalraBex.Dialogues.ControlFormat;
+    using static TalraBex.Dialogues.DialogueKeys;
 
     /// <summary>
     /// Tabbed options window that hosts one page control per settings area; each page loads its own

@@ -11,6 +11,7 @@ namespace TalraBex.Dialogues.Options {
     using TalraBex.DataModel;
     using TalraBex.DataModel.Objects;
     using TalraBex.Language;
+    using static TalraBex.Dialogues.DialogueKeys;
 
     /// <summary>
     /// Options page for the project font name, the font colour and the performance icon style. The

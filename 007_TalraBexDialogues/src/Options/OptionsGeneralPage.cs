@@ -7,10 +7,8 @@ using System.Windows.Forms;
 using TalraBex.Commands;
 
 using TalraBex.Language;
-using TalraBex.DataModel.Enums;
 using TalraBex.DataModel.Objects;
 using TalraBex.Common;
-using TalraBex.DataModel.Objects.ExtensionMethods;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
 

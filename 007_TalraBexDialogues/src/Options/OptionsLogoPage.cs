@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel;
-using TalraBex.DataModel.Objects.ExtensionMethods;
 
 using TalraBex.Commands;
 using TalraBex.Language;

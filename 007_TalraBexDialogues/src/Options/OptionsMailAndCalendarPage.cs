@@ -5,11 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TalraBex.Commands;
-using TalraBex.CommonUtils;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
 using TalraBex.DataModel.Objects;
-using TalraBex.Dialogs;
 using TalraBex.Language;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using ResizeLib;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTree;

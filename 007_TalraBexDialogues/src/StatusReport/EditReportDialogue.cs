@@ -5,6 +5,7 @@ using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.Language;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace.Trace;
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -15,6 +16,7 @@ using System.Windows.Forms;
 
 namespace TalraBex.Dialogues.StatusReport
 {
+	using StatusReport = TalraBex.DataModel.Objects.StatusReport;
 	/// <summary>
 	/// Provides a dialogue to edit the properties on a status report.
 	/// </summary>

@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using Infragistics.Win;
 
 using TalraBex.Language;
-using TalraBex.Configuration;
-using TalraBex.Controller.Injection;
 using TalraBex.Common;
 using TalraBex.Utils.Trace;
 using TalraBex.DataModel;

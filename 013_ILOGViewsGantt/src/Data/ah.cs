@@ -5,7 +5,12 @@ namespace ILOG.Views.Gantt.Data {
         Delete,
         PropertyChange,
         Move,
-        Reset
+        Reset,
+        Added = Add,
+        Created = Add,
+        Removed = Delete,
+        Deleted = Delete,
+        Changed = PropertyChange
     }
 
     public delegate void ActivitiesChangeEventHandler(object sender, ActivitiesChangeEventArgs e);
@@ -468,7 +473,8 @@ namespace ILOG.Views.Gantt.Data {
         Create = Add,
         Delete,
         PropertyChange,
-        Reset
+        Reset,
+        Added = Add
     }
 
     public delegate void ReservationsChangeEventHandler(object sender, ReservationsChangeEventArgs e);

@@ -8,7 +8,6 @@ using TalraBex.ConfigLibrary;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel;
 using TalraBex.Utils.Trace;
-using TalraBex.Utils.Trace.EventManager;
 using TalraBex.Utils.DrawItems;
 
 namespace TalraBex.Pagination

@@ -1,13 +1,11 @@
 using System;
 using TalraBex.Pagination;
 using TalraBex.DataModel;
+using UIState = TalraBex.DataModel.UIState;
+using Objects = TalraBex.DataModel.Objects;
 using TalraBex.Language;
-using TalraBex.Constants.Language;
+using static TalraBex.Constants.Language;
 using TalraBex.ConfigLibrary;
-using TalraBex.Controller.Command;
-using TalraBex.CommandLink;
-using TalraBex.Constants.Command;
-using TalraBex.Constants.ControlPanel;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.Pagination

@@ -6,7 +6,7 @@ using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Data;
 
 using TalraBex.Common;
-using TalraBex.ConfigLibrary.CustomSettings;
+using static TalraBex.ConfigLibrary.CustomSettings;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;

@@ -6,7 +6,6 @@ using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.Localised;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.ControlLib.Timeline.Data

@@ -6,7 +6,6 @@ using ILOG.Views;
 using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Data;
 using Common=TalraBex.Common;
-using DataModel=TalraBex.DataModel.Data;
 using Objects=TalraBex.DataModel.Objects;
 using ReadOnly=TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.Utils.Trace;

@@ -2,7 +2,6 @@ using ILOG.Views;
 using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Data;
 using ILOG.Views.Gantt.Windows.Forms;
-using ILOG.Views.Gantt.Windows.Forms.Calendars;
 
 using TalraBex.ControlLib.Timeline.Data;
 

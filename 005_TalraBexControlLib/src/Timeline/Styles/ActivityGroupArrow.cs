@@ -13,7 +13,6 @@ using TalraBex.Controller;
 using TalraBex.Common;
 using TalraBex.DataModel.Objects;
 using TalraBex.Utils.Trace;
-using TalraBex.Utils.Utils;
 using TalraBex.Language;
 using TalraBex.ResizeLib;
 

@@ -1,7 +1,6 @@
 using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Windows.Forms;
 
-using TalraBex.Utils.Drawing;
 using TalraBex.Utils.Trace;
 using TalraBex.DataModel;
 using TalraBex.ConfigLibrary;

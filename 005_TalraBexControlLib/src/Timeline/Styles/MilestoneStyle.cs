@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using ILOG.Views;
 using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Data;
-using ILOG.Views.Gantt.Graphic;
 using ILOG.Views.Gantt.Windows.Forms;
 using ILOG.Views.Windows.Forms;
 using TalraBex.Utils.Trace;

@@ -4954,7 +4954,8 @@ namespace ILOG.Views.Gantt.Windows.Forms
 			/// No Activity Bar, Constraint or Reservation under the mouse during
 			/// the Hit test.
 			/// </summary>
-			None
+			None,
+			On = None
 		}
 		/// <summary>
 		/// Locates the activity or constraint under a given point.

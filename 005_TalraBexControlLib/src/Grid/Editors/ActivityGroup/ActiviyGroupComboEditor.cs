@@ -9,7 +9,6 @@ using TalraBex.Language;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using TalraBex.DataModel;
-using TalraBex.ControlLib.Timeline.TimelineGrids;
 using System.ComponentModel;
 using TalraBex.Utils.Trace;
 using Infragistics.Shared;

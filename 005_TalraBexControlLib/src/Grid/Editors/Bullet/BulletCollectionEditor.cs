@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 
 using TalraBex.Utils.Trace;
-using TalraBex.ControlLib.Localization;
 using TalraBex.ControlLib.BulletBox;
 using TalraBex.ControlLib.Events;
-using TalraBex.ControlLib.Commands;
-using TalraBex.ControlLib.Utility;
 using TalraBex.Controller;
 
 using TalraBex.DataModel;
@@ -21,7 +18,6 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 
-using Constants = TalraBex.Common.Constants;
 
 namespace TalraBex.ControlLib.Grid.Editors.Bullet
 {

@@ -5,12 +5,10 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
 	using System.Windows.Forms;
 
     using TalraBex.Utils.Trace;
-    using TalraBex.Utils.UI.InputHandler;
     using TalraBex.ConfigLibrary;
     using TalraBex.Controller;
 
     using TalraBex.DataModel.Objects.ReadOnly;
-    using TalraBex.DataModel.Objects.ReadWrite;
     using TalraBex.ControlLib.BulletBox;
     using TalraBex.ControlLib.Events;
 

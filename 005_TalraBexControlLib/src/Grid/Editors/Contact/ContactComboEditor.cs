@@ -6,7 +6,7 @@ using TalraBex.DataModel;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Comparers;
-using TalraBex.DataModel.Interface;
+using static TalraBex.DataModel.Interface;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using Infragistics.Shared;
@@ -25,6 +25,8 @@ using TalraBex.Common.Exceptions;
 
 namespace TalraBex.ControlLib.Grid.Editors.Contact
 {
+	using Contact = TalraBex.DataModel.Objects.Contact;
+
 	/// <summary>
 	/// A ComboBox editor suited to allowing users to select / edit data of Contact type.
 	/// </summary>

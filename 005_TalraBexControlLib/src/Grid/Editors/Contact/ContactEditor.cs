@@ -21,7 +21,6 @@ using TalraBex.Common;
 using TalraBex.Common.Exceptions;
 using TalraBex.Controller;
 using TalraBex.Utils.Trace;
-using TalraBex.DataModel.Objects.Meta;
 
 #endregion
 

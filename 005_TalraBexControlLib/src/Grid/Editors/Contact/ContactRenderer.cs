@@ -3,7 +3,6 @@ using System.Drawing;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.Utils.Trace;
-using TalraBex.Utils.Trace.EventManager;
 using TalraBex.ConfigLibrary;
 using TalraBex.DataModel.Objects.ReadOnly;
 

@@ -3,15 +3,12 @@ using System.Collections;
 using ILOG.Views;
 using ILOG.Views.Gantt;
 using ILOG.Views.Gantt.Data;
-using ILOG.Views.Gantt.Graphic;
 
 using TalraBex.ControlLib.Timeline.Data;
 using TalraBex.Pagination;
 using TalraBex.Common;
 using TalraBex.DataModel;
-using TalraBex.ControlLib.Exceptions;
 using TalraBex.DataModel.Objects;
-using TalraBex.DataModel.Objects.ControlProperty;
 using TalraBex.DataModel.UIState;
 using TalraBex.DataModel.Objects.ReadOnly;
 using Infragistics.Shared;
