@@ -2,27 +2,21 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
-using GenericCollection.Collections.Specialized;
 using System.Drawing;
 using System.Collections.Specialized;
 using System.Collections;
 
 using TalraBex.Common;
-using TalraBex.Common.Errors;
 using TalraBex.Common.Exceptions;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
-using TalraBex.Debuggers;
 using TalraBex.ConfigLibrary;
 using TalraBex.Utils.Trace;
 using TalraBex.ControlLib;
-using TalraBex.ControlLib.PageObjects;
-using TalraBex.ControlLib.EventStruct;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Header;
 using TalraBex.ControlLib.PeriodPanel;
 using TalraBex.PageControlLib.PageEventArgs;
-using TalraBex.PageControlLib.DataObjects;
 
 
 

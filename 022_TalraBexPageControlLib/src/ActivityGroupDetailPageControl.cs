@@ -8,12 +8,9 @@ using TalraBex.DataModel.UIState;
 using TalraBex.ControlLib;
 using TalraBex.ControlLib.Events;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.ControlLib.ColSelector;
 using TalraBex.ControlLib.Header;
 using TalraBex.ControlLib.Grid;
 using TalraBex.ControlLib.Timeline;
-using TalraBex.ControlLib.ActivityItemSelector;
-using TalraBex.ControlLib.EditDialogues;
 using TalraBex.DataModel;
 using TalraBex.Language;
 using TalraBex.DataModel.Objects;
@@ -26,7 +23,6 @@ using TalraBex.Utils.Trace;
 using TalraBex.Utils;
 using TalraBex.Common;
 using TalraBex.ResizeLib;
-using TalraBex.DataModel.Data;
 using ILOG.Views.Gantt.Windows.Forms;
 
 namespace TalraBex.PageControlLib

@@ -76,19 +76,19 @@ namespace TalraBex.PageControlLib
         {
             Trace.Write(eTraceLevel.DEBUG1, "ActivityGroupSummaryPageControl::RegisterActivityGroupSummaryEventHandlers() - Begin");
             mWeakContainer = new WeakPageControlContainer(this);
-            usrActivityGroupSummaryGrid.OnControlChanged         += new ControlChangedEventHandler(         mWeakContainer.ChangeEventHandler);
-            usrActivityGroupSummaryGrid.OnControlComplexEvent    += new ControlComplexEventHandler(         mWeakContainer.ComplexEventHandler);
-            usrActivityGroupSummaryGrid.OnControlItemCreated     += new ControlItemCreatedEventHandler(     mWeakContainer.CreateEventHandler);
-            usrActivityGroupSummaryGrid.OnControlDestroyed       += new ControlDestroyedEventHandler(       mWeakContainer.DestroyEventHandler);
-            usrActivityGroupSummaryGrid.OnControlBatchStart      += new ControlBatchStartEventHandler(      mWeakContainer.BatchStartEventHandler);
-            usrActivityGroupSummaryGrid.OnControlBatchEnd        += new ControlBatchEndEventHandler(        mWeakContainer.BatchEndEventHandler);
-            usrActivityGroupSummaryGrid.OnControlStateChanged    += new ControlStateChangedEventHandler(    mWeakContainer.StateChangedEventHandler);
-            usrActivityGroupSummaryGrid.OnViewChangeRequested    += new ViewChangeRequested(                mWeakContainer.ViewChangeRequestedHandler);
+            usrActivityGroupSummaryGrid.OnControlChanged         += new TalraBexComplexControlBase.ControlChangedEventHandler(         mWeakContainer.ChangeEventHandler);
+            usrActivityGroupSummaryGrid.OnControlComplexEvent    += new TalraBexComplexControlBase.ControlComplexEventHandler(         mWeakContainer.ComplexEventHandler);
+            usrActivityGroupSummaryGrid.OnControlItemCreated     += new TalraBexComplexControlBase.ControlItemCreatedEventHandler(     mWeakContainer.CreateEventHandler);
+            usrActivityGroupSummaryGrid.OnControlDestroyed       += new TalraBexComplexControlBase.ControlDestroyedEventHandler(       mWeakContainer.DestroyEventHandler);
+            usrActivityGroupSummaryGrid.OnControlBatchStart      += new TalraBexComplexControlBase.ControlBatchStartEventHandler(      mWeakContainer.BatchStartEventHandler);
+            usrActivityGroupSummaryGrid.OnControlBatchEnd        += new TalraBexComplexControlBase.ControlBatchEndEventHandler(        mWeakContainer.BatchEndEventHandler);
+            usrActivityGroupSummaryGrid.OnControlStateChanged    += new TalraBexComplexControlBase.ControlStateChangedEventHandler(    mWeakContainer.StateChangedEventHandler);
+            usrActivityGroupSummaryGrid.OnViewChangeRequested    += new TalraBexComplexControlBase.ViewChangeRequested(                mWeakContainer.ViewChangeRequestedHandler);
             usrActivityGroupSummaryGrid.OnRequestUDSOSave        += new EventHandler(                       mWeakContainer.OnRequestUDSOSave);
             usrActivityGroupSummaryGrid.OnRequestUDSOApply       += new EventHandler(                       mWeakContainer.OnRequestUDSOApply);
-            usrActivityGroupSummaryGrid.OnFocusMoveNext          += new FocusMoveNextHandler(               mWeakContainer.FocusMoveNextHandler);
-            usrActivityGroupSummaryGrid.OnFocusMovePrevious      += new FocusMovePreviousHandler(           mWeakContainer.FocusMovePreviousHandler);
-            usrActivityGroupSummaryGrid.ScrollControlIntoViewRequested += new ScrollControlIntoViewHandler(Grid_ScrollControlIntoViewRequested);
+            usrActivityGroupSummaryGrid.OnFocusMoveNext          += new TalraBexComplexControlBase.FocusMoveNextHandler(               mWeakContainer.FocusMoveNextHandler);
+            usrActivityGroupSummaryGrid.OnFocusMovePrevious      += new TalraBexComplexControlBase.FocusMovePreviousHandler(           mWeakContainer.FocusMovePreviousHandler);
+            usrActivityGroupSummaryGrid.ScrollControlIntoViewRequested += new TalraBexComplexControlBase.ScrollControlIntoViewHandler(Grid_ScrollControlIntoViewRequested);
             Trace.Write(eTraceLevel.DEBUG1, "ActivityGroupSummaryPageControl::RegisterActivityGroupSummaryEventHandlers() - Exit");
         }
 

@@ -2,7 +2,6 @@ namespace TalraBex.PageControlLib
 {
     using Common;
     using ControlLib;
-    using ControlLib.Setting;
     using DataModel.UIState;
     using Dialogues.Contact;
     using DataModel;
@@ -159,18 +158,18 @@ namespace TalraBex.PageControlLib
         {
            Trace.Write(eTraceLevel.DEBUG1, "ContactListPageControl::RegisterContactListEventHandlers() - Begin");
             mWeakContainer = new WeakPageControlContainer(this);
-            usrContactList.OnControlChanged += new ControlChangedEventHandler(mWeakContainer.ChangeEventHandler);
-            usrContactList.OnControlComplexEvent += new ControlComplexEventHandler(mWeakContainer.ComplexEventHandler);
-            usrContactList.OnControlItemCreated += new ControlItemCreatedEventHandler(mWeakContainer.CreateEventHandler);
-            usrContactList.OnControlDestroyed += new ControlDestroyedEventHandler(mWeakContainer.DestroyEventHandler);
-            usrContactList.OnControlBatchStart += new ControlBatchStartEventHandler(mWeakContainer.BatchStartEventHandler);
-            usrContactList.OnControlBatchEnd += new ControlBatchEndEventHandler(mWeakContainer.BatchEndEventHandler);
-            usrContactList.OnControlStateChanged += new ControlStateChangedEventHandler(mWeakContainer.StateChangedEventHandler);
+            usrContactList.OnControlChanged += new TalraBexComplexControlBase.ControlChangedEventHandler(mWeakContainer.ChangeEventHandler);
+            usrContactList.OnControlComplexEvent += new TalraBexComplexControlBase.ControlComplexEventHandler(mWeakContainer.ComplexEventHandler);
+            usrContactList.OnControlItemCreated += new TalraBexComplexControlBase.ControlItemCreatedEventHandler(mWeakContainer.CreateEventHandler);
+            usrContactList.OnControlDestroyed += new TalraBexComplexControlBase.ControlDestroyedEventHandler(mWeakContainer.DestroyEventHandler);
+            usrContactList.OnControlBatchStart += new TalraBexComplexControlBase.ControlBatchStartEventHandler(mWeakContainer.BatchStartEventHandler);
+            usrContactList.OnControlBatchEnd += new TalraBexComplexControlBase.ControlBatchEndEventHandler(mWeakContainer.BatchEndEventHandler);
+            usrContactList.OnControlStateChanged += new TalraBexComplexControlBase.ControlStateChangedEventHandler(mWeakContainer.StateChangedEventHandler);
             usrContactList.OnRequestUDSOSave += new EventHandler(mWeakContainer.OnRequestUDSOSave);
             usrContactList.OnRequestUDSOApply += new EventHandler(mWeakContainer.OnRequestUDSOApply);
-            usrContactList.OnFocusMoveNext += new FocusMoveNextHandler(mWeakContainer.FocusMoveNextHandler);
-            usrContactList.OnFocusMovePrevious += new FocusMovePreviousHandler(mWeakContainer.FocusMovePreviousHandler);
-            usrContactList.ScrollControlIntoViewRequested += new ScrollControlIntoViewHandler(Grid_ScrollControlIntoViewRequested);
+            usrContactList.OnFocusMoveNext += new TalraBexComplexControlBase.FocusMoveNextHandler(mWeakContainer.FocusMoveNextHandler);
+            usrContactList.OnFocusMovePrevious += new TalraBexComplexControlBase.FocusMovePreviousHandler(mWeakContainer.FocusMovePreviousHandler);
+            usrContactList.ScrollControlIntoViewRequested += new TalraBexComplexControlBase.ScrollControlIntoViewHandler(Grid_ScrollControlIntoViewRequested);
             
             Trace.Write(eTraceLevel.DEBUG1, "ContactListPageControl::RegisterContactListEventHandlers() - Exit");
         }

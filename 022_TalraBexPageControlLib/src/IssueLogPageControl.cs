@@ -61,7 +61,7 @@ namespace TalraBex.PageControlLib
             {
                 // A header is fetched on every get, not cached. ComplexControls reads this
                 // property each time it is called.
-                return PageHeader.GetPageHeaderControl(eViewType.IssueLog, mViewState.GetControlState(eControlType.GlobalHeader), ShowFormatDialogue);
+                return PageHeader.GetPageHeaderControl(eViewType.IssueLog, mViewState.GetControlState(eControlType.PageHeader), ShowFormatDialogue);
             }
         }
 

@@ -2038,6 +2038,46 @@ namespace TalraBex.PageControlLib
 
         protected static Image mFormatButtonImage = null;
 
+        /// <summary>
+        /// Shows the format dialogue a control's format button asks for, set up from that control's
+        /// state. The page controls hand this to their controls as the FormatDialogueDisplay callback.
+        /// </summary>
+        public static void ShowFormatDialogue(int xiPageNumber, TalraBexComplexControlBase xiSender, eDialogue xiDialogue, ControlStateBase xiControlState)
+        {
+            TalraBex.Dialogues.ControlFormat.IControlFormatDialogue lDialogue = null;
+            switch (xiDialogue)
+            {
+                case eDialogue.GridFormatDialogue:
+                case eDialogue.IssueLogFormatDialogue:
+                    lDialogue = new TalraBex.Dialogues.ControlFormat.GridControlFormatDialogue(xiSender.ControlType);
+                    break;
+                case eDialogue.PageHeaderFormatDialogue:
+                case eDialogue.ActivityGroupDetailHeaderFormatDialogue:
+                    lDialogue = new TalraBex.Dialogues.ControlFormat.PageHeaderFormatDialogue();
+                    break;
+                case eDialogue.ProjectDirectionDialogue:
+                    TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue lDirection = new TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue();
+                    lDirection.PageNumber = xiPageNumber;
+                    lDialogue = lDirection;
+                    break;
+                case eDialogue.ActivityGroupDetailTimelineFormatDialogue:
+                    lDialogue = new TalraBex.Dialogues.ControlFormat.ActivityGroupDetailTimelineFormatDialogue();
+                    break;
+                case eDialogue.ActionListOverTimeFormatDialogue:
+                    lDialogue = new TalraBex.Dialogues.ControlFormat.ActionListOverTimeFormatDialogue();
+                    break;
+            }
+
+            if (lDialogue != null)
+            {
+                lDialogue.Initialise(xiControlState as ControlState);
+                if (lDialogue is Form)
+                {
+                    ((Form)lDialogue).ShowDialog();
+                }
+            }
+        }
+
         #endregion
 
         /// <summary>
@@ -2901,13 +2941,13 @@ namespace TalraBex.PageControlLib
 
         #region IBitmapBuffer Members
         
-        Point TiledBitmapPanel.IBitmapBuffer.Location
+        Point ControlLib.TiledBitmapPanel.IBitmapBuffer.Location
         
         {
             get { return Location; }
         }
 
-        Size TiledBitmapPanel.IBitmapBuffer.Size
+        Size ControlLib.TiledBitmapPanel.IBitmapBuffer.Size
         {
             get { return Size; }
         }

@@ -35,7 +35,7 @@ namespace TalraBex.PageControlLib
         /// The tag ties this field to the eProjectDirection control state used elsewhere on the
         /// page.
         /// </summary>
-        [Print(bPrint: true, BorderWidth = 1)]
+        [Print(true, BorderWidth = 1)]
         [PageControlTag(eControlType.eProjectDirection)]
         protected ProjectDirectionPage usrProjectDirection;
         public ProjectDirectionPageControl(IViewState xiView) : base(xiView)
@@ -130,7 +130,7 @@ namespace TalraBex.PageControlLib
 
             // The property is found by name through reflection. If the state type has no property
             // by that name, null becomes the dictionary key.
-            var lProp = usrProjectDirection.ControlState.GetType().GetProperty(UIState.CONTROLSTATE_BODYRATIO);
+            var lProp = usrProjectDirection.ControlState.GetType().GetProperty(ViewLogKeyEnum.CONTROL_SPLIT.ToString());
 
             lDict.Add(lProp, 1 - xiHeaderHeightRatio);
 

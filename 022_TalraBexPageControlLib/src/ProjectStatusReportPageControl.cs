@@ -6,33 +6,29 @@ using System.Windows.Forms;
 
 using ILOG.Views.Gantt.Windows.Forms;
 using ILOG.Views.Gantt.Data;
-using ILOG.Views.Gantt.Temporal;
 
 using TalraBex.DataModel;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Objects;
-using TalraBex.DataModel.Interface;
+using static TalraBex.DataModel.Interface;
 using TalraBex.DataModel.UIState;
 
 using UIModel = TalraBex.DataModel.UIState;
 
-using TalraBex.Utils.Export;
 using TalraBex.ControlLib;
 using TalraBex.ConfigLibrary;
 using TalraBex.ControlLib.Timeline;
 using TalraBex.ControlLib.Header;
 using TalraBex.ControlLib.PeriodPanel;
 using TalraBex.ControlLib.Events;
-using TalraBex.ControlLib.TaskAllocationControls;
 
 using TalraBex.Common;
 using Item = TalraBex.DataModel.Objects;
-using Logging = TalraBex.ControlLib.Logging;
 using System.Reflection;
 
 using System.Diagnostics;
 
-using TalraBex.DataModel.Interface;
+using static TalraBex.DataModel.Interface;
 using TalraBex.Dialogues;
 using TalraBex.Dialogues.StatusReport;
 using TalraBex.DataModel.Objects.ReadOnly;
@@ -331,18 +327,18 @@ namespace TalraBex.PageControlLib
 				switch (xiArgs.SubControl)
 				{
 					// A request naming no sub control returns without showing the dialogue.
-					case PSRDialogueRequestArgs.ePSRSubControl.None:
+					case PSRDialogueRequestArgs.ePSRSubControl.Null:
 						return;
-					case PSRDialogueRequestArgs.ePSRSubControl.Report:
-						dialogue.Initialise(lViewState.StatusReport, EditReportDialogue.eDisplayMode.EDIT);
+					case PSRDialogueRequestArgs.ePSRSubControl.HeaderSection:
+						dialogue.Initialise(lViewState.StatusReport, EditReportDialogue.eDisplayMode.Dates);
 						break;
-					case PSRDialogueRequestArgs.ePSRSubControl.Percentage:
-						dialogue.Initialise(lViewState.StatusReport, EditReportDialogue.eDisplayMode.PERCENT);
+					case PSRDialogueRequestArgs.ePSRSubControl.AGGrid:
+						dialogue.Initialise(lViewState.StatusReport, EditReportDialogue.eDisplayMode.ActivityGroups);
 						break;
-					// RAG status and commentary requests both open the editor in commentary mode.
-					case PSRDialogueRequestArgs.ePSRSubControl.RAGStatus:
-					case PSRDialogueRequestArgs.ePSRSubControl.Commentary:
-                        dialogue.Initialise(lViewState.StatusReport, EditReportDialogue.eDisplayMode.COMMENTARY);
+					// Both milestone grids open the editor on the milestones.
+					case PSRDialogueRequestArgs.ePSRSubControl.DueMilestoneGrid:
+					case PSRDialogueRequestArgs.ePSRSubControl.FutureMilestonesGrid:
+                        dialogue.Initialise(lViewState.StatusReport, EditReportDialogue.eDisplayMode.Milestones);
 						break;
 					default:
 						break;

@@ -9,7 +9,6 @@ using System.Diagnostics;
 
 using ILOG.Views.Gantt.Windows.Forms;
 using ILOG.Views.Gantt.Data;
-using ILOG.Views.Gantt.Temporal;
 
 using Common = TalraBex.Common;
 using Controller = TalraBex.Controller;
@@ -20,7 +19,6 @@ using Dialogues = TalraBex.Dialogues;
 using Trace = TalraBex.Utils.Trace.Trace;
 using eTraceLevel = TalraBex.Utils.Trace.eTraceLevel;
 
-using TalraBex.Utils.Export;
 
 using TalraBex.Common;
 using TalraBex.DataModel;
@@ -28,7 +26,6 @@ using TalraBex.DataModel.UIState;
 using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.PeriodPanel;
 
-using TalraBex.Utils.Ilog;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.PageControlLib

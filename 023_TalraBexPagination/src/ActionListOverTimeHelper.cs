@@ -36,7 +36,7 @@ namespace TalraBex.Pagination
 			FilterableCollection rc = new FilterableCollection(); 
 			ActionListOverTimeControlState lControlState = mControlState as ActionListOverTimeControlState;
 
-			if( lControlState.TimeScaleType == eTimeScaleType.Weeks )
+			if( lControlState.TimeScaleType == eTimeScaleType.OneWeek )
 			{
 				if( lControlState.WeekendStartDay==DayOfWeek.Friday )
 				{
@@ -56,9 +56,9 @@ namespace TalraBex.Pagination
 			DateTime lTimelineStartDate = lControlState.TimescaleStartDate;
 			DateTime lTimelineEndDate = lControlState.TimescaleEndDate;
 
-			GenericPropertyFilter lDueDateFilter = new GenericPropertyFilter( typeof( Event ).GetProperty( "DueDate" ), lTimelineStartDate.Date, GenericPropertyFilter.eFilterType.GreaterThanOrEqualTo );
+			GenericPropertyFilter lDueDateFilter = new GenericPropertyFilter( typeof( Event ).GetProperty( "DueDate" ), lTimelineStartDate.Date, GenericPropertyFilter.eFilterType.NotLessThan );
 			IEventCollectionRO lEvents = Interface.Instance.CurrentProject.Events.Filter( new TalraBexCollectionFilter( lDueDateFilter ) );
-			lDueDateFilter = new GenericPropertyFilter( typeof( Event ).GetProperty( "DueDate" ), lTimelineEndDate.Date, GenericPropertyFilter.eFilterType.LessThanOrEqualTo );
+			lDueDateFilter = new GenericPropertyFilter( typeof( Event ).GetProperty( "DueDate" ), lTimelineEndDate.Date, GenericPropertyFilter.eFilterType.NotGreaterThan );
 			lEvents = lEvents.Filter( new TalraBexCollectionFilter( lDueDateFilter ) );
 			GenericPropertyFilter lHidden = new GenericPropertyFilter( typeof( Event ).GetProperty( "IsHidden" ), false, GenericPropertyFilter.eFilterType.Equals );
 			lEvents = lEvents.Filter( new TalraBexCollectionFilter( lHidden ) );
@@ -90,7 +90,7 @@ namespace TalraBex.Pagination
 			}
 			else
 			{
-				if(lControlState.SortOrderType!=eALoTSortOrder.TimelineOrder)
+				if(lControlState.SortOrderType!=eALoTSortOrder.Timeline)
 				{
 					lGroups = StableSort.Sort( Interface.Instance.CurrentProject.ActivityGroups, new ALoTSortOrderComparer( lControlState.SortOrderType, lControlState.GroupBy ) );
 				}
@@ -275,14 +275,14 @@ namespace TalraBex.Pagination
 			float lUnitWidthInPages = 0;
 			switch( lGridState.TimeScaleType )
 			{
-				case eTimeScaleType.Days:
+				case eTimeScaleType.FourWeek:
 					lUnitWidthInPages = 4f;
 					break;
-				case eTimeScaleType.Months:
+				case eTimeScaleType.SevenDayWeek:
 					lUnitWidthInPages = 7f;
 					break;
 				default:
-				case eTimeScaleType.Weeks:
+				case eTimeScaleType.OneWeek:
 					lUnitWidthInPages = 6f;
 					break;
 			}
@@ -593,7 +593,7 @@ namespace TalraBex.Pagination
 
 				switch( mSortOrder )
 				{
-					case eALoTSortOrder.AlphaAscending:
+					case eALoTSortOrder.AlphabeticalAsc:
 						switch( xiDepth )
 						{
 							case 0:
@@ -607,7 +607,7 @@ namespace TalraBex.Pagination
 								break;
 						}
 						break;
-					case eALoTSortOrder.AlphaDescending:
+					case eALoTSortOrder.AlphabeticalDesc:
 						switch( xiDepth )
 						{
 							case 0:
@@ -621,7 +621,7 @@ namespace TalraBex.Pagination
 								break;
 						}
 						break;
-					case eALoTSortOrder.DateAscending:
+					case eALoTSortOrder.DateAsc:
 						switch( xiDepth )
 						{
 							case 0:
@@ -635,7 +635,7 @@ namespace TalraBex.Pagination
 								break;
 						}
 						break;
-					case eALoTSortOrder.DateDescending:
+					case eALoTSortOrder.DateDesc:
 						switch( xiDepth )
 						{
 							// Descending date order compares end dates first, so groups ending
@@ -651,7 +651,7 @@ namespace TalraBex.Pagination
 								break;
 						}
 						break;
-					case eALoTSortOrder.TimelineOrder:
+					case eALoTSortOrder.Timeline:
 						switch( xiDepth )
 						{
 							case 0:
@@ -661,7 +661,7 @@ namespace TalraBex.Pagination
 								break;
 						}
 						break;
-					case eALoTSortOrder.Custom:
+					case eALoTSortOrder.UserDefined:
 						// Custom order uses one key only, so the caller's loop stops after it.
 						xoStop = true;
 						return xiX.ActionListOverTimeCurrentUDSO.CompareTo( xiY.ActionListOverTimeCurrentUDSO );
@@ -730,12 +730,12 @@ namespace TalraBex.Pagination
 					// Sort orders without a contact rule, such as date orders, fall back to
 					// ascending name.
 					default:
-					case eALoTSortOrder.AlphaAscending:
+					case eALoTSortOrder.AlphabeticalAsc:
 						return xiXContact.Name.CompareTo( xiYContact.Name );
-					case eALoTSortOrder.AlphaDescending:
+					case eALoTSortOrder.AlphabeticalDesc:
 						return xiYContact.Name.CompareTo( xiXContact.Name );
 
-					case eALoTSortOrder.Custom:
+					case eALoTSortOrder.UserDefined:
 						return xiXContact.ActionListOverTimeCurrentUDSO.CompareTo( xiYContact.ActionListOverTimeCurrentUDSO );
 				}
 			}

@@ -238,10 +238,10 @@ namespace TalraBex.Pagination
 						mGridControlState, // the control state to occupy
 						pageNumber, // The page number
 						false, // this is only used to whether extra height pages of one item need to be added as an extra page. We don't have to worry about this since two rows must fit in the working height of a slide based on our header and timeline calculations.
-						new EventHandler(DimensionsChangedHandler), // The dimensions changed event handler.
-						new ControlItemAssignment.RepaginationRequired(RepaginationRequiredHandler), // The pagination required handler- This is handled by the owning view.
-						new ControlItemAssignment.ControlRefreshRequired(ControlRefreshRequiredHandler), 
-						new ControlItemAssignment.RepaginationRequired(ControlDeletedHandler), // The pagination required handler.
+						DimensionsChangedHandler, // The dimensions changed event handler.
+						RepaginationRequiredHandler, // The pagination required handler- This is handled by the owning view.
+						ControlRefreshRequiredHandler, 
+						ControlDeletedHandler, // The pagination required handler.
 						null,
 						0,
 						rowHeight,
@@ -311,7 +311,7 @@ namespace TalraBex.Pagination
 			float lButtonHeight = 0;
 			
 			// Work out how wide each event is going to be
-			float lEventDuration = TimelineViewState.CalculateEventDuration(mTimelineControlState);
+			float lEventDuration = TimelineViewState.CalculateEventDuration(lTimelineControlState);
 
 			// Start with the default heights
 			float lInterlacedMeetingRowHeight = lTimelineControlState.MeetingRowHeight;
@@ -495,17 +495,17 @@ namespace TalraBex.Pagination
 					// The activity group row height
 					0,
 					// The dimensions changed event handler.
-					new EventHandler(DimensionsChangedHandler), 
+					DimensionsChangedHandler, 
 					// The pagination required handler- This is handled by the 
 					// owning view.
-					new ControlItemAssignment.RepaginationRequired(RepaginationRequiredHandler),
+					RepaginationRequiredHandler,
 					// The pagination required handler- This is handled by the 
 					// owning view. Called frequently 
 					// Having said that it is necessary for it to be accurate.
-					new ControlItemAssignment.ControlRefreshRequired(ControlRefreshRequiredHandler), 
+					ControlRefreshRequiredHandler, 
 					// The pagination required handler- This is handled by the 
 					// owning view.
-					new ControlItemAssignment.RepaginationRequired(RepaginationRequiredHandler),
+					RepaginationRequiredHandler,
 					eShowProjectProcess.Hide);
 
 				// But it's a dummy timeline, hence the next check, that there's anything to assign to this interlaced row

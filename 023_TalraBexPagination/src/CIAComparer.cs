@@ -45,9 +45,9 @@ namespace TalraBex.Pagination
 				eControlType yt = ((ControlItemAssignment)y).ControlType;
 
 				// HEADER Text is the same as unmanaged text in that it should be displayed first
-				if (xt == eControlType.Unmanaged && yt != eControlType.Unmanaged)
+				if (xt == eControlType.PageHeader && yt != eControlType.PageHeader)
 					lCompare = 1;
-				if (xt != eControlType.Unmanaged && yt == eControlType.Unmanaged)
+				if (xt != eControlType.PageHeader && yt == eControlType.PageHeader)
 					lCompare = -1;
 
 				if (lCompare == 0)

@@ -121,8 +121,8 @@ namespace TalraBex.Pagination
 			// column header height.
 			int heightUsedOnPage = 0;
 			int pageNumber = 1;
-			ciaGrid = Paginate(mPaginationGrid,ciaGrid,0, mView, mPaginationGrid.Height, new EventHandler(DimensionsChangedHandler), new ControlItemAssignment.RepaginationRequired(RepaginationRequiredHandler),
-				new ControlItemAssignment.ControlRefreshRequired(ControlRefreshRequiredHandler), new ControlItemAssignment.RepaginationRequired(ControlDeletedHandler), null,
+			ciaGrid = Paginate(mPaginationGrid,ciaGrid,0, mView, mPaginationGrid.Height, DimensionsChangedHandler, RepaginationRequiredHandler,
+				ControlRefreshRequiredHandler, ControlDeletedHandler, null,
 				ref pageNumber, ref heightUsedOnPage);
 			#endregion
 

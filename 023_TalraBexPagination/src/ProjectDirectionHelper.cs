@@ -13,7 +13,6 @@ using TalraBex.Utils.Trace;
 using TalraBex.ResizeLib;
 using TalraBex.ControlLib;
 using TalraBex.ControlLib.Grid;
-using TalraBex.ControlLib.DirectionControl;
 
 using ControlItemAssignment=TalraBex.Pagination.ControlItemAssignment;
 

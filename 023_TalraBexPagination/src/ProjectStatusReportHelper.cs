@@ -57,13 +57,13 @@ namespace TalraBex.Pagination
 
 			if (StatusReport.ActivityGroups != null)
 				foreach (IReportActivityGroupRO lRAG in StatusReport.ActivityGroups)
-					lAGCIAs.Add(new ProjectStatusReportControlItemAssignment(lRAG, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportAGGrid, mControlState, 1, null, null, null, null));
+					lAGCIAs.Add(new ProjectStatusReportControlItemAssignment(lRAG, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.ActivityGroup, mControlState, 1, null, null, null, null, 0, 0, 0f));
 			if (StatusReport.DueMilestones != null)
 				foreach (IReportMilestoneRO lRM in StatusReport.DueMilestones)
-					lDueMilestoneCIAs.Add(new ProjectStatusReportControlItemAssignment(lRM, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportMilestoneGrid, mControlState, 1, null, null, null, null));
+					lDueMilestoneCIAs.Add(new ProjectStatusReportControlItemAssignment(lRM, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.CurrentMilestones, mControlState, 1, null, null, null, null, 0, 0, 0f));
 			if (StatusReport.FutureMilestones != null)
 				foreach (IReportMilestoneRO lRM in StatusReport.FutureMilestones)
-					lFutureMilestoneCIAs.Add(new ProjectStatusReportControlItemAssignment(lRM, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportFutureMilestoneGrid, mControlState, 2, null, null, null, null));
+					lFutureMilestoneCIAs.Add(new ProjectStatusReportControlItemAssignment(lRM, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.FutureMilestones, mControlState, 2, null, null, null, null, 0, 0, 0f));
 
 			int lBulletStartPage = 1;
 			int lBulletStartHeight = 0;
@@ -89,7 +89,7 @@ namespace TalraBex.Pagination
 			FilterableCollection lBulletCIAs = new FilterableCollection();
 			if (StatusReport.Summary != null)
 				foreach (IBulletRO lB in StatusReport.Summary)
-					lBulletCIAs.Add(new ProjectStatusReportControlItemAssignment(lB, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.Bullets, mControlState, 1, mDimensionsChangedHandler, mRepaginationRequiredHandler, mControlRefreshRequiredHandler, mControlDeletedHandler));
+					lBulletCIAs.Add(new ProjectStatusReportControlItemAssignment(lB, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.SummaryBullet, mControlState, 1, mDimensionsChangedHandler, mRepaginationRequiredHandler, mControlRefreshRequiredHandler, mControlDeletedHandler, 0, 0, 0f));
 			// Sections are stacked in order: summary bullets, activity groups, due milestones,
 			// future milestones. Each starts at the page and height where the previous one
 			// finished, so reordering these calls changes every later page number.
@@ -111,7 +111,7 @@ namespace TalraBex.Pagination
 			lInitialHeight = lBulletStartHeight;
 			lInitialPage = lBulletStartPage;
 
-			lDueMilestoneCIAs = PaginateMilestoneGrid(ref lBulletStartPage, ref lBulletStartHeight, lPageHeight, lDueMilestoneCIAs, ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportMilestoneGrid);
+			lDueMilestoneCIAs = PaginateMilestoneGrid(ref lBulletStartPage, ref lBulletStartHeight, lPageHeight, lDueMilestoneCIAs, ProjectStatusReportControlItemAssignment.eSubControlType.CurrentMilestones);
 
 			lDueMilestonesCIARatios = AssignRatios(lInitialPage, lBulletStartPage, lInitialHeight, lBulletStartHeight, lPageHeight, lDueMilestoneCIAs.Count > 0 && (lDueMilestoneCIAs[0] as ControlItemAssignment).PageNumber == lInitialPage);
 
@@ -124,7 +124,7 @@ namespace TalraBex.Pagination
 				lFutureMilestonesCIARatios = new ArrayList();
 			else
 			{
-				lFutureMilestoneCIAs = PaginateMilestoneGrid(ref lBulletStartPage, ref lBulletStartHeight, lPageHeight, lFutureMilestoneCIAs, ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportFutureMilestoneGrid);
+				lFutureMilestoneCIAs = PaginateMilestoneGrid(ref lBulletStartPage, ref lBulletStartHeight, lPageHeight, lFutureMilestoneCIAs, ProjectStatusReportControlItemAssignment.eSubControlType.FutureMilestones);
 				lFutureMilestonesCIARatios = AssignRatios(lInitialPage, lBulletStartPage, lInitialHeight, lBulletStartHeight, lPageHeight, lFutureMilestoneCIAs.Count > 0 && (lFutureMilestoneCIAs[0] as ControlItemAssignment).PageNumber == lInitialPage);
 			}
 
@@ -215,7 +215,7 @@ namespace TalraBex.Pagination
 				}
 
 				//Add the empty message
-				ProjectStatusReportControlItemAssignment lEmptyCIA = new ProjectStatusReportControlItemAssignment(Interface.Instance.CurrentProject, eViewType.PROJECT_STATUS_REPORT, xiType, mControlState, xbPageNumber, null, null, null, null);
+				ProjectStatusReportControlItemAssignment lEmptyCIA = new ProjectStatusReportControlItemAssignment(Interface.Instance.CurrentProject, eViewType.PROJECT_STATUS_REPORT, xiType, mControlState, xbPageNumber, null, null, null, null, 0, 0, 0f);
 				lEmptyCIA.ShowNoDataLabel = true;
 
 				lManagedItems.Add(lEmptyCIA);
@@ -335,7 +335,7 @@ namespace TalraBex.Pagination
 				}
 
 				//Add the empty message
-				ProjectStatusReportControlItemAssignment lEmptyCIA = new ProjectStatusReportControlItemAssignment(Interface.Instance.CurrentProject, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportAGGrid, mControlState, xbPageNumber, null, null, null, null);
+				ProjectStatusReportControlItemAssignment lEmptyCIA = new ProjectStatusReportControlItemAssignment(Interface.Instance.CurrentProject, eViewType.PROJECT_STATUS_REPORT, ProjectStatusReportControlItemAssignment.eSubControlType.ActivityGroup, mControlState, xbPageNumber, null, null, null, null, 0, 0, 0f);
 				lEmptyCIA.ShowNoDataLabel = true;
 
 				lManagedItems.Add(lEmptyCIA);
@@ -364,16 +364,16 @@ namespace TalraBex.Pagination
 					null,
 					null,
 					null,
-					PreviousCIAs(ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportAGGrid),
+					PreviousCIAs(ProjectStatusReportControlItemAssignment.eSubControlType.ActivityGroup),
 					ref xbPageNumber,
 					ref xbHeightUsedOnPage);
 
-				StoreCIAs(ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportAGGrid, lPaginatedItems);
+				StoreCIAs(ProjectStatusReportControlItemAssignment.eSubControlType.ActivityGroup, lPaginatedItems);
 				
 				//3rd step: we save the paginated items.
 				foreach (GridControlItemAssignment lGCIA in lPaginatedItems)
 				{
-					lManagedItems.Add(new ProjectStatusReportControlItemAssignment(lGCIA.DataItem, lGCIA.ViewType, ProjectStatusReportControlItemAssignment.eSubControlType.ProjectStatusReportAGGrid, mControlState, lGCIA.PageNumber, mDimensionsChangedHandler, mRepaginationRequiredHandler, mControlRefreshRequiredHandler, mControlDeletedHandler, lGCIA.Height, lGCIA.GridHeaderHeight, (float)lGCIA.Height / (float)ResizeManager.FixedSlideSize.Height));
+					lManagedItems.Add(new ProjectStatusReportControlItemAssignment(lGCIA.DataItem, lGCIA.ViewType, ProjectStatusReportControlItemAssignment.eSubControlType.ActivityGroup, mControlState, lGCIA.PageNumber, mDimensionsChangedHandler, mRepaginationRequiredHandler, mControlRefreshRequiredHandler, mControlDeletedHandler, lGCIA.Height, lGCIA.GridHeaderHeight, (float)lGCIA.Height / (float)ResizeManager.FixedSlideSize.Height));
 				}
 				// Space for the header after the grid, added after paging so it can push the used
 				// height past the page height without moving to a new page.
@@ -430,7 +430,7 @@ namespace TalraBex.Pagination
 			// Every bullet goes on the final page number, with event handlers attached so edits
 			// can trigger repagination.
 			foreach (ProjectStatusReportControlItemAssignment lPSRCIA in xiCIAs)
-				lManagedItems.Add(new ProjectStatusReportControlItemAssignment(lPSRCIA.DataItem, lPSRCIA.ViewType, lPSRCIA.SubControlType, mControlState, xbPageNumber, mDimensionsChangedHandler, mRepaginationRequiredHandler, mControlRefreshRequiredHandler, mControlDeletedHandler));
+				lManagedItems.Add(new ProjectStatusReportControlItemAssignment(lPSRCIA.DataItem, lPSRCIA.ViewType, lPSRCIA.SubControlType, mControlState, xbPageNumber, mDimensionsChangedHandler, mRepaginationRequiredHandler, mControlRefreshRequiredHandler, mControlDeletedHandler, 0, 0, 0f));
 
 			return lManagedItems;
 		}

@@ -9,7 +9,6 @@ namespace TalraBex.Pagination
 	using TalraBex.Common;
 	using TalraBex.Common.Exceptions;
 	using TalraBex.ConfigLibrary;
-	using TalraBex.DataModel.UIModel;
     using TalraBex.DataModel;
     using TalraBex.DataModel.Collections.ReadOnly;
     using TalraBex.DataModel.Objects.ReadOnly;
@@ -21,7 +20,6 @@ namespace TalraBex.Pagination
     using TalraBex.DataModel.Comparers;
     using TalraBex.Utils.Trace;
     using TalraBex.Language;
-    using TalraBex.ControlLib.TimeScale;
     using TalraBex.ControlLib.Timeline;
     using TalraBex.ResizeLib;
 	using TalraBex.Common.MessageBox;
@@ -50,50 +48,50 @@ namespace TalraBex.Pagination
 
 			// Only the view-kind bits pick the layout. A mode matching neither case returns an
 			// empty collection.
-			eTimelineViewMode viewMode = thisControlState.TimelineMode & eTimelineViewMode.KindOfView;
+			eTimelineViewMode viewMode = thisControlState.TimelineMode & (eTimelineViewMode.Interlaced | eTimelineViewMode.Standard);
 			switch (viewMode)
 			{
 				case eTimelineViewMode.Interlaced:
 					{
 						// A detail mode not listed here also returns an empty collection.
-						switch (thisControlState.TimelineMode & eTimelineViewMode.Detail)
+						switch (thisControlState.TimelineMode & (eTimelineViewMode.InterlacedOptions | eTimelineViewMode.Budget))
 						{
-							case eTimelineViewMode.Summary:
+							case eTimelineViewMode.Meetings:
 								{
 									retval = PaginateInterlacedEvents(true, false);
 									break;
 								}
-							case eTimelineViewMode.Milestone:
+							case eTimelineViewMode.Milestones:
 								{
 									retval = PaginateInterlacedEvents(false, true);
 									break;
 								}
-							case eTimelineViewMode.MilestoneMeeting:
+							case eTimelineViewMode.MeetingsMilestones:
 								{
 									retval = PaginateInterlacedEvents(true, true);
 									break;
 								}
-							case eTimelineViewMode.Text:
+							case eTimelineViewMode.Outputs:
 								{
 									retval = PaginateInterlacedText(eBulletType.BlueBullet);
 									break;
 								}
-							case eTimelineViewMode.TextBullets:
+							case eTimelineViewMode.SuccessMetrics:
 								{
 									retval = PaginateInterlacedText(eBulletType.NextYellowThenBlue);
 									break;
 								}
-							case eTimelineViewMode.YellowAndBluteShort:
+							case eTimelineViewMode.Deliverables:
 								{
 									retval = PaginateInterlacedText(eBulletType.BlueShortBullets);
 									break;
 								}
-							case eTimelineViewMode.YellowAndBlueLong:
+							case eTimelineViewMode.KeyIssues:
 								{
 									retval = PaginateInterlacedText(eBulletType.BlueLongBullets);
 									break;
 								}
-							case eTimelineViewMode.Yellow:
+							case eTimelineViewMode.Budget:
 								{
 									retval = PaginateInterlacedText(eBulletType.YellowBullet);
 									break;
@@ -208,19 +206,19 @@ namespace TalraBex.Pagination
             CalculateMaxEventHeights(thisControlState, ap, pageHeightRatio,
                                     out mHeightRatio, out msHeightRatio, out suppressPPSection);
 
-            if (showPP != eShowProjectProcess.NoShowProjectProcess)
+            if (showPP != eShowProjectProcess.Hide)
             {
                 pageHeightRatio -= this.CalculateProjectProcessSize(ap, mHeightRatio, msHeightRatio);
             }
 
             // When the project process section leaves too little room for one minimum-height
-            // activity row with gutters, it is hidden, and the first page is skipped.
+            // activity row with gutters, it keeps the first page to itself and the rows start on the next page.
             if ((thisControlState.MinActivityGroupRowHeight *
                  (1 + (thisControlState.GutterRowHeight * 2))) > pageHeightRatio)
             {
-                showPP = eShowProjectProcess.DoNotShowProjectProcess;
+                showPP = eShowProjectProcess.FirstPageWithoutActivityRows;
 
-                if (thisControlState.ShowProjectProcess == eShowProjectProcess.ProjectProcessOnFirstPageOnly &&
+                if (thisControlState.ShowProjectProcess == eShowProjectProcess.FirstPageOnly &&
                     !thisControlState.ProjectProcessSuppressPromptShown)
                 {
                     this.ShowProjectProcessDoesNotFitMessage();
@@ -269,7 +267,7 @@ namespace TalraBex.Pagination
             {
                 // Later pages get the full height when the section is shown only on the first
                 // page. Otherwise they keep the reduced height.
-                if (showPP == eShowProjectProcess.ProjectProcessOnFirstPageOnly)
+                if (showPP == eShowProjectProcess.FirstPageOnly)
                 {
                     agsPerPageAfterFirstPage = NumberOfRowsOnPage(pageHeightRatio, pageHeightUsed, thisControlState.GutterRowHeight);
                 }
@@ -289,8 +287,8 @@ namespace TalraBex.Pagination
             }
 
             int assignedPage = 1;
-            // With the section hidden, numbering starts at page 2, which leaves page 1 empty.
-            if (showPP == eShowProjectProcess.DoNotShowProjectProcess)
+            // With the section on a page of its own, the rows start at page 2.
+            if (showPP == eShowProjectProcess.FirstPageWithoutActivityRows)
             {
                 assignedPage = 2;
             }
@@ -305,10 +303,10 @@ namespace TalraBex.Pagination
                     // section row.
                     retval.Insert(0, new TimelineControlItemAssignment(aGRow, mView, mControlState,
                         0, true, pageHeightUsed, mHeightRatio, msHeightRatio,
-                        0, new EventHandler(DimensionsChangedHandler),
-                        new EventHandler(RepaginationRequiredHandler),
-                        new EventHandler(ControlRefreshRequiredHandler),
-                        new EventHandler(RepaginationRequiredHandler),
+                        0, DimensionsChangedHandler,
+                        RepaginationRequiredHandler,
+                        ControlRefreshRequiredHandler,
+                        RepaginationRequiredHandler,
                         showPP));
                 }
                 else
@@ -329,10 +327,10 @@ namespace TalraBex.Pagination
 
                     retval.Add(new TimelineControlItemAssignment(aGRow, mView, mControlState,
                             assignedPage, false, pageHeightUsed, mHeightRatio, msHeightRatio,
-                            0, new EventHandler(DimensionsChangedHandler),
-                            new EventHandler(RepaginationRequiredHandler),
-                            new EventHandler(ControlRefreshRequiredHandler),
-                            new EventHandler(RepaginationRequiredHandler),
+                            0, DimensionsChangedHandler,
+                            RepaginationRequiredHandler,
+                            ControlRefreshRequiredHandler,
+                            RepaginationRequiredHandler,
                             showPP));
 
                     assignedRowsOnCurrentPage--;
@@ -418,7 +416,7 @@ namespace TalraBex.Pagination
             CalculateMaxEventHeights(thisControlState, dataToUse, pageHeightRatio,
                                     out meetingRowHeight, out milestoneRowHeight, out suppressPPSection);
 
-            if (thisControlState.ShowProjectProcess != eShowProjectProcess.NoShowProjectProcess)
+            if (thisControlState.ShowProjectProcess != eShowProjectProcess.Hide)
             {
                 pageHeightRatio -= this.CalculateProjectProcessSize(dataToUse, meetingRowHeight, milestoneRowHeight);
             }
@@ -532,7 +530,7 @@ namespace TalraBex.Pagination
             eShowProjectProcess ppVal = thisControlState.ShowProjectProcess;
 
             float pageHeight;
-            if (ppVal == eShowProjectProcess.NoShowProjectProcess)
+            if (ppVal == eShowProjectProcess.Hide)
             {
                 pageHeight = xiPageHeightRatio;
             }
@@ -545,8 +543,8 @@ namespace TalraBex.Pagination
             // If a row plus one minimum activity row cannot fit beside the project process
             // section, the section moves: it is dropped when the first row fails, or shown on
             // every page when a later row fails.
-            if (ppVal == eShowProjectProcess.ProjectProcessOnFirstPageOnly || 
-                ppVal == eShowProjectProcess.ProjectProcessOnEveryPage)
+            if (ppVal == eShowProjectProcess.FirstPageOnly || 
+                ppVal == eShowProjectProcess.AllPages)
             {
                 for (int i = 0; i < xiActivityGroupRows.Count; i++)
                 {
@@ -556,7 +554,7 @@ namespace TalraBex.Pagination
                     if (checkHeight > xiPPPageHeightRatio)
                     {
                         if (thisControlState.ProjectProcessSuppressPromptShown == false &&
-                            thisControlState.ShowProjectProcess == eShowProjectProcess.ProjectProcessOnFirstPageOnly)
+                            thisControlState.ShowProjectProcess == eShowProjectProcess.FirstPageOnly)
                         {
                             this.ShowProjectProcessDoesNotFitMessage();
                             thisControlState.ProjectProcessSuppressPromptShown = true;
@@ -564,12 +562,12 @@ namespace TalraBex.Pagination
 
                         if (i == 0)
                         {
-                            ppVal = eShowProjectProcess.DoNotShowProjectProcess;
+                            ppVal = eShowProjectProcess.FirstPageWithoutActivityRows;
                             hasPP = false;
                         }
                         else
                         {
-                            ppVal = eShowProjectProcess.ProjectProcessOnEveryPage;
+                            ppVal = eShowProjectProcess.AllPages;
                         }
 
                         break;
@@ -618,14 +616,14 @@ namespace TalraBex.Pagination
                         assignedPage++;
 
                         nextPage.Add(assignedPage, ar);
-                        if (ppVal == eShowProjectProcess.ProjectProcessOnFirstPageOnly)
+                        if (ppVal == eShowProjectProcess.FirstPageOnly)
                             pageHeight = xiPPPageHeightRatio - thisHeight;
-                        else if (ppVal != eShowProjectProcess.ProjectProcessOnFirstPageOnly)
+                        else if (ppVal != eShowProjectProcess.FirstPageOnly)
                             pageHeight = xiPageHeightRatio - thisHeight;
 
                         // This takes a label row off once, for the first page opened after the
                         // project process section was dropped.
-                        if (ppVal == eShowProjectProcess.DoNotShowProjectProcess && hasPP == false)
+                        if (ppVal == eShowProjectProcess.FirstPageWithoutActivityRows && hasPP == false)
                         {
                             pageHeight -= xiLabelRowHeight;
                             hasPP = true;
@@ -652,7 +650,7 @@ namespace TalraBex.Pagination
                     assignedAGRow = 1;
                     assignedPage = 1;
                     barTotal = 0;
-                    if (ppVal == eShowProjectProcess.DoNotShowProjectProcess)
+                    if (ppVal == eShowProjectProcess.FirstPageWithoutActivityRows)
                         hasPP = false;
                     assignedPages = (Hashtable)nextPage.Clone();
                     nextPage.Clear();
@@ -685,8 +683,8 @@ namespace TalraBex.Pagination
 
                 TimelineControlItemAssignment newAssignment = new TimelineControlItemAssignment(ar.Row, mView, mControlState, 
                     assignedPage, false, maxRowHeight, ar.MeetingRowHeight, ar.MilestoneRowHeight, ar.TextRowHeight, 
-                    new EventHandler(DimensionsChangedHandler), new EventHandler(RepaginationRequiredHandler), 
-                    new EventHandler(ControlRefreshRequiredHandler), new EventHandler(RepaginationRequiredHandler), 
+                    DimensionsChangedHandler, RepaginationRequiredHandler, 
+                    ControlRefreshRequiredHandler, RepaginationRequiredHandler, 
                     ppVal);
                 if (ar.RowDetails != null)
                     newAssignment.InterlacedItemDetails = ar.RowDetails;
@@ -706,8 +704,8 @@ namespace TalraBex.Pagination
             {
                 retval.Add(new TimelineControlItemAssignment(xiPPRow, mView, mControlState,
                     0, true, maxRowHeight, lastRow.MeetingRowHeight, lastRow.MilestoneRowHeight, lastRow.TextRowHeight,
-                    new EventHandler(DimensionsChangedHandler), new EventHandler(RepaginationRequiredHandler),
-                    new EventHandler(ControlRefreshRequiredHandler), new EventHandler(RepaginationRequiredHandler),
+                    DimensionsChangedHandler, RepaginationRequiredHandler,
+                    ControlRefreshRequiredHandler, RepaginationRequiredHandler,
                     ppVal));
             }
 
@@ -770,7 +768,7 @@ namespace TalraBex.Pagination
             // measured against the page without that section.
             CalculateInterlacedTextHeight(thisControlState, pageHeightRatio, out bulletRowHeight);
 
-            if (thisControlState.ShowProjectProcess != eShowProjectProcess.NoShowProjectProcess)
+            if (thisControlState.ShowProjectProcess != eShowProjectProcess.Hide)
             {
                 pageHeightRatio -= this.CalculateProjectProcessSize(dataToUse, meetingRowHeight, milestoneRowHeight);
             }
@@ -1028,7 +1026,7 @@ namespace TalraBex.Pagination
             float retval = 0;
             ITimelineRowCollectionRO projectProcessRows;
             GenericPropertyFilter gpcf =
-                new GenericPropertyFilter("Type", eTimelineRowType.GatekeeperRow);
+                new GenericPropertyFilter("Type", eTimelineRowType.GatekeeperRow, GenericPropertyFilter.eFilterType.Equals);
             projectProcessRows = xiTimelineRows.Filter(
                 new TalraBexCollectionFilter(gpcf, eRelationship.OwnCollection));
 
@@ -1097,11 +1095,11 @@ namespace TalraBex.Pagination
                 }
             }
 
-            if (xiControlState.TimelineMode == eTimelineViewMode.Interlaced1MilestoneMeeting ||
-                xiControlState.TimelineMode == eTimelineViewMode.Interlaced2MilestoneMeeting ||
-                xiControlState.TimelineMode == eTimelineViewMode.Interlaced3MilestoneMeeting ||
-                xiControlState.TimelineMode == eTimelineViewMode.InterlacedRedBlack ||
-                xiControlState.TimelineMode == eTimelineViewMode.InterlacedGHoseted
+            if (xiControlState.TimelineMode == eTimelineViewMode.InterlacedMeetings ||
+                xiControlState.TimelineMode == eTimelineViewMode.InterlacedMilestones ||
+                xiControlState.TimelineMode == eTimelineViewMode.InterlacedMeetingsMilestones ||
+                xiControlState.TimelineMode == eTimelineViewMode.ReviewInterlacedMeetings ||
+                xiControlState.TimelineMode == eTimelineViewMode.ReviewInterlacedMilestones
                 )
             {
                 float timeScale = TimelineViewState.CalculateEventDuration((TimelineControlState)mControlState);
@@ -1214,7 +1212,7 @@ namespace TalraBex.Pagination
             int eventsDisplayed = 0;
             GenericPropertyFilter gpcf =
                 new GenericPropertyFilter("Type", typeof(IEventRO), xiType,
-                GenericPropertyFilter.eFilterType.IEventRO);
+                GenericPropertyFilter.eFilterType.Equals);
             IEventCollectionRO filteredCollection = xiPPEvents.Filter(
                 new TalraBexCollectionFilter(gpcf, eRelationship.OwnCollection));
 
