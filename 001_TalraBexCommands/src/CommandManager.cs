@@ -205,7 +205,7 @@ namespace TalraBex.Commands {
 							}
 						} else {
 							//If we failed to execute the command, throw an exception, which forces the execution to roll back.
-							throw new CommandExecutionException(xiCommand, Common.eExceptionSeverity.error, Constants.Strings.IDS_CMDEXE_FAILED);
+							throw new CommandExecutionException(xiCommand, Common.eExceptionSeverity.error, Language.Strings.IDS_CMDEXE_FAILED);
 						}
 					} catch (CommandRollbackException) {
 						//A command rolled back...
@@ -255,7 +255,7 @@ namespace TalraBex.Commands {
 				DataModel.Interface.Instance.SaveProjectToFile(filename, true);
 				// The recovery file is recorded as the first recent file so it is offered on the
 				// next start.
-				ConfigLibrary.Config.Instance.WriteString(Language.Strings.CATEGORY_RECENTFILES, Language.Strings.KEY_RECENTFILE_1, filename, false);
+				ConfigLibrary.Config.Instance.WriteString(Constants.Config.ValueNames.File.RECENT_FILE_1, Constants.Config.RegistryKeys.SubKeys.RECENTFILES, filename, false);
 
 				Utils.Trace.Trace.Write(Utils.Trace.eTraceLevel.debug, "Exit");
 

@@ -81,7 +81,7 @@ namespace TalraBex.Commands
 		{
 			get	
 			{
-				return Language.StringCache.Instance[Constants.Strings.IDS_CMDEXE_ROLLBACK_EX] ;
+				return Language.StringCache.Instance[Language.Strings.IDS_CMDEXE_ROLLBACK_EX] ;
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace TalraBex.Commands
 		{
 			get	
 			{
-				return Language.StringCache.Instance[Constants.Strings.IDS_EXCEPTION_SERIOUS_TITLE] ;
+				return Language.StringCache.Instance[Language.Strings.IDS_EXCEPTION_SERIOUS_TITLE] ;
 			}
 		}
 

@@ -3,7 +3,6 @@ using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.UIState;
-using TalraBex.Shared.Managers;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.Commands

@@ -8,7 +8,6 @@ using TalraBex.Common.Exceptions;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
-using TalraBex.Shared.Managers;
 using TalraBex.Utils.Trace;
 using System.Collections.Generic;
 

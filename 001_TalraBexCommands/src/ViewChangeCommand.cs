@@ -3,7 +3,7 @@ using TalraBex.Common;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.UIState;
-using TalraBex.Constants;
+using TalraBex.Language;
 
 namespace TalraBex.Commands
 {	

@@ -11,6 +11,22 @@ namespace TalraBex.Commands
         Normal = 0,
         UndoNextCommand = 1,
         UndoOnPrevious = 2,
-        NoRedo = 4
+        NoRedo = 4,
+
+        // Names that callers use for the behaviours above.
+        NormalUndo = Normal,
+        kStandard = Normal,
+        Required = Normal,
+        NotApplicable = Normal,
+        MultipleCommandOneGuid = Normal,
+        // Undone together with the command before, so they make no undo step of their own.
+        kAddAfterCurrentlyExecutingCommand = UndoOnPrevious,
+        kInOtherCommandBatch = UndoOnPrevious,
+        NoUndo = UndoOnPrevious,
+        eNoUndo = UndoOnPrevious,
+        NONE = UndoOnPrevious,
+        DoNotSaveInUndoList = UndoOnPrevious,
+        Oblivion = UndoOnPrevious,
+        Discard = UndoOnPrevious
     }
 }

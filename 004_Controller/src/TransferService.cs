@@ -14,7 +14,7 @@ public partial class TransferService : System.Web.Services.Protocols.SoapHttpCli
 	
 	/// <remarks/>
 	public TransferService() {
-		this.Url = global::Ixbenix.Controller.Properties.ASMSettings.Default.TransferService_ServiceReference_TransferService;
+		this.Url = global::TalraBex.Controller.Properties.ASMSettings.Default.TransferService_ServiceReference_TransferService;
 	}
 	
 	/// <remarks/>

@@ -2,24 +2,11 @@ using System.Windows.Forms;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
-using TalraBex.Viewing.Common;
-using TalraBex.CommonControls.Planners;
-using TalraBex.ProjectPane.Interfaces; 
-using TalraBex.ProjectPane;
 using TalraBex.DataModel.Filters;
 using TalraBex.DataModel.Objects;
-using TalraBex.DataModel.Data;
 using TalraBex.Utils.Trace;
 using TalraBex.Utils;
-using TalraBex.Diary;
-using TalraBex.Diary.GridEntry;
-using TalraBex.Viewing;
-using TalraBex.BusinessObjects;
-using TalraBex.Tools;
-using TalraBex.Gantt.Base;
-using TalraBex.Gantt.Gantt;
 using TalraBex.ConfigLibrary;
-using TalraBex.CommonControls.Gantt;
 
 namespace TalraBex.Controller
 {
@@ -30,7 +17,22 @@ namespace TalraBex.Controller
 		AddStart,
 		AddEnd,
 		MouseWheelScroll,
-        FormatPainter
+        FormatPainter,
+		MultipleSelect,
+		Events,
+		Menu,
+		RenamingActivityGroup,
+
+		// Names that callers use for the modes above.
+		NORMAL = Normal,
+		ArrowMode = Normal,
+		Add = AddStart,
+		AddObject = AddStart,
+		AddWithDrag = AddStart,
+		DragAndDrop = Dragging,
+		FormatPainterActive = FormatPainter,
+		FormatPainterAppliesTo = FormatPainter,
+		MULTISELECT = MultipleSelect
 	}
 
     public enum eCutCopyPaste
@@ -38,6 +40,14 @@ namespace TalraBex.Controller
         None,
         Cut,
         Copy,
-        Paste
+        Paste,
+
+        // Names that callers use for no cut, copy or paste.
+        NONE = None,
+        Normal = None,
+        Other = None,
+        NoOperation = None,
+        Undefined = None,
+        NotSet = None
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using TalraBex.DataModel;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace;
 
 namespace TalraBex.Controller
 {

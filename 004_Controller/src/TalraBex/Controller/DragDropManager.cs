@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TalraBex.DataModel;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace;
 
 namespace TalraBex.Controller
 {

@@ -4,23 +4,17 @@ using System.Data;
 using System.Diagnostics; 
 using System.IO;
 using System.Text;
-using System.Windows;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using TalraBex.Utils.Trace;
+using Trace = TalraBex.Utils.Trace.Trace;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
 using TalraBex.DataModel.Comparers;
-using ProjectData = TalraBex.DataModel.ProjectData;
-using TalraBex.DataModel.Formatting;
-using TalraBex.DataModel.Formatting.PropertyChanged;
 using TalraBex.DataModel.Objects;
-using TalraBex.CommonControls.Planners; 
 using TalraBex.Utils; 
-using TalraBex.BusinessObjects;
-using TalraBex.Controller.Utils;
 
 namespace TalraBex.Controller
 {
@@ -70,6 +64,12 @@ namespace TalraBex.Controller
 		/// The data format identifier used to differentiate our data from others.
 		/// </summary>
 		static protected readonly DataFormats.Format mTalraBexDataFormat;
+
+		/// <summary>
+		/// The HTML that opens and closes the table of grid rows copied with the objects.
+		/// </summary>
+		public const string kPreText = "<table>";
+		public const string kPostText = "</table>";
 
 		//	WinAPI methods --------------------------------------------------------------
 

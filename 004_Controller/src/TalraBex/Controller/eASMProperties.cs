@@ -1,7 +1,6 @@
 using System;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
-using TalraBex.Viewing.Common;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.Controller
@@ -26,7 +25,13 @@ namespace TalraBex.Controller
 		/// Used to track whether or not the user has selected the "Entire Row"
 		/// option in the Gantt Chart.
 		/// </summary>
-		EntireRowSelected = 2
+		EntireRowSelected = 2,
+
+		// Names that the controls use for the values above.
+		NoProperties = Null,
+		CURRENT_SELECTION_STATUS_ROW = EntireRowSelected,
+		CURRENT_SELECTION_STATUS_CELL = BulletTools,
+		SelectionExists = BulletTools
 
 	} //	End of eASMProperties enum.
 

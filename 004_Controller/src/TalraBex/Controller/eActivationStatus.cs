@@ -3,17 +3,10 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using TalraBex.Controller;
-using TalraBex.BusinessObjects;
-using TalraBex.BusinessObjects.Crypto;
-using TalraBex.Controller.Utils;
-using TalraBex.ControllerUtils;
-using TalraBex.Localisation;
 using TalraBex.DataModel;
-using TalraBex.DataModel.Data;
 using TalraBex.DataModel.UIState;
 using TalraBex.Utils;
 using TalraBex.Utils.Trace;
-using TalraBex.Viewing.Common;
 
 namespace TalraBex.Controller
 {

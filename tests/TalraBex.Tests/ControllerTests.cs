@@ -1,0 +1,87 @@
+using System;
+using System.Globalization;
+using Microsoft.Win32;
+using TalraBex.ConfigLibrary;
+using TalraBex.Controller;
+using Xunit;
+
+namespace TalraBex.Tests
+{
+	public class LicenseManagerTests : IDisposable
+	{
+		private const string CATEGORY = "Licensing";
+		private const string KEY = @"Software\BrisaNo\UserData\Licensing";
+		private readonly object mSavedStart;
+		private readonly object mSavedLastUsed;
+
+		public LicenseManagerTests()
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KEY))
+			{
+				mSavedStart = key.GetValue("TrialStart");
+				mSavedLastUsed = key.GetValue("LastUsed");
+				key.DeleteValue("TrialStart", false);
+				key.DeleteValue("LastUsed", false);
+			}
+		}
+
+		public void Dispose()
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KEY))
+			{
+				key.DeleteValue("TrialStart", false);
+				key.DeleteValue("LastUsed", false);
+				if (mSavedStart != null) key.SetValue("TrialStart", mSavedStart);
+				if (mSavedLastUsed != null) key.SetValue("LastUsed", mSavedLastUsed);
+			}
+		}
+
+		private static string Days(int xiDays)
+		{
+			return DateTime.UtcNow.AddDays(xiDays).ToString("o", CultureInfo.InvariantCulture);
+		}
+
+		[Fact]
+		public void NewInstallationRunsAsAValidTrial()
+		{
+			Assert.True(LicenseManager.Instance.TrialMode());
+			Assert.True(LicenseManager.Instance.LicenseValid());
+			Assert.Equal(LicenseManager.TRIAL_DAYS, LicenseManager.Instance.TrialDaysLeft());
+			Assert.NotNull(LicenseManager.Instance.LicenseKeyText);
+		}
+
+		[Fact]
+		public void TrialPastItsLengthIsNotValid()
+		{
+			Config.Instance.WriteString("TrialStart", CATEGORY, Days(-(LicenseManager.TRIAL_DAYS + 1)), false);
+			Assert.False(LicenseManager.Instance.LicenseValid());
+			Assert.True(LicenseManager.Instance.TrialMode());
+		}
+
+		[Fact]
+		public void ClockSetBackOrStartMovedAheadGivesNoDaysBack()
+		{
+			// The last use lies past the trial's end: turning the clock back does not help.
+			Config.Instance.WriteString("TrialStart", CATEGORY, Days(-10), false);
+			Config.Instance.WriteString("LastUsed", CATEGORY, Days(LicenseManager.TRIAL_DAYS), false);
+			Assert.False(LicenseManager.Instance.LicenseValid());
+
+			// A start dated in the future is not one the installation recorded.
+			Config.Instance.WriteString("LastUsed", CATEGORY, Days(-1), false);
+			Config.Instance.WriteString("TrialStart", CATEGORY, Days(5), false);
+			Assert.False(LicenseManager.Instance.LicenseValid());
+		}
+
+		[Fact]
+		public void DeactivationIsRefused()
+		{
+			Assert.NotEqual(LicenseManager.eDeactivationStatus.SUCCEEDED, LicenseManager.Instance.Deactivate());
+
+			DeactivationException unlicensed = Assert.Throws<DeactivationException>(() => LicenseManager.Instance.DeactivateManually("1234-5678"));
+			Assert.Equal(LicenseManager.eDeactivationStatus.UnlicensedComputer, unlicensed.DeactivationStatus);
+
+			DeactivationException empty = Assert.Throws<DeactivationException>(() => LicenseManager.Instance.DeactivateManually(""));
+			Assert.Equal(LicenseManager.eDeactivationStatus.InvalidChallenge, empty.DeactivationStatus);
+		}
+	}
+}
