@@ -198,6 +198,19 @@ namespace TalraBex.ConfigLibrary
 		}
 
 		#region Debug Settings
+		/// <summary>
+		/// Where the pagination settings are kept, and their names.
+		/// </summary>
+		public class Paths
+		{
+			public const string Pagination = "Pagination";
+		}
+
+		public class Pagination
+		{
+			public const string PaginationDebugLevel = "Pagination Debug Level";
+		}
+
 		public class DebugSettings
 		{
 			public DebugSettings()

@@ -490,6 +490,12 @@ namespace TalraBex
                 public const int DATAMODEL_MAX_ACTIVITYGROUPS = 100;
                 public const int DATAMODEL_MAX_EVENTS = 1000;
                 public const string TEMPSAVEPREFIX = "AutoSave-";
+                /// <summary>
+                /// A file saved to the temp folder is named the prefix, the time of the save in
+                /// this form (no separators that a file name can't hold) and the file extension.
+                /// </summary>
+                public const string FILENAMEPREFIX = TEMPSAVEPREFIX;
+                public const string FILENAMEDATETIME = "yyyyMMdd-HHmmss";
                 public const string CRASHDUMPPREFIX = "ErrorReport-";
                 public const string FILEEXTENSION = ".pxp";
                 public const string CRASHDUMPEXTENSION = ".txt";

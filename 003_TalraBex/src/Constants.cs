@@ -7,6 +7,17 @@ namespace TalraBex
 {
     public partial class Constants
     {
+        public const int NUM_DAYS_IN_WEEK = 7;
+
+        public class Layout
+        {
+            /// <summary>
+            /// The program's temp folder under the local application data folder (the folder of
+            /// Settings.Application.TEMPDIRECTORY), with no leading or trailing backslash.
+            /// </summary>
+            public const string TalraBexTempFileFolder = @"Torridon\Landevan";
+        }
+
         public partial class Config
         {
             /// <summary>

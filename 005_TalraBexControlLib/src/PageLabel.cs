@@ -12,7 +12,7 @@ namespace TalraBex.ControlLib
 	/// number, laid out by the title format ({0} title, {1} sort by, {2} page, {3} total pages),
 	/// with an optional panel of controls on its right.
 	/// </summary>
-	public class PageLabel : System.Windows.Forms.UserControl
+	public class PageLabel : TalraBexControlBase
 	{
 		protected Label mTitleBar;
 		protected string mTitleFormat = "";
@@ -95,12 +95,14 @@ namespace TalraBex.ControlLib
 		}
 
 		/// <summary>The controls in the panel on the right of the title bar.</summary>
-		public Control.ControlCollection PanelControls
+		public Control[] PanelControls
 		{
 			get
 			{
 				EnsureControlPanel();
-				return ControlPanel.Controls;
+				Control[] lControls = new Control[ControlPanel.Controls.Count];
+				ControlPanel.Controls.CopyTo(lControls, 0);
+				return lControls;
 			}
 		}
 

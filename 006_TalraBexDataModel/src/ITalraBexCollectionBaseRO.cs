@@ -23,6 +23,8 @@ namespace TalraBex.DataModel
 		ITalraBexCollectionBaseRO Filter( TalraBexCollectionFilter xiFilter, bool xiFirstOccurrence );
 
 		bool Contains( object xiObject );
+
+		int IndexOf( object xiItem );
 	
 	}
 }

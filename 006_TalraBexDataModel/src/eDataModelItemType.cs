@@ -6,7 +6,7 @@ namespace TalraBex.DataModel
 	/// Defines the different types of DataModel object.
 	/// Give each of these a unique bit for the flag based operations in SQL.
 	/// </summary>
-	public enum eDataModelItemType
+	public enum eDataModelItemType : long
 	{
 		Null								= 0x0000,
 		ActivityGroup						= 0x0001,
@@ -39,5 +39,35 @@ namespace TalraBex.DataModel
 		EventMeeting = Meeting, MEETING = Meeting, eMeeting = Meeting,
 		EventMilestone = Milestone, MILESTONE = Milestone, eMilestone = Milestone,
 		CONTACT = Contact, BULLET = Bullet, TEXT = Text, TimelineEvent = Event,
+		PROJECT_TITLE = Title,
+
+		// Items the callers name that none of the above means, each with its own bit.
+		TEXT_SELECTED						= 0x8000,
+		EventStatus_ToBeDone				= 0x10000,
+		EventStatus_Expected				= 0x20000,
+		EventStatus_Meeting					= 0x40000,
+		ProjectBundle						= 0x80000,
+		ProjectProcess						= 0x100000,
+		STRATEGIC_DRIVER					= 0x200000,
+		ModeCondition						= 0x400000,
+		ModeConditionTerm					= 0x800000,
+		ModeRule							= 0x1000000,
+		BaselineActivity					= 0x2000000,
+		PPBullets							= 0x4000000,
+		eSection							= 0x8000000,
+		eStatusNote							= 0x10000000,
+		eCustomerLogo						= 0x20000000,
+		eActivity							= 0x40000000,
+		StatusReport						= 0x80000000,
+		BulletItemBranchNode				= 0x100000000,
+		BulletItemLeafNode					= 0x200000000,
+		Generic								= 0x400000000,
+		EventAppointment					= 0x800000000,
+		Annotation							= 0x1000000000,
+		MIND_MAP							= 0x2000000000,
+		PROJECTIX_PLAN						= 0x4000000000,
+		TABLE_PLAN							= 0x8000000000,
+		// Text being edited in place, on top of the selected item.
+		EDIT_SELECTED = TEXT_SELECTED, NotInUse = Null,
 	}
 }

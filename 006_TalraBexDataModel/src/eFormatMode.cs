@@ -4,5 +4,10 @@ public enum eFormatMode
 	PageHeader,
 	ProjectTimeRange,
 	PageBody,
-	Unhide
+	Unhide,
+	// The timeline body, formatted with the timeline's own dialogue.
+	BodyLarge,
+
+	// Names the callers use for these modes.
+	Title = PageHeader, HeaderFormatModeAny = PageHeader, BodySmall = PageBody, BodyFormatModeAny = PageBody
 }

@@ -76,7 +76,15 @@ namespace TalraBex.DataModel
 		BulletSortOrder,
 		DueDate,
 
-		AGDSavedOrder
+		AGDSavedOrder,
+
+		/// <summary>
+		/// Links from an event to its report, copied only in a nested create
+		/// </summary>
+		EventReport,
+
+		// Names the callers use for these contexts.
+		None = Ignore, ParentListObject = Parent
 		
 	}
 }

@@ -36,6 +36,8 @@ namespace TalraBex.DataModel
 		// Names the callers use when sorting or filtering a collection of their own, where no
 		// relationship applies.
 		None = Null, NONE = Null, eNone = Null, kNotSet = Null, notRelated = Null,
-		OwnCollection = Null, Ignorable = Null, Ownership = Null, Parent = Null
+		OwnCollection = Null, Ignorable = Null, Ownership = Null, Parent = Null,
+		// The parent's side of BulletHasParent: its collection of bullets.
+		OneToManyBullet = BulletHasParent
 	}
 }

@@ -32,6 +32,10 @@ namespace TalraBex.DataModel
 		/// </summary>
 		ScriptFailure,
 
-		SaveFile
+		SaveFile,
+
+		// Names the callers use for these commands.
+		eScriptExecute = ExecuteCommand, eScriptUndo = UndoCommand, eScriptRedo = RedoCommand,
+		eScriptUnrecordable = ScriptFailure, CreateSubActivityGroup = AddSAGToAG, Copy = AddSAGToAG, EndOfTest = SetupNewFile
 	}
 }

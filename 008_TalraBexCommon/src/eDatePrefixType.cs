@@ -25,6 +25,9 @@ namespace TalraBex.Common
 		/// Uses a variable expansion of Y# as the suffix
 		/// </summary>
 		YearNumber,
+		// Prefixes the callers name that none of the above means.
+		Long,
+		Short,
 		None = Null
 	}
 }

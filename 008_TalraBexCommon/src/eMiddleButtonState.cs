@@ -16,6 +16,9 @@ namespace TalraBex.Common
         /// <summary>
         /// The middle button key has been released.
         /// </summary>
-        Up
+        Up,
+
+        // Names the callers use for these states.
+        MiddleButtonDown = Down, MiddleButtonUp = Up
     }
 }

@@ -65,6 +65,11 @@ namespace TalraBex.Common
 		Red,
 		Amber,
 
+		// Statuses the callers name that none of the above means.
+		Open, Closed, Cancelled, Blocked, AtRisk, Pending, Confirmed, Held, Final, Abandoned, Failed, Invalid, Error,
+		Delivered, DeliveredCompleted, ReceivedCompleted, PartiallyComplete, MilestoneNew, ProcessEventNew, ProductionEventNew,
+		eInfoOnly,
+
 		// Names the callers use for these statuses.
 		NOT_STARTED = NotStarted, eNotStarted = NotStarted, NotYetStarted = NotStarted,
 		In_Progress = InProgress, IN_PROGRESS = InProgress, eInProgress = InProgress,
@@ -72,6 +77,8 @@ namespace TalraBex.Common
 		DEFERRED = Deferred, eDeferred = Deferred,
 		Waiting = WaitingOnSomeoneElse, WAITING = WaitingOnSomeoneElse,
 		COMPLETED_AND_MINUTED = CompletedAndMinuted,
-		ACHIEVED = Achieved
+		ACHIEVED = Achieved,
+		NA = Null, ACTIVE = InProgress, WAITING_DECISION = WaitingOnSomeoneElse,
+		CLOSED = Closed, CANCELLED = Cancelled, At_Risk = AtRisk, DELIVERED = Delivered, PARTIALLY_COMPLETE = PartiallyComplete
     }
 }

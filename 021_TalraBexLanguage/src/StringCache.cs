@@ -89,6 +89,22 @@ namespace TalraBex.Language
 		public const int USER_GENERATED = 0;
 
 		/// <summary>
+		/// Named keys of the string table that the dialogues look up through the cache.
+		/// </summary>
+		public const string CANCEL = TalraBex.Constants.Language.Tags.DIALOGUE_CANCEL_TAG;
+		public const string CLOSE = TalraBex.Constants.Language.Tags.DIALOGUE_CLOSE_TAG;
+		public const string TimelineDefaultEventWidth = "TimelineDefaultEventWidth";
+		public const string TimelineDefaultMeetingRowHeight = "TimelineDefaultMeetingRowHeight";
+		public const string TimelineDefaultMilestoneRowHeight = "TimelineDefaultMilestoneRowHeight";
+		public const string TimelinePercentageEventWidth = "TimelinePercentageEventWidth";
+		public const string TimelinePercentageRowHeight = "TimelinePercentageRowHeight";
+		public const string TimelineEventsExpanation = "TimelineEventsExpanation";
+		public const string TimelineDatesExpanation = "TimelineDatesExpanation";
+		public const string TimelineDatesFooter = "TimelineDatesFooter";
+		public const string EvidenceChainShowProcessNumbers = "EvidenceChainShowProcessNumbers";
+		public const string EvidenceChainShowProcessLabels = "EvidenceChainShowProcessLabels";
+
+		/// <summary>
 		/// Numbered strings are held under their number written with five digits, e.g. "04260".
 		/// </summary>
 		public string this[int xiTag]
@@ -97,6 +113,14 @@ namespace TalraBex.Language
 			{
 				return GetString(xiTag.ToString("D5"));
 			}
+		}
+
+		/// <summary>
+		/// The numbered string, as the indexer gives it.
+		/// </summary>
+		public string GetString(int xiTag)
+		{
+			return this[xiTag];
 		}
 
 		/// <summary>

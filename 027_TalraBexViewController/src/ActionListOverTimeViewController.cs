@@ -18,13 +18,11 @@ using TalraBex.DataModel.Objects;
 using TalraBex.ControlLib;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.Common;
-using TalraBex.Pagination.ControlItemAssignment;
+using static TalraBex.Pagination.ControlItemAssignment;
 using TalraBex.DataModel.Filters;
-using TalraBex.DataModel.NameGenerators;
 using TalraBex.Commands;
 using TalraBex.ConfigLibrary;
 using TalraBex.Common.MessageBox;
-using TalraBex.DataModel.CustomObjects;
 
 namespace TalraBex.ViewController
 {
@@ -214,7 +212,7 @@ namespace TalraBex.ViewController
 		public override bool HasHiddenItems()
 		{
 			// Firstly, we check to see any Activity Group's exist that are hidden.
-			GenericPropertyFilter lFilter = new GenericPropertyFilter("IsHidden", typeof(IActivityGroupRO), true, GenericPropertyFilter.eFilterType.NORMAL);
+			GenericPropertyFilter lFilter = new GenericPropertyFilter("ActionListOverTimeHidden", typeof(IActivityGroupRO), true, GenericPropertyFilter.eFilterType.Equals);
 			TalraBexCollectionFilter lProdXFilter = new TalraBexCollectionFilter(lFilter);
 			// Activity Groups are checked first, so a hidden group returns true without the events
 			// being filtered.
@@ -224,7 +222,7 @@ namespace TalraBex.ViewController
 			}
 
 			// Next, we check structural items.
-			lFilter = new GenericPropertyFilter("IsHidden", typeof(IEventRO), true, GenericPropertyFilter.eFilterType.NORMAL);
+			lFilter = new GenericPropertyFilter("ActionListOverTimeHidden", typeof(IEventRO), true, GenericPropertyFilter.eFilterType.Equals);
 			lProdXFilter = new TalraBexCollectionFilter(lFilter);
 			if (Interface.Instance.CurrentProject.Events.Filter(lProdXFilter, true).Count > 0)
 			{
@@ -288,16 +286,16 @@ namespace TalraBex.ViewController
 
 			switch (xiContext)
 			{
-				case ePasteContext.ActionListOwner:
-				case ePasteContext.ContactListOwner:
-				case ePasteContext.ActivityGroupOwner:
-				case ePasteContext.EventOwner:
+				case ePasteContext.ActionListUDSO:
+				case ePasteContext.ContactListUDSO:
+				case ePasteContext.AGSUDSO:
+				case ePasteContext.AGDUDSO:
 					// int.MaxValue is returned as the value for these owner contexts. The same
 					// value is used in the totals context below when nothing is selected.
 					return int.MaxValue;
-				case ePasteContext.AnyOnlyInserts:
+				case ePasteContext.Hidden:
 					return false;
-				case ePasteContext.PasteLocationData:
+				case ePasteContext.DueDate:
 					if ((xiObjectType == typeof(Event)) && !(xiFirstObjectToPaste is ActivityGroup))
 					{
 						PageControlBase lCurrentPage = ActivePage();
@@ -330,7 +328,7 @@ namespace TalraBex.ViewController
 						}
 					}
 					break;
-				case ePasteContext.InsertOnly:
+				case ePasteContext.Parent:
 					if (xiObjectType != typeof(Bullet))
 					{
 						PageControlBase lTempPage = ActivePage();
@@ -371,7 +369,7 @@ namespace TalraBex.ViewController
 					}
 
 					return base.PasteContextCallback(xiContext, xiObjectType, xiFirstObjectToPaste);
-				case ePasteContext.TotalsContextActualValue:
+				case ePasteContext.ALOTUDSO:
 					PageControlBase lTempPage2 = ActivePage();
 					if (lTempPage2 != null)
 					{
@@ -398,7 +396,7 @@ namespace TalraBex.ViewController
 						return ((Event)lPasteObject).SubActivityGroup.ActivityGroup.ActionListOverTimeCurrentUDSO;
 					}
 					break;
-				case ePasteContext.TotalsContextRepresentative:
+				case ePasteContext.ResponsibleContact:
 					PageControlBase lTempPage3 = ActivePage();
 					if (lTempPage3 != null)
 					{
@@ -541,12 +539,12 @@ namespace TalraBex.ViewController
 		{
 			if (e.AffectedObject is Event)
 			{
-				if ((e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.CreatedEvent) || (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.DeletedEvent))
+				if ((e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.Create) || (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.Delete))
 				{
 					// Event_Created is called for created events, but the base handler runs for
 					// both creation and deletion.
-					if (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.CreatedEvent)
-						Event_Created(sender, new DataObjectCreatedEventArgs(null, (Event)e.AffectedObject));
+					if (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.Create)
+						Event_Created(sender, new DataObjectCreatedEventArgs((Event)e.AffectedObject));
 					base.ViewRepaginationRequired(sender, e);
 				}
 				else

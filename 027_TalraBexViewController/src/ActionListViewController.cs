@@ -24,8 +24,9 @@ namespace TalraBex.ViewController
 	using TalraBex.Language;
 	using TalraBex.PageControlLib;
 	using TalraBex.Pagination;
-	using TalraBex.Pagination.ControlItemAssignment;
+	using static TalraBex.Pagination.ControlItemAssignment;
 	using TalraBex.Utils.Trace;
+	using UIState = TalraBex.DataModel.UIState;
 
 	/// <summary>
 	/// ViewController for the actions over time view.
@@ -137,7 +138,7 @@ namespace TalraBex.ViewController
 
 		public override bool HasHiddenItems()
 		{
-			GenericPropertyFilter bodyFilter = new GenericPropertyFilter("ActionListHidden", typeof(TalraBex.DataModel.Objects.ReadOnly.IEventRO), true, GenericPropertyFilter.eFilterType.Equal);
+			GenericPropertyFilter bodyFilter = new GenericPropertyFilter("ActionListHidden", typeof(TalraBex.DataModel.Objects.ReadOnly.IEventRO), true, GenericPropertyFilter.eFilterType.Equals);
 			TalraBexCollectionFilter actionListBodyFilter = new TalraBexCollectionFilter(bodyFilter);
 
 			if (TalraBex.DataModel.Interface.Instance.CurrentProject.Events.Filter(actionListBodyFilter, true).Count > 0)
@@ -433,15 +434,15 @@ namespace TalraBex.ViewController
 			PageControlBase currentPage = this.ActivePage();
 			switch (xiContext)
 			{
-				case ePasteContext.OverlaySideInsert:
-				case ePasteContext.OverlayInsideInsert:
-				case ePasteContext.OverlayTabulationInsert:
-				case ePasteContext.OverlayTabulationChild:
-				case ePasteContext.OverlayMove:
+				case ePasteContext.AGSUDSO:
+				case ePasteContext.ALOTUDSO:
+				case ePasteContext.AGDUDSO:
+				case ePasteContext.ContactListUDSO:
+				case ePasteContext.IssueLogUDSO:
 					// These overlay contexts always return int.MaxValue. That is the same value
 					// used below when no containing event is found.
 					return int.MaxValue;
-				case ePasteContext.OverlaySubsequent:
+				case ePasteContext.ActionListUDSO:
 					IEventRO subsequentContainingObject = null;
 					if (currentPage != null)
 					{
@@ -455,10 +456,10 @@ namespace TalraBex.ViewController
 
 					// A subsequent overlay uses the containing event's current UDSO.
 					return subsequentContainingObject.ActionListCurrentUDSO;
-				case ePasteContext.PasteSibling:
+				case ePasteContext.Hidden:
 					// Pasting siblings is refused in this view.
 					return false;
-				case ePasteContext.Paste:
+				case ePasteContext.Parent:
 					if (xiObjectType == typeof(Event))
 					{
 						IEventRO containingObject = null;
@@ -477,7 +478,7 @@ namespace TalraBex.ViewController
 						return containingObject.SubActivityGroup;
 					}
 					break;
-				case ePasteContext.PasteChild:
+				case ePasteContext.ResponsibleContact:
 					IEventRO childContainingObject = null;
 					if (currentPage != null)
 					{
@@ -501,7 +502,7 @@ namespace TalraBex.ViewController
 
 		protected override void ViewRepaginationRequired(object sender, RepaginationRequiredEventArgs e)
 		{
-			if (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.DataUpdated)
+			if (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.Update)
 			{
 				if (e.AffectedObject is Event && this.mState != null)
 				{

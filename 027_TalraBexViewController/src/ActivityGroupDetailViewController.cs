@@ -23,12 +23,18 @@ using TalraBex.Dialogues.ControlFormat;
 using TalraBex.Utils.Trace;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.Pagination.ControlItemAssignment;
+using static TalraBex.Pagination.ControlItemAssignment;
+using UIState = TalraBex.DataModel.UIState;
 
 namespace TalraBex.ViewController
 {
     public class ActivityGroupDetailViewController : ViewControllerBase
     {
+        // Keys of the data sets cached for the activity group detail control.
+        private const string DATA_IDENIFIER_GRID_DATA = "GridData";
+        private const string DATA_IDENTIFIER_TIMELINE_DATA = "TimelineData";
+        private const string DATA_IDENIFIER_BULLETS = "Bullets";
+
         #region Private nested class
 
         /// <summary>
@@ -262,9 +268,9 @@ namespace TalraBex.ViewController
                             }
                         }
 
-                        lDataContainer.Add(UIState.DATA_IDENIFIER_GRID_DATA, lActionLists);
-                        lDataContainer.Add(UIState.DATA_IDENTIFIER_TIMELINE_DATA, lTimelineRows);
-                        lDataContainer.Add(UIState.DATA_IDENIFIER_BULLETS, lBullets);
+                        lDataContainer.Add(DATA_IDENIFIER_GRID_DATA, lActionLists);
+                        lDataContainer.Add(DATA_IDENTIFIER_TIMELINE_DATA, lTimelineRows);
+                        lDataContainer.Add(DATA_IDENIFIER_BULLETS, lBullets);
 
                         // Replaces any earlier entry for this control type, so the cache holds at
                         // most one data set per control type.
@@ -295,7 +301,7 @@ namespace TalraBex.ViewController
         public override bool HasHiddenItems()
         {
             // Matches events whose ActivityGroupDetailHidden property equals true.
-            GenericPropertyFilter lFilter = new GenericPropertyFilter("ActivityGroupDetailHidden", typeof(IEventRO), true, GenericPropertyFilter.eFilterType.EQUALS);
+            GenericPropertyFilter lFilter = new GenericPropertyFilter("ActivityGroupDetailHidden", typeof(IEventRO), true, GenericPropertyFilter.eFilterType.Equals);
             TalraBexCollectionFilter lCollFilter = new TalraBexCollectionFilter(lFilter);
 
             if (mState != null)
@@ -857,7 +863,7 @@ namespace TalraBex.ViewController
 
             switch (xiContext)
             {
-                case ePasteContext.RESPONSECONTACT:
+                case ePasteContext.ResponsibleContact:
                     // Uses the item under the paste context on the active page, if there is one.
                     if (lPage != null)
                     {
@@ -872,7 +878,7 @@ namespace TalraBex.ViewController
                     }
 
                     return lCurrentItem.ResponsibleContact;
-                case ePasteContext.ADDEVENTUDSO:
+                case ePasteContext.AGDUDSO:
                     if(lPage != null)
                     {
                         lCurrentItem = lPage.GetPasteContextItem() as IEventRO;
@@ -885,17 +891,17 @@ namespace TalraBex.ViewController
                     }
 
                     return lCurrentItem.ActivityGroupDetailCurrentUDSO;
-                case ePasteContext.EVENT_VISIBLE:
+                case ePasteContext.Hidden:
                     // Pasted events are reported as not visible in this context.
                     return false;
-                case ePasteContext.MULTI_EVENT:
-                case ePasteContext.MULTI_EVENTFAKEBULLET:
-                case ePasteContext.MULTI_BULLET:
-                case ePasteContext.MULTI_SUBAG:
-                case ePasteContext.UNDEFINED:
+                case ePasteContext.AGSUDSO:
+                case ePasteContext.ALOTUDSO:
+                case ePasteContext.ActionListUDSO:
+                case ePasteContext.ContactListUDSO:
+                case ePasteContext.IssueLogUDSO:
                     // Multi-item and undefined pastes all receive int.MaxValue.
                     return int.MaxValue;
-                case ePasteContext.PARENT:
+                case ePasteContext.Parent:
                     if (xiObjectType == typeof(Event))
                     {
                         if (lPage != null)
@@ -930,7 +936,7 @@ namespace TalraBex.ViewController
         {
             switch (e.Cause)
             {
-                case RepaginationRequiredEventArgs.eRepaginationCause.VALUE_CHANGED:
+                case RepaginationRequiredEventArgs.eRepaginationCause.Update:
                     if (e.AffectedObject is Event)
                     {
                         GridControlState lGridCS = mState.GetControlState(UIState.eControlType.ACTIVITYGROUPDETAILGRID) as GridControlState;

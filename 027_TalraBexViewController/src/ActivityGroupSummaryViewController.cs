@@ -68,7 +68,7 @@ namespace TalraBex.ViewController
 			// Every page is marked dirty and allowed to rebind even when its data compares equal,
 			// so a control state change is shown even though the underlying objects did not
 			// change.
-			foreach (var wrapper in mPages)
+			foreach (PageControlWrapper wrapper in mPages)
 			{
 				wrapper.IsDirty = true;
 				if (wrapper.Page != null)
@@ -165,10 +165,9 @@ namespace TalraBex.ViewController
 		public override bool HasHiddenItems()
 		{
 			// Do the filtering and see if anything comes back...
-			GenericPropertyFilter filter = new GenericPropertyFilter(_garrovel_EncryptedStringManager.GetString(409), typeof(IActivityGroupRO), true, GenericPropertyFilter.eFilterType.Exclude);
+			GenericPropertyFilter filter = new GenericPropertyFilter(_garrovel_EncryptedStringManager.GetString(409), typeof(IActivityGroupRO), true, GenericPropertyFilter.eFilterType.Equals);
 			TalraBexCollectionFilter itemFilter = new TalraBexCollectionFilter(filter);
-			// The filter excludes the property, and the view is taken to have hidden items
-			// whenever at least one group passes the filter.
+			// The view has hidden items whenever at least one group passes the filter.
 			IActivityGroupCollectionRO gridItems = Interface.Instance.CurrentProject.ActivityGroups.Filter(itemFilter, true);
 
 			// We have hidden items if we have any...
@@ -301,7 +300,7 @@ namespace TalraBex.ViewController
 			// Check reason for repagination...
 			switch (e.Cause)
 			{
-				case ControlItemAssignment.RepaginationRequiredEventArgs.eRepaginationCause.CriticalDataUpdated:
+				case ControlItemAssignment.RepaginationRequiredEventArgs.eRepaginationCause.Update:
 					if (e.AffectedObject is Bullet)
 					{
 						string updatedProperty = e.UpdatedProperty;
@@ -320,7 +319,7 @@ namespace TalraBex.ViewController
 
 						if (mPages != null)
 						{
-							foreach (var wrapper in mPages)
+							foreach (PageControlWrapper wrapper in mPages)
 							{
 								if(wrapper.Page != null)
 								    wrapper.Page.RefreshControlFromData(UIState.eControlType.ActivityGroupSummaryGrid, (DataObjectBase)((Bullet)e.AffectedObject).Parent);
@@ -584,17 +583,17 @@ namespace TalraBex.ViewController
 			switch (xiContext)
 			{
 					// Contexts that don't require actions...
-				case ePasteContext.ActivityGroup:
-				case ePasteContext.Bullet:
-				case ePasteContext.Cost:
-				case ePasteContext.Location:
-				case ePasteContext.Resource:
+				case ePasteContext.ALOTUDSO:
+				case ePasteContext.ActionListUDSO:
+				case ePasteContext.AGDUDSO:
+				case ePasteContext.ContactListUDSO:
+				case ePasteContext.IssueLogUDSO:
 					// Returning Int32.MaxValue places the pasted item at the end of the current
 					// level.
 					return Int32.MaxValue;		// Ensure at this level by returning a big number...
 
 					// Contexts that require callback...
-				case ePasteContext.ActivityGroupSummaryCurrentUDSO:
+				case ePasteContext.AGSUDSO:
 					IActivityGroupRO activityGroup = ActivePage().GetPasteContextItem() as IActivityGroupRO;
 					if (activityGroup == null)
 					{
@@ -608,7 +607,7 @@ namespace TalraBex.ViewController
 					}
 
 
-				case ePasteContext.ParentIfPossible:
+				case ePasteContext.Parent:
 					if (xiObjectType == typeof(ActivityGroup))
 					{
 						return Interface.Instance.CurrentProject as IProjectRO;
@@ -640,8 +639,8 @@ namespace TalraBex.ViewController
 					// For any other object type, control falls through to the base handling.
 					break;
 
-				case ePasteContext.SortOrderInsertionBulletType:
-				case ePasteContext.SortOrderInsertion:
+				case ePasteContext.BulletType:
+				case ePasteContext.BulletSortOrder:
 					// Check for valid data object...
 					if (!(xiFirstObjectToPaste is IActivityGroupRO))
 					{
@@ -651,7 +650,7 @@ namespace TalraBex.ViewController
 							if (currentPage.ActiveControl is ActivityGroupSummaryGrid)
 							{
 								ActivityGroupSummaryGrid grid = currentPage.ActiveControl as ActivityGroupSummaryGrid;
-								if (xiContext == ePasteContext.SortOrderInsertionBulletType)
+								if (xiContext == ePasteContext.BulletType)
 								{
 									eBulletType bulletType = grid.ActiveBulletType;
 									if (bulletType == eBulletType.None)
@@ -681,10 +680,10 @@ namespace TalraBex.ViewController
 					}
 					break;
 
-				case ePasteContext.FilterActivityGroupsByServiceProvider:
+				case ePasteContext.Hidden:
 					return false;			// We don't want to filter pasted activity groups by service provider...
 
-				case ePasteContext.DomainSpecific:
+				case ePasteContext.ResponsibleContact:
 					return Interface.Instance.CurrentProject.PPActivityGroup.ResponsibleContact;
 			}
 			return base.PasteContextCallback(xiContext, xiObjectType, xiFirstObjectToPaste);

@@ -21,7 +21,8 @@ using TalraBex.DataModel.UIState;
 using TalraBex.Dialogues.ControlFormat;
 using TalraBex.Language;
 using TalraBex.Pagination;
-using TalraBex.Pagination.ControlItemAssignment;
+using static TalraBex.Pagination.ControlItemAssignment;
+using UIState = TalraBex.DataModel.UIState;
 
 namespace TalraBex.ViewController
 {
@@ -123,7 +124,7 @@ namespace TalraBex.ViewController
 		{
 			
 			// This matches contacts whose IsHidden equals true.
-			GenericPropertyFilter isHidden = new GenericPropertyFilter("IsHidden", typeof(IContactRO), true, GenericPropertyFilter.eFilterType.Equal);
+			GenericPropertyFilter isHidden = new GenericPropertyFilter("ContactListHidden", typeof(IContactRO), true, GenericPropertyFilter.eFilterType.Equals);
 			TalraBexCollectionFilter filter = new TalraBexCollectionFilter(isHidden);
 
 			if(Interface.Instance.CurrentProject.Contacts.Filter(filter, true).Count > 0)
@@ -351,13 +352,13 @@ namespace TalraBex.ViewController
 		{
 			switch(xiContext)
 			{
-				case ePasteContext.ContactAddAfter:
-				case ePasteContext.ContactAddBefore:
-				case ePasteContext.ContactAddAtEnd:
-				case ePasteContext.ContactAddAtBeginning:
-				case ePasteContext.ContactAddFromUI:
+				case ePasteContext.AGSUDSO:
+				case ePasteContext.ALOTUDSO:
+				case ePasteContext.ActionListUDSO:
+				case ePasteContext.AGDUDSO:
+				case ePasteContext.IssueLogUDSO:
 					return Int32.MaxValue;
-				case ePasteContext.ContactGetCurrentUDSO:
+				case ePasteContext.ContactListUDSO:
 				{
 					PageControlBase pcb = ActivePage();
 					// The answer falls back to Int32.MaxValue, the same value the add contexts
@@ -373,11 +374,11 @@ namespace TalraBex.ViewController
 					return second.ContactListCurrentUDSO;
 
 				}
-				case ePasteContext.ShouldIndentChildren:
+				case ePasteContext.Hidden:
 					return false;
-				case ePasteContext.None:
-				case ePasteContext.ContactRelativeToContact:
-				case ePasteContext.ContactAutoRelateTo:
+				case ePasteContext.Ignore:
+				case ePasteContext.ResponsibleContact:
+				case ePasteContext.DueDate:
 					return null;
 				default:
 					return base.PasteContextCallback(xiContext, xiObjectType, xiFirstObjectToPaste);
@@ -392,7 +393,7 @@ namespace TalraBex.ViewController
 			// for every change, including these.
 			if((e.OriginatingObject is IProjectRO || e.OriginatingObject is IContactRO) && e.PropertyName == "ContactsIsHidden")
 				Repaginate(false, false);
-			else if(e.OriginatingObject is IContactRO && e.PropertyName == "IsHidden")
+			else if(e.OriginatingObject is IContactRO && e.PropertyName == "ContactListHidden")
                 Repaginate(false, false);
             
             base.Project_Changed(sender, e);
@@ -409,7 +410,7 @@ namespace TalraBex.ViewController
 		{
 			Trace.Write(eTraceLevel.Low, "ContactListViewController::ViewRepaginationRequired() - Entered");
 
-			if(e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.ObjectDataChanged)
+			if(e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.Update)
 				if(e.AffectedObject is Contact && mState != null)
 				{
 					//determine if this item's property changed was one of the properties displayed on this form

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using TalraBex.Common;
 using TalraBex.Common.Exceptions;
 using TalraBex.Commands;
-using TalraBex.Commands.DataModelCommands;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
@@ -20,11 +19,10 @@ using TalraBex.PageControlLib;
 using TalraBex.Pagination;
 using TalraBex.Utils.Trace;
 using TalraBex.Language;
-using TalraBex.Pagination.ControlItemAssignment;
+using static TalraBex.Pagination.ControlItemAssignment;
 using TalraBex.ControlLib.Grid;
 using TalraBex.Dialogues.ControlFormat;
 using TalraBex.Controller;
-using TalraBex.DataModel.UIState.Undo;
 using TalraBex.ControlLib.Header;
 using Trace = TalraBex.Utils.Trace;
 using UIState = TalraBex.DataModel.UIState;
@@ -383,7 +381,7 @@ namespace TalraBex.ViewController
 
 			// Only property changes are filtered here; every other cause always goes straight to
 			// the base repagination.
-			if (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.ePropertyChanged)
+			if (e.Cause == RepaginationRequiredEventArgs.eRepaginationCause.Update)
 			{
 				if (e.AffectedObject is Bullet)
 				{
@@ -929,14 +927,14 @@ namespace TalraBex.ViewController
 			{
 				// For plain pastes and copy inserts the result is used as a UDSO value;
 				// int.MaxValue places the item after all others.
-				case ePasteContext.ePasteBefore:
-				case ePasteContext.ePasteAfter:
-				case ePasteContext.ePasteInside:
-				case ePasteContext.eInsertCopyBefore:
-				case ePasteContext.eInsertCopyAfter:
+				case ePasteContext.AGSUDSO:
+				case ePasteContext.ALOTUDSO:
+				case ePasteContext.ActionListUDSO:
+				case ePasteContext.AGDUDSO:
+				case ePasteContext.ContactListUDSO:
 					// return highest value so it appears at the end of the list
 					return int.MaxValue;
-				case ePasteContext.eActionPointInsertBefore:	// INSERT AP BEFORE
+				case ePasteContext.IssueLogUDSO:	// INSERT AP BEFORE
 					// An action point inserted before another takes that action point's UDSO, or
 					// goes last when there is no action point context.
 					IActionPointRO apIBefore = this.ActivePage().GetPasteContextItem() as IActionPointRO;
@@ -944,7 +942,7 @@ namespace TalraBex.ViewController
 						return int.MaxValue;
 					else
 						return apIBefore.IssueLogCurrentUDSO;
-				case ePasteContext.eIssueInsertBefore:		// INSERT ISSUE BEFORE
+				case ePasteContext.Parent:		// INSERT ISSUE BEFORE
 					// The result here is the issue that becomes the new action point's parent.
 					if (xiObjectType == typeof(ActionPoint))
 					{
@@ -1028,15 +1026,15 @@ namespace TalraBex.ViewController
 					// If no issue could be determined, the base class handles this context.
 					break;
 
-				case ePasteContext.eActionPointFormatFromScratch: // MAKE ACTION POINT
+				case ePasteContext.Hidden: // MAKE ACTION POINT
 					// Returns false for this context.
 					return false;
 
-				case ePasteContext.eIssueFormatFromScratch:	// MAKE ISSUE HEADER
+				case ePasteContext.ResponsibleContact:	// MAKE ISSUE HEADER
 					// Issues made from scratch default to the activity group's responsible
 					// contact.
 					return Interface.Instance.CurrentProject.PPActivityGroup.ResponsibleContact;
-				case ePasteContext.ePasteCopyBuilder:
+				case ePasteContext.BulletType:
 					PageControlBase pageControlPCB = this.ActivePage();
 					Control controlPCB;
 					if(pageControlPCB != null)

@@ -1,14 +1,14 @@
 using System;
 using System.Text;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.BulletHelper;
+using static TalraBex.DataModel.BulletHelper;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.PageControlLib;
 using TalraBex.DataModel;
 using TalraBex.Pagination;
-using TalraBex.Pagination.ControlItemAssignment;
+using static TalraBex.Pagination.ControlItemAssignment;
 using TalraBex.Dialogues.ControlFormat;
 using TalraBex.Utils.Trace;
 

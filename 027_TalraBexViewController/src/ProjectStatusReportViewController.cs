@@ -330,7 +330,7 @@ namespace TalraBex.ViewController
                             // mProjectStatusReportHelper is only created in GetPaginationHelper,
                             // so this line assumes pagination has already run before any report
                             // date changes.
-                            mProjectStatusReportHelper.ClearStoredCIAs(PT.ProjectStatusReportControlItemAssignment.eSubControlType.Activities);
+                            mProjectStatusReportHelper.ClearStoredCIAs(PT.ProjectStatusReportControlItemAssignment.eSubControlType.ActivityGroup);
                             break;
                         }
                         case "EndDate":
@@ -677,6 +677,25 @@ namespace TalraBex.ViewController
             return canContinue;
         }
 
+        /// <summary>
+        /// Gives the current report the save state through an UpdateReportSaveStateCommand, the
+        /// mark that discarding later changes reverts back to.
+        /// </summary>
+        private bool Save(DMO.eStatusReportSaveState xiSaveState, bool xiUndoable)
+        {
+            DMO.StatusReport currentReport = ((UIS.ProjectStatusReportViewState)mState).StatusReport as DMO.StatusReport;
+            if (currentReport == null)
+            {
+                return false;
+            }
+
+            CA.UpdateReportSaveStateCommand saveCommand = new CA.UpdateReportSaveStateCommand(currentReport,
+                typeof(DMO.StatusReport).GetProperty("SaveState"), xiSaveState,
+                xiUndoable ? CA.eUndoBehaviour.Normal : CA.eUndoBehaviour.NoUndo);
+
+            return CA.CommandManager.Instance.ExecuteCommand(saveCommand);
+        }
+
         public enum ePSRViewChange
         {
             /// <summary>
@@ -686,7 +705,11 @@ namespace TalraBex.ViewController
             Null,
             Change,
             ChangeAndDiscardEntireReport,
-            DoNotChange
+            DoNotChange,
+
+            // Names the callers use for these answers.
+            Cancel = DoNotChange,
+            LeaveWithoutSaving = ChangeAndDiscardEntireReport
         }
 
 		public ePSRViewChange BeforeViewChange()
@@ -713,7 +736,7 @@ namespace TalraBex.ViewController
 
                 if (srDialogue.ShowDialog() == DialogResult.OK)
                 {
-                    if (srDialogue.ExitOption == Dialogues.StatusReport.SaveReportDialogue.eDialogueExitOption.SaveAsDraft)
+                    if (srDialogue.ExitOption == Dialogues.StatusReport.SaveReportDialogue.eDialogueExitOption.Draft)
                     {
                         // ChangesMade is cleared only when the save succeeds. If the save fails,
                         // the report stays unsaved and will prompt again next time.
@@ -725,7 +748,7 @@ namespace TalraBex.ViewController
 
                         //no need to refresh anything, since the view doesn't change
                     }
-                    else if (srDialogue.ExitOption == Dialogues.StatusReport.SaveReportDialogue.eDialogueExitOption.SaveAsFinal)
+                    else if (srDialogue.ExitOption == Dialogues.StatusReport.SaveReportDialogue.eDialogueExitOption.Finalise)
                     {
                         if (Save(DMO.eStatusReportSaveState.Final, true))
                         {
@@ -734,7 +757,7 @@ namespace TalraBex.ViewController
                         }
                         //no need to refresh anything, since the view doesn't change
                     }
-                    else if (srDialogue.ExitOption == Dialogues.StatusReport.SaveReportDialogue.eDialogueExitOption.DiscardChanges)
+                    else if (srDialogue.ExitOption == Dialogues.StatusReport.SaveReportDialogue.eDialogueExitOption.Discard)
                     {
                         //warn that it is not undoable...
                         if (MessageBox.Show(StringCache.Instance["DialogueMessage:DiscardChangesWarning"],

@@ -30,6 +30,8 @@ namespace TalraBex.ViewController
 	/// </summary>
 	public class TimelineViewController : ViewControllerBase
 	{
+		private const string STACK_TRACE = "TimelineViewController::";
+
 		/// <summary>
 		/// Weak container that the static data model handlers are attached to
 		/// </summary>
@@ -881,17 +883,17 @@ namespace TalraBex.ViewController
 			PageControlBase ctrl; 
 			switch(xiContext)
 			{
-				case ePasteContext.MetaOrAction:
-				case ePasteContext.MetaOrActionTimeframe:		// No bullet selected
-                case ePasteContext.MetaOrPerformance:			// No bullet selected
-				case ePasteContext.ActivityResources:
-                case ePasteContext.ActivityRole:
-				case ePasteContext.ActivityTimeframe:
+				case ePasteContext.AGSUDSO:
+				case ePasteContext.ALOTUDSO:		// No bullet selected
+                case ePasteContext.ActionListUDSO:			// No bullet selected
+				case ePasteContext.AGDUDSO:
+                case ePasteContext.ContactListUDSO:
+				case ePasteContext.IssueLogUDSO:
                     // int.MaxValue is returned for these contexts so pasted items go to the end.
                     return int.MaxValue;
-                case ePasteContext.Bullet:
+                case ePasteContext.Hidden:
                     return false;
-                case ePasteContext.ActivityGroup:
+                case ePasteContext.Parent:
 					if(xiObjectType == typeof(Event))
 					{
 						ctrl = this.ActivePage() as PageControlBase;
@@ -925,7 +927,7 @@ namespace TalraBex.ViewController
 						return base.PasteContextCallback(xiContext, xiObjectType, xiFirstObjectToPaste);
 					}
 					break;
-				case ePasteContext.ActivityGroupContact:
+				case ePasteContext.ResponsibleContact:
 					if(xiObjectType == typeof(ActivityGroup))
 					{
 						// When there is no group at the paste point, the performance plan group's

@@ -25,12 +25,12 @@ using TalraBex.ControlLib.Timeline;
 using TalraBex.Pagination;
 using TalraBex.Language;
 using TalraBex.Controller;
-using TalraBex.ConfigLibrary.CustomSettings;
+using static TalraBex.ConfigLibrary.CustomSettings;
 using TalraBex.Common.Exceptions;
 using TalraBex.Common;
 using TalraBex.Utils.Trace;
 using TalraBex.Utils;
-using TalraBex.DataModel.BulletHelper;
+using static TalraBex.DataModel.BulletHelper;
 using TalraBex.DataModel.Objects.ReadOnly;
 using Exception = System.Exception;
 
@@ -612,7 +612,7 @@ namespace TalraBex.ViewController
         /// <param name="xiPageNo">The page number to be of concern</param>
         protected virtual void BindDataToPage(PageControlBase xiPage, int xiPageNo)
         {
-            string page = ControlItemAssignment.PageNumberPropertyName;
+            string page = "PageNumber";
             // repeatingMax is the last page number in the row that holds xiPageNo. With ViewWidth
             // 2, page 5 gives ceil(2.5) * 2 = 6 and repeatingMin 5, so assignments on pages 5 and
             // 6 are bound.
@@ -622,7 +622,7 @@ namespace TalraBex.ViewController
             TalraBexPropertyRangeFilter lRepeatFilter = new TalraBexPropertyRangeFilter(repeatingMin, repeatingMax, page, typeof(ControlItemAssignment));
             FilterableCollection lTempAssignments = mPageAssignments.Filter(lRepeatFilter);
 
-            string prop = (string)ControlItemAssignment.PageRepeatingPropertyName;
+            string prop = "AppliesToAllPages";
 
             TalraBexPropertyFilter lSinglePageFilter = new TalraBexPropertyFilter(true, prop, typeof(ControlItemAssignment));
             // Assignments flagged as page-repeating are added whatever their page number, so they
@@ -1176,7 +1176,7 @@ namespace TalraBex.ViewController
 					if (mActive || (!(lPageHelper is PageHeaderHelper || lPageHelper is ProjectDirectionHelper)))
 						{
 						//Paginate the data and retrieve the page control associations
-						ArrayList collection = lPageHelper.Paginate();
+						FilterableCollection collection = lPageHelper.Paginate();
 
 						allItemAssignments.AddRange(collection);
 					}
@@ -1997,13 +1997,13 @@ namespace TalraBex.ViewController
 						// unplaced. For a duration change the group is passed to the search.
 						if (xiArgs.EventType == eComplexEventType.kAGMove)
 						{
-                            timelineContent = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO ) null, eTimelineRowType.kContentRow);
-                            timelineReview = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO) null, eTimelineRowType.kReviewRow);
+                            timelineContent = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO ) null, eTimelineRowType.kContentRow, null);
+                            timelineReview = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO) null, eTimelineRowType.kReviewRow, null);
 						}
 						else
 						{
-                            timelineContent = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO)xiArgs.Object, eTimelineRowType.kContentRow);
-                            timelineReview = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO)xiArgs.Object, eTimelineRowType.kReviewRow);
+                            timelineContent = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO)xiArgs.Object, eTimelineRowType.kContentRow, null);
+                            timelineReview = CommandHelpers.NextTimelineRow(startDate, endDate, (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO)xiArgs.Object, eTimelineRowType.kReviewRow, null);
 						}
 
 						//Insert the new rows if the ones we currently have are different
@@ -2445,10 +2445,10 @@ namespace TalraBex.ViewController
 
             switch (xiContext)
             {
-                case ePasteContext.kNoContext:
-                case ePasteContext.kResponsibleContact:
+                case ePasteContext.Ignore:
+                case ePasteContext.DueDate:
                     return null;
-                case ePasteContext.kDefaultContact:
+                case ePasteContext.Parent:
                     {
                         if (xiObjectType == typeof(Event))
                         {
@@ -2471,15 +2471,15 @@ namespace TalraBex.ViewController
                         }
                         break;
                     }
-                case ePasteContext.kCustodyContact:
+                case ePasteContext.ResponsibleContact:
                     return Interface.Instance.CurrentProject.PPActivityGroup.ResponsibleContact;
-                case ePasteContext.kContext:
+                case ePasteContext.Hidden:
                     return false;
-                case ePasteContext.kPromptSORT:
-                case ePasteContext.kPromptTYPE:
+                case ePasteContext.BulletSortOrder:
+                case ePasteContext.BulletType:
                     {
-                        if (xiContext == ePasteContext.kPromptSORT ||
-                            xiContext == ePasteContext.kPromptTYPE)
+                        if (xiContext == ePasteContext.BulletSortOrder ||
+                            xiContext == ePasteContext.BulletType)
                         {
                             lPageControl = ActivePage();
                             if (lPageControl != null)
@@ -2491,7 +2491,7 @@ namespace TalraBex.ViewController
                                     {
                                         if (((ContainerControl)lHeader).ActiveControl is BulletBoxControl)
                                         {
-                                            if (xiContext == ePasteContext.kPromptTYPE)
+                                            if (xiContext == ePasteContext.BulletType)
                                             {
                                                 return ((BulletBoxControl)((ContainerControl)lHeader).ActiveControl).BulletType;
                                             }
@@ -2519,7 +2519,7 @@ namespace TalraBex.ViewController
                                     {
                                         if (((ContainerControl)lProjDir).ActiveControl is BulletBoxControl)
                                         {
-                                            if (xiContext == ePasteContext.kPromptTYPE)
+                                            if (xiContext == ePasteContext.BulletType)
                                             {
                                                 return ((BulletBoxControl)((ContainerControl)lProjDir).ActiveControl).BulletType;
                                             }
@@ -2545,7 +2545,7 @@ namespace TalraBex.ViewController
                                     lBullet = lPageControl.GetPasteContextItem() as IBulletRO;
                                     if (lBullet != null)
                                     {
-                                        if (xiContext == ePasteContext.kPromptTYPE)
+                                        if (xiContext == ePasteContext.BulletType)
                                         {
                                             return lBullet.Type;
                                         }
@@ -2555,7 +2555,7 @@ namespace TalraBex.ViewController
                                     }
                                     else
                                     {
-                                        if(xiContext == ePasteContext.kPromptTYPE)
+                                        if(xiContext == ePasteContext.BulletType)
                                         {
                                             return null;
                                         }

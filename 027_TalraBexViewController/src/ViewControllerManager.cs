@@ -7,9 +7,7 @@ using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
 using TalraBex.Controller;
 using TalraBex.Utils.Trace;
-using Commands;
 using TalraBex.PageControlLib;
-using TalraBex.Dialogues.Dialogues;
 using TalraBex.Language;
 using System.Threading;
 using System.Windows.Forms;
@@ -51,7 +49,7 @@ namespace TalraBex.ViewController
 		private void RestartWorkerThread()
 		{
 			if (mThread != null) ShutDownWorkerThread();
-			mWorker = new Pagination.PaginationWorker();
+			mWorker = new PaginationWorker();
 			// Removing before adding keeps exactly one subscription for this worker, since += on
 			// an event does not check for duplicates.
 			ViewControllerManager.Instance.ShutDownPagination -= new ShutDownBackgroundPaginationHandler(mWorker.StopPaginating); //Eventhandlers can only be added once, so remove it, as we shut each instance down
@@ -557,7 +555,7 @@ namespace TalraBex.ViewController
 		}
 		private System.Threading.Thread mLocked = null;
 
-		private Pagination.PaginationWorker mWorker;
+		private PaginationWorker mWorker;
 		private System.Threading.Thread mThread;
 
 		private PageThreadingHelper mMainThreadHelper;

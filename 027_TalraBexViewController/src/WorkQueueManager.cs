@@ -96,7 +96,7 @@ namespace TalraBex.ViewController
 		{
 			// Only when the pagination debug level is above zero; the recorded entries are written
 			// out and then discarded.
-			if (Conf::Config.Instance.ReadInt(Cst::Paths.Pagination, Cst::Pagination.PaginationDebugLevel, 0) > 0)
+			if (Conf.Config.Instance.ReadInt(Cst.Paths.Pagination, Cst.Pagination.PaginationDebugLevel, 0) > 0)
 			{
 				if (mQueueSizes == null) mQueueSizes = new ArrayList();
 				lock (SyncRoot)

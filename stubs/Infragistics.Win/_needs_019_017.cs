@@ -70,6 +70,10 @@ namespace Infragistics.Win
 		public Color DockAreaGradientLight { get { return SystemColors.ControlLightLight; } }
 		public Color DockAreaGradientDark { get { return SystemColors.Control; } }
 		public Color FloatingControlContainerToolbar { get { return SystemColors.Control; } }
+		public Color OutlookNavPaneCurrentGroupHeaderForecolor { get { return SystemColors.ControlText; } }
+		public Color OutlookNavPaneCurrentGroupHeaderGradientLight { get { return SystemColors.ControlLightLight; } }
+		public Color OutlookNavPaneCurrentGroupHeaderGradientDark { get { return SystemColors.Control; } }
+		public Color ToolboxGroupHeaderBackColor { get { return SystemColors.Control; } }
 	}
 
 	/// <summary>Stand-in: the Office 2003 style's colour table.</summary>
@@ -190,14 +194,6 @@ namespace Infragistics.Win
 		}
 	}
 
-	/// <summary>Stand-in: defers drop-downs and close-ups of a popup owner.</summary>
-	public class DropdownCloseupManager : IDisposable
-	{
-		private object owner;
-		public DropdownCloseupManager(object owner) { this.owner = owner; }
-		public void Dispose() { }
-	}
-
 	/// <summary>Stand-in: finds an element that meets a test.</summary>
 	public abstract class FindElementEvaluator
 	{
@@ -220,6 +216,37 @@ namespace Infragistics.Win
 
 	/// <summary>Stand-in: edits an edit mask.</summary>
 	public class MaskUITypeEditor : UITypeEditor
+	{
+	}
+}
+
+namespace Infragistics.Win
+{
+	/// <summary>Stand-in: edits a keyed collection and makes unique keys.</summary>
+	public class KeyedCollectionEditor : System.ComponentModel.Design.CollectionEditor
+	{
+		public KeyedCollectionEditor(Type type) : base(type) { }
+
+		/// <summary>The key prefix that new items are given.</summary>
+		protected virtual string DefaultKey { get { return "Item"; } }
+
+		/// <summary>The prefix followed by the first number whose key the collection lacks.</summary>
+		public static string GetUniqueKey(Infragistics.Shared.KeyedSubObjectsCollectionBase collection, string prefix)
+		{
+			for (int i = 1; ; i++)
+			{
+				string key = prefix + i.ToString(System.Globalization.CultureInfo.InvariantCulture);
+				if (!collection.Exists(key))
+					return key;
+			}
+		}
+	}
+}
+
+namespace Infragistics.Shared
+{
+	/// <summary>Stand-in: converts a value of a primitive type.</summary>
+	public class PrimitiveTypeConverter : TypeConverter
 	{
 	}
 }
@@ -295,37 +322,8 @@ namespace Infragistics.Win.Layout
 
 // SpinButtonDisplayStyle (Infragistics.Win.UltraWinMaskedEdit): merged into the core (Win/Editors.cs).
 
-namespace Infragistics.Win.Design
-{
-	/// <summary>Stand-in: edits a keyed collection and makes unique keys.</summary>
-	public class KeyedCollectionEditor : System.ComponentModel.Design.CollectionEditor
-	{
-		public KeyedCollectionEditor(Type type) : base(type) { }
-
-		/// <summary>The key prefix that new items are given.</summary>
-		protected virtual string DefaultKey { get { return "Item"; } }
-
-		/// <summary>The prefix followed by the first number whose key the collection lacks.</summary>
-		public static string GetUniqueKey(Infragistics.Shared.KeyedSubObjectsCollectionBase collection, string prefix)
-		{
-			for (int i = 1; ; i++)
-			{
-				string key = prefix + i.ToString(System.Globalization.CultureInfo.InvariantCulture);
-				if (!collection.Exists(key))
-					return key;
-			}
-		}
-	}
-
-}
-
 namespace Infragistics.Shared
 {
-	/// <summary>Stand-in: converts a value of a primitive type.</summary>
-	public class PrimitiveTypeConverter : TypeConverter
-	{
-	}
-
 	/// <summary>Stand-in: edits a value of a primitive type.</summary>
 	public class PrimitiveTypeUITypeEditor : UITypeEditor
 	{

@@ -8,12 +8,10 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Infragistics.Win.UltraWinGrid")]
 
 // EmbeddableEditorBase.SupportsAutoSizeEdit (asked here): added to the core (Win/Editors.cs).
-// - UltraControlBase.SupportThemes with a setter (005 GridBase.9.cs and ActionListOverTimeGrid.8.cs set it to false).
-// - EmbeddableEditorBase.SelectedText / SelectionStart / SelectionLength (005 SpellCheckManager.cs reads them off
-//   cell.EditorResolved; EditorWithText has them).
-// - UIElement.Contains(Point) with one argument (005 GridBase.3.cs), UIElement.PointInElement(Point, bool, bool)
-//   with three (005 ActionListOverTimeGrid.6.cs), and a parameterless protected UIElement constructor
-//   (005 BulletBoxEditAreaUIElement, ContactEditAreaUIElement, ActivityGroupEditAreaUIElement: base()).
+// Added to the core since: UltraControlBase.SupportThemes with a setter; EmbeddableEditorBase.SelectedText /
+// SelectionStart / SelectionLength, InitializeFrom, IsValidValue(out string) and SubObjectDisposed (it is a
+// SubObjectBase now); UIElement.Contains(Point), PointInElement(Point, bool, bool), a parameterless UIElement
+// constructor; ValueListItemsCollection.Insert(int, object, string).
 
 namespace Infragistics.Win
 {

@@ -12,6 +12,9 @@ namespace TalraBex.ControlLib.Palette
 		Action,
 		Contact,
 		Issue,
+		eStatusNote,
+		eSection,
+		eActivity,
 
 		// Names the main form's palette handler uses.
 		eActivityGroup = ActivityGroup,

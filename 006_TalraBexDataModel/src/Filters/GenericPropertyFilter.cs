@@ -21,6 +21,11 @@ namespace TalraBex.DataModel.Filters
 			LessThan,
 			NotGreaterThan,
 			NotLessThan,
+			// Passes the objects whose property does not equal the value.
+			NotEqual,
+
+			// Names the callers use for these tests.
+			Equal = Equals, eIsNotEqualTo = NotEqual,
 		}
 
 
@@ -86,6 +91,8 @@ namespace TalraBex.DataModel.Filters
 				// types must match exactly (int 1 does not equal long 1).
 				if (mType == eFilterType.Equals)
 					return Object.Equals(lPropertyValue, mValue);
+				else if (mType == eFilterType.NotEqual)
+					return !Object.Equals(lPropertyValue, mValue);
 				else
 				{
 					IComparable lComparableProperty = lPropertyValue as IComparable;

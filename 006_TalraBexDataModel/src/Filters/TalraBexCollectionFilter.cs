@@ -29,6 +29,13 @@ namespace TalraBex.DataModel.Filters
 			Trace.Write(eTraceLevel.DEBUG,"Finished TalraBexCollectionFilter.<constructor>");
 		}
 
+		/// <summary>
+		/// The filter applied through the relationship, with no child filters.
+		/// </summary>
+		public TalraBexCollectionFilter(ITalraBexFilter xiFilter, eRelationship xiRelationship):this(xiFilter,xiRelationship,null)
+		{
+		}
+
 		public TalraBexCollectionFilter(ITalraBexFilter xiFilter, eRelationship xiRelationship, TalraBexCollectionFilter[] xiChildFilters)
 		{
 			Trace.Write(eTraceLevel.DEBUG,"Entering TalraBexCollectionFilter.<constructor>");

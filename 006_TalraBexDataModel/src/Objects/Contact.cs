@@ -18,6 +18,19 @@ namespace TalraBex.DataModel.Objects
     [Serializable]
     public class Contact : ProjectDataObjectBase, IProjectDataObjectBaseRO, IContactRO
     {
+        // Names of the properties, for the callers that set them by reflection.
+        public const string NAME_PROPERTY = "Name";
+        public const string DEPARTMENT_PROPERTY = "Department";
+        public const string COMPANY_NAME_PROPERTY = "Company";
+        public const string JOB_TITLE_PROPERTY = "JobTitle";
+        public const string OFFICE_PHONE_PROPERTY = "OfficePhone";
+        public const string MOBILE_PHONE_PROPERTY = "MobilePhone";
+        public const string HOME_PHONE_PROPERTY = "HomePhone";
+        public const string BUSINESS_FAX_PROPERTY = "OfficeFax";
+        public const string EMAIL_ADDRESS_PROPERTY = "EmailAddress";
+        public const string POSTAL_ADDRESS_PROPERTY = "PostalAddress";
+        public const string PROJECT_PROPERTY = "Project";
+
         protected int mContactListSavedUDSO;
         protected int mContactListCurrentUDSO;
 

@@ -29,6 +29,11 @@ namespace TalraBex.DataModel.Objects
 	[Serializable()]
 	public class Event : ProjectDataObjectBase, IProjectDataObjectBaseRO, ReadOnly.IEventRO
 	{
+		// Names of the properties, for the callers that sort and change events by reflection: the
+		// event's activity group member and its stored activity group detail position.
+		public const string OBJ_ACTIVITY_GROUP_DATA_MEMBER = "SubActivityGroup";
+		public const string ActivityGroupDetailUDSOProperty = "ActivityGroupDetailSavedUDSO";
+
 		#region static data
 		
 		/// <summary>
@@ -90,6 +95,8 @@ namespace TalraBex.DataModel.Objects
 		// for sorting in ftSortActionListGrid
 		[NonSerialized()] protected int mActionListCurrentUDSO;
 		[NonSerialized()] protected int mActionListSavedUDSO;
+		// The action list's automatic order, which breaks ties in the current order
+		[NonSerialized()] protected int mActionListAutoUDSO;
 
 		// Additional fields
 		protected string mAdditional1;
@@ -990,6 +997,14 @@ namespace TalraBex.DataModel.Objects
 		{
 			get { return mActionListSavedUDSO; }
 			set { mActionListSavedUDSO = value; }
+		}
+
+		[ContextSpecificPasteAttribute(ePasteContext.Ignore, typeof(Event))]
+		[XmlIgnore()]
+		public int ActionListAutoUDSO
+		{
+			get { return mActionListAutoUDSO; }
+			set { mActionListAutoUDSO = value; }
 		}
 
 		[ContextSpecificPasteAttribute( ePasteContext.AGDUDSO, typeof(Event) )]

@@ -13,8 +13,13 @@ namespace TalraBex.DataModel.Objects
 		IssueManagement,
 		PlaceHolder,
 
+		// Kinds the callers name that none of the above means.
+		Generic, Undefined, TOP_LEVEL, KEY_TIMELINE, Objective, Plan, Work, PerformancePlan, MemberActivity,
+		Informational, BaselineActivityGroup, FromStream, WithClick, AdvertisingUnit,
+
 		// Names the callers use for these kinds.
-		ProjectProcessActivityGroup = ProjectProcess, PPActivityGroup = ProjectProcess
+		ProjectProcessActivityGroup = ProjectProcess, PPActivityGroup = ProjectProcess,
+		ProjectProcessStatus = ProjectProcess, PLAIN = Normal
 	}
 
 	/// <summary>
@@ -51,6 +56,11 @@ namespace TalraBex.DataModel.Objects
 		StatusReportIssue,
 		Null,
 
+		// Kinds the callers name that none of the above means.
+		Header, IssueDescription, Risks, KeyDeliverables, ExitCriteria, PreRequisites, Safety, CurrentWeek, NextWeek,
+		BULLET_MILESTONES, BULLET_MEETINGS, BULLET_OPEN_ACTIONS, YellowBullet, BlueBullet, BlueShortBullets, BlueLongBullets,
+		NextYellowThenBlue, NormalPage, Bullet, Value, Large, Highlight,
+
 		// Names the callers use for these kinds.
 		Normal = Generic, NORMAL = Generic, NormalBullet = Generic,
 		BUDGET = Budget, BudgetText = Budget, kBudget = Budget,
@@ -63,7 +73,10 @@ namespace TalraBex.DataModel.Objects
 		FREE_TYPE = FreeText, FREETEXT = FreeText, FreeTextPageBullet = FreeText, Comment = FreeText, COMMENTS = FreeText,
 		SCOPE_IN = ScopeIn, ScopeInText = ScopeIn, kScopeIn = ScopeIn,
 		SCOPE_OUT = ScopeOut, ScopeOutText = ScopeOut, kScopeOut = ScopeOut, ScopeOutBullet = ScopeOut, ScopeOutOfBullet = ScopeOut,
-		None = Null, NotSet = Null, kNotSet = Null
+		None = Null, NotSet = Null, kNotSet = Null, Undefined = Null,
+		SOR = Deliverable, WorkDeliverable = Deliverable, Subheading = ProjectObjective, Text = SuccessMetric, Warning = KeyIssue,
+		kFollowOns = FreeText, General = Generic, kProjectIssues = StatusReportIssue, kProjectSummary = StatusReportSummary,
+		kViewHeader = Header, eIssue = IssueDescription
 	}
 
 	/// <summary>
@@ -84,7 +97,12 @@ namespace TalraBex.DataModel.Objects
 	{
 		Null = 0,
 		Normal,
-		PlaceHolder
+		PlaceHolder,
+		// A contact standing for a group of people.
+		Group,
+
+		// Names the callers use for these kinds.
+		Self = PlaceHolder
 	}
 
 	/// <summary>
@@ -97,8 +115,13 @@ namespace TalraBex.DataModel.Objects
 		Meeting,
 		Milestone,
 
+		// Kinds the callers name that none of the above means.
+		Generic, Appointment, Deadline, Review, Group, Expected, ToBeDone, ISSUE, DELIVERABLE, ProcessEvent, ProductionEvent,
+		PointEvent, BoundaryEvent, AnyTime, LimeLight, SeeAgain, kBlocked, kAtRisk, kInProgress,
+
 		// Names the callers use for these kinds.
-		ACTION = Action, MEETING = Meeting, MILESTONE = Milestone
+		ACTION = Action, MEETING = Meeting, MILESTONE = Milestone,
+		TASK = Action, Indicator = Action, Decision = Milestone, Universal = Milestone, NOT_SET = Null
 	}
 
 	/// <summary>
@@ -110,7 +133,11 @@ namespace TalraBex.DataModel.Objects
 		None,
 		Good,
 		Average,
-		Bad
+		Bad,
+
+		// Names the callers use for these ratings.
+		eNone = None, eGood = Good, OK = Good, Neutral = Average, eNeutral = Average, NotSet = Average,
+		eBad = Bad, Warning = Bad, BLANK = Null
 	}
 
 	/// <summary>
@@ -123,7 +150,11 @@ namespace TalraBex.DataModel.Objects
 		PriorityTwo,
 		PriorityThree,
 		PriorityFour,
-		PriorityFive
+		PriorityFive,
+
+		// Names the callers use for these levels.
+		Priority1 = PriorityOne, Priority2 = PriorityTwo, Priority3 = PriorityThree, Priority4 = PriorityFour, Priority5 = PriorityFive,
+		Lowest = PriorityOne, Low = PriorityTwo, Normal = PriorityThree, High = PriorityFour, Highest = PriorityFive
 	}
 
 	/// <summary>
@@ -134,7 +165,12 @@ namespace TalraBex.DataModel.Objects
 		NotSaved = 0,
 		Draft,
 		Final,
-		Null
+		Null,
+		// A report saved and still open to change.
+		Saved,
+
+		// Names the callers use for these states.
+		None = NotSaved, edit = Draft, Finalized = Final, NoReport = Null, SAVED = Saved, ReportSaved = Saved
 	}
 
 	/// <summary>
@@ -144,7 +180,12 @@ namespace TalraBex.DataModel.Objects
 	{
 		Null = 0,
 		Normal,
-		PlaceHolder
+		PlaceHolder,
+		// A sub activity group standing for no particular work.
+		Generic,
+
+		// Names the callers use for these kinds.
+		ActivityTemplate = PlaceHolder
 	}
 
 	/// <summary>
@@ -160,9 +201,14 @@ namespace TalraBex.DataModel.Objects
 		// A row kept out of sight: its sort order changes raise no event (TimelineRow.SortOrder).
 		Hidden,
 
+		// Rows the callers name that none of the above means.
+		GateRow, STANDARD_COSTING, eTimelineGroupedRowStickyNote, Collapsed, Expanded, Important, Deadline, UserDefined,
+
 		// Names the callers use for these rows.
 		Timeline = MainTimeline, Gantt = GanttTimeline,
 		Review = ReviewTimeline, TimelineReview = ReviewTimeline, ReviewRow = ReviewTimeline, kReviewRow = ReviewTimeline,
-		Project = ProjectProcess, ProjectProcessRow = ProjectProcess
+		Project = ProjectProcess, ProjectProcessRow = ProjectProcess,
+		StatusRow = MainTimeline, kContentRow = MainTimeline, ActivityGroup = MainTimeline, STANDARD = MainTimeline,
+		eTimelineGroupedRowActivityGroup = MainTimeline, GatekeeperRow = ProjectProcess
 	}
 }

@@ -16,6 +16,20 @@ namespace TalraBex.DataModel.UIState
 	[Serializable, XmlType("ActionListOverTimeControlState")]
 	public class ActionListOverTimeControlState : ControlState
 	{
+        // Names of the properties, for the callers that change them by reflection.
+        public const string cstrGroupBy = "GroupBy";
+        public const string cstrTimeScale = "TimeScaleType";
+        public const string cstrShowAGArrows = "ShowActivityGroupArrows";
+        public const string cstrUseTimelineColours = "UseTimelineColours";
+        public const string cstrSortOrder = "SortOrderType";
+        public const string cstrWeekendStartDay = "WeekendStartDay";
+        public const string EVENT_DATE_FORMAT_PROPERTY = "EventDateFormat";
+        public const string PROPERTY_PeriodTimeRange = "TimeScaleType";
+        public const string PROPERTY_TimescaleStartDate = "TimescaleStartDate";
+        public const string PROPERTY_TimescaleEndDate = "TimescaleEndDate";
+        // The grid's share of the page height (ControlState.HeightRatio).
+        public const string PROPERTY_RatioSplit = "HeightRatio";
+
         /// <summary>
         /// Default Constructor
         /// </summary>

@@ -225,7 +225,7 @@ namespace TalraBex.DataModel.UIState
         }
 
         /// <summary>
-        /// Sets two separate defaults: a comparer on Event.StartTime and a column sort on the
+        /// Sets two separate defaults: a comparer on Event.DueDate and a column sort on the
         /// hidden timeline-order column.
         /// </summary>
         protected override void SetDefaultGridSortOrder(
@@ -238,7 +238,7 @@ namespace TalraBex.DataModel.UIState
                     eControlType.ActionList,
                     typeof(Event),
                     new PropertyInfo[] {
-                        typeof(Event).GetProperty("StartTime")
+                        typeof(Event).GetProperty("DueDate")
                     },
                     true
             );

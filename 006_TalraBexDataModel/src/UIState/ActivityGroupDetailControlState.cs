@@ -25,6 +25,10 @@ namespace TalraBex.DataModel.UIState
     [XmlType("ActivityGroupDetailControlState")]
     public class ActivityGroupDetailControlState : GridControlState
     {
+        // Names of the sort orders shared by every group, for the callers that change them by reflection.
+        public const string cGlobalGridSortOrderProperty = "DefaultColumnSortOrder";
+        public const string cGlobalGridControlSortOrderProperty = "DefaultSortOrder";
+
         #region Declares
 
         [NonSerialized]

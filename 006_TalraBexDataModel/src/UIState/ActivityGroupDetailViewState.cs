@@ -169,12 +169,12 @@ namespace TalraBex.DataModel.UIState
         protected override void SetDefaultGridSortOrder(GridControlState xbGridControlState)
         {
             // Two sort settings are kept. SortOrder orders the Event objects by the
-            // Temporary_SortOrder property, found by reflection, and ColumnSortOrder records the
+            // DueDate property, found by reflection, and ColumnSortOrder records the
             // column shown as sorted. Renaming that property makes GetProperty return null,
             // because the name is matched as a plain string.
             xbGridControlState.SortOrder = xbGridControlState.ChangeControlSortOrder(eControlType.ActivityGroupDetailGrid,
                     typeof(Event), new System.Reflection.PropertyInfo[] 
-                        {typeof(Event).GetProperty("Temporary_SortOrder") }, true);
+                        {typeof(Event).GetProperty("DueDate") }, true);
 
             // DueDate ascending is the column shown as sorted by default. It should name a column
             // that exists in DefaultColumnLayoutData.

@@ -240,11 +240,11 @@ namespace TalraBex.DataModel.UIState
         /// <param name="xbGridControlState"></param>
         protected override void SetDefaultGridSortOrder(GridControlState xbGridControlState)
         {
-            // ActivityGroup objects are ordered by the Temporary_SortOrder property, found by
+            // ActivityGroup objects are ordered by the TimelineRowOrder property, found by
             // reflection through a string. A renamed property leaves GetProperty returning null.
             xbGridControlState.SortOrder = xbGridControlState.ChangeControlSortOrder(eControlType.ActivityGroupSummary,
                     typeof(ActivityGroup), new System.Reflection.PropertyInfo[] { 
-                    typeof(ActivityGroup).GetProperty("Temporary_SortOrder")}, true);
+                    typeof(ActivityGroup).GetProperty("TimelineRowOrder")}, true);
 
             // The column shown as sorted is ActivityGroupTimelineOrder, ascending, so by default
             // rows follow timeline order.

@@ -30,6 +30,10 @@ namespace TalraBex.DataModel.UIState
     [XmlType("GridControlState")]
     public class GridControlState : ControlState
     {
+        // Names of the sort order properties, for the callers that change them by reflection.
+        public const string cColumnSortOrderProperty = "ColumnSortOrder";
+        public const string cControlSortOrderProperty = "SortOrder";
+
         #region Constructors
 
         /// <summary>
@@ -55,25 +59,25 @@ namespace TalraBex.DataModel.UIState
 			switch (mControlType)
 			{
 				case eControlType.ActionList:
-					mGridCurrentSortOrderInfo = typeof(Event).GetProperty("ActionListPosition", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-					mInterfaceCollectionInfo = typeof(Project).GetProperty("EventCollection");
+					mGridCurrentSortOrderInfo = typeof(Event).GetProperty("ActionListCurrentUDSO", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+					mInterfaceCollectionInfo = typeof(Project).GetProperty("Events");
 					break;
 				case eControlType.ActivityGroupDetail:
 				case eControlType.ActivityGroupDetailGrid:
-					mGridCurrentSortOrderInfo = typeof(Event).GetProperty("ActivityGroupPosition", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-					mInterfaceCollectionInfo = typeof(ActivityGroup).GetProperty("EventCollection");
+					mGridCurrentSortOrderInfo = typeof(Event).GetProperty("ActivityGroupDetailCurrentUDSO", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+					mInterfaceCollectionInfo = typeof(ActivityGroup).GetProperty("Events");
 					break;
 				case eControlType.ActivityGroupSummary:
-					mGridCurrentSortOrderInfo = typeof(ActivityGroup).GetProperty("ActivityGroupSummaryPosition", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-					mInterfaceCollectionInfo = typeof(Project).GetProperty("ActivityGroupCollection");
+					mGridCurrentSortOrderInfo = typeof(ActivityGroup).GetProperty("ActivityGroupSummaryCurrentUDSO", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+					mInterfaceCollectionInfo = typeof(Project).GetProperty("ActivityGroups");
 					break;
 				case eControlType.ContactList:
-					mGridCurrentSortOrderInfo = typeof(Contact).GetProperty("ContactListPosition", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-					mInterfaceCollectionInfo = typeof(Project).GetProperty("ReadOnlyContacts");
+					mGridCurrentSortOrderInfo = typeof(Contact).GetProperty("ContactListCurrentUDSO", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+					mInterfaceCollectionInfo = typeof(Project).GetProperty("Contacts");
 					break;
 				case eControlType.IssueLog:
-					mGridCurrentSortOrderInfo = typeof(ActionPoint).GetProperty("IssueListPosition", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-					mInterfaceCollectionInfo = typeof(Project).GetProperty("ActionPointCollection");
+					mGridCurrentSortOrderInfo = typeof(ActionPoint).GetProperty("IssueLogCurrentUDSO", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+					mInterfaceCollectionInfo = typeof(Project).GetProperty("ActionPoints");
 					break;
 			}
 		}
@@ -147,6 +151,23 @@ namespace TalraBex.DataModel.UIState
             Additional1,
             Additional2,
             Additional3,
+            // Columns the callers name that none of the above means.
+            AGDUDSO, ActionListDescription, ActionListDue, ActionListDuration, ActionListEnd, ActionListOwner,
+            ActionListStart, ActionTaken, AxisName, Blank, ColName_Reference, CommentDueDate, CompletionPercentage,
+            CompletionPercentagePercentageEngagement, CompletionPercentageRAGStatus, Consequences,
+            ConsequencesCategory, ConsequencesProbability, ConsequencesSeverity, ContactAllowChildren,
+            ContactFormattedText, ContactFormattedTitle, ContactIsHidden, ContactLeftName, ContactNoteCount,
+            ContactRightName, ContactShowOnForms, ContactShowOnReports, ContactWebAddress, CurrentStatus, DateCloseOut,
+            DatesDescriptionText, DatesDescriptionText2, DatesDescriptionText3, Done, DoneActivity, Due, Duration,
+            EmailNotification, EmailReminder, End, EventAssignedToName, EventEnd, EventStart, EventSubGroup,
+            ExitCriteria, FMId, FinishDate, FirstUpdated, ID, Id, IsPlaceHolderOrder, KeyDeliverables, NoName,
+            Notifiable, OwningContactDescription, OwningSubActivityGroup, PPSStatusReason, ParentContact,
+            PlannedEarliestStart, PreRequisites, ProjectedDuration, ProjectedDurationPercentageEngagement,
+            ProjectedDurationRAGStatus, ProjectedDurationSimpleRAGStatus, Risks, RowOrder, Safety, SmsNotification,
+            SmsReminder, Start, StatusReason, eControlCodeID, eDateConsideredResolved, eReferenceCodeDescription,
+            LastUpdated, PPSStatus, RowID, StartDateTime, StartDefault, UseActivityGroup, eDeleted,
+            eNumberOfActionPoints, eRank, eResponsibleCompaniesString, eTicket, FirstItem, IssueLog_Action_Id,
+            AGDSavedUDSO, Mnemonic, Notes,
 
             // Names the callers use for these columns.
             None = Null, NONE = Null, Undefined = Null,
@@ -170,7 +191,15 @@ namespace TalraBex.DataModel.UIState
             CONTACTLISTNAME = ContactName, Role = ProjectRole, Contact_JobTitle = JobTitle, ContactPosition = JobTitle,
             EmailAddress = Email, CONTACTEMAILADDRESS = Email, ContactEMail = Email, Contact_HomePhone = HomePhone,
             ContactHomePhone = HomePhone, OfficeFax = BusinessFax, ContactCompany = Company, ContactAddress = BusinessAddress,
-            ContactWorkPhone = OfficePhone, ContactMobilePhone = MobilePhone
+            ContactWorkPhone = OfficePhone, ContactMobilePhone = MobilePhone,
+            EventData = Description, MilestoneDescription = Description, StatusText = Status, EventStatus = Status,
+            sta = Status, SubActivity = ActivityGroup, ag = ActivityGroup, EventRowOrder = ActivityGroupTimelineOrder,
+            TimelineRowOrder = ActivityGroupTimelineOrder, Budget = EventBudget, Hidden = UserDefinedSortOrder,
+            OriginalIndex = UserDefinedSortOrder, AG_SummaryCurrentUDSO = UserDefinedSortOrder, Type = EventType,
+            Contact = Responsible, resp = Responsible, Title = ActivityGroupTitle, Activity = ActivityGroupTitle,
+            ProjectProcessTaskPercentComplete = Completion, PercentComplete = Completion,
+            ExpectedStartDate = StartDate, ExpectedEndDate = EndDate, Name = ContactName,
+            PlannedCompletionDate = DueDate, DueDateSlip = Slippage
         }
 
         public enum eSortOrder
@@ -178,6 +207,10 @@ namespace TalraBex.DataModel.UIState
             Descending,
             None,
             Timeline,
+            // Orders the callers name that none of the above means.
+            Default,
+            Manual,
+            Disabled,
 
             // Names the callers use for these orders.
             eAscending = Ascending, AZ = Ascending, ZA = Descending
@@ -442,26 +475,26 @@ namespace TalraBex.DataModel.UIState
                 case eControlType.ActivityGroupDetailGrid:
                     return new PropertyInfo[]{
                      typeof(Event).GetProperty("DueDate")
-                    ,typeof(Event).GetProperty("ActivityGroupPosition")
-                    ,typeof(Event).GetProperty("EventTypePosition")
+                    ,typeof(Event).GetProperty("SubActivityGroup")
+                    ,typeof(Event).GetProperty("EventType")
                     };
 
                 case eControlType.ActivityGroupSummary:
                     return new PropertyInfo[]{
                      typeof(ActivityGroup).GetProperty("ActivityGroupConfigSeqNo")
-                    ,typeof(ActivityGroup).GetProperty("EventTypePosition")
+                    ,typeof(ActivityGroup).GetProperty("Type")
                     };
                 case eControlType.ContactList:
                     return new PropertyInfo[]{
                      typeof(Contact).GetProperty("Name")
-                    ,typeof(Contact).GetProperty("CompanyPosition")
+                    ,typeof(Contact).GetProperty("Company")
                     ,typeof(Contact).GetProperty("Department")
                     };
 
                 case eControlType.IssueLog:
                     return new PropertyInfo[]{
-                     typeof(ActionPoint).GetProperty("Impact")
-                    ,typeof(ActionPoint).GetProperty("StatusPosition")
+                     typeof(ActionPoint).GetProperty("IssueImpact")
+                    ,typeof(ActionPoint).GetProperty("IssueStatus")
                     ,typeof(ActionPoint).GetProperty("Department")
                     };
                     

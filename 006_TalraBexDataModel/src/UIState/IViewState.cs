@@ -48,6 +48,12 @@ namespace TalraBex.DataModel.UIState
         /// </summary>
         Null,
 
+        // Views and view-like states the callers name that none of the above means.
+        kGantt, kKeyEvents, kActionListWithTimelineView, kFundingContingencyView, kExecutiveSummaryView, kText, kActionPlan,
+        Auto, Print, Screen, Page, Template, Body, MainMenu, OperationalStructure, DiscourseStructure, MilestoneManager,
+        ACTIVITYGROUPTIMELINE, ACTIVITYGROUPTRANSLATIONLEVEL, Cut, Date, ExportAG, FileImport, GRAPH,
+        ProjectTeamGridView, Schedule, eCustomers, ModifyByActivity, ModifyByEvent, ModifyByResource, ModifyByTeam,
+
         // Names the callers use for these views.
         CombinedTimelineView = Timeline, TIMELINE = Timeline, TIMELINE_VIEW = Timeline, eTimeline = Timeline, eViewType_Timeline = Timeline,
         ActionListGridsView = ActionList, ActionListView = ActionList, kActionListView = ActionList, ACTIONLISTS = ActionList, cActionList = ActionList,
@@ -64,7 +70,10 @@ namespace TalraBex.DataModel.UIState
         IssueLogView = IssueLog, Issues = IssueLog, IssuesView = IssueLog, eIssueLog = IssueLog, kIssueLog = IssueLog,
         StatusReportView = ProjectStatusReport, PROJECT_STATUS_REPORT = ProjectStatusReport, PROJECTSTATUSREPORT = ProjectStatusReport,
         ProjectStatus = ProjectStatusReport, StatusReport = ProjectStatusReport, kStatusReport = ProjectStatusReport, Status = ProjectStatusReport,
-        None = Null, NotSet = Null
+        None = Null, NotSet = Null,
+
+        FULL = Timeline, eProject = Timeline, VI_LIST = ActionList, CreationView = ActionList, GanttChartView = kGantt, MilestoneView = kGantt,
+        EventDescription = ActivityGroupDetail, ProgressOverview = ActivityGroupDetail
     }
 
     public enum eControlType
@@ -89,6 +98,11 @@ namespace TalraBex.DataModel.UIState
 
         Null,
 
+        // Controls the callers name that none of the above means.
+        ActionListInformationGrid, ActionListOverTimeAGGantt, ActivityGroupDetailMilestoneTimeline, ActivityGroupDetailSubEventTimeline,
+        DELIVERABLE_TIMELINE, LITTLE, kColumnStartDate, kColumnEndDate, BulletGridOutputs, BulletViewer, GridOutputActivites,
+        ProjectHeaderGrid, ProjectOrganisationGrid, ResourceAvailabilityGrid, StadardHeadersGrid, TimelineGrid, WorkloadAnalysisGrid,
+
         // Names the callers use for these controls.
         Timeline = TimelineViewTimeline, TIMELINE = TimelineViewTimeline, eTimeline = TimelineViewTimeline,
         eTimelineControl = TimelineViewTimeline, TIMELINECONTROL = TimelineViewTimeline,
@@ -106,7 +120,9 @@ namespace TalraBex.DataModel.UIState
         PROJECT_STATUS_REPORT_LAYOUT = ProjectStatusReport, ProjectStatus = ProjectStatusReport,
         PROJECT_STATUS_AG_GRID = ProjectStatusReportAG, ProjectStatusReportMilestoneGrid = ProjectStatusReportMilestone,
         PROJECT_DIRECTION = ProjectDirection, eProjectDirection = ProjectDirection, ProjectDirectionMatrixCS = ProjectDirection,
-        None = Null
+        None = Null,
+        CreationView = ActionList, GridActivityGroups = ActivityGroupSummary, ActivityGroupDetailGanttTimeline = ActivityGroupDetail,
+        ActivityGroupDetailView = ActivityGroupDetailGrid, GANTTANDGRIDSPLIT = ActivityGroupDetailGrid, Grid3 = ActivityGroupDetailGrid
     }
 
     public enum eALoTSortOrder
@@ -116,7 +132,13 @@ namespace TalraBex.DataModel.UIState
         DateAsc,
         DateDesc,
         Timeline,
-        UserDefined
+        UserDefined,
+        // Orders the callers name that none of the above means.
+        Activity,
+
+        // Names the callers use for these orders.
+        ALPHA = AlphabeticalAsc, NameAsc = AlphabeticalAsc, REVERSE_ALPHA = AlphabeticalDesc, NameDesc = AlphabeticalDesc,
+        OLDEST = DateAsc, NEWEST = DateDesc, StartTime = Timeline
     }
 
     public enum eTimelineViewPeriodTimeChange
@@ -124,13 +146,24 @@ namespace TalraBex.DataModel.UIState
         FirstTimePeriod,
         SecondTimePeriod,
         ThirdTimePeriod,
-        FourthTimePeriod
+        FourthTimePeriod,
+        // The period that holds today.
+        Now,
+
+        // Names the callers use for these periods.
+        First = FirstTimePeriod, Second = SecondTimePeriod, Third = ThirdTimePeriod, Fourth = FourthTimePeriod
     }
 
     public enum eColumn
     {
         ActivityGroup,
-        ResponsibleContact
+        ResponsibleContact,
+        // No grouping.
+        NONE,
+
+        // Names the callers use for these columns.
+        ACTIVITY_GROUP = ActivityGroup, Activity = ActivityGroup, Name = ActivityGroup,
+        CONTACT = ResponsibleContact, Contact = ResponsibleContact, Person = ResponsibleContact
     }
 
     public enum eTimelineGridLineStyle
@@ -140,7 +173,10 @@ namespace TalraBex.DataModel.UIState
         DashDotDot,
         Dotted,
         None,
-        Solid
+        Solid,
+
+        // Names the callers use for these styles.
+        DASHED = Dashed, DASH_DOT = DashDot, DASH_DOT_DOT = DashDotDot, DOTTED = Dotted, NONE = None, SOLID = Solid
     }
 
     /// <summary>
@@ -189,6 +225,17 @@ namespace TalraBex.DataModel.UIState
         /// </summary>
         InterlacedOptions = 0x07,
 
+        // Modes and flags the callers name that none of the above means.
+        BaselineMode = 0x100,
+        Deadline = 0x200,
+        Activities = 0x400,
+        Workload = 0x800,
+        EditingActivityGroupDateView = 0x1000,
+        CALENDAR = 0x2000,
+        UseSelectedTimeline = 0x4000,
+        SHOW_STANDARD_COSTING_CONTROLS = 0x8000,
+        eTimelineModeDisplayNotes = 0x10000,
+
         // Names the callers use for these modes.
         None = Null,
         MEETINGS = Meetings, kMeetings = Meetings, MeetingsOnly = Meetings,
@@ -201,7 +248,16 @@ namespace TalraBex.DataModel.UIState
         InterlacedMeetingsView = InterlacedMeetings, InterlacedMilestonesView = InterlacedMilestones,
         InterlacedMeetingsMilestonesView = InterlacedMeetingsMilestones, InterlacedOutputsView = InterlacedOutputs,
         InterlacedSuccessMetricsView = InterlacedSuccessMetrics, InterlacedDeliverablesView = InterlacedDeliverables,
-        InterlacedKeyIssuesView = InterlacedKeyIssues, InterlacedBudgetView = InterlacedBudget
+        InterlacedKeyIssuesView = InterlacedKeyIssues, InterlacedBudgetView = InterlacedBudget,
+        NONE = Null, Auto = Null, Default = Null,
+        Project = MeetingsMilestones, Project_M = Meetings, Project_m = Milestones, ShowMeetings = Meetings, ShowMilestones = Milestones,
+        Curriculum = Outputs, kObjectives = Outputs, CurriculumResultsFrameworkMode = SuccessMetrics,
+        Resourcing = Deliverables, RiskIssue = KeyIssues, ActivityGroupReviewMode = Review,
+        // The type bits; budget has none of them (Programme), only its own flag (Stacked).
+        Mask = InterlacedOptions, kTimelineMask = InterlacedOptions, Programme = Null, Stacked = Budget,
+        // The view bits: the standard (project) timeline or the interlaced one.
+        kViewMask = Interlaced | Standard, MaskCore = Interlaced | Standard, kDefaultView = Standard, ProjectTimeline = Standard,
+        ReviewDeadlineFlags = Review | Deadline
     }
 
     public enum eTimeScaleRowType
@@ -211,14 +267,20 @@ namespace TalraBex.DataModel.UIState
         Weekly,
         Monthly,
         Quarterly,
-        Yearly
+        Yearly,
+
+        // Names the callers use for these rows.
+        eDays = Daily, eWeeks = Weekly, eMonths = Monthly, eQuarters = Quarterly, eYears = Yearly, eScaleImpossible = Null
     }
 
     public enum eExtendPage
     {
         First,
         All,
-        None
+        None,
+
+        // Names the callers use for these choices.
+        FIRST_PAGE = First, ALL_PAGES = All
     }
 
     public enum eTitleType
@@ -227,7 +289,14 @@ namespace TalraBex.DataModel.UIState
         Title,
         Status,
         AGStatus,
-        Performance
+        Performance,
+        // Titles the callers name that none of the above means.
+        Explorer,
+        TITLE_ACTIVITY_GROUP,
+        TITLE_ACTIVITY,
+
+        // Names the callers use for these titles.
+        MainTitle = Title, TITLE_PROJECT = Title, eProjectTitleControl = Title, State = Status
     }
 
     public enum eShowProjectProcess
@@ -235,7 +304,15 @@ namespace TalraBex.DataModel.UIState
         Hide,
         FirstPageOnly,
         AllPages,
-        FirstPageWithoutActivityRows
+        FirstPageWithoutActivityRows,
+        // Choices the callers name that none of the above means.
+        UNDEFINED,
+        SEPARATE,
+
+        // Names the callers use for these choices: Tasks shows the row on every page, ShowAlways
+        // on the first page, Project on the first page with the activity rows on the next.
+        NEVER = Hide, None = Hide, FIRST_PAGE = FirstPageOnly, ShowAlways = FirstPageOnly,
+        ALL_PAGES = AllPages, ShowOnAllPages = AllPages, Tasks = AllPages, Project = FirstPageWithoutActivityRows
     }
 
     public enum eTimeScaleType
@@ -244,11 +321,25 @@ namespace TalraBex.DataModel.UIState
         FourWeek,
         OneWeek,
         SevenDayWeek,
+        // Scales the callers name that none of the above means.
+        Days,
+        WEEK,
+        TWO_WEEKS,
+        THIRTYDAY,
+        Month,
+        Year,
+        Auto,
+        Default,
+        eTimeScaleRolling,
+        CoarseView,
+        FineView,
 
         // Names the callers use for these scales: a week of working days, a week of seven days,
-        // four weeks.
+        // four weeks (Weeks: one column a week; Day: four columns a page).
         Weekdays = OneWeek, WeekdaysOnly = OneWeek, FiveDayWeek = OneWeek, FiveDay = OneWeek,
         SevenDays = SevenDayWeek, SevenDay = SevenDayWeek, FULL_WEEK = SevenDayWeek, Week = SevenDayWeek,
-        FourWeeks = FourWeek, FOUR_WEEKS = FourWeek, QUAD_WEEK = FourWeek, FourWeekMonth = FourWeek
+        FourWeeks = FourWeek, FOUR_WEEKS = FourWeek, QUAD_WEEK = FourWeek, FourWeekMonth = FourWeek, Weeks = FourWeek,
+        Day = FourWeek, DAY = FourWeek, DayView = FourWeek,
+        NoScale = Null, SINGLE_WEEK = WEEK, EVERY_WEEK = WEEK, EVERY_MONTH = Month, EVERY_YEAR = Year
     }
 }

@@ -21,6 +21,21 @@ namespace TalraBex.DataModel.UIState
     [XmlType("TimelineControlState")]
 	public class TimelineControlState : ControlState
 	{
+		// Names of the timescale properties, for the callers that change them by reflection.
+		public const string cTIMESCALE_ROWS_PROPERTY = "TimescaleRows";
+		public const string cUSE_DEFAULT_TIMESCALE = "UseDefaultTimescale";
+		public const string cTIMESCALE_FONT_SIZE = "TimescaleFontSize";
+		public const string cTIMESCALE_DAYS_DATEPREFIX = "TimescaleDayDatePrefix";
+		public const string cTIMESCALE_DAYS_DATEFORMAT = "TimescaleDayDateFormat";
+		public const string cTIMESCALE_WEEKS_DATEPREFIX = "TimescaleWeekDatePrefix";
+		public const string cTIMESCALE_WEEKS_DATEFORMAT = "TimescaleWeekDateFormat";
+		public const string cTIMESCALE_MONTHS_DATEPREFIX = "TimescaleMonthDatePrefix";
+		public const string cTIMESCALE_MONTHS_DATEFORMAT = "TimescaleMonthDateFormat";
+		public const string cTIMESCALE_QUARTERS_DATEPREFIX = "TimescaleQuarterDatePrefix";
+		public const string cTIMESCALE_QUARTERS_DATEFORMAT = "TimescaleQuarterDateFormat";
+		public const string cTIMESCALE_YEARS_DATEPREFIX = "TimescaleYearDatePrefix";
+		public const string cTIMESCALE_YEARS_DATEFORMAT = "TimescaleYearDateFormat";
+
 		// user defined values
 		protected eTimelineViewMode mTimelineViewMode;
 		protected eTimeScaleRowType[] mTimescaleRows;

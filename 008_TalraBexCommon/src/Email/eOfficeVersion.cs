@@ -34,6 +34,16 @@ namespace TalraBex.Common.Email
         /// <summary>
         /// Version Office greater than Office 2010, but undefined
         /// </summary>
-        OfficeFuture
+        OfficeFuture,
+        /// <summary>
+        /// Versions the callers name that none of the above means: Outlook 97 and 98, and
+        /// Windows without the XP look
+        /// </summary>
+        Outlook97,
+        Outlook98,
+        NonOfficeXP,
+
+        // Names the callers use for these versions.
+        Outlook2000 = Office2000, Outlook2002 = Office2002, Outlook2003 = Office2003
 	}
 }

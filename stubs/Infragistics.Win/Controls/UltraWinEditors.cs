@@ -138,7 +138,7 @@ namespace Infragistics.Win.UltraWinEditors
 	}
 
 	/// <summary>Stand-in: a combo editor whose items are value list items (data value and text).</summary>
-	public class UltraComboEditor : ComboBox
+	public class UltraComboEditor : ComboBox, ISupportInitialize
 	{
 		private ControlAppearance appearance;
 		private ValueList valueList = new ValueList();
@@ -154,6 +154,10 @@ namespace Infragistics.Win.UltraWinEditors
 		public new ValueListItemsCollection Items { get { return this.valueList.ValueListItems; } }
 
 		public ValueList ValueList { get { return this.valueList; } }
+
+		/// <summary>Layout waits while the designer code sets the editor up.</summary>
+		void ISupportInitialize.BeginInit() { this.SuspendLayout(); }
+		void ISupportInitialize.EndInit() { this.ResumeLayout(); }
 
 		private void OnItemsChanged(object sender, EventArgs e)
 		{

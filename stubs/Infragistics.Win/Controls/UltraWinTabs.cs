@@ -506,3 +506,28 @@ namespace Infragistics.Win.UltraWinTabs
 		public delegate void TabItemMovingEventHandler(object sender, TabItemMovingEventArgs e);
 	}
 }
+
+namespace Infragistics.Win.UltraWinTabs
+{
+	/// <summary>Stand-in: a component that shows an MDI container's child forms as tabs.</summary>
+	public interface ITabbedMdiManager
+	{
+		bool Enabled { get; }
+		event EventHandler EnabledChanging;
+		event EventHandler EnabledChanged;
+	}
+
+	/// <summary>Stand-in: finds the tabbed MDI manager of an MDI container form.</summary>
+	public static class MdiParentManager
+	{
+		/// <summary>The first control on the form that is a tabbed MDI manager; null when there is none.</summary>
+		public static ITabbedMdiManager GetTabbedMdiManager(Form form)
+		{
+			if (form != null)
+				foreach (Control control in form.Controls)
+					if (control is ITabbedMdiManager)
+						return (ITabbedMdiManager)control;
+			return null;
+		}
+	}
+}

@@ -246,6 +246,15 @@ namespace Infragistics.Win
 
 		public bool HasPropertyBeenSet(AppearancePropFlags props) { return this.data.HasPropertyBeenSet(props); }
 
+		/// <summary>True when any of the properties has been set.</summary>
+		public bool HavePropertiesBeenSet(AppearancePropFlags props)
+		{
+			foreach (AppearancePropFlags flag in Enum.GetValues(typeof(AppearancePropFlags)))
+				if ((props & flag) != 0 && this.data.HasPropertyBeenSet(flag))
+					return true;
+			return false;
+		}
+
 		/// <summary>Merges this appearance's set values into appData for the requested properties.</summary>
 		public virtual void MergeData(ref AppearanceData appData, ref AppearancePropFlags requestedProps)
 		{

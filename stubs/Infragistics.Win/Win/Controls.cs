@@ -256,7 +256,8 @@ namespace Infragistics.Win
 		public DefaultableBoolean UseFlatMode { get { return this.useFlatMode; } set { this.useFlatMode = value; this.Invalidate(); } }
 		public DefaultableBoolean UseOsThemes { get { return this.useOsThemes; } set { this.useOsThemes = value; this.Invalidate(); } }
 		public bool IsFlatMode { get { return this.useFlatMode == DefaultableBoolean.True; } }
-		public bool SupportThemes { get { return false; } }
+		/// <summary>Whether the control draws with the system theme; kept, but drawing is always plain.</summary>
+		public bool SupportThemes { get; set; }
 
 		public event PropertyChangedEventHandler PropertyChanged
 		{
@@ -371,6 +372,15 @@ namespace Infragistics.Win
 		public class UltraControlAccessibleObject : ControlAccessibleObject
 		{
 			public UltraControlAccessibleObject(Control owner) : base(owner) { }
+
+			/// <summary>The accessible object of the child control that holds the focus, if any.</summary>
+			protected AccessibleObject GetFocusedChildControl()
+			{
+				foreach (Control child in this.Owner.Controls)
+					if (child.ContainsFocus)
+						return child.AccessibilityObject;
+				return null;
+			}
 		}
 	}
 }

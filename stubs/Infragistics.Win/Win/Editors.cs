@@ -170,6 +170,13 @@ namespace Infragistics.Win
 		}
 
 		public void Insert(int index, ValueListItem item) { this.InternalInsert(index, item); }
+
+		public ValueListItem Insert(int index, object dataValue, string displayText)
+		{
+			ValueListItem item = new ValueListItem(dataValue, displayText);
+			this.InternalInsert(index, item);
+			return item;
+		}
 		public void AddRange(ValueListItem[] items) { foreach (ValueListItem i in items) this.InternalAdd(i); }
 		public void Remove(ValueListItem item) { this.InternalRemove(item); }
 		public void RemoveAt(int index) { this.InternalRemove(index); }
@@ -406,7 +413,7 @@ namespace Infragistics.Win
 	public delegate void BeforeExitEditModeEventHandler(object sender, BeforeExitEditModeEventArgs e);
 
 	/// <summary>Stand-in: an editor that shows an owner's value in an element and edits it.</summary>
-	public abstract class EmbeddableEditorBase : IDisposable
+	public abstract class EmbeddableEditorBase : SubObjectBase
 	{
 		private EmbeddableEditorOwnerBase defaultOwner;
 		private EmbeddableUIElementBase elementBeingEdited;
@@ -454,6 +461,14 @@ namespace Infragistics.Win
 		public virtual bool Focus() { return false; }
 		public virtual bool IsValid { get { return true; } }
 		public virtual string CurrentEditText { get { return this.GetDisplayValue(); } }
+
+		// The selected part of the text being edited; an editor without a text box only keeps the values.
+		private int selectionStart;
+		private int selectionLength;
+		private string selectedText = string.Empty;
+		public virtual int SelectionStart { get { return this.selectionStart; } set { this.selectionStart = value; } }
+		public virtual int SelectionLength { get { return this.selectionLength; } set { this.selectionLength = value; } }
+		public virtual string SelectedText { get { return this.selectedText; } set { this.selectedText = value ?? string.Empty; } }
 		public virtual bool IsInputKey(Keys keyData) { return false; }
 
 		/// <summary>The value being edited, or the owner's value outside edit mode.</summary>
@@ -637,13 +652,29 @@ namespace Infragistics.Win
 		public virtual object TextToDataValue(string text) { return text; }
 		public virtual bool IsValidValue(object value) { return true; }
 
+		/// <summary>Whether the value being edited is valid; the message says why not.</summary>
+		public virtual bool IsValidValue(out string message)
+		{
+			message = null;
+			return this.IsValid;
+		}
+
+		/// <summary>Copies the settings this base holds from the editor that a clone is made of.</summary>
+		protected void InitializeFrom(EmbeddableEditorBase source)
+		{
+			this.DataFilter = source.DataFilter;
+			this.Tag = source.Tag;
+		}
+
 		/// <summary>Closes the editor's drop-down; it has none by default.</summary>
 		public virtual void CloseUp() { this.OnAfterCloseUp(); }
 		public virtual object GetDataFilteredDestinationValue(object value, ConversionDirection direction, EmbeddableEditorOwnerBase owner, object ownerContext) { return value; }
 
-		public virtual void Dispose()
+		/// <summary>Disposes the editor; its SubObjectDisposed listeners are told.</summary>
+		public override void Dispose()
 		{
 			this.disposed = true;
+			base.Dispose();
 		}
 	}
 
@@ -670,6 +701,18 @@ namespace Infragistics.Win
 		}
 
 		public EmbeddableEditorOwnerBase Owner { get { return this.owner; } }
+
+		/// <summary>True when the owner's text fits inside the element.</summary>
+		public bool IsDataFullyVisible
+		{
+			get
+			{
+				string text = this.owner == null ? string.Empty : this.owner.GetDisplayText(this.ownerContext);
+				Size size = TextRenderer.MeasureText(text ?? string.Empty, Control.DefaultFont);
+				Rectangle r = this.RectInsideBorders;
+				return size.Width <= r.Width && size.Height <= r.Height;
+			}
+		}
 		public EmbeddableEditorBase Editor { get { return this.editor; } }
 		public object OwnerContext { get { return this.ownerContext; } }
 		public bool IncludeEditElements { get; private set; }
@@ -754,9 +797,9 @@ namespace Infragistics.Win
 		public override bool SupportsSelectableText { get { return true; } }
 		public override bool SupportsSpellChecking { get { return true; } }
 		public override object GetSpellCheckTarget() { return this.TextBox; }
-		public string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
-		public int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
-		public int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
+		public override string SelectedText { get { return this.TextBox.SelectedText; } set { this.TextBox.SelectedText = value; } }
+		public override int SelectionStart { get { return this.TextBox.SelectionStart; } set { this.TextBox.SelectionStart = value; } }
+		public override int SelectionLength { get { return this.TextBox.SelectionLength; } set { this.TextBox.SelectionLength = value; } }
 		public bool AcceptsReturn { get { return this.TextBox.AcceptsReturn; } set { this.TextBox.AcceptsReturn = value; } }
 	}
 

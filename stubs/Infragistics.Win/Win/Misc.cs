@@ -242,6 +242,8 @@ namespace Infragistics.Win
 		public ToolTipDisplayStyle DisplayStyle { get; set; }
 		public UIElementBorderStyle BorderStyle { get; set; }
 		public ToolTipTextStyle ToolTipTextStyle { get; set; }
+		public Color BackColor { get { return this.tip.BackColor; } set { this.tip.BackColor = value; } }
+		public Color ForeColor { get { return this.tip.ForeColor; } set { this.tip.ForeColor = value; } }
 		public Font Font { get; set; }
 		public int RightMargin { get; set; }
 		public bool DisplayShadow { get; set; }
@@ -762,6 +764,7 @@ namespace Infragistics.Win
 
 		public KeyActionMappingBase this[int index] { get { return (KeyActionMappingBase)this.InnerList[index]; } }
 		public int Add(KeyActionMappingBase mapping) { return this.InnerList.Add(mapping); }
+		public void CopyTo(Array array, int index) { this.InnerList.CopyTo(array, index); }
 
 		protected virtual ActionStateMappingsCollection CreateActionStateMappingsCollection() { return new ActionStateMappingsCollection(new ActionStateMapping[0]); }
 

@@ -171,6 +171,9 @@ namespace Infragistics.Win
 			this.parent = parent;
 		}
 
+		/// <summary>An element without a parent yet.</summary>
+		protected UIElement() : this(null) { }
+
 		public UIElement Parent { get { return this.parent; } }
 
 		/// <summary>The children of this element; PositionChildElements fills it.</summary>
@@ -385,6 +388,33 @@ namespace Infragistics.Win
 		public UIElement ElementFromPoint(Point point, bool ignoreDisabled) { return this.ElementFromPoint(point); }
 
 		public bool PointInElement(Point point) { return this.rect.Contains(point); }
+		/// <summary>The deepest element under the point, or null when the point is outside this one.</summary>
+		public UIElement HitTest(int x, int y)
+		{
+			Point point = new Point(x, y);
+			return this.rect.Contains(point) ? this.ElementFromPoint(point) : null;
+		}
+
+		/// <summary>True when the element is of the type.</summary>
+		public static bool IsContextOfType(UIElement element, Type type)
+		{
+			return element != null && type != null && type.IsInstanceOfType(element);
+		}
+
+		/// <summary>True once the element has been disposed.</summary>
+		public bool Disposed { get; private set; }
+
+		/// <summary>Disposes the element and its children.</summary>
+		public virtual void Dispose()
+		{
+			if (this.childElementsCollection != null)
+				for (int i = 0; i < this.childElementsCollection.Count; i++)
+					this.childElementsCollection[i].Dispose();
+			this.Disposed = true;
+		}
+
+		public bool PointInElement(Point point, bool ignoreClipping, bool ignoreDisabled) { return this.rect.Contains(point) && (ignoreDisabled || this.enabled); }
+		public bool Contains(Point point) { return this.PointInElement(point); }
 
 		/// <summary>Lays out the child elements when they are out of date.</summary>
 		public virtual void VerifyChildElements() { this.VerifyChildElements(false); }
@@ -813,6 +843,15 @@ namespace Infragistics.Win
 		public UIElement LastElementEntered { get { return this.lastElementEntered; } }
 		public UIElement ElementWithMouseCapture { get { return this.captureElement; } }
 
+		/// <summary>Sends the mouse to the element until the button is released.</summary>
+		public void CaptureMouseForElement(UIElement element)
+		{
+			this.captureElement = element;
+			elementWithCapture = this;
+			if (this.control != null)
+				this.control.Capture = true;
+		}
+
 		public virtual Font Font { get { return this.control == null ? Control.DefaultFont : this.control.Font; } }
 
 		/// <summary>Sizes the element to the control and paints the tree.</summary>
@@ -978,6 +1017,8 @@ namespace Infragistics.Win
 		public TextUIElement(UIElement parent, string text) : base(parent) { this.text = text; }
 
 		public virtual string Text { get { return this.text; } set { this.text = value; } }
+		public HAlign TextHAlign { get; set; }
+		public VAlign TextVAlign { get; set; }
 		public Size Padding { get; set; }
 		public bool Vertical { get; set; }
 		public bool MultiLine { get; set; }
@@ -1016,6 +1057,9 @@ namespace Infragistics.Win
 		private Image image;
 
 		public ImageUIElement(UIElement parent, Image image) : base(parent) { this.image = image; }
+
+		/// <summary>Sets the image the element draws.</summary>
+		protected void InitImageElement(Image image) { this.image = image; }
 
 		public Image Image { get { return this.image; } set { this.image = value; } }
 		public bool Scaled { get; set; }

@@ -181,7 +181,9 @@ namespace TalraBex.Pagination
             CurrentMilestones,
             FutureMilestones,
             SummaryBullet,
-            IssueBullet
+            IssueBullet,
+            Milestones,
+            None
         }
 
         #endregion Public

@@ -29,6 +29,7 @@ namespace TalraBex.Utils.DrawItems
 		protected float mMinSymbolScale;
 		protected float mMaxSymbolScale;
 		protected float mOverrideSymbolScale;
+		protected float mOverrideFontSize;
 		protected ItemShapes mItemShape;
 		protected PointF[] mSymbol = new PointF[0];
 		protected RectangleF mTextRectangle;
@@ -76,6 +77,7 @@ namespace TalraBex.Utils.DrawItems
 			mMinSymbolScale = xiOther.mMinSymbolScale;
 			mMaxSymbolScale = xiOther.mMaxSymbolScale;
 			mOverrideSymbolScale = xiOther.mOverrideSymbolScale;
+			mOverrideFontSize = xiOther.mOverrideFontSize;
 			mItemShape = xiOther.mItemShape == null ? null : new ItemShapes(xiOther.mItemShape);
 			mSymbol = (PointF[])xiOther.mSymbol.Clone();
 			mTextRectangle = xiOther.mTextRectangle;
@@ -153,6 +155,14 @@ namespace TalraBex.Utils.DrawItems
 			mOverrideSymbolScale = xiScale;
 		}
 
+		/// <summary>
+		/// Fixes the text's font size, in place of the size that fits the text rectangle.
+		/// </summary>
+		public void OverrideFontSize(float xiSize)
+		{
+			mOverrideFontSize = xiSize;
+		}
+
 		public virtual void CalculateLayout(Graphics g)
 		{
 			ScaleSymbol(mPosition, mBounds, out mSymbol, out mTextRectangle);
@@ -171,8 +181,9 @@ namespace TalraBex.Utils.DrawItems
 			float size = mFont.Size;
 			if (mMaxFontSize > 0 && size > mMaxFontSize) size = mMaxFontSize;
 			if (size < mMinFontSize) size = mMinFontSize;
+			if (mOverrideFontSize > 0) size = mOverrideFontSize;
 			SizeF textSize = g.MeasureString(mText, new Font(mFont.Name, size, mFont.Style), (int)Math.Max(1, mTextRectangle.Width), mStringFormat);
-			while (size - 1 >= mMinFontSize && textSize.Height > mTextRectangle.Height)
+			while (mOverrideFontSize <= 0 && size - 1 >= mMinFontSize && textSize.Height > mTextRectangle.Height)
 			{
 				size -= 1;
 				textSize = g.MeasureString(mText, new Font(mFont.Name, size, mFont.Style), (int)Math.Max(1, mTextRectangle.Width), mStringFormat);

@@ -12,6 +12,9 @@ namespace TalraBex.Utils.DrawItems
 		/// <summary>
 		/// Represents an event has occurred at a time less than (previous) the time than the another instance.
 		/// </summary>
-		Back 
+		Back,
+
+		// Names the callers use for these positions: the end moved (Below) or the start moved (Above).
+		Below = Front, Above = Back
 	}
 }

@@ -20,6 +20,9 @@ namespace TalraBex.Utils.DrawItems
 		/// <summary>
 		/// Indicates the item should be printed using hatching.
 		/// </summary>
-		Hatching
+		Hatching,
+
+		// Names the callers use for these colourations.
+		DontCare = Null, COLOUR = Colour, COLOURED = Colour, GREYSCALE = Greyscale, Monochrome = Greyscale
 	}
 }

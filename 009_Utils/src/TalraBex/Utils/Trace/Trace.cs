@@ -6,7 +6,7 @@ namespace TalraBex.Utils.Trace
 	/// <summary>
 	/// TalraBex trace mechanism
 	/// </summary>
-	public class Trace
+	public class Trace : IDisposable
 	{
 		#region Variable and Types
 
@@ -15,8 +15,20 @@ namespace TalraBex.Utils.Trace
 		//
 		private static BaseTrace mInstanceBaseTrace;
 		private static eTraceDestination mDest;
-		private Trace()
+		private string mMethodName;
+		/// <summary>
+		/// Traces the entry to the calling method; disposing the instance traces its exit.
+		/// </summary>
+		public Trace()
 		{
+			System.Reflection.MethodBase lMethod = new System.Diagnostics.StackFrame(1).GetMethod();
+			mMethodName = lMethod == null ? "" : lMethod.DeclaringType + "." + lMethod.Name;
+			Write(eTraceLevel.MethodEntry, "Entry: " + mMethodName);
+		}
+
+		public void Dispose()
+		{
+			Write(eTraceLevel.MethodEntry, "Exit: " + mMethodName);
 		}
 		#endregion
 		#region Static constructor
@@ -87,6 +99,14 @@ namespace TalraBex.Utils.Trace
 
 			}	
 			mInstanceBaseTrace.Write(xiTraceLevel,xiInformation);
+		}
+
+		/// <summary>
+		/// Writes the information with the place it comes from before it.
+		/// </summary>
+		public static void Write(eTraceLevel xiTraceLevel, string xiWhere, string xiInformation)
+		{
+			Write(xiTraceLevel, xiWhere + " " + xiInformation);
 		}
 		#endregion
 		#region Public properties

@@ -1,0 +1,275 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using Infragistics.Win.UltraWinDataSource;
+using Infragistics.Win.UltraWinGrid;
+using TalraBex.Common;
+using TalraBex.ControlLib.Grid;
+using TalraBex.Pagination;
+using TalraBex.DataModel;
+using TalraBex.DataModel.Objects;
+using TalraBex.DataModel.UIState;
+using Xunit;
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// The column helpers that lay out each grid: the columns they make, the properties behind
+	/// each column and how a cell's value is read from a row's object.
+	/// </summary>
+	[Collection("DataModel")]
+	public class GridColumnHelperTests
+	{
+		public static TheoryData<Type> Helpers()
+		{
+			return new TheoryData<Type>
+			{
+				typeof(ActionListColumnHelper),
+				typeof(ActivityGroupDetailColumnHelper),
+				typeof(ActivityGroupSummaryColumnHelper),
+				typeof(ContactListColumnHelper),
+				typeof(IssueLogColumnHelper),
+				typeof(ProjectStatusReportAGColumnHelper),
+				typeof(ProjectStatusReportMilestoneColumnHelper),
+			};
+		}
+
+		[Theory]
+		[MemberData(nameof(Helpers))]
+		public void EveryColumnOfTheTemplateBindsToItsDataColumnAndReadsExistingProperties(Type xiHelperType)
+		{
+			// The activity group detail helper only needs its group and state when it adds rows.
+			GridBaseColumnHelper lHelper = xiHelperType == typeof(ActivityGroupDetailColumnHelper)
+				? new ActivityGroupDetailColumnHelper(null, null)
+				: (GridBaseColumnHelper) Activator.CreateInstance(xiHelperType);
+			TalraBexUltraGrid lGrid;
+			UltraDataSource lSource;
+			lHelper.Template(out lGrid, out lSource, false);
+			using (lGrid)
+			{
+				Assert.True(lSource.Band.Columns.Count > 0);
+				foreach (UltraGridColumn lColumn in lGrid.DisplayLayout.Bands[0].Columns)
+				{
+					Assert.True(lSource.Band.Columns.Exists(lColumn.Key), lColumn.Key + " has no data column");
+				}
+
+				for (int i = 0; i < lSource.Band.Columns.Count; i++)
+				{
+					string lKey = lSource.Band.Columns[i].Key;
+					PropertyInfo[] lChain = lHelper.ColumnPropertyInfoArray(lHelper.ColumnEnumFromString(lKey), GridBaseColumnHelper.eCell.CellValue);
+					if (lChain != null)
+					{
+						foreach (PropertyInfo lProperty in lChain)
+						{
+							Assert.True(lProperty != null, lKey + " names a property its row type lacks");
+						}
+					}
+				}
+			}
+		}
+
+		[Fact]
+		public void CellValueFollowsTheColumnsPropertiesFromTheRowObject()
+		{
+			ContactListColumnHelper lHelper = new ContactListColumnHelper();
+			Contact lContact = new Contact();
+			lContact.Name = "Ann Other";
+			lContact.Company = "Works Ltd";
+
+			Assert.Equal("Ann Other", lHelper.CellValue(GridControlState.eColumnName.ContactName, lContact, GridBaseColumnHelper.eCell.CellValue));
+			Assert.Equal("Works Ltd", lHelper.CellValue(GridControlState.eColumnName.Company, lContact, GridBaseColumnHelper.eCell.CellValue));
+			// An object that is not of the row type is handed back as it is.
+			Assert.Equal("text", lHelper.CellValue(GridControlState.eColumnName.Company, "text", GridBaseColumnHelper.eCell.CellValue));
+			// A column read straight from the row has no parent chain, so its parent is the row itself.
+			Assert.Same(lContact, lHelper.CellValue(GridControlState.eColumnName.Company, lContact, GridBaseColumnHelper.eCell.CellParent));
+		}
+
+		[Fact]
+		public void AnUnknownColumnNameMapsToTheNullColumn()
+		{
+			ContactListColumnHelper lHelper = new ContactListColumnHelper();
+			Assert.Equal(GridControlState.eColumnName.Null, lHelper.ColumnEnumFromString("NoSuchColumn"));
+			Assert.Equal(GridControlState.eColumnName.Company, lHelper.ColumnEnumFromString(GridControlState.eColumnName.Company.ToString()));
+		}
+	}
+
+	/// <summary>
+	/// Which vertically adjacent cells the action list over time and the issue log draw as one.
+	/// </summary>
+	public class GridMergeEvaluatorTests
+	{
+		private static UltraGrid GridOf(UltraDataSource xiSource)
+		{
+			UltraGrid lGrid = new UltraGrid();
+			lGrid.DataSource = xiSource;
+			return lGrid;
+		}
+
+		[Fact]
+		public void ActionListOverTimeMergesEqualNeighboursOnly()
+		{
+			UltraDataSource lSource = new UltraDataSource();
+			lSource.Band.Columns.Add("Group", typeof(string));
+			lSource.Rows.Add(new object[] { "Design" });
+			lSource.Rows.Add(new object[] { "Design" });
+			lSource.Rows.Add(new object[] { "Build" });
+			lSource.Rows.Add(new object[] { null });
+			lSource.Rows.Add(new object[] { null });
+			using (UltraGrid lGrid = GridOf(lSource))
+			{
+				ActionListOverTimeMergeEvaluator lEvaluator = new ActionListOverTimeMergeEvaluator();
+				UltraGridColumn lColumn = lGrid.DisplayLayout.Bands[0].Columns["Group"];
+
+				Assert.True(lEvaluator.ShouldCellsBeMerged(lGrid.Rows[0], lGrid.Rows[1], lColumn));
+				Assert.False(lEvaluator.ShouldCellsBeMerged(lGrid.Rows[1], lGrid.Rows[2], lColumn));
+				Assert.True(lEvaluator.ShouldCellsBeMerged(lGrid.Rows[3], lGrid.Rows[4], lColumn));
+			}
+		}
+
+		[Fact]
+		public void IssueLogMergesEqualCellsOfTheSameIssueOnly()
+		{
+			IssueLogColumnHelper lHelper = new IssueLogColumnHelper();
+			TalraBexUltraGrid lGrid;
+			UltraDataSource lSource;
+			lHelper.Template(out lGrid, out lSource, false);
+			using (lGrid)
+			{
+				string lIssueKey = GridControlState.eColumnName.IssueLog_Issue_Id.ToString();
+				string lImpactKey = GridControlState.eColumnName.IssueLog_RiskImpact.ToString();
+				AddIssueRow(lSource, lIssueKey, lImpactKey, 1, 300);
+				AddIssueRow(lSource, lIssueKey, lImpactKey, 1, 300);
+				AddIssueRow(lSource, lIssueKey, lImpactKey, 2, 300);
+				AddIssueRow(lSource, lIssueKey, lImpactKey, 2, 100);
+				AddIssueRow(lSource, lIssueKey, lImpactKey, DBNull.Value, 100);
+
+				IssueLogMergeEvaluator lEvaluator = new IssueLogMergeEvaluator();
+				UltraGridColumn lImpact = lGrid.DisplayLayout.Bands[0].Columns[lImpactKey];
+
+				// Equal values are boxed separately, so they are compared as values.
+				Assert.True(lEvaluator.ShouldCellsBeMerged(lGrid.Rows[0], lGrid.Rows[1], lImpact));
+				// The same value under another issue, or another value under the same issue, stays apart.
+				Assert.False(lEvaluator.ShouldCellsBeMerged(lGrid.Rows[1], lGrid.Rows[2], lImpact));
+				Assert.False(lEvaluator.ShouldCellsBeMerged(lGrid.Rows[2], lGrid.Rows[3], lImpact));
+				// A row with no issue id never merges.
+				Assert.False(lEvaluator.ShouldCellsBeMerged(lGrid.Rows[3], lGrid.Rows[4], lImpact));
+			}
+		}
+
+		private static void AddIssueRow(UltraDataSource xiSource, string xiIssueKey, string xiImpactKey, object xiIssueId, object xiImpact)
+		{
+			object[] lValues = new object[xiSource.Band.Columns.Count];
+			lValues[xiSource.Band.Columns.IndexOf(xiIssueKey)] = xiIssueId;
+			lValues[xiSource.Band.Columns.IndexOf(xiImpactKey)] = xiImpact;
+			xiSource.Rows.Add(lValues);
+		}
+	}
+
+	/// <summary>
+	/// The CSV export of a grid (GridBase.OutputCSV), which writes the shown columns in their
+	/// on-screen order.
+	/// </summary>
+	[Collection("DataModel")]
+	public class GridCsvExportTests : IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		/// <summary>
+		/// A contact list grid filled the way BindData fills it, short of binding the grid anew:
+		/// that raises InitializeLayout, where the grid registers with the spell checker, whose
+		/// component licence check refuses.
+		/// </summary>
+		private class ContactGrid : ContactListGrid
+		{
+			public ContactGrid(params Contact[] xiContacts)
+				: base(null, false)
+			{
+				FilterableCollection lRows = new FilterableCollection();
+				foreach (Contact lContact in xiContacts)
+				{
+					lRows.Add(new GridControlItemAssignment(lContact, eViewType.ContactList, null, 0, false, null, null, null, null, null, 20, 20, 1f));
+				}
+				bool lRestore, lSaved;
+				Hashtable lHeights = new Hashtable();
+				ColumnHelper.PopulateDataSource(mDataSource, lRows, out lRestore, out lSaved, ref lHeights);
+				mGrid.Rows.Refresh(RefreshRow.RefreshDisplay);
+
+				// Never disposed, not even by the finaliser: Dispose unregisters the grid from the
+				// spell checker, which the licence check refuses.
+				GC.SuppressFinalize(this);
+			}
+		}
+
+		private static Contact NewContact(Project xiProject, string xiName, string xiCompany)
+		{
+			Contact lContact = xiProject.ContactsRoot.CreateItem(Guid.NewGuid());
+			lContact.Name = xiName;
+			lContact.Company = xiCompany;
+			lContact.Role = "Lead";
+			lContact.Department = "Planning";
+			lContact.JobTitle = "Engineer";
+			lContact.OfficePhone = "0100";
+			lContact.MobilePhone = "0700";
+			lContact.HomePhone = "0200";
+			lContact.EmailAddress = "someone@example.org";
+			lContact.OfficeFax = "0300";
+			lContact.PostalAddress = "1 High Street";
+			lContact.Comment = "";
+			xiProject.Contacts.Add(lContact);
+			return lContact;
+		}
+
+		private static string Csv(ContactGrid xiGrid, string xiAlreadyWritten)
+		{
+			using (MemoryStream lStream = new MemoryStream())
+			{
+				StreamWriter lWriter = new StreamWriter(lStream);
+				lWriter.Write(xiAlreadyWritten);
+				lWriter.Flush();
+				xiGrid.OutputCSV(lWriter);
+				lWriter.Flush();
+				return Encoding.UTF8.GetString(lStream.ToArray()).TrimStart('\uFEFF');
+			}
+		}
+
+		[Fact]
+		public void ExportWritesAHeaderAndOneQuotedLinePerRowWithQuotesDoubled()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			Contact lAnn = NewContact(lProject, "Ann \"AO\" Other", "Works Ltd");
+			Contact lBob = NewContact(lProject, "Bob Smith", "Parts & Co");
+
+			ContactGrid lGrid = new ContactGrid(lAnn, lBob);
+			string[] lLines = Csv(lGrid, "").Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+			Assert.Equal(3, lLines.Length);
+			Assert.StartsWith("\"", lLines[0]);
+			Assert.Contains("\"Ann \"\"AO\"\" Other\"", lLines[1]);
+			Assert.Contains("\"Works Ltd\"", lLines[1]);
+			Assert.Contains("\"Bob Smith\"", lLines[2]);
+			// Every line has one field per shown column.
+			int lFields = lLines[0].Split(new string[] { "\",\"" }, StringSplitOptions.None).Length;
+			Assert.Equal(lFields, lLines[2].Split(new string[] { "\",\"" }, StringSplitOptions.None).Length);
+		}
+
+		[Fact]
+		public void ExportOntoAFileThatHasContentAddsRowsWithoutAnotherHeader()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			Contact lAnn = NewContact(lProject, "Ann Other", "Works Ltd");
+
+			ContactGrid lGrid = new ContactGrid(lAnn);
+			string lFirst = Csv(lGrid, "");
+			string lSecond = Csv(lGrid, lFirst);
+
+			string[] lLines = lSecond.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+			Assert.Equal(3, lLines.Length);
+			Assert.Equal(lLines[1], lLines[2]);
+		}
+	}
+}
