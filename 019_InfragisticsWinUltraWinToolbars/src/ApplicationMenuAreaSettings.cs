@@ -21,7 +21,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// </summary>
 	[Serializable()]
     [TypeConverter(typeof(ExpandableObjectConverter))]
-	public class ApplicationMenuAreaSettings : SettingsBase, System.Runtime.Serialization.ISerializable
+	public partial class ApplicationMenuAreaSettings : SettingsBase, System.Runtime.Serialization.ISerializable
 	{
         #region Private Members
 

@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// A UI element that displays the application menu button associated with the Ribbon
 	/// </summary>
-	public class ApplicationMenuButtonUIElement : ButtonUIElementBase
+	public partial class ApplicationMenuButtonUIElement : ButtonUIElementBase
 	{
 		internal ApplicationMenuButtonUIElement(RibbonAreaUIElement parent) : base (parent)
 		{ 

@@ -9,7 +9,7 @@ using Infragistics.Win.UltraWinToolbars;
 namespace Infragistics.Win.UltraWinToolbars
 {
     [ToolboxItem(false)]
-    public class ApplicationMenuControl : PopupControlBase
+    public partial class ApplicationMenuControl : PopupControlBase
     {
         private ApplicationMenuControlUIElement mainElement = null;
 
@@ -242,7 +242,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 get
                 {
-                    return AccessibleRole.PopupMenu;
+                    return AccessibleRole.MenuPopup;
                 }
             }
 

@@ -41,7 +41,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <seealso cref="UltraToolbarsManager.ApplicationMenuFooterDockAreaTop"/>
 	/// 
 	[Serializable(), TypeConverter(typeof(ExpandableObjectConverter))]
-	public class ApplicationMenuFooterToolbar : UltraToolbarBase, IDeserializationCallback
+	public partial class ApplicationMenuFooterToolbar : UltraToolbarBase, IDeserializationCallback
 	{
 		internal const int DEFAULT_TOOL_SPACING = 6;
 		internal const int DEFAULT_PADDING_LEFT = 3;
@@ -719,7 +719,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>
 		/// Accessible Object for the <see cref="ApplicationMenuFooterToolbar"/>.
 		/// </summary>
-		public class ApplicationMenuFooterToolbarAccessibleObject : ToolbarAccessibleObject
+		public partial class ApplicationMenuFooterToolbarAccessibleObject : ToolbarAccessibleObject
 		{
 			#region Private Members
 
@@ -801,7 +801,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// A class from which all Toolbar settings objects derive.	
 	/// </summary>
-	public abstract class ToolbarSettingsBase : SettingsBase
+	public abstract partial class ToolbarSettingsBase : SettingsBase
 	{
 		#region Private Members
 
@@ -1207,7 +1207,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <seealso cref="UIElement"/>
 	/// <seealso cref="AppearancesCollection"/>
 	[Serializable(), TypeConverter(typeof(ExpandableObjectConverter))]
-	public class ApplicationMenuFooterToolbarSettings : ToolbarSettingsBase, ISerializable
+	public partial class ApplicationMenuFooterToolbarSettings : ToolbarSettingsBase, ISerializable
 	{
 		#region Constructor
 		internal ApplicationMenuFooterToolbarSettings( Object owner ) :	base( owner )
@@ -1257,7 +1257,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <seealso cref="UIElement"/>
 	/// <seealso cref="Infragistics.Win.UltraWinToolbars.AppearancesCollection"/>
 	/// <seealso cref="Infragistics.Win.UltraWinToolbars.UltraToolbarsManager.ApplicationMenuFooterDockAreaTop"/>
-	public class ApplicationMenuFooterToolbarSettingsResolved
+	public partial class ApplicationMenuFooterToolbarSettingsResolved
 	{
 		#region Private Members
 

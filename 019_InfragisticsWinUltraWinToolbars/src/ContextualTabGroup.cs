@@ -9,7 +9,6 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win.AppStyling;
 using System.Drawing;
 using System.ComponentModel.Design.Serialization;
-using Infragistics.Win.UltraWinMdi;
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars

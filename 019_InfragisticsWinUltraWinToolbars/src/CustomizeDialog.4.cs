@@ -11,7 +11,6 @@ using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Shared;
 using Microsoft.Win32;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinToolbars.PropertyPageTools;
 using Infragistics.Win.UltraWinStatusBar;
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -468,7 +467,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// find the exact entry
 			//
-			int findIndex = this.FindToolInListBox( tool, this.lstTools );
+			int findIndex = FindToolInListBox( tool, this.lstTools );
 
 			// The bounds check keeps a stale or missing index from being assigned to the list box.
 			if ( findIndex > -1 && findIndex < this.lstTools.Items.Count )
@@ -670,7 +669,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Nested Classes
 
-		internal class CustomizerDialogCustomizer : DesignTimeToolbarCustomizerBase
+		internal partial class CustomizerDialogCustomizer : DesignTimeToolbarCustomizerBase
 		{
 			#region Private vars
 

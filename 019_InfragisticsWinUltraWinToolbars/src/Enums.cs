@@ -36,6 +36,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		UserDefined = 0,
 		UnassignedCommands = 1,
 		AllCommands = 2,
+		Custom = UserDefined,
 	}
 
 	/// <summary>
@@ -112,8 +113,9 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		/// <summary>
 		/// Values are powers of two so buttons can be combined with bitwise OR, e.g. Close |
-		/// Minimize is 3; there is no zero member, so "no buttons" has no name.
+		/// Minimize is 3; None is no buttons.
 		/// </summary>
+		None = 0,
 		Close = 1,
 		Minimize = 2,
 		Maximize = 4,

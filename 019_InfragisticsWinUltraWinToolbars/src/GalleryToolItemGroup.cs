@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	[ TypeConverter( typeof( Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup.GalleryToolItemGroupConverter ) ),
 	Serializable()
     ]
-	public class GalleryToolItemGroup : KeyedSubObjectBase, ISerializable, IDeserializationCallback
+	public partial class GalleryToolItemGroup : KeyedSubObjectBase, ISerializable, IDeserializationCallback
 	{
         #region Member Variables
 

@@ -14,7 +14,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	using Infragistics.Shared;
 	using Infragistics.Shared.Serialization;
-	using Infragistics.Shared.Resources;
 
 	/// <summary>
 	/// A collection of <see cref="GalleryToolItemGroupFilter"/> objects, available via the

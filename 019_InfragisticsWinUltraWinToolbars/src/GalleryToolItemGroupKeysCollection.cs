@@ -27,7 +27,7 @@ namespace Infragistics.Win.UltraWinToolbars
     [ Serializable(), ListBindable(false),
 	Editor(typeof(GalleryToolItemGroupKeysCollectionUITypeEditor), typeof(UITypeEditor))
 	]
-    public class GalleryToolItemGroupKeysCollection : KeyedSubObjectsCollectionBase, ISerializable, IList, ICollection, IEnumerable
+    public partial class GalleryToolItemGroupKeysCollection : KeyedSubObjectsCollectionBase, ISerializable, IList, ICollection, IEnumerable
 	{
 		#region Private Members
         /// <summary>

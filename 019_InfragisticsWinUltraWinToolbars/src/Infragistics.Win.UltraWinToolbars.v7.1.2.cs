@@ -14,7 +14,6 @@ using System.Security.Permissions;
 
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
-using Infragistics.Win.WelviLia;
 using Infragistics.Win.UltraWinTabs;
 
 namespace Infragistics.Win.UltraWinToolbars

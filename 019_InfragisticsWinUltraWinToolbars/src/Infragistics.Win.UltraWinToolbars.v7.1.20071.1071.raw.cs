@@ -10,6 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	using System.Security;
 	using System.Security.Permissions;
 	using System.Text;
+	using Infragistics.Shared;
 
 
 	public partial class UltraToolbarsManager : Infragistics.Win.UltraComponentControlManagerBase,

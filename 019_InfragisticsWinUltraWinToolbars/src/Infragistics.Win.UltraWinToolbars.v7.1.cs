@@ -390,7 +390,7 @@ namespace Infragistics.Win.UltraWinToolbars {
 	System.ComponentModel.TypeConverterAttribute(typeof(GalleryToolItemGroupFilter.GalleryToolItemGroupFilterConverter)), 
 	System.Serializable 
 	]
-	public class GalleryToolItemGroupFilter : Infragistics.Shared.KeyedSubObjectBase, System.Runtime.Serialization.ISerializable, System.Runtime.Serialization.IDeserializationCallback
+	public partial class GalleryToolItemGroupFilter : Infragistics.Shared.KeyedSubObjectBase, System.Runtime.Serialization.ISerializable, System.Runtime.Serialization.IDeserializationCallback
 	{
 		private const string defaultAccessibleName = null;
 		private const string defaultAccessibleDescription = null;

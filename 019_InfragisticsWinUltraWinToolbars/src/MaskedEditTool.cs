@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <seealso cref="EditorWithMask.MaskInput"/>
     /// <seealso cref="TextEditorTool"/>
     [Serializable()]
-    public abstract class MaskedEditToolBase : TextEditorToolBase, IEditType
+    public abstract partial class MaskedEditToolBase : TextEditorToolBase, IEditType
     {
         #region Private Members
 
@@ -1027,7 +1027,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// A tool used to display and edit values based on an input mask.
 	/// </summary>
 	[Serializable()]
-    public class MaskedEditTool : MaskedEditToolBase
+    public partial class MaskedEditTool : MaskedEditToolBase
     {
 		/// <summary>
 		/// Constructor

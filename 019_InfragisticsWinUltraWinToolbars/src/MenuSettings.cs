@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// </summary>
     [ Serializable ]
     [ TypeConverter( typeof( System.ComponentModel.ExpandableObjectConverter ) ) ]
-	public class MenuSettings : SettingsBase, System.Runtime.Serialization.ISerializable
+	public partial class MenuSettings : SettingsBase, System.Runtime.Serialization.ISerializable
 	{
 		#region Private Members
 		private AppearanceHolder	sideStripAppearanceHolder	= null;

@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// A class that represents a mini toolbar.
 	/// </summary>
 	[Serializable()]
-	public class MiniToolbar : UltraToolbarBase
+	public partial class MiniToolbar : UltraToolbarBase
 	{
 		#region Constants
 

@@ -19,7 +19,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// ersions of the control represents the agent (logic component)
 	/// of an UltraWinToolbars PopupMenu control.
 	/// </summary>
-	internal class PopupMenuAgent : PopupToolAgentBase
+	internal partial class PopupMenuAgent : PopupToolAgentBase
 	{
 		
 		#region Constants

@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// Control class for the physical HWND represented by the PopupMenuTool.
     /// </summary>
 	[ToolboxItem( false )]
-	public class PopupMenuControl : PopupControlBase
+	public partial class PopupMenuControl : PopupControlBase
 	{
         #region Private Vars
 

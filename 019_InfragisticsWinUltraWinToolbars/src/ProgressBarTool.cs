@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// A tool that will display a progress bar used to display the progress of a long-running operation.
 	/// </summary>
 	[Serializable()]
-	public class ProgressBarTool: EditorToolBase
+	public partial class ProgressBarTool: EditorToolBase
 	{
 		// Modified the default size to the minimum, excluding the margins/padding.
 		//

@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Represents the header item in the QatCustomize menu. Header item can have
 	/// its own appearance
 	/// </summary>
-	internal class QatCustomizeHeaderMenuItem : MenuItemBase
+	internal partial class QatCustomizeHeaderMenuItem : MenuItemBase
 	{
 		#region Constructor
 
@@ -208,7 +208,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// UIElement class for the QatCustomizeHeaderMenuItem class
 	/// </summary>
 	/// <seealso cref="QatCustomizeHeaderMenuItem"/>
-	public class QatCustomizeHeaderUIElement : PopupMenuItemUIElement
+	public partial class QatCustomizeHeaderUIElement : PopupMenuItemUIElement
 	{
 		#region Constructor
 

@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Special PopupTool for the Quick Customize menu in the QuickAccessToolbar,
 	/// when using the Ribbon.
 	/// </summary>
-	internal class QatCustomizeMenuTool : PopupToolBase
+	internal partial class QatCustomizeMenuTool : PopupToolBase
 	{
 		#region Private Vars
 

@@ -26,7 +26,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </remarks>
     [TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
 	[Serializable()]
-    public class QuickAccessToolbar : UltraToolbarBase, IDeserializationCallback, IToolsCollectionOwner
+    public partial class QuickAccessToolbar : UltraToolbarBase, IDeserializationCallback, IToolsCollectionOwner
 	{
 		#region Constants
 
@@ -1438,7 +1438,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// A class representing accessibility information for a <see cref="QuickAccessToolbar"/> instance.
         /// </summary>
         /// <seealso cref="Ribbon.AccessibilityObject"/>
-        public class QuickAccessToolbarAccessibleObject : UltraToolbarBase.ToolbarAccessibleObject
+        public partial class QuickAccessToolbarAccessibleObject : UltraToolbarBase.ToolbarAccessibleObject
         {
             private QuickAccessToolbar quickAccessToolbar;
 

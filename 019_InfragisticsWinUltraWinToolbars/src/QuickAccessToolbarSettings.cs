@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[TypeConverter( typeof( ExpandableObjectConverter ) )]
 	[Serializable]
-	public class QuickAccessToolbarSettings : ToolbarSettingsBase, ISerializable, IDeserializationCallback 
+	public partial class QuickAccessToolbarSettings : ToolbarSettingsBase, ISerializable, IDeserializationCallback 
 	{
 		#region Private Member Variables
 

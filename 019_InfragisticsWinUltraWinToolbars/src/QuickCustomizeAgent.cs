@@ -7,7 +7,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Agent for the quick customize drop-down; its menu is built from the root toolbars chosen
 	/// below and never shows item images.
 	/// </summary>
-	internal class QuickCustomizeAgent : QuickCustomizeAgentBase
+	internal partial class QuickCustomizeAgent : QuickCustomizeAgentBase
 	{
 		#region Constructor
 

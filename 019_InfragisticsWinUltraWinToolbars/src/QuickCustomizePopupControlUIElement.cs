@@ -8,7 +8,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// UIElement root class for <see cref="QuickCustomizePopupControl"/> derived class.
 	/// </summary>
-	public class QuickCustomizePopupControlUIElement : PopupMenuControlUIElement
+	public partial class QuickCustomizePopupControlUIElement : PopupMenuControlUIElement
 	{
 		#region Constructor
 

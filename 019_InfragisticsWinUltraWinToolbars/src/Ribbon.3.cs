@@ -15,7 +15,6 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Text;
     using System.Windows.Forms;
 	using System.Diagnostics;	 
-	using Infragistics.Win.CalcEngine;
 	using System.Runtime.InteropServices;
 	using Infragistics.Shared;
 	using System.Runtime.Serialization;
@@ -26,7 +25,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	using Infragistics.Win.UltraWinStatusBar;
 	using Infragistics.Shared.Serialization;
 	using System.Security.Permissions;
-    using Infragistics.Win.Resources;
     using Infragistics.Win.Misc;
     using Infragistics.Win.UltraWinTabs;
     #endregion // Infragistics Source Cleanup (Region)	

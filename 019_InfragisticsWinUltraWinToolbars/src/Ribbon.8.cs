@@ -636,7 +636,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				((ISubObject)this.appearances).SubObjectPropChanged +=  new PropChangeEventPropId(this.SubObjectPropChangeHandler);
 				// Appearances must be re-initialized with the manager prop ids after
 				// deserialization, or their change notifications would carry no usable ids.
-				this.appearances.Initialize(null, this.AppearanceManagerPropIds);
+				this.appearances.Initialize(null, AppearanceManagerPropIds);
 			}
 
 			if ( null != this.tabItemToolbar )

@@ -18,7 +18,7 @@ using Infragistics.Win.UltraWinToolbars.Design;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-    internal class RibbonContainerLayoutItem : RibbonLayoutItemBase,
+    internal partial class RibbonContainerLayoutItem : RibbonLayoutItemBase,
         ILayoutContainer
     {
         private bool areItemsDirty = true;

@@ -28,7 +28,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </remarks>
 	[Serializable]
 	[TypeConverter( typeof( RibbonGroup.RibbonGroupConverter ) )]
-	public class RibbonGroup : Infragistics.Shared.KeyedSubObjectBase, IToolsCollectionOwner, ISerializable, IDeserializationCallback, IKeyTipProvider, IKeyTipContainer
+	public partial class RibbonGroup : Infragistics.Shared.KeyedSubObjectBase, IToolsCollectionOwner, ISerializable, IDeserializationCallback, IKeyTipProvider, IKeyTipContainer
 	{
 		#region Private Members
 

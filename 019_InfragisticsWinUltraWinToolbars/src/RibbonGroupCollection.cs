@@ -22,7 +22,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <seealso cref="UltraToolbarsManager.Ribbon"/>
 	[Serializable()]
 	[Editor( typeof( Infragistics.Win.UltraWinToolbars.RibbonGroupCollection.RibbonGroupCollectionEditor ), typeof( System.Drawing.Design.UITypeEditor ) ) ]	
-	public class RibbonGroupCollection : KeyedSubObjectsCollectionBase, IList, ISerializable, IDeserializationCallback
+	public partial class RibbonGroupCollection : KeyedSubObjectsCollectionBase, IList, ISerializable, IDeserializationCallback
 	{
 		/// <summary>
 		/// Default key used when new groups are added from the design-time collection editor.

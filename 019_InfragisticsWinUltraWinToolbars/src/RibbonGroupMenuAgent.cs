@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>
     /// A helper class to provide standardized drop down functionality for the <see cref="RibbonGroup"/>
     /// </summary>
-    internal class RibbonGroupMenuAgent : RibbonMenuAgentBase
+    internal partial class RibbonGroupMenuAgent : RibbonMenuAgentBase
     {
 		#region Private Data
 

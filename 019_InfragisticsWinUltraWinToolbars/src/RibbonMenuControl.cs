@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Security.Permissions;
 using System.Security;
 using Infragistics.Win.AppStyling;
-using Infragistics.Win.DropDownManager;
+using static Infragistics.Win.DropDownManager;
 using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinToolbars

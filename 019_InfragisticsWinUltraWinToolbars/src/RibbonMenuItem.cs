@@ -9,7 +9,7 @@ namespace Infragistics.Win.UltraWinToolbars
 {
     #region RibbonMenuItemBase
 
-    internal abstract class RibbonMenuItemBase : SpecialCommandMenuItemBase
+    internal abstract partial class RibbonMenuItemBase : SpecialCommandMenuItemBase
     {
         #region Private Members
 
@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
     #region QuickAccessToolbarPositionMenuItem
 
-    internal class QuickAccessToolbarPositionMenuItem : RibbonMenuItemBase
+    internal partial class QuickAccessToolbarPositionMenuItem : RibbonMenuItemBase
     {
         #region Constructor
         internal QuickAccessToolbarPositionMenuItem(bool isFirstInGroup)
@@ -144,7 +144,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
     #region QuickAccessToolbarAddRemoveMenuItem
 
-    internal class QuickAccessToolbarAddRemoveMenuItem : RibbonMenuItemBase
+    internal partial class QuickAccessToolbarAddRemoveMenuItem : RibbonMenuItemBase
     {
         #region Private Variables
 
@@ -287,7 +287,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
     #region MinimizeRibbonMenuItem
 
-    internal class MinimizeRibbonMenuItem : RibbonMenuItemBase
+    internal partial class MinimizeRibbonMenuItem : RibbonMenuItemBase
     {
 
         #region Constructor
@@ -364,7 +364,7 @@ namespace Infragistics.Win.UltraWinToolbars
     //			</summary>
     //</doc>
 
-    public class MinimizeRibbonUIElement : PopupMenuItemUIElement
+    public partial class MinimizeRibbonUIElement : PopupMenuItemUIElement
     {
         #region Constructor
         internal MinimizeRibbonUIElement(UIElement parent, MenuItemBase menuItem)
@@ -382,7 +382,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>
     /// Renders and handles input for the QuickAccessToolbarAddRemoveMenuItem.
     /// </summary>
-    public class QuickAccessToolbarAddRemoveUIElement : PopupMenuItemUIElement
+    public partial class QuickAccessToolbarAddRemoveUIElement : PopupMenuItemUIElement
     {
         #region Constructor
         internal QuickAccessToolbarAddRemoveUIElement(UIElement parent, MenuItemBase menuItem)
@@ -398,7 +398,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>
     /// Renders and handles input for the QuickAccessToolbarPositionMenuItem.
     /// </summary>
-    public class QuickAccessToolbarPositionUIElement : PopupMenuItemUIElement
+    public partial class QuickAccessToolbarPositionUIElement : PopupMenuItemUIElement
     {
         #region Constructor
         internal QuickAccessToolbarPositionUIElement(UIElement parent, MenuItemBase menuItem)
@@ -412,7 +412,7 @@ namespace Infragistics.Win.UltraWinToolbars
     #endregion //QuickAccessToolbarPositionUIElement
 
 	#region QatCustomizeToolMenuItem
-	internal class QatCustomizeToolMenuItem : SpecialToolMenuItem
+	internal partial class QatCustomizeToolMenuItem : SpecialToolMenuItem
 	{
 		#region Constructor
 		internal QatCustomizeToolMenuItem(ToolBase tool) 

@@ -674,7 +674,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// repeat button clicks, mouse entering, exiting, etc.</para>
 	/// </remarks>
 	/// <seealso cref="RibbonPagerAreaUIElement"/>
-	public class RibbonPagerButtonUIElement : ScrollButtonUIElement
+	public partial class RibbonPagerButtonUIElement : ScrollButtonUIElement
 	{
 		#region Member Variables
 		// References an arrow element.

@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// Class that represents the content area within the Ribbon Pager Area element.
 	/// </summary>
 	/// <seealso cref="RibbonPagerAreaUIElement"/>
-	public class RibbonPagerContentAreaUIElement : UIElement
+	public partial class RibbonPagerContentAreaUIElement : UIElement
 	{
 		/// <summary>
 		/// Clips the ribbon content to the space between the pager buttons and shifts it by the

@@ -11,7 +11,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>
     /// A helper class to provide standardized drop down functionality for the <see cref="RibbonTab"/>
     /// </summary>
-    internal class RibbonTabMenuAgent : RibbonMenuAgentBase
+    internal partial class RibbonTabMenuAgent : RibbonMenuAgentBase
     {
 		#region Private Data
 

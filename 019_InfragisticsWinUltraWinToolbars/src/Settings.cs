@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[ TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter)) ]
 	[ Serializable() ]
-	public class ToolbarSettings : ToolbarSettingsBase, System.Runtime.Serialization.ISerializable
+	public partial class ToolbarSettings : ToolbarSettingsBase, System.Runtime.Serialization.ISerializable
 	{
 		#region Private/Internal members...
 

@@ -17,7 +17,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// Class for TearawayToolBase.
     /// </summary>
     [ Serializable()  ]    
-    public abstract class TearawayToolBase : PopupToolBase
+    public abstract partial class TearawayToolBase : PopupToolBase
     {
 		#region Private Members
 

@@ -13,10 +13,9 @@ namespace Infragistics.Win.UltraWinToolbars
     using Infragistics.Shared;
 
     using Infragistics.Win;
-    using Infragistics.Win.UltraWinToolbars.ApplicationMenu;
+    using static Infragistics.Win.UltraWinToolbars.ApplicationMenu;
     using Infragistics.Win.AppStyling;
     using Infragistics.Win.AppStyling.Runtime;
-    using Infragistics.Win.Tab;
     using Infragistics.Win.Layout;
     using Infragistics.Win.UltraWinEditors;
 

@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// The UI element used to represent a dock area on its container.
 	/// </summary>
-	public class UltraToolbarsDockAreaUIElement : ControlUIElementBase
+	public partial class UltraToolbarsDockAreaUIElement : ControlUIElementBase
 	{
 		#region Private Vars
 

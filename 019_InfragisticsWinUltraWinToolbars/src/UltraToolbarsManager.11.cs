@@ -640,7 +640,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                             // Refresh the old dropdown.
                             //
-                            this.RefreshToolCollectionDropDownContents(holdOldToolCollection);
+                            RefreshToolCollectionDropDownContents(holdOldToolCollection);
                             this.ToolBeingCustomized = newToolCollection[ copyTool ? newPos : moveIndex ];
                         }
                         else
@@ -698,7 +698,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                                 // Refresh the new dropdown.
                                 //
-                                this.RefreshToolCollectionDropDownContents(newToolCollection);
+                                RefreshToolCollectionDropDownContents(newToolCollection);
 
                                 this.ToolBeingCustomized = newToolCollection[newPos];
 
@@ -724,7 +724,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                                     // Refresh the old dropdown.
                                     //
-                                    this.RefreshToolCollectionDropDownContents(holdOldToolCollection);
+                                    RefreshToolCollectionDropDownContents(holdOldToolCollection);
                                 }
                             }
                         }
@@ -751,7 +751,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
                         // Refresh the old dropdown.
                         //
-                        this.RefreshToolCollectionDropDownContents(holdOldToolCollection);
+                        RefreshToolCollectionDropDownContents(holdOldToolCollection);
                     }
                 }
             }

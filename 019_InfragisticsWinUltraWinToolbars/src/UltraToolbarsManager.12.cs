@@ -22,7 +22,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.Layout;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Shared.Licensing;
 using Infragistics.Win.UltraWinToolbars.Design;
 
 

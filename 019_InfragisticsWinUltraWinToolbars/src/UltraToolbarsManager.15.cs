@@ -17,6 +17,7 @@ using Infragistics.Win;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.UltraWinToolbars;
+using NativeWindow = Infragistics.Win.UltraWinToolbars.NativeWindowMethods;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -1127,12 +1127,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				// width of 4 gets the region (4, 4, 792, 592).
 				if ( frm.WindowState == FormWindowState.Maximized )
 				{
-                    int borderWidth = UltraToolbarsManager.RoundedFormBorderWidth;
+                    int borderWidth = this.RoundedFormBorderWidth;
 					rect.Inflate( -borderWidth, -borderWidth );
 					region = new Region( rect );
 				}
 				else
-					region = this.CreateRoundedRegion( rect, Infragistics.Win.Corners.All, false );
+					region = CreateRoundedRegion( rect, Infragistics.Win.Corners.All, false );
 
 				try 
 				{

@@ -62,7 +62,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					MicrosoftColorTable colors = this.MSColors;
 
 					// Office2000 style gets no active caption back colour from this block.
-					if (this.StyleResolved != ToolbarStyle.Office2000 && this.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
+					if (this.StyleResolved != ToolbarStyle.Office2000 && ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor))
 					{
 						if (colors != null)
 							appearance.BackColor = colors.TaskPaneActiveCaptionLight;
@@ -74,13 +74,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					if (colors != null)
 					{
-						if (this.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2))
+						if (ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackColor2))
 						{
 							appearance.BackColor2 = colors.TaskPaneActiveCaptionDark;
 							requestedProps &= ~AppearancePropFlags.BackColor2;
 						}
 
-						if (this.ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackGradientStyle))
+						if (ShouldSetAppearanceProperty(ref appearance, ref requestedProps, AppearancePropFlags.BackGradientStyle))
 						{
 							appearance.BackGradientStyle = GradientStyle.Vertical;
 							requestedProps &= ~AppearancePropFlags.BackGradientStyle;

@@ -885,6 +885,32 @@ namespace Infragistics.Win.UltraWinToolbars
 			/// NextIndex is one past the highest entry, so new entries go above it.
 			/// </summary>
 			NextIndex,
+
+			// The names the bitmap callers use for the Office 2007 caption buttons.
+			CloseWindowBlue2007 = CloseWindow2007Blue,
+			CloseMdiChildBlue2007 = CloseWindowMdi2007Blue,
+			MinimizeWindowBlue2007 = MinimizeWindow2007Blue,
+			MinimizeMdiChildBlue2007 = MinimizeWindowMdi2007Blue,
+			MaximizeWindowBlue2007 = MaximizeWindow2007Blue,
+			MaximizeMdiChildBlue2007 = MaximizeWindowMdi2007Blue,
+			RestoreWindowBlue2007 = RestoreWindow2007Blue,
+			RestoreMdiChildBlue2007 = RestoreWindowMdi2007Blue,
+			CloseWindowBlack2007 = CloseWindow2007Black,
+			CloseMdiChildBlack2007 = CloseWindowMdi2007Black,
+			MinimizeWindowBlack2007 = MinimizeWindow2007Black,
+			MinimizeMdiChildBlack2007 = MinimizeWindowMdi2007Black,
+			MaximizeWindowBlack2007 = MaximizeWindow2007Black,
+			MaximizeMdiChildBlack2007 = MaximizeWindowMdi2007Black,
+			RestoreWindowBlack2007 = RestoreWindow2007Black,
+			RestoreMdiChildBlack2007 = RestoreWindowMdi2007Black,
+			CloseWindowSilver2007 = CloseWindow2007Silver,
+			CloseMdiChildSilver2007 = CloseWindowMdi2007Silver,
+			MinimizeWindowSilver2007 = MinimizeWindow2007Silver,
+			MinimizeMdiChildSilver2007 = MinimizeWindowMdi2007Silver,
+			MaximizeWindowSilver2007 = MaximizeWindow2007Silver,
+			MaximizeMdiChildSilver2007 = MaximizeWindowMdi2007Silver,
+			RestoreWindowSilver2007 = RestoreWindow2007Silver,
+			RestoreMdiChildSilver2007 = RestoreWindowMdi2007Silver,
         }
 
 		#endregion

@@ -13,13 +13,12 @@ using System.Security;
 using System.Security.Permissions;
 using System.Collections;
 using Infragistics.Shared; using Infragistics.Shared.Serialization;
-using Infragistics.Shared.Resources;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabs;
 using Infragistics.Win.UltraWinTabControl;
 
-using Infragistics.Win.UltraWinToolbars.Ribbon;
+using static Infragistics.Win.UltraWinToolbars.Ribbon;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.Misc;
 

@@ -9,7 +9,6 @@ using System.Reflection;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinToolbars.Events;
 using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Win.UltraWinTabControl;
 

@@ -209,7 +209,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                return this.GetActiveControl( ToolbarsManagerUtilities.ActiveForm );
+                return GetActiveControl( ToolbarsManagerUtilities.ActiveForm );
             }
         }
 

@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// since we're measuring, request all render properties
 			AppearancePropFlags requestedAppearancePropFlags = AppearancePropFlags.AllRender;
 
-			this.ResolveDesignerButtonAppearance( ref appData, ref requestedAppearancePropFlags );
+			ResolveDesignerButtonAppearance( ref appData, ref requestedAppearancePropFlags );
 
 			System.Drawing.Size textSize = Infragistics.Win.ImageAndTextUIElement.CalculateTextSize(
 				text,

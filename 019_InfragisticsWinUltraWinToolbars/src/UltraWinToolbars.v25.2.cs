@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// The agent for popup control containers
 	/// </summary>
-	internal class PopupControlContainerAgent : PopupToolAgentBase
+	internal partial class PopupControlContainerAgent : PopupToolAgentBase
 	{
 		#region Member Variables
 
@@ -495,7 +495,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[ Serializable() ]
 	[ TypeConverter( typeof( PopupControlContainerTool.PopupControlContainerToolConverter ) ) ]
-	public class PopupControlContainerTool : PopupControlContainerToolBase, ISerializable
+	public partial class PopupControlContainerTool : PopupControlContainerToolBase, ISerializable
 	{
 		#region Member Variables
 

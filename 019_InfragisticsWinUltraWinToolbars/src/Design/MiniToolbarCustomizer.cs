@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 	/// <summary>
 	/// Class that coordinates the customization of the toolbars manager.
 	/// </summary>
-	internal class MiniToolbarCustomizer : InPlaceCustomizer
+	internal partial class MiniToolbarCustomizer : InPlaceCustomizer
 	{
 		#region Constructor
 

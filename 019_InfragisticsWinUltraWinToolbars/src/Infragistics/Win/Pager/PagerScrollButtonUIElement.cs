@@ -5,7 +5,7 @@ namespace Infragistics.Win.Pager
 	/// <summary>
 	/// Scroll button element displayed by a <see cref="PagerUIElement"/>.
 	/// </summary>
-	public class PagerScrollButtonUIElement : ScrollButtonUIElement
+	public partial class PagerScrollButtonUIElement : ScrollButtonUIElement
 	{
 		#region Constructor
 

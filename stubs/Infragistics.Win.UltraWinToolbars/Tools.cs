@@ -1,0 +1,181 @@
+// Stand-in: the tool classes of the toolbars component that its partial source and the program
+// (026 TalraBexButtonTool, TalraBexStateButton, TalraBexFontSizeTool, TalraBexPopupColourPicker)
+// use but that the source does not hold. Written from their callers: plain tools over ToolBase.
+using System;
+using System.Drawing;
+using System.Runtime.Serialization;
+using System.Windows.Forms;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	/// <summary>Stand-in: a tool that is clicked.</summary>
+	[Serializable]
+	public partial class ButtonTool : ToolBase
+	{
+		public ButtonTool(string key) : base(key) { }
+		protected ButtonTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+	}
+
+	/// <summary>Stand-in: a tool that keeps a checked state, toggled by each click.</summary>
+	[Serializable]
+	public partial class StateButtonTool : ToolBase
+	{
+		private bool isChecked;
+
+		public StateButtonTool(string key) : base(key) { }
+		protected StateButtonTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		/// <summary>The checked state; setting it fires ToolClick, as a click does.</summary>
+		public bool Checked
+		{
+			get { return this.isChecked; }
+			set
+			{
+				if (this.isChecked == value)
+					return;
+				this.isChecked = value;
+				this.OnToolClick();
+			}
+		}
+	}
+
+	/// <summary>Stand-in: the base of the tools that drop down.</summary>
+	[Serializable]
+	public abstract partial class PopupToolBase : ToolBase
+	{
+		protected PopupToolBase(string key) : base(key) { }
+		protected PopupToolBase(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		/// <summary>Occurs before the tool drops down.</summary>
+		public event BeforeToolDropdownEventHandler BeforeToolDropdown;
+		/// <summary>Occurs after the tool has dropped down.</summary>
+		public event ToolDropdownEventHandler AfterToolDropdown;
+		/// <summary>Occurs after the tool has closed up.</summary>
+		public event ToolDropdownEventHandler AfterToolCloseup;
+
+		protected internal virtual void OnBeforeToolDropdown(BeforeToolDropdownEventArgs e)
+		{
+			BeforeToolDropdownEventHandler handler = this.BeforeToolDropdown;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		protected internal virtual void OnAfterToolDropdown(ToolDropdownEventArgs e)
+		{
+			ToolDropdownEventHandler handler = this.AfterToolDropdown;
+			if (handler != null)
+				handler(this, e);
+		}
+
+		protected internal virtual void OnAfterToolCloseup(ToolDropdownEventArgs e)
+		{
+			ToolDropdownEventHandler handler = this.AfterToolCloseup;
+			if (handler != null)
+				handler(this, e);
+		}
+	}
+
+	/// <summary>Stand-in: a tool that drops down a menu of the tools in its Tools collection.</summary>
+	[Serializable]
+	public partial class PopupMenuTool : PopupToolBase, IToolsCollectionOwner
+	{
+		private ToolsCollection tools;
+
+		public PopupMenuTool(string key) : base(key) { }
+
+		UltraToolbarsManager IToolsCollectionOwner.ToolbarsManager { get { return this.ToolbarsManager; } }
+		object IToolsCollectionOwner.Object { get { return this; } }
+		bool IToolsCollectionOwner.CollectionIsReadOnly(ToolsCollectionBase toolsCollection) { return false; }
+		AllowDuplicates IToolsCollectionOwner.AllowDuplicateKeysInCollection(ToolsCollectionBase toolsCollection) { return AllowDuplicates.Never; }
+		bool IToolsCollectionOwner.AllowEmptyKeysInCollection(ToolsCollectionBase toolsCollection) { return false; }
+		bool IToolsCollectionOwner.CloneToolsWhenAddedToCollection(ToolsCollectionBase toolsCollection) { return true; }
+		void IToolsCollectionOwner.OnToolAddedToCollection(ToolBase tool, ToolsCollectionBase toolsCollection) { }
+		void IToolsCollectionOwner.OnBeforeToolRemovedFromCollection(ToolBase tool, ToolsCollectionBase toolsCollection) { }
+		void IToolsCollectionOwner.OnToolRemovedFromCollection(ToolBase tool, ToolsCollectionBase toolsCollection) { }
+		bool IToolsCollectionOwner.CanAddTool(ToolBase tool, ToolsCollectionBase toolsCollection) { return true; }
+		protected PopupMenuTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		/// <summary>The tools that the menu shows.</summary>
+		public ToolsCollection Tools
+		{
+			get
+			{
+				if (this.tools == null)
+					this.tools = new ToolsCollection(this);
+				return this.tools;
+			}
+		}
+	}
+
+	/// <summary>Stand-in: a tool showing a combo box whose value the user picks or types.</summary>
+	[Serializable]
+	public partial class ComboBoxTool : ToolBase
+	{
+		private object value;
+		private DropDownStyle dropDownStyle = DropDownStyle.DropDownList;
+		private ValueList valueList;
+
+		public ComboBoxTool(string key) : base(key) { }
+		protected ComboBoxTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		/// <summary>The value shown; setting it raises ToolValueChanged.</summary>
+		public object Value
+		{
+			get { return this.value; }
+			set
+			{
+				if (object.Equals(this.value, value))
+					return;
+				this.value = value;
+				EventHandler handler = this.ToolValueChanged;
+				if (handler != null)
+					handler(this, EventArgs.Empty);
+			}
+		}
+
+		/// <summary>The text of the value shown.</summary>
+		public string Text
+		{
+			get { return this.value == null ? string.Empty : this.value.ToString(); }
+			set { this.Value = value; }
+		}
+
+		public DropDownStyle DropDownStyle
+		{
+			get { return this.dropDownStyle; }
+			set { this.dropDownStyle = value; }
+		}
+
+		/// <summary>The items offered in the drop down.</summary>
+		public ValueList ValueList
+		{
+			get
+			{
+				if (this.valueList == null)
+					this.valueList = new ValueList();
+				return this.valueList;
+			}
+		}
+
+		/// <summary>Occurs when the value changes.</summary>
+		public event EventHandler ToolValueChanged;
+	}
+
+	/// <summary>Stand-in: a tool that drops down a colour picker and keeps the colour chosen.</summary>
+	[Serializable]
+	public partial class PopupColorPickerTool : PopupToolBase
+	{
+		private Color selectedColor = Color.Empty;
+
+		public PopupColorPickerTool(string key) : base(key) { }
+		protected PopupColorPickerTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		/// <summary>The colour chosen last.</summary>
+		public Color SelectedColor
+		{
+			get { return this.selectedColor; }
+			set { this.selectedColor = value; }
+		}
+	}
+}

@@ -1,0 +1,110 @@
+// Stand-in: the private fields of the toolbars component's UltraToolbarsManager that its partial
+// source reads and writes but that no file declares (the file that held them is absent). Types are
+// those of the properties that return them or of the values assigned to them.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	partial class UltraToolbarsManager
+	{
+		private bool initializing;
+		private ToolBase activeTool;
+		private bool allowToolbarCaptureRelease;
+		private DefaultableBoolean alwaysShowMenusExpanded;
+		private AppearanceHolder appearanceHolder;
+		private FormWindowState cachedFormWindowState;
+		private FormWindowState cachedMdiChildWindowState;
+		private SystemMenuTool captionSystemMenu;
+		private IToolbarCustomizer customizeDialog;
+		private static Color defaultImageTransparentColor = Color.Empty;
+		private static Size designMiniToolbarButtonSize = Size.Empty;
+		private UltraToolbarsDockArea[] dockAreas;
+		private AppearanceHolder dockAreaAppearanceHolder;
+		private AppearanceHolder dockAreaVerticalAppearanceHolder;
+		private Control dockWithinContainer;
+		private Type dockWithinContainerBaseType;
+		private DropdownCloseupManager dropdownCloseupManager;
+		private EmbeddableEditorOwnerBase editorOwner;
+		private bool editorWantedLastKeyDown;
+		private int floatingToolbarFadeDelay;
+		private Timer floatingToolbarFadeTimer;
+		private FloatingToolbarWindowBase floatingWindowBeingDragged;
+		private ArrayList floatingWindows;
+		private FormDisplayStyle formDisplayStyle;
+		private FormSubClasser formSubClasser;
+		private bool hideNonRecentlyUsedItems;
+		private int holdToolbarTargetPositionInDockRow;
+		private Form hookedActiveMdiChild;
+		private ContainerControl hookedContainerControl;
+		private AppearanceHolder horizontalToolbarGrabHandleAppearanceHolder;
+		private int horizontalToolbarGrabHandleWidth;
+		private ImageList imageListLarge;
+		private ImageList imageListSmall;
+		private Color imageTransparentColor;
+		private bool isApplicationActive;
+		private bool isCaptionSystemMenuDirty;
+		private bool isDisposing;
+		private bool isInMdiChildActivate;
+		private bool lastIsFormActive;
+		private bool lockToolbars;
+		private MdiClientSubClasser mdiClientSubClasser;
+		private WmPaintEvents mdiParentInvalidateFlags;
+		private bool mdiMergeable;
+		private UltraToolbarsManager mdiParentManager;
+		private MenuAnimationStyle menuAnimationStyle;
+		private IDisposable menuExpandButton2003;
+		private MenuSettings menuSettings;
+		private MergedToolsCollection mergedTools;
+		private bool messageFilterActive;
+		private MiniToolbarDesigner miniToolbarDesigner;
+		private static MouseHookEventHandler mouseHookDelegate;
+		private UltraToolbarsManager newMdiChildInitializing;
+		private bool office2007UICompatibility;
+		private OptionSetsCollection optionSets;
+		private Point originalCapturePoint;
+		private static Random randomNumber = new Random();
+		private bool regionSet;
+		private Ribbon ribbon;
+		private DefaultableBoolean rightAlignedMenus;
+		private bool setRedrawPending;
+		private bool showFontNamesInFont;
+		private int showFullMenusDelay;
+		private DefaultableBoolean showMenuShadows;
+		private bool showQuickCustomizeButton;
+		private bool showShortcutsInToolTips;
+		private bool showToolTips;
+		private ToolbarStyle style;
+		private SystemMenuTool systemMenu;
+		private TearawayToolBase tearawayBeingDragged;
+		private ToolBase toolBeingDragged;
+		private ToolBase toolBeingEdited;
+		private ToolBase toolBeingResized;
+		private IToolsCollectionOwner toolOwnerWithCapture;
+		private Rectangle toolResizeInitialRect;
+		private Rectangle toolResizeLastRect;
+		private Infragistics.Win.ToolTip toolTip;
+		private ToolTipDisplayStyle toolTipDisplayStyle;
+		private UltraToolbar toolbarBeingDragged;
+		private Point toolbarCapturePoint;
+		private Point toolbarDragOffset;
+		private bool toolbarDragStartDragEventFired;
+		private bool toolbarDragTypeFourWay;
+		private bool toolbarDragTypePending;
+		private Point toolbarLastDragPoint;
+		private MenuAgentBase toolbarListMenuAgent;
+		private Hashtable toolbarPagerControlsList;
+		private ToolbarSettings toolbarSettings;
+		private ToolbarsCollection toolbars;
+		private RootToolsCollection tools;
+		private Point topLeftCornerLocationCache;
+		private Region topLeftCornerRegionCache;
+		private bool useLargeImagesOnMenu;
+		private bool useLargeImagesOnToolbar;
+		private AppearanceHolder verticalToolbarGrabHandleAppearanceHolder;
+		private int verticalToolbarGrabHandleHeight;
+	}
+}

@@ -1,0 +1,76 @@
+// Stand-in: the part of the toolbars component's UltraToolbarsManager that its partial source uses
+// but does not hold: the initialization and message filter interfaces and the mouse hook's event data.
+// Written from the callers in 019 and the program's designer code in 026.
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Infragistics.Win;
+
+namespace Infragistics.Win.UltraWinToolbars
+{
+	partial class UltraToolbarsManager
+	{
+		/// <summary>Marks the start of the designer code's initialization.</summary>
+		public void BeginInit()
+		{
+			this.initializing = true;
+			this.OnBeginInit();
+		}
+
+		/// <summary>Ends initialization: hooks the form and puts the toolbars in their dock areas.</summary>
+		public void EndInit()
+		{
+			this.initializing = false;
+			this.HookFormEvents();
+			this.InitializeDockAreaToolbars();
+			this.OnEndInit();
+		}
+
+		/// <summary>Runs the tool whose shortcut a key-down message carries; other messages pass on.</summary>
+		bool IMessageFilter.PreFilterMessage(ref Message m)
+		{
+			if (m.Msg != (int)Win32.Msg.WM_KEYDOWN && m.Msg != (int)Win32.Msg.WM_SYSKEYDOWN)
+				return false;
+			return this.TryProcessShortcut((int)m.WParam.ToInt64() & 0xFFFF, Control.ModifierKeys);
+		}
+
+		private ArrayList popupControls = new ArrayList();
+
+		/// <summary>The popup controls that are open, the last opened last.</summary>
+		internal ArrayList PopupControls { get { return this.popupControls; } }
+
+		/// <summary>Whether a menu of the manager is dropped down.</summary>
+		bool IPopupItemProvider.IsDroppedDown
+		{
+			get { return this.ActiveMenuAgent != null; }
+		}
+
+		bool IToolsCollectionOwner.CanAddTool(ToolBase tool, ToolsCollectionBase toolsCollection)
+		{
+			return true;
+		}
+
+		/// <summary>Stand-in: one mouse message seen by the mouse hook.</summary>
+		internal class MouseHookEventArgs : EventArgs
+		{
+			private int hookCode;
+			private int messageId;
+			private Point point;
+			private IntPtr hwnd;
+			private bool eatMessage;
+
+			internal MouseHookEventArgs(int hookCode, int messageId, Point point, IntPtr hwnd)
+			{
+				this.hookCode = hookCode; this.messageId = messageId; this.point = point; this.hwnd = hwnd;
+			}
+
+			internal int HookCode { get { return this.hookCode; } }
+			internal int MessageId { get { return this.messageId; } }
+			internal Point Point { get { return this.point; } }
+			internal IntPtr Hwnd { get { return this.hwnd; } }
+			internal bool EatMessage { get { return this.eatMessage; } set { this.eatMessage = value; } }
+		}
+	}
+}
