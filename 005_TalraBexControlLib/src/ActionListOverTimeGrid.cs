@@ -111,6 +111,10 @@ namespace TalraBex.ControlLib
 
 		private Infragistics.Win.UltraWinGrid.UltraGrid usrGrid;
 		private const int BorderWidth = 1;
+		/// <summary>
+		/// The days that one width of the grid shows.
+		/// </summary>
+		public const int NUMBER_COLUMN_DAYS = TalraBex.Constants.Settings.ActionListOverTime.MINIMUM_NUMBER_DAYS_DISPLAY;
 
 		bool mGridInitialised;
 

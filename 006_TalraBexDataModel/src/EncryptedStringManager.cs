@@ -24,6 +24,14 @@ internal class EncryptedStringManager
 	/// Returns "" for any index outside the table. Each decoded value is interned and cached, so
 	/// later calls for the same index return the same instance.
 	/// </summary>
+	/// <summary>
+	/// The same string; no escaping is applied for ESC_NONE, the only flag the callers pass.
+	/// </summary>
+	internal static string GetString(int index, EscapeFlags xiFlags)
+	{
+		return GetString(index);
+	}
+
 	internal static string GetString(int index)
 	{
 		// The table is built only once. If _compressed is null, _strings becomes empty and every
@@ -162,4 +170,12 @@ internal class EncryptedStringManager
 		lKey[2] = 0x00000000u;
 		lKey[3] = 0x00000000u;
 	}
+}
+
+/// <summary>
+/// How a hidden string is escaped when it is read. ESC_NONE reads it as it is.
+/// </summary>
+internal enum EscapeFlags
+{
+	ESC_NONE = 0
 }

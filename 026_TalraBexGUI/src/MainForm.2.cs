@@ -20,22 +20,16 @@ using TalraBex.Controller;
 using TalraBex.ControlLib;
 using TalraBex.ControlLib.Palette;
 using TalraBex.Commands;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.DataModel;
+using UIState = TalraBex.DataModel.UIState;
 using TalraBex.Language;
 using TalraBex.GUI.UIControls;
+using TalraBex.GUI.Practices;
 using TalraBex.ResizeLib;
 using TalraBex.ViewController;
-using TalraBex.Utils.Serialization;
-using TalraBex.Utils.Printer;
-using TalraBex.Utils.Carriers;
 using TalraBex.Common.Email;
 using TalraBex.ConfigLibrary;
-using TalraBex.Utils.Undo;
-using TalraBex.ViewController.AGDetail;
-using TalraBex.Commands.View;
-using TalraBex.Dialogues.QuickFilter;
-using TalraBex.Dialogues.PoolFilter;
 
 using LicenseManager = TalraBex.Controller.LicenseManager;
 
@@ -174,6 +168,24 @@ namespace TalraBex.GUI
                 lMainForm.CreateControl();
                 lMainForm.mBufferResizing = true;
 
+                lMainForm.HandleArguments(args);
+
+                // Application.Run blocks until the main form closes, and only then does Main
+                // return 0.
+                Application.Run(lMainForm);
+            }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// Reads the command line into the form (see Main): /script, /savescript[:name] and the
+        /// files to open.
+        /// </summary>
+        internal void HandleArguments(string[] args)
+        {
+            MainForm lMainForm = this;
+            {
                 // A first argument of "/script" takes precedence over any file names. Otherwise
                 // every argument that does not start with '/' is treated as a file to open.
                 if (args.Length > 0)
@@ -296,13 +308,15 @@ namespace TalraBex.GUI
                 {
                     lMainForm.mShowLandingPage = true;
                 }
-
-                // Application.Run blocks until the main form closes, and only then does Main
-                // return 0.
-                Application.Run(lMainForm);
             }
+        }
 
-            return 0;
+        /// <summary>
+        /// True when the first activation will show the landing page.
+        /// </summary>
+        internal bool ShowLandingPageOnActivate
+        {
+            get { return mShowLandingPage; }
         }
 
         public string FileToLoad

@@ -1,24 +1,19 @@
 using System.Drawing.Printing;
 using System.Windows.Forms;
 
-using TalraBex.GUI.Layout;
 using TalraBex.GUI.UIControls;
 using TalraBex.Common;
-using TalraBex.Common.Dialogues;
-using TalraBex.Common.WSInterfaces;
 using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.UIState;
 using TalraBex.Language;
 using TalraBex.Utils;
-using TalraBex.ViewController.Controls.Generic;
-using TalraBex.ViewController.Controls.Gantt;
+using TalraBex.GUI.Practices;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinToolbars;
 
-using ILOG.Gantt.Model;
 
 
 namespace TalraBex.GUI

@@ -8,19 +8,12 @@ using Infragistics.Win.UltraWinGrid;
 
 using TalraBex.Dialogues;
 using TalraBex.Utils.Trace;
-using TalraBex.UIController;
 using Infragistics.Win.UltraWinToolbars;
 using TalraBex.Utils;
-using TalraBex.UIController.Databinding;
-using TalraBex.Controls;
-using TalraBex.BusinessObjects.WithControllerUtilities;
+using TalraBex.GUI.Practices;
 
 using ILOG.Views.Gantt;
-using TalraBex.Controls.ILog;
-using TalraBex.ViewController.ILog;
-using TalraBex.ControllerUtils;
 using System.Linq;
-using TalraBex.Controls.CommandLink;
 
 namespace TalraBex.GUI
 {

@@ -25,7 +25,6 @@ using TalraBex.GUI.Dialogues;
 using TalraBex.ConfigLibrary;
 using TalraBex.Common.Email;
 using TalraBex.ResizeLib;
-using TalraBex.Utils.Time;
 
 using Infragistics.Win.UltraWinToolbars;
 

@@ -21,6 +21,7 @@ using TalraBex.Utils;
 using TalraBex.ViewController;
 using Infragistics.Win.UltraWinToolbars;
 using TalraBex.GUI.UIControls;
+using TalraBex.GUI.Practices;
 using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace TalraBex.GUI

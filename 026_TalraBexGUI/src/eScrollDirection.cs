@@ -6,6 +6,7 @@ namespace TalraBex.GUI
     [System.Flags]
     public enum eScrollDirection
     {
+        Nowhere = 0,
         Up = 1,
         Down = 2,
         Left = 4,

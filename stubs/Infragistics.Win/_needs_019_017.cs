@@ -271,6 +271,20 @@ namespace Infragistics.Win.Layout
 	/// <summary>Stand-in: the items a layout manager lays out.</summary>
 	public class LayoutItemsCollection : System.Collections.ArrayList
 	{
+		private System.Collections.Hashtable constraints = new System.Collections.Hashtable();
+
+		public new ILayoutItem this[int index] { get { return (ILayoutItem)base[index]; } set { base[index] = value; } }
+
+		/// <summary>Adds the item with the constraint that places it.</summary>
+		public int Add(ILayoutItem item, object constraint)
+		{
+			if (constraint != null)
+				this.constraints[item] = constraint;
+			return base.Add(item);
+		}
+
+		/// <summary>The constraint the item was added with, or null.</summary>
+		public object GetConstraint(ILayoutItem item) { return this.constraints[item]; }
 	}
 
 	/// <summary>Stand-in: lays items out on a grid of rows and columns.</summary>

@@ -43,12 +43,4 @@ namespace TalraBex.Dialogues.Options
 		public const string MAIL_HIGHLIGHT_HEADER = Tags.DIALOGUE_MAIL_CALENDAR_GRP_LABEL_TAG;
 		public const string MAIL_HIGHLIGHT_CONTENT = Tags.DIALOGUE_MAIL_CALENDAR_SET_LABEL_TAG;
 	}
-
-	/// <summary>
-	/// How a hidden string is escaped when it is read. ESC_NONE reads it as it is.
-	/// </summary>
-	internal enum EscapeFlags
-	{
-		ESC_NONE = 0
-	}
 }

@@ -13,7 +13,7 @@ using TalraBex.ViewController;
 using TalraBex.Language;
 using TalraBex.Common.Email;
 using TalraBex.ConfigLibrary;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.GUI.Printing;
 using TalraBex.Utils.Trace;
 namespace TalraBex.GUI.Dialogues

@@ -12,17 +12,12 @@ using ICSharpCode.SharpZipLib.Core;
 
 using TalraBex.Common.Email;
 using TalraBex.Controller;
-using TalraBex.ControllerUtils;
 using TalraBex.Common;
 using TalraBex.Language;
 using TalraBex.Utils;
-using TalraBex.Utils.Maths;
-using TalraBex.Version;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Dialogues;
 using TalraBex.Utils.Trace;
-using TalraBex.Resizer;
-using TalraBex.CommandLink.Commands;
 using TalraBex.CommandLink;
 using TalraBex.DataModel;
 using TalraBex.GUI.UIControls;

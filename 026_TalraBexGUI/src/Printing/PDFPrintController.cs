@@ -162,12 +162,12 @@ namespace TalraBex.GUI.Printing
                         iTextSharp.text.Rectangle line =
                         new iTextSharp.text.Rectangle(indent, 522, horizontalOffset - indent,
                             525);
-                        line.BackgroundColor = iTextSharp.text.Color.BLACK;
+                        line.BackgroundColor = iTextSharp.text.BaseColor.Black;
                         mPDFDocument.Add(line);
 
                         iTextSharp.text.Image image =
-                        iTextSharp.text.Image.GetInstance(mBitmap,
-                            System.Drawing.Imaging.ImageFormat.Bmp);
+                        iTextSharp.text.Image.GetInstance(GetImageBytes(mBitmap,
+                            System.Drawing.Imaging.ImageFormat.Bmp));
                         // The image fits within 80% of the page, about 674 x 476 points. Placed at
                         // x 84 and y 20, its top sits near 496, below the dividing line.
                         image.ScaleToFit(horizontalOffset * .8f,
@@ -180,8 +180,8 @@ namespace TalraBex.GUI.Printing
                     else
                     {
                         iTextSharp.text.Image image =
-                            iTextSharp.text.Image.GetInstance(mBitmap,
-                            System.Drawing.Imaging.ImageFormat.Bmp);
+                            iTextSharp.text.Image.GetInstance(GetImageBytes(mBitmap,
+                            System.Drawing.Imaging.ImageFormat.Bmp));
                         // The image fits within 97% of the page, about 817 x 577 points. From (10,
                         // 5) it ends near x 827 and y 582, inside the 842 x 595 page.
                         image.SetAbsolutePosition(10, 5);
@@ -209,6 +209,19 @@ namespace TalraBex.GUI.Printing
                 }
             }
             Trace.Write(eTraceLevel.ENTRY, "Exit : PowerPointPrintController.OnEndPage()");
+        }
+
+        /// <summary>
+        /// The page bitmap encoded in the given format, as the PDF library reads images from
+        /// their encoded bytes.
+        /// </summary>
+        private static byte[] GetImageBytes(Bitmap xiBitmap, System.Drawing.Imaging.ImageFormat xiFormat)
+        {
+            using (MemoryStream lStream = new MemoryStream())
+            {
+                xiBitmap.Save(lStream, xiFormat);
+                return lStream.ToArray();
+            }
         }
 
         /// <summary>

@@ -4,25 +4,12 @@ using System.Windows.Forms;
 
 using TalraBex.Common;
 using TalraBex.ControlLib;
-using TalraBex.ControlLib.PageControl;
 using TalraBex.ViewController;
-using TalraBex.ControllerUtils;
 using TalraBex.Utils.Trace;
-using TalraBex.Utils.Exceptions;
 using TalraBex.DataModel;
-using TalraBex.DataModel.Actions;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
-using TalraBex.DataModel.Objects.DeSerializers;
-using TalraBex.DataModel.ProjectModel;
-using TalraBex.DataModel.ProjectModel.Membership;
-using TalraBex.DataModel.ProjectModel.SubModels;
 using TalraBex.DataModel.UIState;
-using TalraBex.DataModel.WBSModel;
-using TalraBex.DataModel.WBSModel.DesignModel;
-using TalraBex.DataModel.WBSModel.MasterModel;
-using TalraBex.DataModel.WBSModel.ProjectWBSModel;
-using TalraBex.DataModel.WBSModel.ExtentedInfo;
 namespace TalraBex.GUI.Printing
 {
     /// <summary>

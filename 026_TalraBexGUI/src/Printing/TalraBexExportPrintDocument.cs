@@ -3,12 +3,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 
 using TalraBex.Controller;
-using TalraBex.BusinessEntities;
 using TalraBex.Language;
-using TalraBex.Utils.DateTimeUtils;
-using TalraBex.GUI.ViewControllers;
-using TalraBex.GUI.Utils;
-using TalraBex.GUI.Utils.FormUtils;
 using TalraBex.GUI.Dialogues;
 using TalraBex.ConfigLibrary;
 

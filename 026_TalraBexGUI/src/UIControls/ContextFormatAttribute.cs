@@ -13,6 +13,9 @@ namespace TalraBex.GUI.UIControls
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class ContextFormatAttribute : Attribute
     {
+        /// <summary>Name under which WireUpControls stores this attribute's value on the tool.</summary>
+        public const string LookupName = "ContextFormat";
+
         private eFormatMode mFormatMode;
 
         /// <summary>

@@ -7,6 +7,9 @@ namespace TalraBex.GUI.UIControls
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class ContextLegendItemAttribute : Attribute
     {
+        /// <summary>Name under which WireUpControls stores this attribute's value on the tool.</summary>
+        public const string LookupName = "ContextLegendItem";
+
 
         /// <summary>
         /// Legend's label index.

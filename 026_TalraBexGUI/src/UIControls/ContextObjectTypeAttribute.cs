@@ -10,6 +10,9 @@ namespace TalraBex.GUI.UIControls
     [AttributeUsage(AttributeTargets.Field)]
 	public sealed class ContextObjectTypeAttribute : Attribute
     {
+		/// <summary>Name under which WireUpControls stores this attribute's value on the tool.</summary>
+		public const string LookupName = "ContextObjectType";
+
         /// <summary>
         /// Set once by the constructor from the attribute argument; the public setter can overwrite
         /// it afterwards.

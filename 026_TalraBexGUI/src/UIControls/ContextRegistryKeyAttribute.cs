@@ -10,6 +10,10 @@ namespace TalraBex.GUI.UIControls
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class ContextRegistryKeyAttribute : Attribute
     {
+        /// <summary>Name under which WireUpControls stores this attribute's value on the tool.</summary>
+        public const string LookupNameCategory = "ContextRegistryKeyCategory";
+        public const string LookupNameKey = "ContextRegistryKeyKey";
+
         /// <summary>
         /// Both values start as empty strings, but the constructor always overwrites them.
         /// </summary>

@@ -1,5 +1,6 @@
 using System;
 using TalraBex.DataModel;
+using UIState = TalraBex.DataModel.UIState;
 using TalraBex.Utils.Trace;
 
 namespace TalraBex.GUI.UIControls
@@ -10,6 +11,9 @@ namespace TalraBex.GUI.UIControls
     [AttributeUsage(AttributeTargets.Field)]
 	public sealed class ContextTimelineViewModeAttribute : Attribute
 	{
+		/// <summary>Name under which WireUpControls stores this attribute's value on the tool.</summary>
+		public const string LookupName = "ContextTimelineViewMode";
+
         /// <summary>
         /// Set once by the constructor from the attribute argument; the public setter can overwrite
         /// it afterwards.

@@ -1,4 +1,3 @@
-using TalraBex.ControllerUtils;
 using TalraBex.DataModel;
 using System;
 using TalraBex.Controller;

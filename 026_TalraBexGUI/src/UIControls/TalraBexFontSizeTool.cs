@@ -3,7 +3,7 @@ using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
 using TalraBex.DataModel;
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using TalraBex.Controller;
 using TalraBex.ViewController;
 using TalraBex.Common;
@@ -186,12 +186,11 @@ namespace TalraBex.GUI.UIControls
 
             // Save the original selection.
             mOriginalSelection = ViewControllerManager.Instance.ActiveViewController.CurrentSelection(false);
-            eApplicationState applicationState = (eApplicationState)ApplicationStateManager.Instance.CurrentSelection;
 
             // If nothing is selected and the application is in a valid state, select the project.
             if (mOriginalSelection == null || mOriginalSelection[0] == null)
             {
-                if ((applicationState & eApplicationState.ProjectLoaded) > 0)
+                if (ApplicationStateManager.Instance.ProjectLoaded)
                 {
                     mOriginalSelection = new IProjectDataObjectBaseRO[] { Interface.Instance.CurrentProject };
                 }

@@ -11,7 +11,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Diagnostics;
 
-using TalraBex.Constants;
+using static TalraBex.Constants;
 using Trace = TalraBex.Utils.Trace.Trace;
 using eTraceLevel = TalraBex.Utils.Trace.eTraceLevel;
 using TalraBex.ControlLib;
@@ -48,9 +48,10 @@ using TalraBex.Dialogues.GridSortDialogue;
 using TalraBex.Dialogues.Contact;
 using TalraBex.ControlLib.Events;
 using TalraBex.ConfigLibrary;
-using TalraBex.ControlLib.Attributes;
 using TalraBex.GUI;
 using TalraBex.GUI.Printing;
+using TalraBex.Utils.DrawItems;
+using Config = TalraBex.ConfigLibrary.Config;
 
 namespace TalraBex.GUI.UIControls
 {
@@ -4042,7 +4043,7 @@ namespace TalraBex.GUI.UIControls
 		/// typed text would be lost or applied later. The argument tells the control whether a cut,
 		/// copy or paste follows, so it can commit in a way that suits that command.
 		/// </summary>
-		internal static void CommitActiveControl(eCutCopyPaste xiCutCopyPaste)
+		internal static void CommitActiveControl(eCutCopyPaste xiCutCopyPaste = eCutCopyPaste.None)
 		{
 			ICommittable active = GetCommittableControl(GetFocusedControl());
 				

@@ -60,8 +60,12 @@ namespace Infragistics.Win.Misc
 	}
 
 	/// <summary>Stand-in: a group box.</summary>
-	public class UltraGroupBox : GroupBox
+	public class UltraGroupBox : GroupBox, ISupportInitialize
 	{
+		/// <summary>Layout waits while the designer code sets the group box up.</summary>
+		void ISupportInitialize.BeginInit() { this.SuspendLayout(); }
+		void ISupportInitialize.EndInit() { this.ResumeLayout(); }
+
 		public GroupBoxBorderStyle BorderStyle { get; set; }
 		public GroupBoxViewStyle ViewStyle { get; set; }
 		public GroupBoxHeaderPosition HeaderPosition { get; set; }

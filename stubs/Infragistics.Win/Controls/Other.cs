@@ -177,9 +177,13 @@ namespace Infragistics.Win.AppStyling.Runtime
 
 	/// <summary>Stand-in: keeps styling settings for standard controls (no style is loaded to apply).</summary>
 	[ProvideProperty("StyleSettings", typeof(Control))]
-	public class InboxControlStyler : Component, IExtenderProvider
+	public class InboxControlStyler : Component, IExtenderProvider, ISupportInitialize
 	{
 		private Hashtable settings = new Hashtable();
+
+		// The styler keeps its settings as they are given; nothing waits for the end of initialisation.
+		void ISupportInitialize.BeginInit() { }
+		void ISupportInitialize.EndInit() { }
 
 		public string DefaultStyleSetName { get; set; }
 		public string DefaultStyleLibraryName { get; set; }

@@ -72,12 +72,16 @@ namespace Infragistics.Win.UltraWinEditors
 	public enum NumericType { Integer = 0, Double, Decimal }
 
 	/// <summary>Stand-in: the base of the text editors: a Windows Forms text box with the editor settings.</summary>
-	public abstract class TextEditorControlBase : TextBox
+	public abstract class TextEditorControlBase : TextBox, ISupportInitialize
 	{
 		private ControlAppearance appearance;
 		private EditorWithText editor;
 
 		protected TextEditorControlBase() { this.appearance = new ControlAppearance(this); }
+
+		/// <summary>Layout waits while the designer code sets the editor up.</summary>
+		void ISupportInitialize.BeginInit() { this.SuspendLayout(); }
+		void ISupportInitialize.EndInit() { this.ResumeLayout(); }
 
 		public AppearanceBase Appearance { get { return this.appearance.Appearance; } set { this.appearance.Appearance = value; } }
 		public bool HasAppearance { get { return this.appearance.HasAppearance; } }
@@ -291,11 +295,15 @@ namespace Infragistics.Win.UltraWinEditors
 	}
 
 	/// <summary>Stand-in: a date editor, on the Windows Forms date picker.</summary>
-	public class UltraDateTimeEditor : DateTimePicker
+	public class UltraDateTimeEditor : DateTimePicker, ISupportInitialize
 	{
 		private string formatString;
 
 		public UltraDateTimeEditor() { }
+
+		/// <summary>Layout waits while the designer code sets the editor up.</summary>
+		void ISupportInitialize.BeginInit() { this.SuspendLayout(); }
+		void ISupportInitialize.EndInit() { this.ResumeLayout(); }
 
 		/// <summary>The date shown.</summary>
 		public DateTime DateTime { get { return base.Value; } set { base.Value = Clamp(value); } }

@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using TalraBex.Commands;
+using TalraBex.Commands.Helpers;
+using TalraBex.Common;
+using TalraBex.ControlLib.Events;
+using TalraBex.Controller;
+using TalraBex.DataModel;
+using TalraBex.DataModel.Objects;
+using TalraBex.DataModel.Objects.ReadOnly;
+using TalraBex.DataModel.UIState;
+using TalraBex.ViewController;
+using Xunit;
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// The view controllers: a control's change to an item turned into an UpdateCommand by the
+	/// controller's handler, and copied actions offered to PasteCommandHelper with the view's
+	/// paste callback. The actions sit in the new project's own activity group and carry no dates.
+	/// </summary>
+	[Collection("DataModel")]
+	public class ViewControllerTests : IDisposable
+	{
+		private readonly Project mProject;
+		private readonly IActivityGroupRO mGroup;
+
+		public ViewControllerTests()
+		{
+			mProject = Interface.Instance.CreateNewProject(true, null);
+			CommandManager.Instance.ClearUndoStacks();
+			mGroup = mProject.ActivityGroups.Cast<IActivityGroupRO>().Single(xiGroup => xiGroup.Type == eActivityGroupType.ProjectProcess);
+		}
+
+		public void Dispose()
+		{
+			CommandManager.Instance.ClearUndoStacks();
+			Interface.Instance.CloseFile();
+		}
+
+		private Event AddAction(string xiText)
+		{
+			Event lEvent = (Event) Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid(), false);
+			lEvent.EventType = eEventType.Action;
+			lEvent.Comment = xiText;
+			lEvent.ResponsibleContact = mProject.Contacts[0];
+			((SubActivityGroup) mGroup.SubActivityGroups[0]).Events.Add(lEvent);
+			return lEvent;
+		}
+
+		[Fact]
+		public void ItemChangedByAControlIsAnUndoableUpdate()
+		{
+			Event lAction = AddAction("Order bricks");
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ActionList);
+
+			lController.ChangeEventHandler(this, new ControlChangedEventArgs(lAction, typeof(Event).GetProperty("Comment"), "Order roof tiles"));
+
+			Assert.Equal("Order roof tiles", lAction.Comment);
+			Assert.True(CommandManager.Instance.Undo());
+			Assert.Equal("Order bricks", lAction.Comment);
+		}
+
+		[Fact]
+		public void ActionSetAtRiskGetsTheAlertInItsCommentInTheSameUndoStep()
+		{
+			Event lAction = AddAction("Order bricks");
+			eStatus lStatusBefore = lAction.Status;
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ActionList);
+
+			lController.ChangeEventHandler(this, new ControlChangedEventArgs(lAction, typeof(Event).GetProperty("Status"), eStatus.At_Risk));
+
+			Assert.Equal(eStatus.At_Risk, lAction.Status);
+			Assert.StartsWith("Order bricks" + Environment.NewLine, lAction.Comment);
+			Assert.True(lAction.Comment.Length > ("Order bricks" + Environment.NewLine).Length);
+
+			Assert.True(CommandManager.Instance.Undo());
+			Assert.Equal("Order bricks", lAction.Comment);
+			Assert.Equal(lStatusBefore, lAction.Status);
+		}
+
+		[Fact]
+		public void ActionsCopiedInAnotherViewAreNotPasted()
+		{
+			Event lFirst = AddAction("Order bricks");
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ActionList);
+			Func<ePasteContext, Type, object, object> lCallback = lController.PasteContextCallback;
+
+			TalraBexClipboardItem[] lCopied = { new TalraBexClipboardItem(Guid.NewGuid(), eViewType.Timeline, lFirst) };
+
+			Assert.Null(PasteCommandHelper.CreatePasteCommand(lCopied, eViewType.ActionList, lCallback, null));
+		}
+	}
+}
