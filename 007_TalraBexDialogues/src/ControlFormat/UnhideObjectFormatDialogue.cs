@@ -119,7 +119,7 @@ namespace TalraBex.Dialogues.ControlFormat
 		#region Public Methods
 
 
-		public void LoadItems(ViewState xiState, PropertyInfo[] xiHiddenProperties)
+		public void LoadItems(ViewState xiState, params PropertyInfo[] xiHiddenProperties)
 		{
 			Trace.Write(eTraceLevel.FUNCTION, global::_garrovel_EncryptedStringManager.GetString(448));
 			

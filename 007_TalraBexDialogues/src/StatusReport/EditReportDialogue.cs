@@ -38,7 +38,9 @@ namespace TalraBex.Dialogues.StatusReport
 			/// <summary>
 			/// Edit milestones.
 			/// </summary>
-			Milestones
+			Milestones,
+			ActivityGroup = ActivityGroups,
+			MilestoneEvent = Milestones
 		};
 
 		#region Fields

@@ -325,7 +325,9 @@ namespace TalraBex.Dialogues.StatusReport
 		public enum eSelectReportDialogueType
 		{
 			OpenReport,
-			DeleteReport
+			DeleteReport,
+			Load = OpenReport,
+			Delete = DeleteReport
 		}
 
 		#endregion
