@@ -335,7 +335,8 @@ namespace TalraBex.ViewController
                         }
                         case "EndDate":
                         {
-                            mProjectStatusReportHelper.ClearStoredCIAs(PT.ProjectStatusReportControlItemAssignment.eSubControlType.Milestones);
+                            mProjectStatusReportHelper.ClearStoredCIAs(PT.ProjectStatusReportControlItemAssignment.eSubControlType.CurrentMilestones);
+                            mProjectStatusReportHelper.ClearStoredCIAs(PT.ProjectStatusReportControlItemAssignment.eSubControlType.FutureMilestones);
                             break;
                         }
                         case "StatusDate":
