@@ -15,7 +15,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	[Serializable]
-	public class ApplicationMenu :
+	public partial class ApplicationMenu :
 		SubObjectBase,
 		ISerializable,
 		IDeserializationCallback,

@@ -84,7 +84,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			if (this.ToolbarsManager != null)
 			{
-				UltraToolbarsDockWithinContainerSurrogate surrogate = this.ToolbarsManager.DockWithinContainer;
+				Control surrogate = this.ToolbarsManager.DockWithinContainer;
 
 				if (surrogate != null)
 					surrogate.Update();

@@ -12,7 +12,7 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>
     /// UIElement used to contain the area that is drawn when a <see cref="ApplicationMenu"/> is 'popped' down.
     /// </summary>
-    public class ApplicationMenuControlUIElement : ControlUIElementBase
+    public partial class ApplicationMenuControlUIElement : ControlUIElementBase
     {
         #region Private Members
 

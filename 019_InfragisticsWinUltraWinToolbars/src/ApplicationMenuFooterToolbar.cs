@@ -11,6 +11,7 @@ using Infragistics.Shared.Serialization;
 using Infragistics.Win;
 using System.Drawing.Design;
 using Infragistics.Win.AppStyling;
+using PropChangeEventHandler = Infragistics.Shared.SubObjectPropChangeEventHandler;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

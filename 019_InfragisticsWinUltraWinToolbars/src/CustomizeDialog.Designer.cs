@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.opSmallImages.Location = new System.Drawing.Point(8, 187);
 			this.opSmallImages.Name = "opSmallImages";
 			this.opSmallImages.Size = new System.Drawing.Size(80, 24);
-			this.opSmallImages.Style = Infragistics.Win.EditCheckStyle.RadioButton;
+			this.opSmallImages.Style = Infragistics.Win.UltraWinEditors.EditCheckStyle.RadioButton;
 			this.opSmallImages.TabIndex = 22;
 			this.opSmallImages.Text = "Small Image";
 			this.opSmallImages.UseMnemonics = true;
@@ -493,7 +493,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.opLargeImages.Location = new System.Drawing.Point(104, 187);
 			this.opLargeImages.Name = "opLargeImages";
 			this.opLargeImages.Size = new System.Drawing.Size(80, 24);
-			this.opLargeImages.Style = Infragistics.Win.EditCheckStyle.RadioButton;
+			this.opLargeImages.Style = Infragistics.Win.UltraWinEditors.EditCheckStyle.RadioButton;
 			this.opLargeImages.TabIndex = 22;
 			this.opLargeImages.Text = "Large Image";
 			this.opLargeImages.UseMnemonics = true;

@@ -108,7 +108,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// </summary>
         /// <param name="galleryTool">The popup gallery that this group belongs to</param>
         internal GalleryToolItemGroup( PopupGalleryTool galleryTool )
-            : this( "<DefaultGroup>", null ) 
+            : this( "<DefaultGroup>", (string)null ) 
         {
             // The default group is created with its header hidden. The tool is stored directly
             // because this group is not placed in a group collection from which the GalleryTool

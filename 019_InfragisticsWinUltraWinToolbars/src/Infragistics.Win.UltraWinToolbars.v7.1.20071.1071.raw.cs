@@ -762,7 +762,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		internal void ResolveAppearance( Infragistics.Win.AppStyling.UIRole role, ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
 		{			
-			Infragistics.Win.AppStyling.ResolutionOrderInfo resOrder = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder( this );
+			Infragistics.Win.AppStyling.ResolutionOrderInfo resOrder = StyleUtils.GetResolutionOrder( this );
 
 			if (role != null && resOrder.UseStyleBefore)
 				role.ResolveAppearance(ref appearance, ref requestedProps, Win.AppStyling.RoleState.Normal);
@@ -833,8 +833,8 @@ namespace Infragistics.Win.UltraWinToolbars
             // always ends with the toolbar defaults for no particular toolbar.
             if (dockedPosition == DockedPosition.Floating)
             {
-                Infragistics.Win.AppStyling.ResolutionOrderInfo resOrder = Infragistics.Win.AppStyling.StyleUtils.GetResolutionOrder(this);
-                Infragistics.Win.AppStyling.UIRole styleRole = Infragistics.Win.AppStyling.StyleUtils.GetRole(this, Infragistics.Win.AppStyling.StyleUtils.Role.ToolbarDockAreaFloating);
+                Infragistics.Win.AppStyling.ResolutionOrderInfo resOrder = StyleUtils.GetResolutionOrder(this);
+                Infragistics.Win.AppStyling.UIRole styleRole = StyleUtils.GetRole(this, StyleUtils.Role.ToolbarDockAreaFloating);
 
                 if (resOrder.UseStyleBefore)
                     styleRole.ResolveAppearance(ref appearance, ref requestedProps, AppStyling.RoleState.Normal);
@@ -850,21 +850,21 @@ namespace Infragistics.Win.UltraWinToolbars
             else
             {
                 // Top is the fallback for DockedPosition.Top and for any value not listed below.
-                Infragistics.Win.AppStyling.StyleUtils.Role role = Infragistics.Win.AppStyling.StyleUtils.Role.ToolbarDockAreaTop;
+                StyleUtils.Role role = StyleUtils.Role.ToolbarDockAreaTop;
                 switch (dockedPosition)
                 {
                     case DockedPosition.Left:
-                        role = Infragistics.Win.AppStyling.StyleUtils.Role.ToolbarDockAreaLeft;
+                        role = StyleUtils.Role.ToolbarDockAreaLeft;
                         break;
                     case DockedPosition.Right:
-                        role = Infragistics.Win.AppStyling.StyleUtils.Role.ToolbarDockAreaRight;
+                        role = StyleUtils.Role.ToolbarDockAreaRight;
                         break;
                     case DockedPosition.Bottom:
-                        role = Infragistics.Win.AppStyling.StyleUtils.Role.ToolbarDockAreaBottom;
+                        role = StyleUtils.Role.ToolbarDockAreaBottom;
                         break;
                 }
 
-                this.ResolveDockAreaAppearanceHelper(Infragistics.Win.AppStyling.StyleUtils.GetRole(this, role), dockedPosition, ref appearance, ref requestedProps);
+                this.ResolveDockAreaAppearanceHelper(StyleUtils.GetRole(this, role), dockedPosition, ref appearance, ref requestedProps);
             }
         }
 

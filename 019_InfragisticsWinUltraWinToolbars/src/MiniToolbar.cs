@@ -1350,7 +1350,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>
 	/// UIElement for hosting the mini toolbar control
 	/// </summary>
-	public class MiniToolbarControlElement : ControlUIElementBase
+	public partial class MiniToolbarControlElement : ControlUIElementBase
 	{
 		private MiniToolbar miniToolbar;
 

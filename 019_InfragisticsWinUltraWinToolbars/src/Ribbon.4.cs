@@ -666,7 +666,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			RibbonTabSettings tabSettings = tab == null || !tab.HasSettings ? null : tab.Settings;
 			RibbonTabSettings tabGroupSettings = tab == null || tab.ContextualTabGroup == null || !tab.ContextualTabGroup.HasTabSettings ? null : tab.ContextualTabGroup.TabSettings;
 			RibbonTabSettings ribbonSettings = this.HasTabSettings ? this.TabSettings : null;
-			bool isActive = 0 != (TabItemState.Active & this.TabProvider.GetTabItemState( tab ));
+			bool isActive = 0 != (Infragistics.Win.UltraWinTabs.TabState.Active & this.TabProvider.GetTabItemState( tab ));
 
             ResolutionOrderInfo resolutionOrder = StyleUtils.GetResolutionOrder(this.ToolbarsManager);
 

@@ -21,6 +21,8 @@ using Infragistics.Win.Misc;
 
 using System.Drawing.Design;
 using Infragistics.Win.AppStyling;
+using ISubObject = Infragistics.Shared.SubObjectBase;
+using PropChangeEventPropId = Infragistics.Shared.SubObjectPropChangeEventHandler;
 
 
 namespace Infragistics.Win.UltraWinToolbars

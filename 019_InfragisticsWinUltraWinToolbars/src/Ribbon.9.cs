@@ -111,12 +111,12 @@ namespace Infragistics.Win.UltraWinToolbars
                         string caption = this.ribbon.CaptionActiveResolved;
 
                         // create a formatted string value that cannot display links
-                        this.parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.TextPlusIneffectiveTags, ref exception);
+                        this.parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.TextPlusIneffectiveTags, out exception);
 
                         // if the string can't be parsed, disregard all tags
                         // (this may happen if tags are not valid)
                         if (exception != null)
-                            this.parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.PlainText, ref exception);
+                            this.parsedCaption = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.PlainText, out exception);
                     }
 
                     return this.parsedCaption;
@@ -137,12 +137,12 @@ namespace Infragistics.Win.UltraWinToolbars
                         string caption = this.ribbon.CaptionActiveResolved;
 
                         // create a formatted string value that cannot display links
-                        this.parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.TextPlusIneffectiveTags, ref exception);
+                        this.parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.TextPlusIneffectiveTags, out exception);
 
                         // if the string can't be parsed, disregard all tags
                         // (this may happen if tags are not valid)
                         if (exception != null)
-                            this.parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.PlainText, ref exception);
+                            this.parsedCaptionInactive = Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.Parse(caption, Infragistics.Win.FormattedLinkLabel.ParsedFormattedTextValue.ValueType.PlainText, out exception);
                     }
 
                     return this.parsedCaptionInactive;

@@ -96,7 +96,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Invalidate the caption area (which takes case of 
                 // invalidating the whole qat).
                 // 
-                if (tool is QatQuickCustomizeTool && QatLocation.Top == ((QuickAccessToolbar)tool.OwningToolbarInternal).Location)
+                if (tool is QatQuickCustomizeTool && QuickAccessToolbarLocation.AboveRibbon == ((QuickAccessToolbar)tool.OwningToolbarInternal).Location)
                 {
                     Ribbon owningRibbon = ((QuickAccessToolbar)tool.OwningToolbarInternal).Ribbon;
                     if (null != owningRibbon)

@@ -49,7 +49,7 @@ namespace Infragistics.Win.UltraWinToolbars
             if (this.ultraToolbarsDockArea.IsRibbonVisibleInDockArea
                 && this.ToolbarsManager != null
                 && this.ToolbarsManager.CurrentFormWindowState == FormWindowState.Maximized
-                && this.ToolbarsManager.Ribbon.QuickAccessToolbar.Location == RibbonLocation.AboveRibbon 
+                && this.ToolbarsManager.Ribbon.QuickAccessToolbar.Location == QuickAccessToolbarLocation.AboveRibbon 
                 && clientPt.Y < 6)
             {
                 UIElement elem = this.ElementFromPoint(clientPt, false, UIElementInputType.MouseMove);

@@ -1083,7 +1083,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if( ( Control.ModifierKeys & Keys.Control ) != Keys.Control )
 				return false;
 
-			UltraToolbarBase toolbar = null;
+			object toolbar = null;
 
 			if ( ! ( itemWithFocus is Ribbon ) )
 			{

@@ -812,7 +812,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					// DoubleClick is sent as two separate MouseDown and MouseUp events. So checking to see
 					// if it's mouse down or mouse up event.
 					// 
-					if ( MouseHookEventArgs.HookCode.MouseDownOrMouseDoubleClickEvent == e.HookCode )
+					if ( MouseHookCode.MouseDownOrMouseDoubleClickEvent == e.HookCode )
 						return UltraToolbarsManager.MouseAction.MouseDoubleClick;
 					else
 						return UltraToolbarsManager.MouseAction.MouseUp;

@@ -19,6 +19,7 @@ namespace Infragistics.Win.UltraWinToolbars
     using System.Drawing.Drawing2D;
 
 	using Infragistics.Win;
+	using FontNameEditor = Infragistics.Win.FontNameEditor;
 	using Infragistics.Win.Misc;
 	using Infragistics.Shared;
     using Infragistics.Shared.Serialization;

@@ -355,7 +355,7 @@ namespace Infragistics.Win.UltraWinToolbars
 							// in design mode, so the designer leaves the property unchanged
 							// instead of failing; at run time the exception from
 							// VerifyNotAlreadyManaged is rethrown.
-							UltraToolbarsManager.VerifyNotAlreadyManaged( value );
+							this.VerifyNotAlreadyManaged( value );
 						}
 						catch
 						{
@@ -823,12 +823,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				object val;
 				// The resolved width is read from the style cache first. On a miss it is computed
-				// from the field together with the grab handle role and stored, so later reads
-				// return the cached value.
+				// from the field and stored, so later reads return the cached value.
 				if ( !StyleUtils.GetCachedPropertyVal( this, StyleUtils.CustomProperty.HorizontalToolbarGrabHandleWidth, out val ) )
 				{
 					val = StyleUtils.CachePropertyValue( this, StyleUtils.CustomProperty.HorizontalToolbarGrabHandleWidth, 
-						this.horizontalToolbarGrabHandleWidth, 0, StyleUtils.Role.HorizontalToolbarGrabHandle );
+						this.horizontalToolbarGrabHandleWidth, 0, 3 );
 				}
 
 				return (int)val;

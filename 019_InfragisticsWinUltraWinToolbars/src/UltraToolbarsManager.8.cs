@@ -16,6 +16,7 @@ using Infragistics.Win.UltraWinToolbars.Design;
 using Infragistics.Shared;
 using Infragistics.Shared.Serialization;
 using Infragistics.Win.Design;
+using ButtonType = Infragistics.Win.UIElementButtonType;
 
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -838,7 +839,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				case ToolbarStyle.Office2007:
 					this.ToolTip.DisplayStyle = Infragistics.Win.ToolTipDisplayStyle.Office2007;
-					this.ToolTip.BorderStyle  = Infragistics.Win.ToolTipBorderStyle.None;
+					this.ToolTip.BorderStyle  = Infragistics.Win.UIElementBorderStyle.None;
 					break;
 
 				case ToolbarStyle.Default:
@@ -847,12 +848,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				case ToolbarStyle.VisualStudio2005:
 				case ToolbarStyle.OfficeXP:
 					this.ToolTip.DisplayStyle = Infragistics.Win.ToolTipDisplayStyle.Default;
-					this.ToolTip.BorderStyle  = Infragistics.Win.ToolTipBorderStyle.FixedSolid;
+					this.ToolTip.BorderStyle  = Infragistics.Win.UIElementBorderStyle.Solid;
 					break;
 
 				default:
 					this.ToolTip.DisplayStyle = Infragistics.Win.ToolTipDisplayStyle.Default;
-					this.ToolTip.BorderStyle = Infragistics.Win.ToolTipBorderStyle.FixedSolid;
+					this.ToolTip.BorderStyle = Infragistics.Win.UIElementBorderStyle.Solid;
 					break;
 
 			}

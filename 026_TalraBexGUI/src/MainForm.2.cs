@@ -81,6 +81,8 @@ namespace TalraBex.GUI
             // Set the main thread's apartment state to STA as this 
             // is required for invoking some COM controls. If this isn't done
             // COM objects will receive 'GetMessage failed' exceptions.
+            // [STAThread] has already made it STA; Mono refuses the setter on a started thread.
+            if (Thread.CurrentThread.GetApartmentState() != System.Threading.ApartmentState.STA)
             Thread.CurrentThread.ApartmentState = System.Threading.ApartmentState.STA;
 
             // Add the event handler for handling UI thread exceptions to the event.

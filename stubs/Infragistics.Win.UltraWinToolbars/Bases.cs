@@ -14,11 +14,36 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	/// <summary>Stand-in: the base of toolbars (UltraToolbar, the quick access toolbar, mini toolbars).</summary>
 	[Serializable]
-	public abstract partial class UltraToolbarBase : KeyedSubObjectBase, IToolsCollectionOwner
+	public abstract partial class UltraToolbarBase : KeyedSubObjectBase, IToolsCollectionOwner, ISerializable
 	{
+		void ISerializable.GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			this.GetObjectData(info, context);
+		}
+
 		protected UltraToolbarBase() { }
 		protected UltraToolbarBase(string key) : base(key) { }
-		protected UltraToolbarBase(SerializationInfo info, StreamingContext context) { }
+		/// <summary>Restores the toolbar's key and (once it is initialized) its tools, as GetObjectData wrote them.</summary>
+		protected UltraToolbarBase(SerializationInfo info, StreamingContext context)
+		{
+			foreach (SerializationEntry entry in info)
+			{
+				switch (entry.Name)
+				{
+					case "Key":
+						// the key as it was saved, without the checks of a derived Key setter
+						base.Key = (string)entry.Value;
+						break;
+					case "Tools":
+						this.deserializedTools = (ToolBase[])entry.Value;
+						break;
+				}
+			}
+		}
+
+		/// <summary>The tools read from a stream, added to the Tools collection when the toolbar is initialized.</summary>
+		[NonSerialized]
+		private ToolBase[] deserializedTools;
 
 		UltraToolbarsManager IToolsCollectionOwner.ToolbarsManager { get { return this.ToolbarsManager; } }
 		object IToolsCollectionOwner.Object { get { return this; } }
@@ -157,6 +182,29 @@ namespace Infragistics.Win.UltraWinToolbars
 	[Serializable]
 	public abstract partial class ToolPropsBase : SubObjectBase
 	{
+		/// <summary>Reads the values this part of the props keeps (the derived props read their own).</summary>
+		protected ToolPropsBase(SerializationInfo info, StreamingContext context)
+		{
+			foreach (SerializationEntry entry in info)
+				this.ReadSerializedValue(entry);
+		}
+
+		/// <summary>Writes the values this part of the props keeps.</summary>
+		internal void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			this.WriteSerializedValues(info);
+		}
+
+		/// <summary>Copies the values this part of the props keeps from another props object.</summary>
+		internal void InitializeFrom(SharedProps sourceProps)
+		{
+			this.CopyValuesFrom(sourceProps);
+		}
+
+		internal virtual void ReadSerializedValue(SerializationEntry entry) { }
+		internal virtual void WriteSerializedValues(SerializationInfo info) { }
+		internal virtual void CopyValuesFrom(ToolPropsBase source) { }
+
 		protected ToolPropsBase() { }
 
 		/// <summary>Whether the properties hold anything to save; the subclasses say.</summary>
@@ -164,9 +212,19 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in: the base of the ribbon's layout items.</summary>
-	internal abstract partial class RibbonLayoutItemBase
+	internal abstract partial class RibbonLayoutItemBase : Infragistics.Win.Layout.ILayoutItem
 	{
 		protected RibbonLayoutItemBase() { }
+
+		Size Infragistics.Win.Layout.ILayoutItem.PreferredSize { get { return this.PreferredSize; } }
+		Size Infragistics.Win.Layout.ILayoutItem.MinimumSize { get { return this.MinimumSize; } }
+		bool Infragistics.Win.Layout.ILayoutItem.IsVisible { get { return this.IsLayoutItemVisible; } }
+
+		/// <summary>Whether the item takes part in its container's layout.</summary>
+		protected virtual bool IsLayoutItemVisible { get { return true; } }
+
+		/// <summary>The constraint the item is added to its container's layout with (none: placed in order).</summary>
+		internal object Constraint { get; set; }
 	}
 
 	/// <summary>Stand-in: the layout item of a tool on the ribbon.</summary>
@@ -178,10 +236,10 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in: the layout item of a ribbon group.</summary>
-	internal partial class RibbonGroupLayoutItem : RibbonLayoutItemBase
+	internal partial class RibbonGroupLayoutItem : RibbonContainerLayoutItem
 	{
 		private RibbonGroup group;
-		internal RibbonGroupLayoutItem(RibbonGroup group) { this.group = group; }
+		internal RibbonGroupLayoutItem(RibbonGroup group) : base(System.Windows.Forms.Orientation.Horizontal) { this.group = group; }
 		internal RibbonGroup Group { get { return this.group; } }
 	}
 
@@ -209,21 +267,13 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>Stand-in: the ribbon's record of the resize steps taken.</summary>
 	internal partial class RibbonTabResizeHistory
 	{
-		private static int lastOperationContextId;
-		internal static int NewOperationContextId() { return ++lastOperationContextId; }
+		/// <summary>The context that marks the start of a new resize operation.</summary>
+		internal static readonly object NewOperationContextId = new object();
 	}
 
 	/// <summary>Stand-in: the window of a floating toolbar.</summary>
 	public abstract partial class FloatingToolbarWindowBase : Form
 	{
-	}
-
-	/// <summary>Stand-in: the control that hosts the docked toolbars of one side of the form.</summary>
-	public partial class UltraToolbarsDockArea : Control
-	{
-		private MenuAgentBase menuAgent;
-		public UltraToolbarsDockArea(DockStyle dock) { this.Dock = dock; }
-		internal UltraToolbarsDockArea(MenuAgentBase menuAgent) : this(DockStyle.None) { this.menuAgent = menuAgent; }
 	}
 
 	/// <summary>Stand-in: the gallery tool's menu item.</summary>

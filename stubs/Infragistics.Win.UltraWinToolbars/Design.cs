@@ -121,9 +121,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		public Image SelectedImage { get { return this.selectedImage; } }
 		public bool ShowPreview { get { return this.showPreview; } set { this.showPreview = value; } }
 
-		internal void Initialize(UltraToolbarsManager manager, object imageList, bool smallImages, Image image)
+		internal void Initialize(UltraToolbarsManager manager, object imageList, bool smallImages, object image)
 		{
-			this.selectedImage = image;
+			this.selectedImage = image as Image;
 		}
 	}
 

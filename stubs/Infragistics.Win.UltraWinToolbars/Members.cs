@@ -6,6 +6,7 @@ using System.Collections;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Infragistics.Shared;
 using Infragistics.Win;
@@ -191,16 +192,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	partial class UltraToolbarsDockArea
-	{
-		private ArrayList dockedToolbars = new ArrayList();
-
-		/// <summary>The toolbars docked in the area, in row order.</summary>
-		internal ArrayList DockedToolbars { get { return this.dockedToolbars; } }
-
-		/// <summary>The toolbar at the given index of the area.</summary>
-		internal UltraToolbarBase GetToolbarAtIndex(int index) { return (UltraToolbarBase)this.dockedToolbars[index]; }
-	}
 }
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -281,6 +272,42 @@ namespace Infragistics.Win.UltraWinToolbars
 		private ToolAppearances appearancesSmall;
 		private ToolAppearances appearancesLarge;
 
+		internal override void ReadSerializedValue(SerializationEntry entry)
+		{
+			switch (entry.Name)
+			{
+				case "Caption":
+					this.caption = (string)entry.Value;
+					break;
+				case "DisplayStyle":
+					this.displayStyle = (ToolDisplayStyle)Infragistics.Shared.Serialization.Utils.DeserializeProperty(entry, typeof(ToolDisplayStyle), this.displayStyle);
+					break;
+				case "Width":
+					this.width = (int)Infragistics.Shared.Serialization.Utils.DeserializeProperty(entry, typeof(int), this.width);
+					break;
+			}
+		}
+
+		internal override void WriteSerializedValues(SerializationInfo info)
+		{
+			if (!string.IsNullOrEmpty(this.caption))
+				info.AddValue("Caption", this.caption);
+			if (this.displayStyle != ToolDisplayStyle.Default)
+				Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "DisplayStyle", this.displayStyle);
+			if (this.width != 0)
+				Infragistics.Shared.Serialization.Utils.SerializeProperty(info, "Width", this.width);
+		}
+
+		internal override void CopyValuesFrom(ToolPropsBase source)
+		{
+			SharedProps props = source as SharedProps;
+			if (props == null)
+				return;
+			this.caption = props.caption;
+			this.displayStyle = props.displayStyle;
+			this.width = props.width;
+		}
+
 		/// <summary>The text that every instance of the tool shows.</summary>
 		public string Caption
 		{
@@ -343,21 +370,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	partial class UltraToolbar
-	{
-		private ToolsCollection tools;
-
-		/// <summary>The tools that the toolbar shows, in order.</summary>
-		public ToolsCollection Tools
-		{
-			get
-			{
-				if (this.tools == null)
-					this.tools = new ToolsCollection(this);
-				return this.tools;
-			}
-		}
-	}
 }
 
 namespace Infragistics.Win.UltraWinToolbars
@@ -382,6 +394,24 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			foreach (ToolBase tool in tools)
 				this.Add(tool);
+		}
+
+		/// <summary>Adds an instance of the manager's tool with the key and hands it back.</summary>
+		public ToolBase AddTool(string key)
+		{
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			if (manager == null)
+				throw new InvalidOperationException("The tools collection does not belong to a toolbars manager yet.");
+			ToolBase instance = manager.Tools[key].Clone(true);
+			this.Add(instance);
+			return instance;
+		}
+
+		/// <summary>Adds instances of the manager's tools with the keys, in order.</summary>
+		public void AddToolRange(string[] keys)
+		{
+			foreach (string key in keys)
+				this.AddTool(key);
 		}
 
 		/// <summary>Removes the tool and tells the owner.</summary>

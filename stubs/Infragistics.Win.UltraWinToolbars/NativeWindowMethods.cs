@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			public int y;
 			public int cx;
 			public int cy;
-			public int flags;
+			public uint flags;
 		}
 
 		[StructLayout(LayoutKind.Sequential)]

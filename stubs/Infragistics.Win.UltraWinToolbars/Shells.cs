@@ -41,10 +41,10 @@ namespace Infragistics.Win.UltraWinToolbars
 	[Serializable]
 	internal partial class SystemMenuTool : PopupMenuTool
 	{
-		private UltraToolbar toolbar;
+		private UltraToolbarBase toolbar;
 		private IntPtr hMenu;
 		private SystemMenuSource menuSource;
-		internal SystemMenuTool(UltraToolbar toolbar, IntPtr hMenu, SystemMenuSource menuSource) : base(string.Empty)
+		internal SystemMenuTool(UltraToolbarBase toolbar, IntPtr hMenu, SystemMenuSource menuSource) : base(string.Empty)
 		{
 			this.toolbar = toolbar; this.hMenu = hMenu; this.menuSource = menuSource;
 		}
@@ -110,7 +110,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	/// <summary>Stand-in: the base of the tools that drop down a container control.</summary>
 	[Serializable]
-	public abstract partial class PopupControlContainerToolBase : PopupToolBase
+	public abstract partial class PopupControlContainerToolBase : TearawayToolBase
 	{
 		protected PopupControlContainerToolBase(string key) : base(key) { }
 		protected PopupControlContainerToolBase(SerializationInfo info, StreamingContext context) : base(info, context) { }
@@ -124,11 +124,21 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in: the tools collection of a toolbar, menu or ribbon group.</summary>
+	[Serializable]
 	public abstract partial class ToolsCollectionBase : KeyedSubObjectsCollectionBase
 	{
+		[NonSerialized]
 		private IToolsCollectionOwner owner;
 		internal ToolsCollectionBase(IToolsCollectionOwner owner) { this.owner = owner; }
 		internal IToolsCollectionOwner Owner { get { return this.owner; } }
+
+		/// <summary>Attaches the collection (and its tools) to its owner, as after deserialization.</summary>
+		internal void InitializeOwner(IToolsCollectionOwner owner)
+		{
+			this.owner = owner;
+			foreach (ToolBase tool in this.List)
+				tool.InternalSetParentCollection(this);
+		}
 		public override bool IsReadOnly { get { return false; } }
 		public ToolBase this[int index] { get { return (ToolBase)this.GetItem(index); } }
 		public ToolBase this[string key] { get { return (ToolBase)this.GetItem(key); } }
@@ -136,22 +146,56 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in: the tools of a toolbar or menu.</summary>
+	[Serializable]
 	public partial class ToolsCollection : ToolsCollectionBase
 	{
 		internal ToolsCollection(IToolsCollectionOwner owner) : base(owner) { }
+
+		internal void Initialize(SubObjectBase owner) { this.InitializeOwner(owner as IToolsCollectionOwner); }
+
+		/// <summary>Joins the collection's tool instances to the manager's root tools of the same keys.</summary>
+		internal void HookUpTools()
+		{
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			if (manager == null)
+				return;
+			foreach (ToolBase tool in this.List)
+				if (manager.Tools.Exists(tool.Key) && manager.Tools[tool.Key] != tool)
+					tool.InternalSetSharedProps(manager.Tools[tool.Key].SharedProps);
+		}
+
+		/// <summary>Empties the collection without the owner's notifications.</summary>
+		internal void ClearInternal() { this.InternalClear(); }
 	}
 
 	/// <summary>Stand-in: the tools held by the manager itself.</summary>
+	[Serializable]
 	public partial class RootToolsCollection : ToolsCollectionBase
 	{
 		public RootToolsCollection(UltraToolbarsManager manager) : base(manager) { }
+
+		internal void Initialize(UltraToolbarsManager manager) { this.InitializeOwner(manager); }
 	}
 
 	/// <summary>Stand-in: the toolbars of the manager.</summary>
+	[Serializable]
 	public partial class ToolbarsCollection : KeyedSubObjectsCollectionBase
 	{
+		[NonSerialized]
 		private UltraToolbarsManager manager;
 		public ToolbarsCollection(UltraToolbarsManager manager) { this.manager = manager; }
+
+		/// <summary>Attaches the collection and its toolbars to the manager (after deserialization).</summary>
+		internal void Initialize(UltraToolbarsManager manager)
+		{
+			this.manager = manager;
+			foreach (UltraToolbar toolbar in this.List)
+			{
+				// a deserialized toolbar does not keep its collection: give it back
+				((IKeyedSubObject)toolbar).OnAddedToCollection(this);
+				toolbar.Initialize(manager);
+			}
+		}
 		public override bool IsReadOnly { get { return false; } }
 		public UltraToolbar this[int index] { get { return (UltraToolbar)this.GetItem(index); } }
 		public UltraToolbar this[string key] { get { return (UltraToolbar)this.GetItem(key); } }
@@ -170,17 +214,40 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in: the tools merged in from MDI children.</summary>
+	[Serializable]
 	public partial class MergedToolsCollection : ToolsCollectionBase
 	{
 		internal MergedToolsCollection(UltraToolbarsManager manager) : base(manager) { }
+
+		internal void Initialize(UltraToolbarsManager manager) { this.InitializeOwner(manager); }
+
+		/// <summary>The merged tool with the key (any case) and the tool type, or null.</summary>
+		internal ToolBase this[string key, ToolTypeID toolTypeID]
+		{
+			get
+			{
+				foreach (ToolBase tool in this)
+					if (string.Equals(tool.Key, key, StringComparison.OrdinalIgnoreCase) && object.Equals(tool.UnderlyingToolTypeID, toolTypeID))
+						return tool;
+				return null;
+			}
+		}
 	}
 
 	/// <summary>Stand-in: the option sets that group state buttons.</summary>
+	[Serializable]
 	public partial class OptionSetsCollection : KeyedSubObjectsCollectionBase
 	{
+		[NonSerialized]
 		private UltraToolbarsManager manager;
 		public OptionSetsCollection(UltraToolbarsManager manager) { this.manager = manager; }
+
+		internal void Initialize(UltraToolbarsManager manager) { this.manager = manager; }
+		internal void Clear() { this.InternalClear(); }
+		internal void RemoveAt(int index) { this.InternalRemove(index); }
 		public override bool IsReadOnly { get { return false; } }
+		public OptionSet this[int index] { get { return (OptionSet)this.GetItem(index); } }
+		public OptionSet this[string key] { get { return (OptionSet)this.GetItem(key); } }
 	}
 
 	/// <summary>Stand-in: the items of a tool that are not inherited from a parent.</summary>
@@ -256,6 +323,15 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		private Ribbon ribbon;
 		internal RibbonTabItemToolbar(Ribbon ribbon) : base(string.Empty) { this.ribbon = ribbon; }
+
+		/// <summary>The accessible object of the ribbon's tab item toolbar.</summary>
+		internal class RibbonTabItemToolbarAccessibleObject : UltraToolbarBase.ToolbarAccessibleObject
+		{
+			internal RibbonTabItemToolbarAccessibleObject(RibbonTabItemToolbar toolbar) : base(toolbar) { }
+
+			public override string Name { get { return this.Toolbar.Key; } }
+			public override AccessibleRole Role { get { return AccessibleRole.PageTabList; } }
+		}
 	}
 
 	/// <summary>Stand-in: a task pane toolbar.</summary>
@@ -351,6 +427,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		private KeyTipManager manager;
 		internal KeyTipCollection(KeyTipManager manager) { this.manager = manager; }
 		public new KeyTip this[int index] { get { return (KeyTip)base[index]; } set { base[index] = value; } }
+
+		/// <summary>A copy of the collection holding the same key tips.</summary>
+		internal new KeyTipCollection Clone()
+		{
+			KeyTipCollection clone = new KeyTipCollection(this.manager);
+			clone.AddRange(this);
+			return clone;
+		}
 	}
 
 	/// <summary>Stand-in: the window that shows key tips.</summary>
@@ -373,11 +457,32 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal RelativeHiddenToolbarInfo(UltraToolbar toolbar, object location) { this.toolbar = toolbar; this.location = location; }
 	}
 
-	/// <summary>Stand-in: raises the manager's events and tells whether one is in progress.</summary>
-	public partial class ToolbarsEventManager
+	/// <summary>Stand-in: tells whether each of the manager's events is enabled and not already being raised.</summary>
+	public partial class ToolbarsEventManager : EventManagerBase
 	{
 		private UltraToolbarsManager manager;
-		internal ToolbarsEventManager(UltraToolbarsManager manager) { this.manager = manager; }
+
+		internal ToolbarsEventManager(UltraToolbarsManager manager) : base(EventCount) { this.manager = manager; }
+
+		/// <summary>One slot per ToolbarEventIds value.</summary>
+		private static int EventCount
+		{
+			get
+			{
+				int max = 0;
+				foreach (int id in Enum.GetValues(typeof(ToolbarEventIds)))
+					max = Math.Max(max, id);
+				return max + 1;
+			}
+		}
+
+		internal bool CanFireEvent(ToolbarEventIds id) { return this.CanFireEvent((int)id); }
+		internal void IncrementInProgress(ToolbarEventIds id) { this.IncrementInProgress((int)id); }
+		internal void DecrementInProgress(ToolbarEventIds id) { this.DecrementInProgress((int)id); }
+
+		/// <summary>Whether the event may be raised (events can be switched off one by one).</summary>
+		public bool IsEnabled(ToolbarEventIds id) { return this.IsEnabled((int)id); }
+		public void SetEnabled(ToolbarEventIds id, bool enabled) { this.SetEnabled((int)id, enabled); }
 	}
 
 	/// <summary>Stand-in: a design-time customizer of the toolbars.</summary>

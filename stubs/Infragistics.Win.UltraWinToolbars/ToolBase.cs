@@ -34,7 +34,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				switch (entry.Name)
 				{
 					case "Key":
-						this.Key = (string)entry.Value;
+						// the key as it was saved, without the rename checks of the Key setter
+						base.Key = (string)entry.Value;
 						break;
 					case "SharedProps":
 						this.sharedProps = (SharedProps)entry.Value;
@@ -43,6 +44,18 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			if (this.sharedProps != null)
 				this.sharedProps.InternalSetRootTool(this);
+		}
+
+		/// <summary>Makes the tool share the given shared properties (an instance joined to its root tool).</summary>
+		internal void InternalSetSharedProps(SharedProps sharedProps)
+		{
+			if (this.sharedProps == sharedProps)
+				return;
+			if (this.sharedProps != null)
+				this.sharedProps.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			this.sharedProps = sharedProps;
+			if (this.sharedProps != null)
+				this.sharedProps.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		/// <summary>Writes the tool's key and shared properties.</summary>

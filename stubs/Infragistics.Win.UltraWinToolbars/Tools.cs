@@ -78,7 +78,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	/// <summary>Stand-in: a tool that drops down a menu of the tools in its Tools collection.</summary>
 	[Serializable]
-	public partial class PopupMenuTool : PopupToolBase, IToolsCollectionOwner
+	public partial class PopupMenuTool : TearawayToolBase, IToolsCollectionOwner
 	{
 		private ToolsCollection tools;
 

@@ -19,10 +19,8 @@ namespace Infragistics.Win.UltraWinToolbars
 	public enum ToolDragAction { Move = 0, Copy, Remove }
 
 	/// <summary>Stand-in: where the quick access toolbar is shown.</summary>
-	public enum QatLocation { Top = 0, Bottom }
 
 	/// <summary>Stand-in: where an element sits relative to the ribbon.</summary>
-	public enum RibbonLocation { AboveRibbon = 0, BelowRibbon }
 
 	/// <summary>Stand-in: enumerates the tools of a tools collection.</summary>
 	public class ToolEnumerator : IEnumerator
@@ -92,7 +90,12 @@ namespace Infragistics.Win.UltraWinToolbars
 	[Serializable]
 	public partial class OptionSet : KeyedSubObjectBase
 	{
+		private ArrayList tools = new ArrayList();
+
 		public OptionSet(string key) : base(key) { }
+
+		/// <summary>The state buttons in the set.</summary>
+		internal ArrayList Tools { get { return this.tools; } }
 	}
 
 	/// <summary>Stand-in: a request to drop down a menu later.</summary>
@@ -113,7 +116,15 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>Stand-in: the manager's role for application styling.</summary>
 	public partial class UltraToolbarsManagerRole : Infragistics.Win.AppStyling.ComponentRole
 	{
-		public UltraToolbarsManagerRole(UltraToolbarsManager manager) : base(manager, "UltraToolbarsManager") { }
+		public UltraToolbarsManagerRole(UltraToolbarsManager manager) : base(manager, "UltraToolbarsManager")
+		{
+			this.PropertiesCacheCount = Enum.GetValues(typeof(StyleUtils.CustomProperty)).Length;
+		}
+
+		internal bool GetCachedPropertyValue(int index, out object value)
+		{
+			return this.GetCachedProperty(index, out value);
+		}
 	}
 
 	/// <summary>Stand-in: the manager-level settings.</summary>
@@ -145,11 +156,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	internal abstract partial class QatQuickCustomizeMenuAgent : PopupToolAgentBase
 	{
 		internal QatQuickCustomizeMenuAgent(PopupToolBase tool) : base(tool) { }
-	}
-
-	/// <summary>Stand-in: the reference to the form that the manager docks its toolbars within.</summary>
-	internal partial class UltraToolbarsDockWithinContainerSurrogate
-	{
 	}
 
 	/// <summary>Stand-in: a customize dialog entry standing for a tool.</summary>
@@ -262,8 +268,22 @@ namespace Infragistics.Win.UltraWinToolbars
 	[Serializable]
 	public partial class FontListTool : ComboBoxTool
 	{
+		private FontListMruItems mruItems = new FontListMruItems();
+
 		public FontListTool(string key) : base(key) { }
 		protected FontListTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		/// <summary>The recently used font names that the tool lists first.</summary>
+		internal FontListMruItems MruItems { get { return this.mruItems; } }
+
+		/// <summary>The recently used font names of a font list tool.</summary>
+		internal class FontListMruItems
+		{
+			private string[] all = new string[0];
+
+			/// <summary>All the names, most recent first.</summary>
+			internal string[] All { get { return this.all; } set { this.all = value ?? new string[0]; } }
+		}
 	}
 
 	/// <summary>Stand-in: the list of the MDI child windows.</summary>
@@ -361,8 +381,9 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in: a group of ribbon buttons laid out together.</summary>
-	internal partial class ButtonGroupLayoutItem : RibbonLayoutItemBase
+	internal partial class ButtonGroupLayoutItem : RibbonContainerLayoutItem
 	{
+		internal ButtonGroupLayoutItem() : base(Orientation.Horizontal) { }
 	}
 
 	/// <summary>Stand-in: the designer's New Group placeholder in a ribbon tab.</summary>
@@ -570,31 +591,31 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 	}
 
 	/// <summary>Stand-in: a designer button of a dock area.</summary>
-	public partial class NewToolbarButtonUIElement : UIElement
+	public partial class NewToolbarButtonUIElement : ImageAndTextButtonExUIElement
 	{
 		public NewToolbarButtonUIElement(UltraToolbarsDockAreaUIElement parent) : base(parent) { }
 	}
 
 	/// <summary>Stand-in: a designer button of a dock area.</summary>
-	public partial class ShowRibbonButtonUIElement : UIElement
+	public partial class ShowRibbonButtonUIElement : ImageAndTextButtonExUIElement
 	{
 		public ShowRibbonButtonUIElement(UltraToolbarsDockAreaUIElement parent) : base(parent) { }
 	}
 
 	/// <summary>Stand-in: a designer button of a dock area.</summary>
-	public partial class Office2007UICompatibilityButtonUIElement : UIElement
+	public partial class Office2007UICompatibilityButtonUIElement : ImageAndTextButtonExUIElement
 	{
 		public Office2007UICompatibilityButtonUIElement(UltraToolbarsDockAreaUIElement parent) : base(parent) { }
 	}
 
 	/// <summary>Stand-in: a designer button of a dock area.</summary>
-	public partial class DesignMiniToolbarButtonUIElement : UIElement
+	public partial class DesignMiniToolbarButtonUIElement : ImageAndTextButtonExUIElement
 	{
 		public DesignMiniToolbarButtonUIElement(UltraToolbarsDockAreaUIElement parent) : base(parent) { }
 	}
 
 	/// <summary>Stand-in: the designer's New Group button in a ribbon tab.</summary>
-	public partial class NewRibbonGroupButtonUIElement : UIElement
+	public partial class NewRibbonGroupButtonUIElement : ImageAndTextButtonExUIElement
 	{
 		private object owner;
 		public NewRibbonGroupButtonUIElement(UIElement parent, object owner) : base(parent) { this.owner = owner; }

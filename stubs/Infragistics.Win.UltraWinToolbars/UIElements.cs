@@ -8,6 +8,33 @@ using Infragistics.Win;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
+	/// <summary>The root element of a dock area.</summary>
+	public partial class UltraToolbarsDockAreaUIElement
+	{
+		internal UltraToolbarsDockAreaUIElement(UltraToolbarsDockArea dockArea) : base(dockArea)
+		{
+			this.ultraToolbarsDockArea = dockArea;
+		}
+	}
+
+	/// <summary>The root element of the application menu's drop-down control.</summary>
+	public partial class ApplicationMenuControlUIElement
+	{
+		internal ApplicationMenuControlUIElement(ApplicationMenuControl control) : base(control)
+		{
+			this.fileMenu = control.ApplicationMenu;
+		}
+	}
+
+	/// <summary>The root element of the control that shows a mini toolbar.</summary>
+	public partial class MiniToolbarControlElement
+	{
+		internal MiniToolbarControlElement(Control control, MiniToolbar miniToolbar) : base(control)
+		{
+			this.miniToolbar = miniToolbar;
+		}
+	}
+
 	/// <summary>Stand-in: the element of a popup menu control.</summary>
 	public partial class PopupMenuControlUIElement : ControlUIElementBase
 	{

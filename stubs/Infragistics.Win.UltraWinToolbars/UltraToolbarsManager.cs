@@ -12,6 +12,22 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	partial class UltraToolbarsManager
 	{
+		/// <summary>A manager with no dock areas yet (each registers itself when its position and manager are set).</summary>
+		public UltraToolbarsManager()
+		{
+			// One slot per docked side (DockedPosition Top, Bottom, Left, Right); floating areas are not kept here.
+			this.dockAreas = new UltraToolbarsDockArea[4];
+			this.Initialize();
+		}
+
+		/// <summary>A manager that its container (the form's components) disposes.</summary>
+		public UltraToolbarsManager(IContainer container) : this()
+		{
+			this.container = container;
+			if (container != null)
+				container.Add(this);
+		}
+
 		/// <summary>Marks the start of the designer code's initialization.</summary>
 		public void BeginInit()
 		{
@@ -23,6 +39,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		public void EndInit()
 		{
 			this.initializing = false;
+			// The designer adds tool instances to toolbars and menus apart from the root tools: join them now.
+			this.HookupAllSubObjects();
 			this.HookFormEvents();
 			this.InitializeDockAreaToolbars();
 			this.OnEndInit();
@@ -52,10 +70,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			return true;
 		}
 
+		/// <summary>Stand-in: the code the mouse hook is called with (the system's HC_ACTION = 0, HC_NOREMOVE = 3).
+		/// The caller tells a double click's mouse-down from its mouse-up by it; the message is taken off the queue
+		/// (HC_ACTION) for the mouse-down that starts the double click.</summary>
+		internal enum MouseHookCode { MouseDownOrMouseDoubleClickEvent = 0, NoRemove = 3 }
+
 		/// <summary>Stand-in: one mouse message seen by the mouse hook.</summary>
 		internal class MouseHookEventArgs : EventArgs
 		{
-			private int hookCode;
+			private MouseHookCode hookCode;
 			private int messageId;
 			private Point point;
 			private IntPtr hwnd;
@@ -63,10 +86,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			internal MouseHookEventArgs(int hookCode, int messageId, Point point, IntPtr hwnd)
 			{
-				this.hookCode = hookCode; this.messageId = messageId; this.point = point; this.hwnd = hwnd;
+				this.hookCode = (MouseHookCode)hookCode; this.messageId = messageId; this.point = point; this.hwnd = hwnd;
 			}
 
-			internal int HookCode { get { return this.hookCode; } }
+			internal MouseHookCode HookCode { get { return this.hookCode; } }
 			internal int MessageId { get { return this.messageId; } }
 			internal Point Point { get { return this.point; } }
 			internal IntPtr Hwnd { get { return this.hwnd; } }

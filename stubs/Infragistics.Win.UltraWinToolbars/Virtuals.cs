@@ -29,7 +29,15 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class UltraToolbarBase
 	{
-		protected virtual void GetObjectData( SerializationInfo info, StreamingContext context ) { }
+		/// <summary>Writes the toolbar's key and its tools.</summary>
+		protected virtual void GetObjectData( SerializationInfo info, StreamingContext context )
+		{
+			info.AddValue( "Key", this.Key );
+			ToolBase[] tools = new ToolBase[ this.Tools.Count ];
+			for ( int i = 0; i < tools.Length; i++ )
+				tools[ i ] = this.Tools[ i ];
+			info.AddValue( "Tools", tools );
+		}
 		internal virtual void AccessibilityNotifyClientsInternal(AccessibleEvents accEvent, int childID) { }
 		internal virtual AccessibleObject AccessibleParent { get { return default(AccessibleObject); } }
 		internal virtual bool AllowCustomizeResolved { get { return default(bool); } }
@@ -42,6 +50,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal virtual TextPlacement CaptionPlacementResolved { get { return default(TextPlacement); } }
 		internal virtual UltraToolbarBase Clone( ) { return default(UltraToolbarBase); }
 		internal virtual void CloseOpenSubmenuTools( ToolBase excludeTool, bool delay) { }
+		/// <summary>Closes the open submenus at once.</summary>
+		internal void CloseOpenSubmenuTools( ToolBase excludeTool ) { this.CloseOpenSubmenuTools( excludeTool, false ); }
 		internal virtual SystemActionTool CloseWindowTool { get { return default(SystemActionTool); } }
 		internal virtual QuickCustomizeToolBase CreateQuickCustomizeTool( ) { return default(QuickCustomizeToolBase); }
 		internal virtual IComparer DefaultToolComparer { get { return default(IComparer); } }
@@ -54,11 +64,40 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal virtual UltraToolbarBase[] GetToolbarPickerRootToolbars( ) { return default(UltraToolbarBase[]); }
 		internal virtual void GetToolsThatMatchMnemonic( char charCode, ArrayList toolsForThisMnemonic ) { }
 		internal virtual int GrabHandleWidth { get { return default(int); } }
-		internal virtual void HookupTools( ) { }
-		internal virtual void Initialize( object owner ) { }
+		/// <summary>Joins each tool instance on the toolbar to the manager's root tool of the same key (they share its
+		/// shared properties), as the designer adds instances and root tools separately.</summary>
+		internal virtual void HookupTools( )
+		{
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			if ( null == manager )
+				return;
+			foreach ( ToolBase tool in this.Tools )
+			{
+				if ( manager.Tools.Exists( tool.Key ) )
+				{
+					ToolBase rootTool = manager.Tools[ tool.Key ];
+					if ( rootTool != tool )
+						tool.InternalSetSharedProps( rootTool.SharedProps );
+				}
+			}
+		}
+		/// <summary>Attaches the toolbar's tools to it (after deserialization); the manager comes from the collection.</summary>
+		internal virtual void Initialize( object owner )
+		{
+			this.Tools.InitializeOwner( this );
+			if ( null != this.deserializedTools )
+			{
+				foreach ( ToolBase tool in this.deserializedTools )
+					this.Tools.Add( tool );
+				this.deserializedTools = null;
+			}
+		}
 		internal virtual void InitializeFrom( UltraToolbarBase toolbarBase ) { }
 		internal virtual void InternalSetDockedColumn( int dockedColumn, bool clearSnapShotValues ) { }
 		internal virtual void InternalSetDockedRow( int dockedRow, bool clearSnapShotValues ) { }
+		/// <summary>Sets the docked row and column; the saved position snapshot no longer applies.</summary>
+		internal void InternalSetDockedRow( int dockedRow ) { this.InternalSetDockedRow( dockedRow, true ); }
+		internal void InternalSetDockedColumn( int dockedColumn ) { this.InternalSetDockedColumn( dockedColumn, true ); }
 		internal virtual bool IsBumpedToolsToolbar { get { return default(bool); } }
 		internal virtual bool IsFloating { get { return default(bool); } }
 		internal virtual bool IsMainMenuBarInternal { get { return default(bool); } }
@@ -117,16 +156,35 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class ToolBase
 	{
 		protected internal virtual int AccessibleChildCount { get { return default(int); } }
-		protected internal virtual string AccessibleValue { get { return default(string); } }
+		/// <summary>The value accessibility clients read and set (kept as given).</summary>
+		protected internal virtual string AccessibleValue { get { return this.accessibleValue; } set { this.accessibleValue = value; } }
 		protected internal virtual bool AllowPopupStyle(PopupStyle popupStyle) { return default(bool); }
 		protected internal virtual ArrowUIElement.ArrowSize ArrowSize { get { return default(ArrowUIElement.ArrowSize); } }
 		internal virtual bool CalculateDropDownInfo(out System.Windows.Forms.Control dropDownOwner, out System.Drawing.Point dropDownPoint, out Rectangle rectInScreenCoordinates, out DropDownPosition dropDownPosition, out bool rightAligned) { dropDownOwner = default; dropDownPoint = default; rectInScreenCoordinates = default; dropDownPosition = default; rightAligned = default; return default(bool); }
-		protected internal virtual Size CalculateLogicalSizeOfToolInstance() { return default(Size); }
+		/// <summary>The tool's size on a toolbar: its image (when shown) and its caption (when shown) side by side.</summary>
+		protected internal virtual Size CalculateLogicalSizeOfToolInstance()
+		{
+			Size textSize = Size.Empty;
+			string caption = this.CaptionResolved;
+			if ( this.InstanceDisplaysText && !string.IsNullOrEmpty( caption ) )
+				textSize = TextRenderer.MeasureText( caption, SystemInformation.MenuFont, new Size( int.MaxValue, int.MaxValue ), TextFormatFlags.SingleLine );
+			Size imageSize = this.InstanceDisplaysImage ? this.ImageSizeResolved : Size.Empty;
+			return ButtonTool.CalculateLogicalSizeOfToolInstanceHelper( imageSize, textSize, TextPlacement.AfterImage, Size.Empty );
+		}
 		public virtual bool CanActivate { get { return default(bool); } }
 		protected virtual bool CanEditorDisplayVertical { get { return default(bool); } }
 		protected internal virtual bool CanSetDisplayStyle { get { return default(bool); } }
 		protected internal virtual bool CanSetToolWidth { get { return default(bool); } }
-		protected internal virtual ToolBase Clone( bool cloneNewInstance ) { return default(ToolBase); }
+		/// <summary>A tool of the same type and key: a new instance of this tool (sharing its shared properties) or,
+		/// when cloneNewInstance is false, a separate copy.</summary>
+		protected internal virtual ToolBase Clone( bool cloneNewInstance )
+		{
+			ToolBase tool = (ToolBase)Activator.CreateInstance( this.GetType( ),
+				System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+				null, new object[] { this.Key }, null );
+			tool.InitializeFrom( this, cloneNewInstance );
+			return tool;
+		}
 		internal virtual bool ContainsAllDisabledItems { get { return default(bool); } }
 		public virtual System.Windows.Forms.Control Control { get { return default(System.Windows.Forms.Control); } set { } }
 		internal virtual MenuAgentBase CreateMenuAgent() { return default(MenuAgentBase); }
@@ -136,8 +194,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected internal virtual bool DefaultAllowMultipleInstances { get { return default(bool); } }
 		protected virtual DropDownArrowStyle DefaultDropDownArrowStyle { get { return default(DropDownArrowStyle); } }
 		protected internal virtual System.Drawing.Image DefaultImage { get { return default(System.Drawing.Image); } }
-		protected internal virtual bool DefaultInstanceDisplaysImageOnToolbars { get { return default(bool); } }
-		protected internal virtual bool DefaultInstanceDisplaysTextOnToolbars { get { return default(bool); } }
+		/// <summary>Button-like tools show their image on toolbars and their caption only when they have no image.</summary>
+		protected internal virtual bool DefaultInstanceDisplaysImageOnToolbars { get { return true; } }
+		protected internal virtual bool DefaultInstanceDisplaysTextOnToolbars { get { return false; } }
 		protected internal virtual RibbonToolSize DefaultMinimumSizeOnRibbon { get { return default(RibbonToolSize); } }
 		protected internal virtual RibbonToolSize DefaultPreferredSizeOnRibbon { get { return default(RibbonToolSize); } }
 		public virtual Size DefaultSize { get { return default(Size); } }
@@ -155,7 +214,13 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected internal virtual UIElement GetToolbarUIElement(ToolBase tool, UIElement parentElement, UIElement previousElement, bool drawAsActive, bool drawAsPressed) { return default(UIElement); }
 		protected internal virtual Type GetToolbarUIElementType() { return default(Type); }
 		internal protected virtual void Initialize(ToolsCollectionBase parentCollection) { }
-		protected internal virtual void InitializeFrom( ToolBase sourceTool, bool cloneNewInstance ) { }
+		/// <summary>Takes the source tool's shared properties: the same object for a new instance, a copy otherwise.</summary>
+		protected internal virtual void InitializeFrom( ToolBase sourceTool, bool cloneNewInstance )
+		{
+			if ( sourceTool.SharedProps == null )
+				return;
+			this.InternalSetSharedProps( cloneNewInstance ? sourceTool.SharedProps : sourceTool.SharedProps.Clone( this ) );
+		}
 		internal protected virtual void InternalSetToolWithContainedControl( ToolBase tool ) { }
 		protected internal virtual bool IsContainedControlShared { get { return default(bool); } }
 		public virtual bool IsControlContainer { get { return default(bool); } }

@@ -349,6 +349,8 @@ namespace TalraBex.GUI.Dialogues
 			this.usrSlideSorter.Name = "usrSlideSorter";
 			this.usrSlideSorter.Size = new System.Drawing.Size(682, 484);
 			this.usrSlideSorter.TabIndex = 0;
+			this.usrSlideSorter.SorterPopulationStarted += new System.EventHandler(this.usrSlideSorter_SorterPopulationStarted);
+			this.usrSlideSorter.SorterPopulationComplete += new System.EventHandler(this.usrSlideSorter_SorterPopulationComplete);
 			// 
 			// btnOK
 			// 

@@ -273,6 +273,15 @@ namespace Infragistics.Win.UltraWinTabs
 
 		public void DirtyTabItem(ITabItem tab) { this.InvalidateTabItem(tab); }
 
+		/// <summary>Marks the layout out of date; the flags say what changed, which a plain layout does not need.</summary>
+		public void Dirty(bool invalidate, bool collection, bool allMetrics) { this.Dirty(); }
+		public void DirtyTabItem(ITabItem tab, bool invalidate, bool textChanged, bool imageChanged)
+		{
+			if (textChanged || imageChanged)
+				this.Dirty();
+			this.DirtyTabItem(tab);
+		}
+
 		public ITabItem LastSelectableTabItem
 		{
 			get
@@ -513,6 +522,8 @@ namespace Infragistics.Win.UltraWinTabs
 	public interface ITabbedMdiManager
 	{
 		bool Enabled { get; }
+		/// <summary>The toolbars manager that merges its tools with the tabbed MDI manager's.</summary>
+		object ToolbarsManager { get; set; }
 		event EventHandler EnabledChanging;
 		event EventHandler EnabledChanged;
 	}

@@ -66,6 +66,7 @@ namespace Infragistics.Shared
 	}
 
 	/// <summary>Stand-in: an object that is disposed once.</summary>
+	[Serializable]
 	public abstract class DisposableObject : IDisposable
 	{
 		private bool disposed;
@@ -85,7 +86,7 @@ namespace Infragistics.Shared
 
 		public bool Disposed { get { return this.disposed; } }
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			if (this.disposed)
 				return;
@@ -152,6 +153,13 @@ namespace Infragistics.Shared.Serialization
 		}
 
 		/// <summary>Reads an entry as the given type; enums written as text or numbers are converted.</summary>
+		/// <summary>As DeserializeProperty; hasValue tells whether the entry held a value.</summary>
+		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue, out bool hasValue)
+		{
+			hasValue = entry.Value != null;
+			return DeserializeProperty(entry, type, defaultValue);
+		}
+
 		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue)
 		{
 			object value = entry.Value;

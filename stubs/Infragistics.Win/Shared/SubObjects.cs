@@ -53,7 +53,7 @@ namespace Infragistics.Shared
 
 	/// <summary>Stand-in: an object that tells its listeners when one of its properties changes.</summary>
 	[Serializable]
-	public abstract class SubObjectBase : IDisposable
+	public abstract class SubObjectBase : DisposableObject
 	{
 		/// <summary>The ids that the base classes report their own property changes with.</summary>
 		public enum NotifyId { Key, Tag }
@@ -61,7 +61,6 @@ namespace Infragistics.Shared
 		[NonSerialized] private SubObjectPropChangeEventHandler propChanged;
 		[NonSerialized] private SubObjectDisposedEventHandler disposedHandler;
 		private object tag;
-		private bool disposed;
 
 		protected SubObjectBase() { }
 
@@ -107,26 +106,21 @@ namespace Infragistics.Shared
 		public virtual void ResetTag() { this.tag = null; }
 
 		[Browsable(false)]
-		public bool Disposed { get { return this.disposed; } }
-
-		[Browsable(false)]
 		public bool HasListeners { get { return this.propChanged != null; } }
 
 
-		public virtual void Dispose()
+		/// <summary>Disposes the object (see DisposableObject), then tells the SubObjectDisposed listeners.</summary>
+		public override void Dispose()
 		{
-			if (this.disposed)
+			if (this.Disposed)
 				return;
-			this.disposed = true;
-			this.OnDispose();
+			base.Dispose();
 			SubObjectDisposedEventHandler h = this.disposedHandler;
 			if (h != null)
 				h(this);
 			this.propChanged = null;
 			this.disposedHandler = null;
 		}
-
-		protected virtual void OnDispose() { }
 
 		/// <summary>Tells the listeners that the property changed.</summary>
 		protected virtual void NotifyPropChange(Enum propId)
@@ -324,7 +318,7 @@ namespace Infragistics.Shared
 
 	/// <summary>Stand-in: a collection of keyed sub objects; items are found by index or key.</summary>
 	[Serializable]
-	public abstract class KeyedSubObjectsCollectionBase : SubObjectsCollectionBase
+	public abstract class KeyedSubObjectsCollectionBase : Infragistics.Win.DisposableObjectCollectionBase
 	{
 		protected KeyedSubObjectsCollectionBase() { }
 

@@ -261,6 +261,12 @@ namespace Infragistics.Win
 			AppearanceData.Merge(ref appData, ref this.data, ref requestedProps);
 		}
 
+		/// <summary>Merges the set values; acceptAll has no further meaning for a plain appearance.</summary>
+		public void MergeData(ref AppearanceData appData, ref AppearancePropFlags requestedProps, bool acceptAll)
+		{
+			this.MergeData(ref appData, ref requestedProps);
+		}
+
 		public override void Reset()
 		{
 			this.data = new AppearanceData();

@@ -174,6 +174,9 @@ namespace Infragistics.Win
 
 		public AppearancesCollection(object owner) { this.owner = owner; }
 
+		/// <summary>Attaches the collection to its owner again (after it was deserialized).</summary>
+		public void Initialize(object owner) { this.owner = owner; }
+
 		public object Owner { get { return this.owner; } }
 
 		public override bool IsReadOnly { get { return false; } }

@@ -40,7 +40,7 @@ namespace Infragistics.Win
 		Normal = 0, MouseOver = 0x1, Pressed = 0x2, MouseDownAndOver = 0x4, StateButtonDown = 0x8, Enabled = 0x10, Spin1 = 0x20, Spin2 = 0x40, Indeterminate = 0x80,
 	}
 
-	public enum UIElementButtonType { PushButton = 0, StateButton }
+	public enum UIElementButtonType { PushButton = 0, StateButton, Normal = PushButton }
 	public enum UIElementInputType { MouseEnter, MouseLeave, MouseMove, MouseDown, MouseUp, MouseHover, MouseDoubleClick }
 
 	[Flags]

@@ -439,6 +439,14 @@ namespace Infragistics.Win
 		public int RepeatDelay { get; private set; }
 		public int InitialDelay { get; private set; }
 
+		/// <summary>Sets the button's direction and delays again when the element is reused.</summary>
+		public void Initialize(ScrollButton scrollButtonType, int repeatDelay, int initialDelay)
+		{
+			this.ScrollButton = scrollButtonType;
+			this.RepeatDelay = repeatDelay;
+			this.InitialDelay = initialDelay;
+		}
+
 		public ScrollButton ScrollButton { get; private set; }
 
 		/// <summary>True when the arrow is sized from the system scroll bar size.</summary>
@@ -519,6 +527,21 @@ namespace Infragistics.Win
 		public static UIElementBorderWidths CalculateButtonBorderWidths(UIElementButtonStyle style, UIElementButtonState state)
 		{
 			return new UIElementBorderWidths(1, 1, 1, 1);
+		}
+
+		/// <summary>The button's border widths on the given sides.</summary>
+		public static UIElementBorderWidths CalculateButtonBorderWidths(UIElementButtonStyle style, UIElementButtonState state, Border3DSide sides, object themeOwner, bool includeFocusRect)
+		{
+			UIElementBorderWidths all = CalculateButtonBorderWidths(style, state);
+			return new UIElementBorderWidths(
+				(sides & Border3DSide.Left) != 0 ? all.Left : 0, (sides & Border3DSide.Top) != 0 ? all.Top : 0,
+				(sides & Border3DSide.Right) != 0 ? all.Right : 0, (sides & Border3DSide.Bottom) != 0 ? all.Bottom : 0);
+		}
+
+		/// <summary>Draws the border in the appearance's border colour.</summary>
+		public static void DrawBorders(Graphics graphics, UIElementBorderStyle style, Border3DSide sides, ref AppearanceData appearance, AlphaBlendMode alphaBlendMode, Rectangle rect, Rectangle invalidRect, ColorRenderMode colorRenderMode)
+		{
+			UIElement.DrawPlainBorders(graphics, style, sides, appearance.BorderColor, rect);
 		}
 
 		public static void DrawBorders(Graphics graphics, UIElementBorderStyle style, Border3DSide sides, Rectangle rect, Color borderColor)

@@ -143,6 +143,22 @@ namespace Infragistics.Win
 			UIElement.DrawPlainBorders(this.graphics, borderStyle, sides, borderColor, rect);
 		}
 
+		/// <summary>Draws the border on the given sides with the outer pen; the others are not used by a plain border.</summary>
+		public void DrawBorders(UIElementBorderStyle borderStyle, Border3DSide sides, Corners corners, Pen outerPen1, Pen outerPen2, Pen innerPen1, Pen innerPen2, Rectangle rect, Rectangle clipRect)
+		{
+			if (this.graphics != null && outerPen1 != null && borderStyle != UIElementBorderStyle.None)
+				DrawUtility.DrawRounded1Border(this.graphics, sides, outerPen1, rect, clipRect, corners, true);
+		}
+
+		/// <summary>A new pen of the colour: solid, or dashed for a dashed border.</summary>
+		public Pen GetPen(DrawCache.PenType penType, Color color)
+		{
+			Pen pen = new Pen(color);
+			if (penType == DrawCache.PenType.DashedBorder)
+				pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
+			return pen;
+		}
+
 		public void DrawString(string text, Rectangle rect)
 		{
 			if (this.graphics == null || string.IsNullOrEmpty(text))
@@ -386,6 +402,7 @@ namespace Infragistics.Win
 		}
 
 		public UIElement ElementFromPoint(Point point, bool ignoreDisabled) { return this.ElementFromPoint(point); }
+		public UIElement ElementFromPoint(Point point, bool ignoreDisabled, UIElementInputType inputType) { return this.ElementFromPoint(point); }
 
 		public bool PointInElement(Point point) { return this.rect.Contains(point); }
 		/// <summary>The deepest element under the point, or null when the point is outside this one.</summary>
@@ -709,6 +726,24 @@ namespace Infragistics.Win
 			return null;
 		}
 
+		/// <summary>Takes (or, without remove, finds) the existing element of the type with the given context.</summary>
+		public static UIElement ExtractExistingElement(IList elements, Type type, bool remove, object context)
+		{
+			if (elements == null)
+				return null;
+			for (int i = 0; i < elements.Count; i++)
+			{
+				UIElement e = elements[i] as UIElement;
+				if (e != null && e.GetType() == type && e.PrimaryContext == context)
+				{
+					if (remove)
+						elements.RemoveAt(i);
+					return e;
+				}
+			}
+			return null;
+		}
+
 		public static UIElement ExtractExistingElement(UIElementsCollection elements, Type type, bool remove)
 		{
 			if (elements == null)
@@ -948,6 +983,15 @@ namespace Infragistics.Win
 				Cursor cursor = element == null ? null : element.Cursor;
 				this.control.Cursor = cursor ?? Cursors.Default;
 			}
+		}
+
+		/// <summary>Looks again for the element under the pointer, as after a mouse move there.</summary>
+		public void RefreshLastElementEntered()
+		{
+			if (this.control == null || !this.control.IsHandleCreated)
+				return;
+			Point p = this.control.PointToClient(Control.MousePosition);
+			this.ProcessMouseMove(this.control, new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0));
 		}
 
 		public virtual void ProcessMouseLeave(object sender, EventArgs e)
