@@ -240,7 +240,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     // Any formatter exception is wrapped with the original kept as the inner
                     // exception. Both formats use the same message.
-                    throw new ApplicationException(SR.GetString(SR.GetString("LE_V2_Exception_109")), ex);
+                    throw new ApplicationException(SR.GetString("LE_V2_Exception_109"), ex);
                 }
             }
             else
@@ -259,7 +259,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
                 catch (Exception ex)
                 {
-                    throw new ApplicationException(SR.GetString(SR.GetString("LE_V2_Exception_109")), ex);
+                    throw new ApplicationException(SR.GetString("LE_V2_Exception_109"), ex);
                 }
             }
         }
