@@ -69,6 +69,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		Default = 0,
 		None = 1,
 		Standard = 2,
+		SingleColumn = Standard,
 		Segmented = 3,
 		SegmentedStateButton = 4,
 	}

@@ -96,7 +96,10 @@ namespace TalraBex.GUI.Licensing
 			btnBuyNow.Visible = !serial;
 			btnActivate.Visible = serial;
 			btnBack.Visible = serial;
-			LayOutButtons(serial ? eLicensingButtonLayout.OkOnRight : eLicensingButtonLayout.ThreeButtons);
+			// Visible reads false for every child until the dialog itself is shown, so the
+			// layout is told which buttons this state shows.
+			LayOutButtons(serial ? eLicensingButtonLayout.OkOnRight : eLicensingButtonLayout.ThreeButtons,
+				serial ? new Button[] { btnActivate, btnBack, btnQuit } : (canContinue ? new Button[] { btnQuit, btnBuyNow, btnEnterSerial, btnContinue } : new Button[] { btnQuit, btnBuyNow, btnEnterSerial }));
 			AcceptButton = serial ? btnActivate : (canContinue ? btnContinue : null);
 		}
 
@@ -115,7 +118,7 @@ namespace TalraBex.GUI.Licensing
 		/// Places the visible buttons from the right along the bottom; OkOnRight keeps the
 		/// accepting button rightmost.
 		/// </summary>
-		private void LayOutButtons(eLicensingButtonLayout xiLayout)
+		private void LayOutButtons(eLicensingButtonLayout xiLayout, Button[] xiShown)
 		{
 			Button[] order = xiLayout == eLicensingButtonLayout.OkOnRight
 				? new Button[] { btnActivate, btnBack, btnQuit }
@@ -123,7 +126,7 @@ namespace TalraBex.GUI.Licensing
 			int right = ClientSize.Width - 12;
 			foreach (Button button in order)
 			{
-				if (button.Visible)
+				if (Array.IndexOf(xiShown, button) >= 0)
 				{
 					button.Location = new Point(right - button.Width, ClientSize.Height - button.Height - 12);
 					right -= button.Width + 6;
