@@ -450,7 +450,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>The row's height (its width in a side area) from the last CalculateMetrics.</summary>
 		internal int CachedLogicalHeight { get { return this.cachedLogicalHeight; } }
 
-		/// <summary>Where each toolbar of the row sits, in row coordinates, from the last CalculateMetrics.</summary>
+		/// <summary>Where each toolbar of the row sits, in row coordinates, from the last CalculateMetrics; one entry more
+		/// than the toolbars, on the last one's line, since the dock area's layout reads the entry after each toolbar.</summary>
 		internal Rectangle[] CachedToolbarPositions { get { return this.cachedToolbarPositions; } }
 
 		/// <summary>Places the visible toolbars one after another along the row, each at its own size; the row is as
@@ -458,7 +459,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void CalculateMetrics()
 		{
 			bool vertical = this.dockArea.DockedPosition == DockedPosition.Left || this.dockArea.DockedPosition == DockedPosition.Right;
-			Rectangle[] positions = new Rectangle[this.toolbars.Count];
+			Rectangle[] positions = new Rectangle[this.toolbars.Count + 1];
 			int offset = 0, height = 0;
 			for (int i = 0; i < this.toolbars.Count; i++)
 			{
@@ -479,6 +480,8 @@ namespace Infragistics.Win.UltraWinToolbars
 					height = Math.Max(height, size.Height);
 				}
 			}
+			if (this.toolbars.Count > 0)
+				positions[this.toolbars.Count] = positions[this.toolbars.Count - 1];
 			this.cachedToolbarPositions = positions;
 			this.cachedLogicalHeight = height == 0 ? 0 : height + this.Padding;
 		}

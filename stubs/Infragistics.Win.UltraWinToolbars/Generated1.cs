@@ -1,6 +1,12 @@
 // Stand-in: members of the toolbars component's classes that its partial source calls but no file
 // declares, generated from the callers (the type each caller hands or expects). Properties keep the
-// value they are given; methods are inert and return the default of their type.
+// value they are given. The methods left here are STILL INERT (they do nothing and return the default
+// of their type): they lie on paths the program does not take at run time -- the ribbon, galleries,
+// application menu, quick access toolbar, task panes, MDI merging, floating toolbars, run-time
+// customizing (tool dragging/resizing, the customize dialog), key tips, tool edit mode, keyboard
+// navigation within toolbars, designer support. The members on the program's paths (toolbar layout,
+// drawing and clicks, popup drop-downs, shortcut keys, layout loading) have real behaviour in
+// ToolbarElements.cs, DockArea.cs, Tools.cs, ManagerCompletions.cs and the other stand-in files.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -581,7 +587,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal Infragistics.Win.UltraWinToolbars.PopupMenuTool AttachedParentTool { get; set; }
 		internal bool GetDrawAsActiveHelper(bool a0) { return default; }
 		internal bool HasPopupToolbar { get; set; }
-		internal void HookupToolsSharedProps() {  }
 		internal bool IsArrangedVertically { get; set; }
 		internal bool IsMdiChildMenu { get; set; }
 		internal bool IsMenuAgentCreated { get; set; }
@@ -621,15 +626,9 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class PopupToolBase
 	{
 		internal Infragistics.Win.UltraWinToolbars.ToolBase AttachedParentTool { get; set; }
-		internal void CloseDropDown() {  }
-		internal void CloseDropDown(bool a0) {  }
-		internal void ClosePopup() {  }
 		internal void DirtyOwnerElements() {  }
 		internal bool DisplayDropDownArrowSegmented { get; set; }
 		internal void DisplayToolTip() {  }
-		internal void DropDown(System.Windows.Forms.Control a0, System.Drawing.Point a1, System.Drawing.Rectangle a2, Infragistics.Win.DropDownPosition a3, bool a4, bool a5, bool a6, bool a7, System.Windows.Forms.Control a8, Infragistics.Win.SplitMonitorAction a9, bool a10) {  }
-		internal void DropDown(System.Windows.Forms.Control a0, System.Drawing.Point a1, System.Drawing.Rectangle a2, Infragistics.Win.DropDownPosition a3, bool a4, bool a5, object a6, bool a7, object a8) {  }
-		internal Infragistics.Win.UltraWinToolbars.DropDownArrowStyle DropDownArrowStyleResolved { get; set; }
 		internal bool EnabledResolved { get; set; }
 		internal System.Windows.Forms.Control GetDropDownOwner(System.Windows.Forms.Control a0) { return default; }
 		internal System.Drawing.Point GetDropDownPoint(System.Drawing.Rectangle a0) { return default; }
@@ -1137,7 +1136,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal bool OwnerIsPopup { get; set; }
 		internal bool OwnerIsToolbarInternal { get; set; }
 		internal Infragistics.Win.UltraWinToolbars.PopupMenuTool OwningMenuInternal { get; set; }
-		internal Infragistics.Win.UltraWinToolbars.PopupToolBase PopupTool { get; set; }
+		internal Infragistics.Win.UltraWinToolbars.PopupToolBase PopupTool { get { return this as Infragistics.Win.UltraWinToolbars.PopupToolBase; } }
 		internal void ResetState() {  }
 		internal int ResizableExtentResolved { get; set; }
 		internal void ResolveToolAppearance(Infragistics.Win.UltraWinToolbars.AppearanceResolutionPhase a0, ref Infragistics.Win.AppearanceData a1, ref Infragistics.Win.AppearancePropFlags a2) {  }
@@ -1235,14 +1234,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class ToolsCollectionBase
 	{
-		internal void ChangeIndexOf(Infragistics.Win.UltraWinToolbars.ToolBase a0, int a1) {  }
-		internal int InternalInsertAt(Infragistics.Win.UltraWinToolbars.ToolBase a0, int a1, bool a2) { return default; }
 		internal bool IsKeyInUnCustomizedList(string a0) { return default; }
 		internal bool OwnerIsApplicationMenuArea { get; set; }
 		internal bool OwnerIsPopupMenu { get; set; }
 		internal Infragistics.Win.UltraWinToolbars.ApplicationMenuArea OwningApplicationMenuArea { get; set; }
-		internal void RemoveHelper(Infragistics.Win.UltraWinToolbars.ToolBase a0, bool a1) {  }
-		internal void RemoveHelper(Infragistics.Win.UltraWinToolbars.ToolBase a0, bool a1, bool a2) {  }
 		internal bool SynchronizeUnCustomizedTools { get; set; }
 		internal int Version { get; set; }
 	}

@@ -1,6 +1,12 @@
 // Stand-in: members of the toolbars component's classes that its partial source calls but no file
 // declares, generated from the callers (the type each caller hands or expects). Properties keep the
-// value they are given; methods are inert and return the default of their type.
+// value they are given. The methods left here are STILL INERT (they do nothing and return the default
+// of their type): they lie on paths the program does not take at run time -- the ribbon, galleries,
+// application menu, quick access toolbar, task panes, MDI merging, floating toolbars, run-time
+// customizing (tool dragging/resizing, the customize dialog), key tips, tool edit mode, keyboard
+// navigation within toolbars, designer support. The members on the program's paths (toolbar layout,
+// drawing and clicks, popup drop-downs, shortcut keys, layout loading) have real behaviour in
+// ToolbarElements.cs, DockArea.cs, Tools.cs, ManagerCompletions.cs and the other stand-in files.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -90,7 +96,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class ToolsCollectionBase
 	{
-		internal bool ContainsVisibleTools(bool a0) { return default; }
 		internal void DisconnectMergedTools() {  }
 		internal Infragistics.Win.UltraWinToolbars.ToolBase GetNextTool(Infragistics.Win.UltraWinToolbars.ToolBase a0, bool a1, bool a2, bool a3, bool a4) { return default; }
 		internal Infragistics.Win.UltraWinToolbars.ToolBase GetPreviousTool(Infragistics.Win.UltraWinToolbars.ToolBase a0, bool a1, bool a2, bool a3, bool a4) { return default; }

@@ -24,6 +24,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		private bool isChecked;
 
 		public StateButtonTool(string key) : base(key) { }
+		/// <summary>A state button in the option set of the key given (none when empty).</summary>
+		public StateButtonTool(string key, string optionSetKey) : base(key) { this.OptionSetKey = optionSetKey; }
 		protected StateButtonTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
 
 		/// <summary>The checked state; setting it fires ToolClick, as a click does.</summary>
@@ -46,6 +48,20 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		protected PopupToolBase(string key) : base(key) { }
 		protected PopupToolBase(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		private DropDownArrowStyle dropDownArrowStyle = DropDownArrowStyle.Default;
+
+		/// <summary>How the tool's drop-down arrow is shown (Default: as the tool's kind shows it).</summary>
+		public DropDownArrowStyle DropDownArrowStyle
+		{
+			get { return this.dropDownArrowStyle; }
+			set { this.dropDownArrowStyle = value; }
+		}
+
+		internal DropDownArrowStyle DropDownArrowStyleResolved
+		{
+			get { return this.dropDownArrowStyle != DropDownArrowStyle.Default ? this.dropDownArrowStyle : this.DefaultDropDownArrowStyle; }
+		}
 
 		/// <summary>Occurs before the tool drops down.</summary>
 		public event BeforeToolDropdownEventHandler BeforeToolDropdown;
@@ -94,7 +110,29 @@ namespace Infragistics.Win.UltraWinToolbars
 		void IToolsCollectionOwner.OnBeforeToolRemovedFromCollection(ToolBase tool, ToolsCollectionBase toolsCollection) { }
 		void IToolsCollectionOwner.OnToolRemovedFromCollection(ToolBase tool, ToolsCollectionBase toolsCollection) { }
 		bool IToolsCollectionOwner.CanAddTool(ToolBase tool, ToolsCollectionBase toolsCollection) { return true; }
-		protected PopupMenuTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+		/// <summary>Restores the tool and the tools of its menu, as GetObjectData wrote them.</summary>
+		protected PopupMenuTool(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+			foreach (SerializationEntry entry in info)
+				if (entry.Name == "Tools")
+					this.deserializedTools = (ToolBase[])entry.Value;
+		}
+
+		/// <summary>The tools read from a stream, added to the Tools collection when it is first asked for.</summary>
+		[NonSerialized]
+		private ToolBase[] deserializedTools;
+
+		/// <summary>Writes the tool and the tools of its menu.</summary>
+		protected override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			if (this.tools == null || this.tools.Count == 0)
+				return;
+			ToolBase[] menuTools = new ToolBase[this.tools.Count];
+			for (int i = 0; i < menuTools.Length; i++)
+				menuTools[i] = this.tools[i];
+			info.AddValue("Tools", menuTools);
+		}
 
 		/// <summary>The tools that the menu shows.</summary>
 		public ToolsCollection Tools
@@ -102,7 +140,15 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if (this.tools == null)
+				{
 					this.tools = new ToolsCollection(this);
+					if (this.deserializedTools != null)
+					{
+						ToolBase[] menuTools = this.deserializedTools;
+						this.deserializedTools = null;
+						this.tools.AddRange(menuTools);
+					}
+				}
 				return this.tools;
 			}
 		}
@@ -118,6 +164,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		public ComboBoxTool(string key) : base(key) { }
 		protected ComboBoxTool(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
+		/// <summary>The combo box's size on a toolbar: the width set for the tool (60 when none), a line of text high.</summary>
+		protected internal override Size CalculateLogicalSizeOfToolInstance()
+		{
+			int width = this.SharedProps.Width > 0 ? this.SharedProps.Width : 60;
+			return new Size(width, SystemInformation.MenuFont.Height + 6);
+		}
 
 		/// <summary>The value shown; setting it raises ToolValueChanged.</summary>
 		public object Value
@@ -155,7 +208,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (this.valueList == null)
 					this.valueList = new ValueList();
 				return this.valueList;
-			}
+			}	set { this.valueList = value; }
 		}
 
 		/// <summary>Occurs when the value changes.</summary>

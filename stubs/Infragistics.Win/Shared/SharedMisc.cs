@@ -139,12 +139,13 @@ namespace Infragistics.Shared.Serialization
 	/// <summary>Stand-in: helpers that write and read an object's properties in ISerializable streams.</summary>
 	public static class Utils
 	{
-		/// <summary>Writes the value under the name (nulls are skipped).</summary>
+		/// <summary>Writes the value under the name (nulls are skipped); an enum is written as its text,
+		/// which DeserializeProperty parses back (a SOAP stream read under Mono loses enum values).</summary>
 		public static void SerializeProperty(SerializationInfo info, string name, object value)
 		{
 			if (value == null)
 				return;
-			info.AddValue(name, value, value.GetType());
+			info.AddValue(name, value is Enum ? (object)value.ToString() : value, value is Enum ? typeof(string) : value.GetType());
 		}
 
 		public static void SerializeObjectProperty(SerializationInfo info, string name, object value)
@@ -152,7 +153,6 @@ namespace Infragistics.Shared.Serialization
 			SerializeProperty(info, name, value);
 		}
 
-		/// <summary>Reads an entry as the given type; enums written as text or numbers are converted.</summary>
 		/// <summary>As DeserializeProperty; hasValue tells whether the entry held a value.</summary>
 		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue, out bool hasValue)
 		{
@@ -160,6 +160,7 @@ namespace Infragistics.Shared.Serialization
 			return DeserializeProperty(entry, type, defaultValue);
 		}
 
+		/// <summary>Reads an entry as the given type; enums written as text or numbers are converted.</summary>
 		public static object DeserializeProperty(SerializationEntry entry, Type type, object defaultValue)
 		{
 			object value = entry.Value;
