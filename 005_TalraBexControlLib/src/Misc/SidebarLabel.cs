@@ -39,8 +39,9 @@ namespace TalraBex.ControlLib.Misc
         /// <param name="e"></param>
         protected override void OnFontChanged(EventArgs e)
         {
-            //Make the text bold
-            this.Font = new Font(this.Font.Name, this.Font.Size, this.Font.Style | FontStyle.Bold);
+            //Make the text bold (once: Mono raises FontChanged again for an equal font)
+            if (!this.Font.Bold)
+                this.Font = new Font(this.Font.Name, this.Font.Size, this.Font.Style | FontStyle.Bold);
 
             //Adjust alignment attributer
             this.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;

@@ -342,7 +342,7 @@ namespace TalraBex.Controller
 			{
 				//	Retrieve the serializable object from the clipboard, 
 				//	convert it back to an icos, and fire it back at the requester.
-				IDataObject dataObject = Clipboard.GetDataObject();
+				IDataObject dataObject = Clipboard.GetDataObject() ?? new DataObject(); // Mono gives null for an empty clipboard
 
 				//	Allow for text copy first.
 				if (dataObject.GetDataPresent(DataFormats.Text) && xiStringOnly == true)
@@ -381,7 +381,7 @@ namespace TalraBex.Controller
 			{
 				//	Retrieve the serializable object from the clipboard, 
 				//	convert it back to an icos, and fire it back at the requester.
-				if (Clipboard.GetDataObject().GetDataPresent(mTalraBexDataFormat.Name))
+				if ((Clipboard.GetDataObject() ?? new DataObject()).GetDataPresent(mTalraBexDataFormat.Name))
 				{
 					Clipboard.SetDataObject(new Object());
 
@@ -424,7 +424,7 @@ namespace TalraBex.Controller
 		{
 			try
 			{
-				IDataObject dataObject = Clipboard.GetDataObject();
+				IDataObject dataObject = Clipboard.GetDataObject() ?? new DataObject(); // Mono gives null for an empty clipboard
 
 				//	Not a PES Item at all: standard type.
 				if (dataObject.GetDataPresent(xiType)) 
@@ -478,7 +478,7 @@ namespace TalraBex.Controller
 
 			try
 			{
-				IDataObject dataObject = Clipboard.GetDataObject();
+				IDataObject dataObject = Clipboard.GetDataObject() ?? new DataObject(); // Mono gives null for an empty clipboard
 
 				if (dataObject != null && dataObject.GetDataPresent(mTalraBexDataFormat.Name))
 				{
@@ -649,7 +649,7 @@ namespace TalraBex.Controller
 			//	convert it back to an array
 			try
 			{
-				if (Clipboard.GetDataObject().GetDataPresent(mTalraBexDataFormat.Name))
+				if ((Clipboard.GetDataObject() ?? new DataObject()).GetDataPresent(mTalraBexDataFormat.Name))
 				{
                     object data = Clipboard.GetDataObject().GetData(mTalraBexDataFormat.Name);
                     if (data is TalraBexClipboardItem[])
