@@ -793,13 +793,12 @@ namespace TalraBex.Commands {
 			
 			//Create Report
 			System.Collections.Specialized.ListDictionary ld = new System.Collections.Specialized.ListDictionary();
-			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("ReportedActivityGroups"), ragArray);
-			// The milestone list goes to ShadowReportedMilestones and the shadow list to
-			// ReportedMilestones; the property names and lists are paired crosswise here and must
-			// stay so.
-			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("ShadowReportedMilestones"), milestoneArray);
-			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("ReportedMilestones"), shadowMilestoneArray);
-			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("ExpectedNextReportingDate"), xiTemplate.ExpectedNextReportDate);
+			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("ActivityGroups"), ragArray);
+			// The milestone list holds the due milestones and the shadow list the future ones, so
+			// they go to DueMilestones and FutureMilestones.
+			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("DueMilestones"), milestoneArray);
+			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("FutureMilestones"), shadowMilestoneArray);
+			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("ExpectedNextReportDate"), xiTemplate.ExpectedNextReportDate);
 	
 			DataModel.Collections.BulletCollection temp = new DataModel.Collections.BulletCollection();
 			if(xiTemplate.Issues != null) {
@@ -811,7 +810,7 @@ namespace TalraBex.Commands {
 				temp.AddRange(xiTemplate.Summary as DataModel.Collections.BulletCollection);
 			}
 			temp.MaintainItemSortOrders = true;
-			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("SummaryAndIssues"), temp);
+			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("CreateBullets"), temp);
 
 			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("PreviousReportDate"), xiTemplate.PreviousReportDate);
 			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("ReportDate"), xiTemplate.ReportDate);

@@ -161,9 +161,9 @@ namespace TalraBex.PageControlLib
             base.HeaderSplitterMovedInternal(xiHeaderHeightRatio);
 
             ListDictionary propertyValues = new ListDictionary();
-            // The property is looked up by name at run time, so renaming PageSizeRatio on the
+            // The property is looked up by name at run time, so renaming HeightRatio on the
             // grid's control state makes prop null, and that null is what gets stored as the key.
-            PropertyInfo prop = this.usrActionList.ControlState.GetType().GetProperty("PageSizeRatio");
+            PropertyInfo prop = this.usrActionList.ControlState.GetType().GetProperty("HeightRatio");
 
             // The grid takes whatever height the header leaves, so a header ratio of 0.25 stores
             // 0.75 for the grid.

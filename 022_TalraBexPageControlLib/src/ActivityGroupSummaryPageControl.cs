@@ -138,7 +138,7 @@ namespace TalraBex.PageControlLib
 
             // Update the GridControlState object with the new header height ratio
             ListDictionary lChangeList = new ListDictionary();
-            PropertyInfo lProperty = usrActivityGroupSummaryGrid.ControlState.GetType().GetProperty("HeaderHeightRatio");
+            PropertyInfo lProperty = usrActivityGroupSummaryGrid.ControlState.GetType().GetProperty("HeightRatio");
             lChangeList.Add(lProperty,1f - xiHeaderHeightRatio);
 
             ControlStateChangedEventArgs lChangeArgs = new ControlStateChangedEventArgs(usrActivityGroupSummaryGrid.ControlState, lChangeList);

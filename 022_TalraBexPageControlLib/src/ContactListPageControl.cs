@@ -207,7 +207,7 @@ namespace TalraBex.PageControlLib
 
             // Update the GridControlState object with the new header height ratio
             ListDictionary lChangeList = new ListDictionary();
-            PropertyInfo lProperty = usrContactList.ControlState.GetType().GetProperty("HeaderHeightRatio");
+            PropertyInfo lProperty = usrContactList.ControlState.GetType().GetProperty("HeightRatio");
             lChangeList.Add(lProperty, 1.0f - xiHeaderHeightRatio);
 
             ControlStateChangedEventArgs lChangeArgs = new ControlStateChangedEventArgs(usrContactList.ControlState,lChangeList);

@@ -137,11 +137,11 @@ namespace TalraBex.PageControlLib
             base.HeaderSplitterMovedInternal(xiHeaderHeightRatio);
 
             ListDictionary stateChanges = new ListDictionary();
-            // The property is looked up by name, so renaming GridHeightRatio on the control state
+            // The property is looked up by name, so renaming HeightRatio on the control state
             // type makes GetProperty return null here.
-            PropertyInfo contentHeightProp = usrIssueLog.ControlState.GetType().GetProperty("GridHeightRatio");
+            PropertyInfo contentHeightProp = usrIssueLog.ControlState.GetType().GetProperty("HeightRatio");
             // The grid gets whatever height the header does not use. For example, a header ratio
-            // of 0.25 stores a GridHeightRatio of 0.75.
+            // of 0.25 stores a HeightRatio of 0.75.
             stateChanges.Add(contentHeightProp, 1.0f - xiHeaderHeightRatio);
 
             ControlStateChangedEventArgs stateChangedArgs = new ControlStateChangedEventArgs(usrIssueLog.ControlState, stateChanges);

@@ -60,7 +60,7 @@ namespace TalraBex.Pagination
 			IEventCollectionRO lEvents = Interface.Instance.CurrentProject.Events.Filter( new TalraBexCollectionFilter( lDueDateFilter ) );
 			lDueDateFilter = new GenericPropertyFilter( typeof( Event ).GetProperty( "DueDate" ), lTimelineEndDate.Date, GenericPropertyFilter.eFilterType.NotGreaterThan );
 			lEvents = lEvents.Filter( new TalraBexCollectionFilter( lDueDateFilter ) );
-			GenericPropertyFilter lHidden = new GenericPropertyFilter( typeof( Event ).GetProperty( "IsHidden" ), false, GenericPropertyFilter.eFilterType.Equals );
+			GenericPropertyFilter lHidden = new GenericPropertyFilter( typeof( Event ).GetProperty( "ActionListOverTimeHidden" ), false, GenericPropertyFilter.eFilterType.Equals );
 			lEvents = lEvents.Filter( new TalraBexCollectionFilter( lHidden ) );
 
 			// A stable sort keeps the project's order for events the comparer ranks equal, so

@@ -102,14 +102,14 @@ namespace TalraBex.ViewController
 			base.ChangeWeekRange(xiWeekOffset);
 			ActionListOverTimeControlState lSaveState = (State as ActionListOverTimeViewState).GetControlState(eControlType.ActionListOverTime) as ActionListOverTimeControlState;
 			// All four dates move by 7 days per week of offset, so an offset of -2 moves them back
-			// 14 days. The unconstrained dates are set from the constrained start and end, so any
+			// 14 days. The stored dates are set from the constrained start and end, so any
 			// difference between the two pairs is dropped.
 			ListDictionary lProps = new ListDictionary
 			{
 				{typeof(ActionListOverTimeControlState).GetProperty("TimescaleStartDate"), lSaveState.TimescaleStartDate.AddDays(7*xiWeekOffset)},
 				{typeof(ActionListOverTimeControlState).GetProperty("TimescaleEndDate"), lSaveState.TimescaleEndDate.AddDays(7*xiWeekOffset)},
-				{typeof(ActionListOverTimeControlState).GetProperty("TimescaleStartDate_Unconstrained"), lSaveState.TimescaleStartDate.AddDays(7*xiWeekOffset)},
-				{typeof(ActionListOverTimeControlState).GetProperty("TimescaleEndDate_Unconstrained"), lSaveState.TimescaleEndDate.AddDays(7*xiWeekOffset)}
+				{typeof(ActionListOverTimeControlState).GetProperty("TimescaleStartDateStored"), lSaveState.TimescaleStartDate.AddDays(7*xiWeekOffset)},
+				{typeof(ActionListOverTimeControlState).GetProperty("TimescaleEndDateStored"), lSaveState.TimescaleEndDate.AddDays(7*xiWeekOffset)}
 			};
 			// The change goes through the CommandManager as one UpdateCommand, so all four dates
 			// change together in a single command.

@@ -249,7 +249,7 @@ namespace TalraBex.ViewController
 			{
 				// These comparers go into SortOrder, alongside the ColumnSortOrder set above.
 				// RetrieveData uses SortOrder when it rebuilds the grid data.
-				TalraBexCollectionComparer[] sort = gcs.ChangeControlSortOrder(gcs.ControlType, typeof(Contact), new PropertyInfo[]{typeof(Contact).GetProperty("ContactUDSOSortPosition")}, true);
+				TalraBexCollectionComparer[] sort = gcs.ChangeControlSortOrder(gcs.ControlType, typeof(Contact), new PropertyInfo[]{typeof(Contact).GetProperty("ContactListCurrentUDSO")}, true);
 
 				changeSortOrderArgs.Add(typeof(GridControlState).GetProperty("SortOrder"), sort);
 
@@ -258,7 +258,7 @@ namespace TalraBex.ViewController
 				//save all update commands and execute them at the end as a command group
 
 				//populate contact UDSO command array with update commands that set all contacts' UDSOs
-				GenericPropertyComparer gpc = new GenericPropertyComparer(typeof(Contact), new PropertyInfo[]{typeof(Contact).GetProperty("ContactListCurrentUDSO"), typeof(Contact).GetProperty("ContactUDSOSortPosition")}, true, true); 
+				GenericPropertyComparer gpc = new GenericPropertyComparer(typeof(Contact), new PropertyInfo[]{typeof(Contact).GetProperty("ContactListCurrentUDSO"), typeof(Contact).GetProperty("ContactListCurrentUDSO")}, true, true); 
 
 				// Contacts are ordered by their current UDSO first and by sort position second.
 				// Renumbering in this order gives consecutive values from 0 while keeping the

@@ -770,16 +770,16 @@ namespace TalraBex.ViewController
 			// Without a grid state nothing is executed at all, including the issue renumbering.
 			if(gridState != null)
 			{
-				TalraBex.DataModel.TalraBexCollectionComparer[] sortOrderCollection = gridState.ChangeControlSortOrder(gridState.ControlType, typeof(ActionPoint), new PropertyInfo[]{typeof(ActionPoint).GetProperty("BulletItems")}, true);
-				myObj.Add(typeof(GridControlState).GetProperty("CurrentUserDefinedSortOrder"), sortOrderCollection);
+				TalraBex.DataModel.TalraBexCollectionComparer[] sortOrderCollection = gridState.ChangeControlSortOrder(gridState.ControlType, typeof(ActionPoint), new PropertyInfo[]{typeof(ActionPoint).GetProperty("IssueBullets")}, true);
+				myObj.Add(typeof(GridControlState).GetProperty("SortOrder"), sortOrderCollection);
 
 				// apply the sort order to the grid control state
 				applyIssueCommands.SetValue(new UpdateCommand(this.mState.GetControlState(UIState.eControlType.eIssuesGrid), myObj), 0);
 
 				// Sort the project issues for UDSO set
-				GenericPropertyComparer issuesUDSOComparer = new GenericPropertyComparer(typeof(TalraBex.DataModel.Objects.Issue), new System.Reflection.PropertyInfo[]{typeof(TalraBex.DataModel.Objects.Issue).GetProperty("State")
-				, typeof(TalraBex.DataModel.Objects.Issue).GetProperty("BulletItems")}, true, true);
-				// Issues are ordered by State and then by BulletItems before they are numbered.
+				GenericPropertyComparer issuesUDSOComparer = new GenericPropertyComparer(typeof(TalraBex.DataModel.Objects.Issue), new System.Reflection.PropertyInfo[]{typeof(TalraBex.DataModel.Objects.Issue).GetProperty("Status")
+				, typeof(TalraBex.DataModel.Objects.Issue).GetProperty("Bullets")}, true, true);
+				// Issues are ordered by Status and then by Bullets before they are numbered.
 				TalraBex.DataModel.Collections.ReadOnly.IIssueCollectionRO projectIssues = TalraBex.DataModel.Interface.Instance.CurrentProject.Issues.Sort(new TalraBex.DataModel.TalraBexCollectionComparer(TalraBex.DataModel.eRelationship.eNone, issuesUDSOComparer, null));
 
 				// Create and append simple updateCommands to set the UDSO
@@ -962,7 +962,7 @@ namespace TalraBex.ViewController
 								// returned instead of an issue. The new issue is placed last and
 								// owned by the activity group's responsible contact.
 								Hashtable issueAttributes = new Hashtable();					
-								issueAttributes.Add(typeof(Issue).GetProperty("Parent"),						Interface.Instance.CurrentProject);
+								issueAttributes.Add(typeof(Issue).GetProperty("Project"),						Interface.Instance.CurrentProject);
 								issueAttributes.Add(typeof(Issue).GetProperty("IssueLogCurrentUDSO"),			int.MaxValue);
 								issueAttributes.Add(typeof(Issue).GetProperty("ResponsibleContact"),			Interface.Instance.CurrentProject.PPActivityGroup.ResponsibleContact);
 												

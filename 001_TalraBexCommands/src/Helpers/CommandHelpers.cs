@@ -94,7 +94,7 @@ namespace TalraBex.Commands.Helpers
 				// the new row, so the result is either a row or a CreateCommand and must be
 				// type-checked.
 				System.Collections.Hashtable lProperties = new System.Collections.Hashtable();
-				lProperties.Add(typeof(TimelineRow).GetProperty("BatchMasterProject"), Interface.Instance.CurrentProject);
+				lProperties.Add(typeof(TimelineRow).GetProperty("Parent"), Interface.Instance.CurrentProject);
 				lProperties.Add(typeof(TimelineRow).GetProperty("Type"), xiRowType);
 				lProperties.Add(typeof(TimelineRow).GetProperty("SortOrder"), xiInsertRowAt);
 				lRetVal = new CreateCommand(typeof(TimelineRow), lProperties);
@@ -136,7 +136,7 @@ namespace TalraBex.Commands.Helpers
 			// sub activity groups will be located in the Master Activity Group
 			// Get access to the first subActivityGroup
 			System.Collections.ArrayList lCommandList = new System.Collections.ArrayList();
-			System.Reflection.PropertyInfo lActivityNameProperty = typeof(ActivityGroup).GetProperty("Name");
+			System.Reflection.PropertyInfo lActivityNameProperty = typeof(ActivityGroup).GetProperty("Title");
 
 			System.Collections.Specialized.ListDictionary lNameProperties = new System.Collections.Specialized.ListDictionary();
 			lNameProperties.Add(lActivityNameProperty, xiNewGroupName);
@@ -166,7 +166,7 @@ namespace TalraBex.Commands.Helpers
 					foreach(IBulletRO b in bc)
 					{
 						System.Collections.Specialized.ListDictionary lBatchMasterProjectProperties = new System.Collections.Specialized.ListDictionary();
-						PropertyInfo lBatchMasterProjectProperty = typeof(Bullet).GetProperty("BatchMasterProject");
+						PropertyInfo lBatchMasterProjectProperty = typeof(Bullet).GetProperty("Parent");
 						lBatchMasterProjectProperties.Add(lBatchMasterProjectProperty, xiMasterActivityGroup);
 						lCommandList.Add(new UpdateCommand(b, lBatchMasterProjectProperties));
 					}

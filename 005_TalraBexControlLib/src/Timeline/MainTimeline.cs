@@ -567,7 +567,7 @@ namespace TalraBex.ControlLib.Timeline
 			if (lRow != null && lRow.InDataModel && lRow.DataItem != null)
 			{
 				Hashtable lProperties = new Hashtable();
-				lProperties.Add(typeof(TimelineRow).GetProperty("BatchMasterProject"), Interface.Instance.CurrentProject);
+				lProperties.Add(typeof(TimelineRow).GetProperty("Parent"), Interface.Instance.CurrentProject);
 				lProperties.Add(typeof(TimelineRow).GetProperty("Type"), lRow.DataItem.Type);
 				lProperties.Add(typeof(TimelineRow).GetProperty("SortOrder"), lRow.DataItem.SortOrder);
 				FireOnControlItemCreated(this, new ControlItemCreatedEventArgs(typeof(TimelineRow), lProperties));

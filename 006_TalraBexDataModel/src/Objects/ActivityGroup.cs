@@ -756,6 +756,18 @@ namespace TalraBex.DataModel.Objects
 			}
 		}
 
+		/// <summary>
+		/// The group's place within its timeline row; a group taken off its row is given int.MinValue.
+		/// </summary>
+		[XmlIgnore]
+		[ContextSpecificPasteAttribute(ePasteContext.Ignore, typeof(ActivityGroup))]
+		public int SortOrder
+		{
+			get { return mSortOrder; }
+			set { mSortOrder = value; }
+		}
+		private int mSortOrder;
+
 
 		[XmlIgnore]
 		[ContextSpecificPasteAttribute(ePasteContext.Ignore, typeof(ActivityGroup))]

@@ -176,7 +176,7 @@ namespace TalraBex.Dialogues.ControlFormat
                                         // to null and sort order set to int.MinValue, before the
                                         // row is destroyed, so no group points at a destroyed row.
                                         PropertyInfo chartPositionProp = typeof(ActivityGroup).GetProperty("TimelineRow");
-                                        PropertyInfo chartSortOrder = typeof(ActivityGroup).GetProperty("SortOrderInTimelineRow");
+                                        PropertyInfo chartSortOrder = typeof(ActivityGroup).GetProperty("SortOrder");
                                         foreach (ActivityGroup chart in tlRow.ActivityGroups)
                                         {
                                             ListDictionary chartProps = new ListDictionary();

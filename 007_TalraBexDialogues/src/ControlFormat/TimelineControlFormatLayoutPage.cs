@@ -180,7 +180,7 @@ namespace TalraBex.Dialogues.ControlFormat
 					for (int i = explicitTimelineRowCountFromDB; i < nudTimelineRows.Value; i++)
 					{
 						ListDictionary parms = new ListDictionary();
-						parms.Add(typeof(TimelineRow).GetProperty("Project"), Interface.Instance.CurrentProject);
+						parms.Add(typeof(TimelineRow).GetProperty("Parent"), Interface.Instance.CurrentProject);
 						parms.Add(typeof(TimelineRow).GetProperty("Type"), addType);
 						// New rows take sort orders counting up from the highest existing one, so
 						// they land after every current row.
@@ -190,7 +190,7 @@ namespace TalraBex.Dialogues.ControlFormat
 						if (eTimelineRowType.STANDARD_COSTING == addType)
 						{
 							ListDictionary stanParms = new ListDictionary();
-							stanParms.Add(typeof(TimelineRow).GetProperty("Project"), Interface.Instance.CurrentProject);
+							stanParms.Add(typeof(TimelineRow).GetProperty("Parent"), Interface.Instance.CurrentProject);
 							stanParms.Add(typeof(TimelineRow).GetProperty("Type"), eTimelineRowType.STANDARD);
 							stanParms.Add(typeof(TimelineRow).GetProperty("SortOrder"), ++highestSortOrderOnDB);
 							commands.Add(new CreateCommand(typeof(TimelineRow), stanParms));

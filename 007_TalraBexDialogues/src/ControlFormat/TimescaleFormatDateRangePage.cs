@@ -277,11 +277,11 @@ namespace TalraBex.Dialogues.ControlFormat
 				{
 					// The property is looked up by its name string, so renaming it on
 					// TimelineControlState breaks this key without a compile error.
-					fields.Add(typeof(TimelineControlState).GetProperty("TimescaleStartDate"), start);
+					fields.Add(typeof(TimelineControlState).GetProperty("StartDate"), start);
 				}
 				if (mState.EndDate != end)
 				{
-					fields.Add(typeof(TimelineControlState).GetProperty("TimescaleEndDate"), end);
+					fields.Add(typeof(TimelineControlState).GetProperty("EndDate"), end);
 				}
 
 				if (fields.Count > 0)

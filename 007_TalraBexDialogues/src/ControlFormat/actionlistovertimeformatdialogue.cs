@@ -35,11 +35,11 @@ namespace TalraBex.Dialogues.ControlFormat
 			usrFont.Visible = false;
 			// The page edits this property of the control state by reflection, so the string must
 			// match a property name on ActionListOverTimeControlState exactly.
-			usrFont.FontProperty = typeof( TalraBex.DataModel.UIState.ActionListOverTimeControlState ).GetProperty( "Font" );
+			usrFont.FontProperty = typeof( TalraBex.DataModel.UIState.ActionListOverTimeControlState ).GetProperty( "EventFont" );
 
 			// Group Font...
 			usrGroupFont = new FontChooserPage();
-			usrGroupFont.FontProperty = typeof( TalraBex.DataModel.UIState.ActionListOverTimeControlState ).GetProperty( "GroupFont" );
+			usrGroupFont.FontProperty = typeof( TalraBex.DataModel.UIState.ActionListOverTimeControlState ).GetProperty( "RowHeaderFont" );
 			usrGroupFont.Visible = false;
 
 			// Date Format...

@@ -138,114 +138,114 @@ namespace TalraBex.Dialogues.Options
         // null for an unknown name, and ListDictionary.Add rejects a null key, so a renamed
         // property makes saving throw. Each key may also be added only once, because Add throws on
         // a duplicate.
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend1" ), redAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour1" ), redAlpha );
       }
       int orangeAlpha = pbxAGLegendColour2.BackColor.ToArgb();
       if (orangeAlpha != CustomSettings.Colours.AGLegendColour( 2 ).ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend2" ), orangeAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour2" ), orangeAlpha );
       }
       int greenAlpha = pbxAGLegendColour3.BackColor.ToArgb();
       if (greenAlpha != CustomSettings.Colours.AGLegendColour( 3 ).ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend3" ), greenAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour3" ), greenAlpha );
       }
       int blueAlpha = pbxAGLegendColour4.BackColor.ToArgb();
       if (blueAlpha != CustomSettings.Colours.AGLegendColour( 4 ).ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend4" ), blueAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour4" ), blueAlpha );
       }
       int pinkAlpha = pbxAGLegendColour5.BackColor.ToArgb();
       if (pinkAlpha != CustomSettings.Colours.AGLegendColour( 5 ).ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend5" ), pinkAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour5" ), pinkAlpha );
       }
       int yellowAlpha = pbxAGLegendColour6.BackColor.ToArgb();
       if (yellowAlpha != CustomSettings.Colours.AGLegendColour( 6 ).ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend6" ), yellowAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour6" ), yellowAlpha );
       }
       int blackAlpha = pbxAGLegendColour7.BackColor.ToArgb();
       if (blackAlpha != CustomSettings.Colours.AGLegendColour( 7 ).ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend7" ), blackAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour7" ), blackAlpha );
       }
       int greyAlpha = pbxAGLegendColour8.BackColor.ToArgb();
       if (greyAlpha != CustomSettings.Colours.AGLegendColour( 8 ).ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_AGLegend8" ), greyAlpha );
+        properties.Add( typeof( Project ).GetProperty( "AGLegendColour8" ), greyAlpha );
       }
 
       int titleAlpha = pbxTitleRow.BackColor.ToArgb();
       if (titleAlpha != CustomSettings.Colours.Title.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_Title" ), titleAlpha );
+        properties.Add( typeof( Project ).GetProperty( "TitleRowBG" ), titleAlpha );
       }
       int timelineScaleAlpha = pbxTimelineScale.BackColor.ToArgb();
       if (timelineScaleAlpha != CustomSettings.Colours.TimelineScaleBackground.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_TimelineScaleBackground" ), timelineScaleAlpha );
+        properties.Add( typeof( Project ).GetProperty( "TimelineScaleBG" ), timelineScaleAlpha );
       }
       int meetingAlpha = pbxMeetingRow.BackColor.ToArgb();
       if (meetingAlpha != CustomSettings.Colours.Meeting.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_Meeting" ), meetingAlpha );
+        properties.Add( typeof( Project ).GetProperty( "MeetingColour" ), meetingAlpha );
       }
       int actionAlpha = pbxActions.BackColor.ToArgb();
       if (actionAlpha != CustomSettings.Colours.Action.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_Action" ), actionAlpha );
+        properties.Add( typeof( Project ).GetProperty( "ActionColour" ), actionAlpha );
       }
       int gridHeaderAlpha = pbxTableHeaders.BackColor.ToArgb();
       if (gridHeaderAlpha != CustomSettings.Colours.GridHeader.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_GridHeader" ), gridHeaderAlpha );
+        properties.Add( typeof( Project ).GetProperty( "GridHeader" ), gridHeaderAlpha );
       }
       int gridTitleAlpha = pbxViewNameRow.BackColor.ToArgb();
       if (gridTitleAlpha != CustomSettings.Colours.GridTitle.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_GridTitle" ), gridTitleAlpha );
+        properties.Add( typeof( Project ).GetProperty( "ViewRowTitleBG" ), gridTitleAlpha );
       }
       int milestoneAlpha = pbxMilestoneRow.BackColor.ToArgb();
       if (milestoneAlpha != CustomSettings.Colours.Milestone.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_Milestone" ), milestoneAlpha );
+        properties.Add( typeof( Project ).GetProperty( "MilestoneColour" ), milestoneAlpha );
       }
       int objHeaderAlpha = pbxObjScopeHeader.BackColor.ToArgb();
       if (objHeaderAlpha != CustomSettings.Colours.ProjectDirectionHeader.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_ObjScopeHeader" ), objHeaderAlpha );
+        properties.Add( typeof( Project ).GetProperty( "ObjAndScopeColumnHeader" ), objHeaderAlpha );
       }
       int objBordersAlpha = pbxObjScopeBorders.BackColor.ToArgb();
       if (objBordersAlpha != CustomSettings.Colours.ProjectDirectionOutline.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_ObjScopeOutline" ), objBordersAlpha );
+        properties.Add( typeof( Project ).GetProperty( "ObjAndScopeBorder" ), objBordersAlpha );
       }
       int timelineActivityGroupAlpha = pbxTimelineActivityGroupRow.BackColor.ToArgb();
       if (timelineActivityGroupAlpha != CustomSettings.Colours.ActivityGroup.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_TimelineActivityGroup" ), timelineActivityGroupAlpha );
+        properties.Add( typeof( Project ).GetProperty( "ActivityGroupLabelRow" ), timelineActivityGroupAlpha );
       }
       int timelineLegendAlpha = pbxTimelineLegendRow.BackColor.ToArgb();
       if (timelineLegendAlpha != CustomSettings.Colours.LegendRowHeaderBG.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_TimelineLegend" ), timelineLegendAlpha );
+        properties.Add( typeof( Project ).GetProperty( "LegendRowBG" ), timelineLegendAlpha );
       }
 		int timelineAGDetailBoxA = pbxAGBulletBoxA.BackColor.ToArgb();
 		if (timelineAGDetailBoxA != CustomSettings.Colours.AGDetailBulletBoxColour.ToArgb() )
 		{
-			properties.Add( typeof( Project ).GetProperty( "Colour_AGBulletBoxA" ), timelineAGDetailBoxA );
+			properties.Add( typeof( Project ).GetProperty( "AGGroupBulletBox" ), timelineAGDetailBoxA );
 		}
 		int timelineAGDetailBoxB = pbxAGBulletBoxB.BackColor.ToArgb();
 		if (timelineAGDetailBoxB != CustomSettings.Colours.AGDetailAlternatingBulletBoxColour.ToArgb() )
 		{
-			properties.Add( typeof( Project ).GetProperty( "Colour_AGBulletBoxB" ), timelineAGDetailBoxB );
+			properties.Add( typeof( Project ).GetProperty( "AGGroupBulletBoxAlt" ), timelineAGDetailBoxB );
 		}
 
       int printBorderAlpha = pbxPrintBorder.BackColor.ToArgb();
       if ( printBorderAlpha != CustomSettings.Colours.PrintBorder.ToArgb() )
       {
-        properties.Add( typeof( Project ).GetProperty( "Colour_PrintBorder" ), printBorderAlpha );
+        properties.Add( typeof( Project ).GetProperty( "PrintBorderColour" ), printBorderAlpha );
       }
 
       // Apply the changes

@@ -319,8 +319,8 @@ namespace TalraBex.Dialogues.StatusReport
 				}
 
 				//Update Status Report.
-				propertyChanges.Add(typeof(StatusReport).GetProperty("ReportDueMilestones"), (ReportMilestone[])dueEventCollection.ToArray(typeof(ReportMilestone)));
-				propertyChanges.Add(typeof(StatusReport).GetProperty("ReportFutureMilestones"), (ReportMilestone[])fcEventCollection.ToArray(typeof(ReportMilestone)));
+				propertyChanges.Add(typeof(StatusReport).GetProperty("DueMilestones"), (ReportMilestone[])dueEventCollection.ToArray(typeof(ReportMilestone)));
+				propertyChanges.Add(typeof(StatusReport).GetProperty("FutureMilestones"), (ReportMilestone[])fcEventCollection.ToArray(typeof(ReportMilestone)));
 
 				commands.Add(new UpdateCommand(this.mStatusReport, propertyChanges));
 			}

@@ -1,0 +1,38 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using TalraBex.Commands;
+using TalraBex.DataModel;
+using TalraBex.DataModel.Objects;
+using TalraBex.Dialogues.Options;
+using Xunit;
+
+namespace TalraBex.Tests
+{
+	public class DialoguesTests
+	{
+		private static PictureBox Swatch(OptionsColoursPage xiPage, string xiName)
+		{
+			return (PictureBox)typeof(OptionsColoursPage).GetField(xiName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(xiPage);
+		}
+
+		[Fact]
+		public void ChangedColoursReachTheProject()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			Project project = (Project)Interface.Instance.CurrentProject;
+			using (OptionsColoursPage page = new OptionsColoursPage())
+			{
+				page.Initialise();
+				Assert.Null(page.SaveChanges());
+
+				Swatch(page, "pbxMeetingRow").BackColor = Color.FromArgb(255, 1, 2, 3);
+				Swatch(page, "pbxAGLegendColour3").BackColor = Color.FromArgb(255, 4, 5, 6);
+				CommandBase command = page.SaveChanges();
+				Assert.True(CommandManager.Instance.ExecuteCommand(command));
+			}
+			Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), project.MeetingColour);
+			Assert.Equal(Color.FromArgb(255, 4, 5, 6).ToArgb(), project.AGLegendColour3);
+		}
+	}
+}
