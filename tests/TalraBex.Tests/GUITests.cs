@@ -213,3 +213,22 @@ namespace TalraBex.Tests
 		}
 	}
 }
+
+namespace TalraBex.Tests
+{
+	public class PowerPointExportTests
+	{
+		[Fact]
+		public void ExportStartsFromTheShippedTemplate()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			string folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Welnovan", "Swiftlight");
+			System.IO.Directory.CreateDirectory(folder);
+			System.IO.File.Delete(System.IO.Path.Combine(folder, "ExportTemplate.pot"));
+
+			// With no template of the user's, the one inside the program is written out and opened.
+			new TalraBex.GUI.Printing.PowerPointPrintController(System.IO.Path.GetTempFileName(), false, 96);
+			Assert.True(System.IO.File.Exists(System.IO.Path.Combine(folder, "ExportTemplate.pot")));
+		}
+	}
+}
