@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-    internal sealed class ApplicationStylingUtilities
+    internal sealed partial class ApplicationStylingUtilities
     {
 		private ApplicationStylingUtilities() { }
 
@@ -291,7 +291,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	/// The constructor calls the abstract Populate before Sort, so a derived class's Populate runs
 	/// before that class's own constructor body.
 	/// </summary>
-	internal abstract class WinScheduleRoleInfoCollectionBase : CollectionBase, IComparer
+	internal abstract partial class WinScheduleRoleInfoCollectionBase : CollectionBase, IComparer
 	{
 		protected abstract void Populate();
 

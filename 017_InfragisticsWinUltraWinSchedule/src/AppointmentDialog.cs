@@ -161,7 +161,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			// values are loaded into the controls.
 			if (null == appointment.CalendarInfo &&
 				owningCalendarInfo.IsLogicalDayDifferent)
-				appointment.MoveIntoToLogicalDay();
+				appointment.MoveIntoToLogicalDay(owningCalendarInfo);
 
 			InitializeComponent();
 

@@ -15,6 +15,7 @@ using Infragistics.Win.UltraWinSchedule.DayView;
 using Infragistics.Win.UltraWinSchedule.AppStyling;
 using Infragistics.Win.UltraWinScrollBar;
 
+using DayInfo = Infragistics.Win.UltraWinSchedule.DayOfWeek;
 namespace Infragistics.Win.UltraWinSchedule
 {
     /// <summary>
@@ -40,9 +41,9 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		private void Editor_OnAfterExitEditMode(object sender, EventArgs e)
 		{
-			// An edit that created an appointment hooks the editor events again here, with the
-			// second argument set to true, before the edit activity is cleared.
-			if (this.editModeActivity.ActivityType == ActivityType.Create)
+			// An appointment edit unhooks the editor events here (the second argument true
+			// means unhook), before the edit activity is cleared.
+			if (this.editModeActivity.ActivityType == ActivityTypeEnum.Appointment)
 				this.HookEditorEvents(this.AppointmentEditorResolved, true);
 
 			// The edit control is detached before the activity is dropped, so the activity no
@@ -307,7 +308,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			UltraCalendarInfo info = this.CalendarInfo;
 
-			DayOfWeek dow = date.DayOfWeek;
+			System.DayOfWeek dow = date.DayOfWeek;
 			DayInfo dayInfo = info.DaysOfWeek[dow];
 			// A day that is not a working day for this owner has no working hours at all, so the
 			// time is never checked.
@@ -518,11 +519,11 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
             // A name is taken only when none has been set yet, or when it is empty and the font
             // name flag has already been cleared.
-            if (name == null || (name.Length == 0 && (((int)requestedProps & (int)AppearancePropFlags.FontName) == 0)))
+            if (name == null || (name.Length == 0 && (((long)requestedProps & (long)AppearancePropFlags.FontName) == 0)))
 				name = appData.FontData.Name;
 
 			// The size counts only once the force-resolution flag has been cleared by the merge.
-			if (((int)requestedProps & (int)AppearancePropFlags.FontForceResolution) == 0)
+			if (((long)requestedProps & (long)AppearancePropFlags.FontForceResolution) == 0)
 				largestSizeInPoints = Math.Max(largestSizeInPoints, appData.FontData.SizeInPoints);
 		}
 		#endregion ResolveFontPropertiesHelper

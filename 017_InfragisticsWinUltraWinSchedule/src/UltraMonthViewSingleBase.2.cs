@@ -297,7 +297,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <summary>
 		/// Called when the <see cref="UltraScheduleControlBase.CalendarInfo"/> property of the UltraMonthViewMulti object changes.
 		/// </summary>
-		protected virtual void OnCalendarInfoChanged( CalendarInfoChangedEventArgs args )
+		protected override void OnCalendarInfoChanged( CalendarInfoChangedEventArgs args )
 		{
 			// if we don't have an element return immediately
 			if ( this.ControlUIElement == null )
@@ -804,7 +804,7 @@ namespace Infragistics.Win.UltraWinSchedule
             // Unlike notes and holidays, appointments apply the clock minimum in Office2007 as
             // well.
             if (isClockDisplayStyle)
-                retVal = Math.Max(retVal, UltraMonthViewSingleBase.GetClockImageSizeConst());
+                retVal = Math.Max(retVal, this.GetClockImageSizeConst());
 
 			int doublePadding = isOffice2007 ? padding * 4 : padding * 2;
 			retVal += doublePadding;
@@ -1105,7 +1105,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// </summary>
 		/// <param name="appData"></param>
 		/// <param name="requestedProps"></param>
-		protected internal virtual void ResolveDayOfWeekHeaderAppearance( ref System.DayOfWeek dayOfWeek, ref AppearanceData appData, ref AppearancePropFlags requestedProps, Owner owner )
+		protected internal virtual void ResolveDayOfWeekHeaderAppearance( ref DayOfWeek dayOfWeek, ref AppearanceData appData, ref AppearancePropFlags requestedProps, Owner owner )
 		{
 		}
 		#endregion //ResolveDayOfWeekUIElement

@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinSchedule
         /// accessible object. Four arguments (activity, control, parent, index) build an activity
         /// accessible object. Any other count, or a type that does not match, returns null.
         /// </summary>
-        protected internal virtual AccessibleObject CreateAccessibilityInstance(object[] relatedObjects)
+        protected internal virtual AccessibleObject CreateAccessibilityInstance(params object[] relatedObjects)
         {
             AccessibleObject obj = null;
 

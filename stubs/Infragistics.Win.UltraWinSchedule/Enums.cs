@@ -15,9 +15,21 @@ namespace Infragistics.Win.UltraWinSchedule
 		ActiveDay = 0, AllDayEvent, AlternateMonth, AlternateMonthDay, AlternateMonthHeader, Appointment,
 		Day, DayHeader, AlternateMonthDayHeader, DayHeaderHotTracking, WeekHeaderHotTracking, DayOfWeekHeader,
 		DayWithActivity, Holiday, Month, MonthHeader, Note, SelectedAppointment, SelectedDay,
-		WeekHeader, Today,
+		WeekHeader, Today, OwnerHeader,
 	}
 
 	/// <summary>Stand-in: the ids that UltraCalendarLook reports its property changes with.</summary>
-	public enum PropertyIds { Appearances = 0, Appearance, ViewStyle }
+	public enum PropertyIds
+	{
+		Appearances = 0, Appearance, ViewStyle,
+		ActiveDay, ActiveOwner, Appointment, AppointmentEditor, AppointmentEditorControl, EditAppearance, Enabled,
+		EndDateTime, IsWorkDay, Locked, LongDescription, MaximumOwnersInView, Note, NoteEditor, NoteEditorControl,
+		Owner, OwnerDisplayStyle, OwnerHeaderAppearance, OwnerNavigationStyle, Reminder, ShortDescription,
+		ShowClickToAddIndicator, ShowOwnerHeader, SnoozeInterval, SnoozeIntervalUnits, SnoozeTime, Snoozed,
+		StartDate, StartDateTime, Text, Visible, VisibleDays, WorkDayEndTime, WorkDayStartTime,
+		AllDayEventMember, AllPropertiesMember, DataKeyMember, DateMember, DateMembersSerializationMode,
+		DateTimeFormatInfo, DateTimeFormatString, DescriptionMember, EndDateTimeMember, OriginalStartDateTimeMember,
+		OwnerKeyMember, RecurrenceIdMember, RecurrenceMember, ReminderEnabledMember, ReminderIntervalMember,
+		ReminderUnitsMember, StartDateTimeMember, SubjectMember,
+	}
 }

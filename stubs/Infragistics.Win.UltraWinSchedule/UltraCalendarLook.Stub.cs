@@ -11,7 +11,7 @@ using Infragistics.Shared;
 namespace Infragistics.Win.UltraWinSchedule
 {
 	/// <summary>Stand-in: handles UltraCalendarLook.CalendarLookChanged.</summary>
-	public delegate void CalendarLookChangedEventHandler(object sender, Infragistics.Win.PropertyChangedEventArgs e);
+	public delegate void CalendarLookChangedEventHandler(object sender, CalendarLookChangedEventArgs e);
 
 	public partial class UltraCalendarLook
 	{
@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			CalendarLookChangedEventHandler handler = this.calendarLookChangedHandler;
 			if (handler != null)
-				handler(this, new Infragistics.Win.PropertyChangedEventArgs(new PropChangeInfo(this, propId, trigger)));
+				handler(this, new CalendarLookChangedEventArgs(new PropChangeInfo(this, propId, trigger)));
 		}
 
 		/// <summary>Returns the appearance of the element, creating it on first use.</summary>

@@ -3,6 +3,8 @@
 // control that paints one month as a grid of days in the colours of its UltraCalendarLook. A click on
 // a day (or an arrow key) makes it the calendar's active day and selects it, within the calendar's
 // MinDate and MaxDate; the arrows in the month header (or PageUp / PageDown) show the other months.
+// It is an UltraMonthViewMultiBase (the calendar info and look, the first month shown, come from there)
+// that paints its one month itself rather than through the base's month elements.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -11,63 +13,33 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinSchedule
 {
-	public class UltraMonthViewMulti : Control, ISupportInitialize
+	public partial class UltraMonthViewMulti : UltraMonthViewMultiBase, ISupportInitialize
 	{
-		private UltraCalendarInfo calendarInfo;
-		private UltraCalendarLook calendarLook;
-		private bool allowMonthPopup = true;
+		private UltraCalendarInfo hookedCalendarInfo;
 		private bool allowMonthSelection = true;
-		private bool allowWeekSelection = true;
 		private UIElementBorderStyle borderStyle = UIElementBorderStyle.Default;
-		private DateTime shownMonth;
 		private int initializing;
 
 		public UltraMonthViewMulti()
 		{
 			this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
 			this.BackColor = SystemColors.Window;
-			this.shownMonth = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
+			this.HookCalendarInfo();
 		}
 
-		/// <summary>The dates, limits and selection that the control shows.</summary>
-		public UltraCalendarInfo CalendarInfo
+		/// <summary>Listens to the calendar info the control shows (CalendarInfo can be replaced), so the control follows its active day.</summary>
+		private void HookCalendarInfo()
 		{
-			get
-			{
-				if (this.calendarInfo == null)
-				{
-					this.calendarInfo = new UltraCalendarInfo();
-					this.calendarInfo.Changed += this.CalendarInfo_Changed;
-				}
-				return this.calendarInfo;
-			}
+			UltraCalendarInfo info = this.CalendarInfo;
+			if (info == this.hookedCalendarInfo)
+				return;
+			if (this.hookedCalendarInfo != null)
+				this.hookedCalendarInfo.Changed -= this.CalendarInfo_Changed;
+			this.hookedCalendarInfo = info;
+			info.Changed += this.CalendarInfo_Changed;
 		}
 
-		/// <summary>The colours the control paints with.</summary>
-		public UltraCalendarLook CalendarLook
-		{
-			get
-			{
-				if (this.calendarLook == null)
-					this.CalendarLook = new UltraCalendarLook();
-				return this.calendarLook;
-			}
-			set
-			{
-				if (this.calendarLook == value)
-					return;
-				if (this.calendarLook != null)
-					this.calendarLook.CalendarLookChanged -= this.CalendarLook_Changed;
-				this.calendarLook = value;
-				if (this.calendarLook != null)
-					this.calendarLook.CalendarLookChanged += this.CalendarLook_Changed;
-				this.Invalidate();
-			}
-		}
-
-		public bool AllowMonthPopup { get { return this.allowMonthPopup; } set { this.allowMonthPopup = value; } }
 		public bool AllowMonthSelection { get { return this.allowMonthSelection; } set { this.allowMonthSelection = value; } }
-		public bool AllowWeekSelection { get { return this.allowWeekSelection; } set { this.allowWeekSelection = value; } }
 
 		public UIElementBorderStyle BorderStyle
 		{
@@ -87,12 +59,10 @@ namespace Infragistics.Win.UltraWinSchedule
 		private void CalendarInfo_Changed(object sender, EventArgs e)
 		{
 			DateTime active = this.CalendarInfo.ActiveDay.Date;
-			if (active < this.shownMonth || active >= this.shownMonth.AddMonths(1))
-				this.shownMonth = new DateTime(active.Year, active.Month, 1);
+			if (active < this.FirstMonthDate || active >= this.FirstMonthDate.AddMonths(1))
+				this.FirstMonthDate = active;
 			this.Invalidate();
 		}
-
-		private void CalendarLook_Changed(object sender, PropertyChangedEventArgs e) { this.Invalidate(); }
 
 		protected override bool IsInputKey(Keys keyData)
 		{
@@ -146,8 +116,8 @@ namespace Infragistics.Win.UltraWinSchedule
 			get
 			{
 				System.DayOfWeek firstDayOfWeek = CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek;
-				int offset = ((int)this.shownMonth.DayOfWeek - (int)firstDayOfWeek + 7) % 7;
-				return this.shownMonth.AddDays(-offset);
+				int offset = ((int)this.FirstMonthDate.DayOfWeek - (int)firstDayOfWeek + 7) % 7;
+				return this.FirstMonthDate.AddDays(-offset);
 			}
 		}
 
@@ -168,6 +138,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		protected override void OnPaint(PaintEventArgs e)
 		{
+			this.HookCalendarInfo();
 			Graphics g = e.Graphics;
 			UltraCalendarLook look = this.CalendarLook;
 			UltraCalendarInfo info = this.CalendarInfo;
@@ -178,14 +149,14 @@ namespace Infragistics.Win.UltraWinSchedule
 			Color headerFore = Pick(look.MonthHeaderAppearance.ForeColor, SystemColors.ControlText);
 			using (SolidBrush b = new SolidBrush(Pick(look.MonthHeaderAppearance.BackColor, SystemColors.Control)))
 				g.FillRectangle(b, header);
-			TextRenderer.DrawText(g, this.shownMonth.ToString("MMMM yyyy", CultureInfo.CurrentCulture), this.Font, header, headerFore,
+			TextRenderer.DrawText(g, this.FirstMonthDate.ToString("MMMM yyyy", CultureInfo.CurrentCulture), this.Font, header, headerFore,
 				TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
 			using (SolidBrush b = new SolidBrush(headerFore))
 			{
 				int mid = header.Y + header.Height / 2, h = Math.Max(2, header.Height / 4);
-				if (this.shownMonth > info.MinDate)
+				if (this.FirstMonthDate > info.MinDate)
 					g.FillPolygon(b, new Point[] { new Point(header.X + 4, mid), new Point(header.X + 4 + h, mid - h), new Point(header.X + 4 + h, mid + h) });
-				if (this.shownMonth.AddMonths(1) <= info.MaxDate)
+				if (this.FirstMonthDate.AddMonths(1) <= info.MaxDate)
 					g.FillPolygon(b, new Point[] { new Point(header.Right - 5, mid), new Point(header.Right - 5 - h, mid - h), new Point(header.Right - 5 - h, mid + h) });
 			}
 
@@ -216,7 +187,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				bool selected = day != null && day.Selected;
 				bool enabled = date >= info.MinDate && date <= info.MaxDate;
 				Color fore = Pick(look.DayAppearance.ForeColor, this.ForeColor);
-				if (date.Month != this.shownMonth.Month || !enabled)
+				if (date.Month != this.FirstMonthDate.Month || !enabled)
 					fore = SystemColors.GrayText;
 				if (selected)
 				{
@@ -262,7 +233,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		private void ShowMonth(DateTime month)
 		{
-			this.shownMonth = new DateTime(month.Year, month.Month, 1);
+			this.FirstMonthDate = month;
 			this.Invalidate();
 		}
 
@@ -278,10 +249,10 @@ namespace Infragistics.Win.UltraWinSchedule
 			Rectangle header = this.HeaderRect;
 			if (header.Contains(e.Location))
 			{
-				if (e.X < header.X + header.Height + 4 && this.shownMonth > info.MinDate)
-					this.ShowMonth(this.shownMonth.AddMonths(-1));
-				else if (e.X > header.Right - header.Height - 4 && this.shownMonth.AddMonths(1) <= info.MaxDate)
-					this.ShowMonth(this.shownMonth.AddMonths(1));
+				if (e.X < header.X + header.Height + 4 && this.FirstMonthDate > info.MinDate)
+					this.ShowMonth(this.FirstMonthDate.AddMonths(-1));
+				else if (e.X > header.Right - header.Height - 4 && this.FirstMonthDate.AddMonths(1) <= info.MaxDate)
+					this.ShowMonth(this.FirstMonthDate.AddMonths(1));
 				return;
 			}
 
@@ -326,10 +297,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			if (disposing)
 			{
-				if (this.calendarInfo != null)
-					this.calendarInfo.Changed -= this.CalendarInfo_Changed;
-				if (this.calendarLook != null)
-					this.calendarLook.CalendarLookChanged -= this.CalendarLook_Changed;
+				if (this.hookedCalendarInfo != null)
+					this.hookedCalendarInfo.Changed -= this.CalendarInfo_Changed;
 			}
 			base.Dispose(disposing);
 		}

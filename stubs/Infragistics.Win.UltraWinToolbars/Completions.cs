@@ -484,7 +484,20 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>Whether the tool has an image to show.</summary>
 		private bool HasImage
 		{
-			get { return this.SharedProps != null && this.SharedProps.AppearancesSmall.Appearance.Image != null; }
+			get { return this.ImageResolved != null; }
+		}
+
+		/// <summary>The tool's image: the image of its small appearance, an index or key there looked up in the
+		/// manager's small image list (null when there is none).</summary>
+		internal Image ImageResolved
+		{
+			get
+			{
+				if (this.SharedProps == null)
+					return null;
+				UltraToolbarsManager manager = this.ToolbarsManager;
+				return this.SharedProps.AppearancesSmall.Appearance.GetImage(manager == null ? null : manager.ImageListSmall);
+			}
 		}
 
 		/// <summary>The size the tool's image is drawn at (the manager's small or large image size).</summary>

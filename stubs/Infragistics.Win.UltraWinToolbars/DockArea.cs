@@ -467,6 +467,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (!toolbar.VisibleResolved)
 					continue;
 				Size size = toolbar.GetMetrics(vertical ? new Size(0, this.dockArea.Height) : new Size(this.dockArea.Width, 0), Size.Empty).Size;
+				Console.Error.WriteLine("TBDBG row " + this.dockArea.DockedPosition + " tb " + toolbar.Key + " size " + size); //TBDBG
 				if (vertical)
 				{
 					positions[i] = new Rectangle(0, offset, size.Width, size.Height);
@@ -484,6 +485,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				positions[this.toolbars.Count] = positions[this.toolbars.Count - 1];
 			this.cachedToolbarPositions = positions;
 			this.cachedLogicalHeight = height == 0 ? 0 : height + this.Padding;
+			Console.Error.WriteLine("TBDBG rowcalc " + this.dockArea.DockedPosition + " n=" + this.toolbars.Count + " h=" + this.cachedLogicalHeight + " " + Environment.StackTrace.Split('\n').Length); //TBDBG
 		}
 	}
 

@@ -166,22 +166,12 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in enum: the members its callers name.</summary>
-	public enum TextPlacement
-	{
-		Default = 0,
-		TextOnRight = 1,
-		UseDefault = 2,
-		ImageAndTextOnRight = 3,
-		BelowImage = 4,
-		AfterImage = 5,
-	}
-
-	/// <summary>Stand-in enum: the members its callers name.</summary>
 	public enum ToolDisplayStyle
 	{
 		Default = 0,
 		DefaultForToolType = 1,
 		TextOnlyAlways = 2,
+		ImageOnlyOnToolbars = 3,
 	}
 
 	/// <summary>Stand-in enum: the members its callers name.</summary>

@@ -48,36 +48,79 @@ namespace Infragistics.Win.UltraWinToolbars
 			set { this.tool = value; this.PrimaryContext = value; }
 		}
 
-		/// <summary>The tool's caption without its mnemonic marker (its key when it has none).</summary>
+		/// <summary>The font tools are measured and drawn with.</summary>
+		internal static Font ToolFont { get { return SystemInformation.MenuFont; } }
+
+		internal const TextFormatFlags CaptionFormat = TextFormatFlags.SingleLine;
+
+		/// <summary>The tool's caption without its mnemonic marker (its key, which its constructor was given, when it
+		/// has none).</summary>
 		internal static string CaptionOf(ToolBase tool)
 		{
-			string caption = tool.SharedProps.Caption;
+			string caption = tool.CaptionResolved;
 			if (string.IsNullOrEmpty(caption))
 				caption = tool.Key;
 			return caption.Replace("&&", "\u0001").Replace("&", "").Replace("\u0001", "&");
 		}
 
+		/// <summary>The text the instance shows: a combo box its value, else the caption when the instance shows it;
+		/// with an arrow for a tool that drops down from a toolbar (not from the menu bar or a menu).</summary>
+		internal static string TextOf(ToolBase tool)
+		{
+			ComboBoxTool combo = ToolRunner.RootOf(tool) as ComboBoxTool;
+			if (combo != null)
+				return combo.Text + " \u25BE";
+			UltraToolbar toolbar = tool.OwningToolbarInternal as UltraToolbar;
+			bool arrow = tool is PopupToolBase && !tool.OwnerIsMenuInternal && !(toolbar != null && toolbar.IsMainMenuBar);
+			if (tool.InstanceDisplaysText)
+				return CaptionOf(tool) + (arrow ? " \u25BE" : "");
+			return arrow ? "\u25BE" : null;
+		}
+
+		/// <summary>Draws the tool: a button border (none on the menu bar; pressed in when a state button is checked),
+		/// the image when the instance shows it (the manager's transparent colour left out), then the caption when
+		/// the instance shows it.</summary>
 		protected override void DrawForeground(ref UIElementDrawParams drawParams)
 		{
 			if (this.tool == null || drawParams.Graphics == null)
 				return;
+			Graphics g = drawParams.Graphics;
 			Rectangle rect = this.Rect;
 			StateButtonTool stateTool = ToolRunner.RootOf(this.tool) as StateButtonTool;
 			bool isChecked = stateTool != null && stateTool.Checked;
 			if (isChecked)
-				drawParams.Graphics.FillRectangle(SystemBrushes.ControlLightLight, rect);
-			// The menu bar's menus show as plain text; the other tools as raised buttons (a checked one pressed in),
-			// a drop-down with an arrow.
+				g.FillRectangle(SystemBrushes.ControlLightLight, rect);
 			ToolbarUIElement toolbarElement = this.Parent as ToolbarUIElement;
 			UltraToolbar toolbar = toolbarElement == null ? null : toolbarElement.ToolbarInternal as UltraToolbar;
 			bool onMenuBar = toolbar != null && toolbar.IsMainMenuBar;
 			if (!onMenuBar)
-				ControlPaint.DrawBorder3D(drawParams.Graphics, rect, isChecked ? Border3DStyle.SunkenOuter : Border3DStyle.RaisedInner);
+				ControlPaint.DrawBorder3D(g, rect, isChecked ? Border3DStyle.SunkenOuter : Border3DStyle.RaisedInner);
+			bool enabled = this.tool.SharedProps.Enabled;
+			Rectangle content = Rectangle.Inflate(rect, -2, -2);
 			ComboBoxTool combo = ToolRunner.RootOf(this.tool) as ComboBoxTool;
-			string caption = combo != null ? combo.Text + " \u25BE" : CaptionOf(this.tool) + (this.tool is PopupToolBase && !onMenuBar ? " \u25BE" : "");
-			TextRenderer.DrawText(drawParams.Graphics, caption, Control.DefaultFont, rect,
-				this.tool.SharedProps.Enabled ? SystemColors.ControlText : SystemColors.GrayText,
-				TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+			Image image = combo == null && this.tool.InstanceDisplaysImage ? this.tool.ImageResolved : null;
+			if (image != null)
+			{
+				Size size = this.tool.ImageSizeResolved;
+				Rectangle imageRect = new Rectangle(content.Left, content.Top + (content.Height - size.Height) / 2, size.Width, size.Height);
+				UltraToolbarsManager manager = this.tool.ToolbarsManager;
+				Color transparent = manager == null ? Color.Empty : manager.ImageTransparentColor;
+				using (System.Drawing.Imaging.ImageAttributes attributes = new System.Drawing.Imaging.ImageAttributes())
+				{
+					if (!transparent.IsEmpty)
+						attributes.SetColorKey(transparent, transparent);
+					if (enabled)
+						g.DrawImage(image, imageRect, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
+					else
+						ControlPaint.DrawImageDisabled(g, image, imageRect.X, imageRect.Y, SystemColors.Control);
+				}
+				content = Rectangle.FromLTRB(imageRect.Right + 3, content.Top, content.Right, content.Bottom);
+			}
+			string caption = TextOf(this.tool);
+			if (string.IsNullOrEmpty(caption) || content.Width <= 0)
+				return;
+			TextRenderer.DrawText(g, caption, ToolFont, content, enabled ? SystemColors.ControlText : SystemColors.GrayText,
+				CaptionFormat | TextFormatFlags.VerticalCenter | (image == null ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left));
 		}
 
 		/// <summary>A left click runs the tool: a popup tool opens its list, any other tool fires ToolClick.</summary>
@@ -211,6 +254,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The events go to the manager's root tool, where the program's handlers are.
 			PopupToolBase root = ToolRunner.RootOf(this) as PopupToolBase ?? this;
 			BeforeToolDropdownEventArgs e = new BeforeToolDropdownEventArgs(root, sourceControl);
+			Console.Error.WriteLine("TBDBG dropdown " + this.Key + " root " + root.GetHashCode() + " self " + this.GetHashCode()); //TBDBG
 			this.FireDropdownEvent(ToolbarEventIds.BeforeToolDropdown, e);
 			if (e.Cancel || owner == null)
 				return;
@@ -242,6 +286,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private void FireDropdownEvent(ToolbarEventIds id, EventArgs e)
 		{
 			UltraToolbarsManager manager = this.ToolbarsManager;
+			Console.Error.WriteLine("TBDBG fire " + id + " special " + this.IsSpecialTool + " mdi " + this.IsMdiMergeTool + " mgr " + (manager != null) + " can " + (manager == null ? false : manager.EventManager.CanFireEvent(id)) + " enabled " + (manager == null ? false : manager.EventManager.IsEnabled(id))); //TBDBG
 			if (manager != null)
 				manager.FireEvent(id, e);
 			else if (id == ToolbarEventIds.BeforeToolDropdown)

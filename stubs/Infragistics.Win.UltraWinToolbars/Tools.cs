@@ -73,6 +73,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected internal virtual void OnBeforeToolDropdown(BeforeToolDropdownEventArgs e)
 		{
 			BeforeToolDropdownEventHandler handler = this.BeforeToolDropdown;
+			Console.Error.WriteLine("TBDBG before dropdown " + this.Key + " handler " + (handler != null)); //TBDBG
 			if (handler != null)
 				handler(this, e);
 		}

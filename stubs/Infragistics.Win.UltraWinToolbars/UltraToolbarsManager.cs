@@ -17,6 +17,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// One slot per docked side (DockedPosition Top, Bottom, Left, Right); floating areas are not kept here.
 			this.dockAreas = new UltraToolbarsDockArea[4];
+			// The image sizes start at the defaults that ResetImageSizeSmall/ResetImageSizeLarge restore.
+			this.imageSizeSmall = new Size(16, 16);
+			this.imageSizeLarge = new Size(32, 32);
 			this.Initialize();
 		}
 
@@ -35,7 +38,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.OnBeginInit();
 		}
 
-		/// <summary>Ends initialization: hooks the form and puts the toolbars in their dock areas.</summary>
+		/// <summary>Ends initialization: hooks the form, puts the toolbars in their dock areas and waits for the form to load.</summary>
 		public void EndInit()
 		{
 			this.initializing = false;
@@ -43,6 +46,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.HookupAllSubObjects();
 			this.HookFormEvents();
 			this.InitializeDockAreaToolbars();
+			// The container's Load finishes the set-up (OnFormLoad): the dock areas are filled again and the message
+			// filter that routes shortcut keys to the tools is added.
+			if (this.dockWithinContainer is Form)
+				this.HookEndInitForm((Form)this.dockWithinContainer);
+			else if (this.dockWithinContainer is UserControl)
+				this.HookEndInitUserControl((UserControl)this.dockWithinContainer);
 			this.OnEndInit();
 		}
 
@@ -51,6 +60,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if (m.Msg != (int)Win32.Msg.WM_KEYDOWN && m.Msg != (int)Win32.Msg.WM_SYSKEYDOWN)
 				return false;
+			Console.Error.WriteLine("TBDBG key " + m.WParam + " mods " + Control.ModifierKeys + " active " + this.IsFormActiveInternal); //TBDBG
 			return this.TryProcessShortcut((int)m.WParam.ToInt64() & 0xFFFF, Control.ModifierKeys);
 		}
 

@@ -165,9 +165,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		protected internal virtual Size CalculateLogicalSizeOfToolInstance()
 		{
 			Size textSize = Size.Empty;
-			string caption = this.CaptionResolved;
-			if ( this.InstanceDisplaysText && !string.IsNullOrEmpty( caption ) )
-				textSize = TextRenderer.MeasureText( caption, SystemInformation.MenuFont, new Size( int.MaxValue, int.MaxValue ), TextFormatFlags.SingleLine );
+			string caption = ButtonToolUIElement.TextOf( this );
+			if ( !string.IsNullOrEmpty( caption ) )
+				textSize = TextRenderer.MeasureText( caption, ButtonToolUIElement.ToolFont, new Size( int.MaxValue, int.MaxValue ), ButtonToolUIElement.CaptionFormat );
 			Size imageSize = this.InstanceDisplaysImage ? this.ImageSizeResolved : Size.Empty;
 			return ButtonTool.CalculateLogicalSizeOfToolInstanceHelper( imageSize, textSize, TextPlacement.AfterImage, Size.Empty );
 		}

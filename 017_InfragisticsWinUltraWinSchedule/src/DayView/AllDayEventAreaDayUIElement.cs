@@ -591,7 +591,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 										: string.Empty );
 
 					UltraDayView dayView = this.DayView;
-					Infragistics.Win.UltraWinSchedule.DayView.VisibleDay day = dayView.VisibleDays[ this.visibleDayIndex ];
+					Infragistics.Win.UltraWinSchedule.VisibleDay day = dayView.VisibleDays[ this.visibleDayIndex ];
 
 					string namePart = SR.GetString("AllDayEventAreaDayUIElementAccessibleObject_DisplayName");
 					string datePart = day.Date.ToShortDateString();
@@ -783,7 +783,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 					if (null == dayView)
 						return state;
 
-					Infragistics.Win.UltraWinSchedule.DayView.VisibleDay visibleDay = dayView.VisibleDays[this.allDayEventAreaDayElement.VisibleDayIndex];
+					Infragistics.Win.UltraWinSchedule.VisibleDay visibleDay = dayView.VisibleDays[this.allDayEventAreaDayElement.VisibleDayIndex];
 					bool selected = ((ISelectableItem)visibleDay).IsSelected;
 
 					state |= AccessibleStates.Selectable;
@@ -798,7 +798,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 					// The focus check compares against the VisibleDay for this index, so with
 					// grouping every cell of that day reports Focused.
 					object focusedElement = dayView.GetFocusableItem(DayViewFocusableItem.VisibleDay);
-					if (focusedElement is Infragistics.Win.UltraWinSchedule.DayView.VisibleDay && 
+					if (focusedElement is Infragistics.Win.UltraWinSchedule.VisibleDay && 
 						focusedElement == dayView.VisibleDays[this.allDayEventAreaDayElement.VisibleDayIndex])
 						state |= AccessibleStates.Focused;
 

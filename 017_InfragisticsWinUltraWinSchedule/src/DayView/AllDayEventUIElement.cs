@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.AppStyling;
-using AccessibilityDesign = Infragistics.Win.UltraWinSchedule.DayView.UltraDayView.DayViewAccessibleObject;
+using AccessibilityDesign = Infragistics.Win.UltraWinSchedule.UltraDayView.DayViewAccessibleObject;
 using Infragistics.Shared;
 using Infragistics.Win.UltraWinSchedule.MonthViewSingle;
 
@@ -507,7 +507,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			// 
 			if ( showClockAtStart )
 			{
-				ImageUIElement startClock = new ImageUIElement( this, Infragistics.Win.UltraWinSchedule.DayView.Clock.GetClockImage( appt.StartDateTime, imageHeight, appearanceData.BackColor,
+				ImageUIElement startClock = new ImageUIElement( this, Infragistics.Win.UltraWinSchedule.Clock.GetClockImage( appt.StartDateTime, imageHeight, appearanceData.BackColor,
 					appearanceData.ForeColor ) );
 
 				Rectangle startClockRect	= borderRect;
@@ -528,7 +528,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
             // 
             if (showClockAtEnd)
             {
-                ImageUIElement endClock = new ImageUIElement(this, Infragistics.Win.UltraWinSchedule.DayView.Clock.GetClockImage(appt.EndDateTime, imageHeight, appearanceData.BackColor,
+                ImageUIElement endClock = new ImageUIElement(this, Infragistics.Win.UltraWinSchedule.Clock.GetClockImage(appt.EndDateTime, imageHeight, appearanceData.BackColor,
                                                                                                                                   appearanceData.ForeColor));
 
                 Rectangle endClockRect = borderRect;

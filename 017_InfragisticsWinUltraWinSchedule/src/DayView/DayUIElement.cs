@@ -75,7 +75,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			{
 				return this.DayView.ViewStyleResolved == ViewStyle.Office2007 ?
 					Border3DSide.All :
-					Border3DSide.None;
+					(Border3DSide)0;
 			}
 		}
 

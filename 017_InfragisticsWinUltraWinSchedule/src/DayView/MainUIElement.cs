@@ -158,7 +158,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
             {
                 #region Grouping
 
-                if (dayView.GroupingStyle != GroupingStyle.None)
+                if (dayView.GroupingStyle != DayViewGroupingStyle.None)
                 {
                     InViewColumn lastColumn = null;
                     InViewColumnsCollection columns = dayView.InViewColumns;

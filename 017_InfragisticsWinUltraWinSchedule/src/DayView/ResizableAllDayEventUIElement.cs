@@ -67,7 +67,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
 			// An edge can be dragged only when its border is drawn. This excludes the sides of an
 			// entry that continues past the visible days.
-			bool showBorders = (this.BorderSides & Border3DSides.Left) == Border3DSides.Left;
+			bool showBorders = (this.BorderSides & Border3DSide.Left) == Border3DSide.Left;
 
 			if (showBorders == false)
 				return false;
@@ -93,7 +93,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 			if (this.allDayEvent is Holiday)
 				return false;
 
-			bool showBorders = (this.BorderSides & Border3DSides.Right) == Border3DSides.Right;
+			bool showBorders = (this.BorderSides & Border3DSide.Right) == Border3DSide.Right;
 
 			if (showBorders == false)
 				return false;
@@ -358,7 +358,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
 			DateTime currDate = visibleDay.Date.Date;
 
-			if (dayView.GroupingStyle != GroupingStyle.None)
+			if (dayView.GroupingStyle != DayViewGroupingStyle.None)
 			{
 				Owner owner = dayView.GetOwnerFromPoint(args.X, args.Y);
 

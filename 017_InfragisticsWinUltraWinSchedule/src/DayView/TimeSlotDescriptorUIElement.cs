@@ -371,7 +371,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
         /// Called to have this element draw its background.
         /// </summary>
         /// <param name="drawParams">Structure containing common params.</param>
-        protected override void DrawBackColor (ref UIElement.UIElementDrawParams drawParams)
+        protected override void DrawBackColor (ref UIElementDrawParams drawParams)
         {
             // Don't need to do anything here since we will use the same background color as
             // our parent time slot descriptor area element from the DayViewArea theme
@@ -386,7 +386,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
         /// Called to have this element draw its divider lines.
         /// </summary>
         /// <param name="drawParams">Structure containing common params.</param>
-        protected override void DrawForeground (ref UIElement.UIElementDrawParams drawParams)
+        protected override void DrawForeground (ref UIElementDrawParams drawParams)
         {
             UltraDayView dayView                        = this.DayView;
             Rectangle innerRect                         = this.RectInsideBorders;

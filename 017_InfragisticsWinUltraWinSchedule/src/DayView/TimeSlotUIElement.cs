@@ -495,7 +495,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
             Owner owner = null;
             // Without grouping by owner every event counts; when grouped, only events of this
             // column's owner count.
-            if ( OwnerGroupingStyle.None != view.GroupingStyle )
+            if ( DayViewGroupingStyle.None != view.GroupingStyle )
             {
                 DayUIElement dayElement = this.GetAncestor(typeof(DayUIElement)) as DayUIElement;
                 if ( null != dayElement )
@@ -749,7 +749,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 if (this.accessibleInstance == null)
                 {
                     // Get the element role from the DayView
-                    AccessibleRole elementRole = Infragistics.Win.UltraWinSchedule.DayView.UltraDayView.DayViewAccessibleObject.AccessibleRole_TimeSlotUIElement;
+                    AccessibleRole elementRole = Infragistics.Win.UltraWinSchedule.UltraDayView.DayViewAccessibleObject.AccessibleRole_TimeSlotUIElement;
 
                     // Get the owner from the element
                     Owner owner = this.Owner;
@@ -886,7 +886,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                 ISelectionManager selectionManager = dayView;
                 ISelectableItem selectableItem = this.timeSlotElement.SelectableItem;
 
-                Infragistics.Win.UltraWinSchedule.DayView.UltraDayView.DayViewAccessibleObject.ProcessSelection(selectionManager, selectableItem, flags);
+                Infragistics.Win.UltraWinSchedule.UltraDayView.DayViewAccessibleObject.ProcessSelection(selectionManager, selectableItem, flags);
             }
             #endregion // Select
 

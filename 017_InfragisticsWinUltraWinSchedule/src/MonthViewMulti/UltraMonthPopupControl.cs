@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 	/// UltraMonthPopupControl
 	/// </summary>
 	[ToolboxItem( false )]
-	public class UltraMonthPopupControl : Infragistics.Win.UltraControlBase, IUIElementTextProvider, IUIElementProvider
+	public partial class UltraMonthPopupControl : Infragistics.Win.UltraControlBase, IUIElementTextProvider, IUIElementProvider
 	{
 		/// <summary>
 		/// The popup always shows this many consecutive months; item indexes run from 0 to 6.
@@ -553,7 +553,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 
 		System.Windows.Forms.Border3DSide IUIElementProvider.GetBorderSides( UIElement element )
 		{
-			return Border3DSide.None;
+			return (Border3DSide)0;
 		}
 
 		Cursor IUIElementProvider.GetCursor( UIElement element )

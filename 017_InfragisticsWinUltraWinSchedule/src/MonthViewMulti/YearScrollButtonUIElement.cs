@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 	/// <summary>
 	/// Year scroll button ui element.
 	/// </summary>
-	public class YearScrollButtonUIElement : MonthViewMultiScrollButtonUIElementBase, IToolTipItem
+	public partial class YearScrollButtonUIElement : MonthViewMultiScrollButtonUIElementBase, IToolTipItem
 	{
 		#region Constructor
 
@@ -125,7 +125,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 			// The themed thumb is drawn first; the glyph is drawn over it only when the theme
 			// actually painted, otherwise false lets the default non-themed drawing run.
 			bool drawnBackground = XPThemes.ScrollBar.DrawScrollThumb(
-				Orientation.Horizontal, ref drawParams, 
+				System.Windows.Forms.Orientation.Horizontal, ref drawParams, 
 				this.Rect, drawParams.InvalidRect, 
 				this.ButtonState, false );
 

@@ -9,6 +9,8 @@ using System.Drawing;
 
 namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 {
+	using DayOfWeek = System.DayOfWeek;
+
 	/// <summary>
 	/// UIElement that represents an individual Day in a calendar view.
 	/// </summary>
@@ -791,8 +793,10 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 								nextActivityArea = new Rectangle( nextActivityArea.Left, nextActivityArea.Top, width, height );
 								this.VerifyNoteUIElementRect( ref nextActivityArea );
 							}
-							// Notes are positioned here but not added to this element's children.
+							// Notes sit in the week element (an edited note may reach past its day).
 							activityElement.Rect = nextActivityArea;
+							if ( !weekElement.ChildElements.Contains( activityElement ) )
+								weekElement.ChildElements.Add( activityElement );
 
 							this.DecreaseMultiDayActivityAreaHeight( lastRectHeight + verticalPadding );
 						}

@@ -169,9 +169,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				
 				newElement = monthAreaUIElement;
 			}
-			else if (this.UltraMonthViewSingleBase is WeekView.UltraWeekView)
+			else if (this.UltraMonthViewSingleBase is UltraWeekView)
 			{
-				WeekView.UltraWeekView weekView = this.UltraMonthViewSingleBase as WeekView.UltraWeekView;
+				UltraWeekView weekView = this.UltraMonthViewSingleBase as UltraWeekView;
 
 				Infragistics.Win.UltraWinSchedule.WeekView.WeekAreaUIElement weekAreaUIElement = UIElement.ExtractExistingElement( oldElements, typeof( Infragistics.Win.UltraWinSchedule.WeekView.WeekAreaUIElement ), true ) as Infragistics.Win.UltraWinSchedule.WeekView.WeekAreaUIElement;
 				if (null == weekAreaUIElement)

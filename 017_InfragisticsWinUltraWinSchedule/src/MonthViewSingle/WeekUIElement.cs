@@ -7,6 +7,8 @@ using Infragistics.Shared;
 
 namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 {
+    using DayOfWeek = System.DayOfWeek;
+
     /// <summary>
     /// UIElement representing a Week row in the UltraMonthViewSingle.
     /// </summary>

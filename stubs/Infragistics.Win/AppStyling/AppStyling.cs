@@ -10,7 +10,7 @@ namespace Infragistics.Win.AppStyling
 {
 	/// <summary>Stand-in: the states in which a role can carry an appearance.</summary>
 	[Flags]
-	public enum RoleState
+	public enum RoleState : long
 	{
 		Normal = 0x1,
 		Active = 0x2,
@@ -30,6 +30,7 @@ namespace Infragistics.Win.AppStyling
 		Focused = 0x4000,
 		Checked = 0x8000,
 		Highest = 0x10000,
+		ReadOnly = 0x20000,
 	}
 
 	/// <summary>Stand-in: the properties that a role supports.</summary>

@@ -66,7 +66,7 @@ namespace Infragistics.Win
 	/// <summary>Stand-in: the kinds of pens that draw parameters hand out.</summary>
 	public static class DrawCache
 	{
-		public enum PenType { Border = 0, DashedBorder, BorderColors }
+		public enum PenType { Border = 0, DashedBorder, BorderColors, Pen, Default, CustomColor, WindowText, ControlDark, ControlDarkDark }
 	}
 
 	/// <summary>Stand-in: a control that hosts a root element.</summary>

@@ -381,6 +381,15 @@ namespace Infragistics.Win
 						return child.AccessibilityObject;
 				return null;
 			}
+
+			/// <summary>The accessible object of the visible child control under the screen point, if any.</summary>
+			protected AccessibleObject GetChildControlAccessibleObject(int x, int y)
+			{
+				foreach (Control child in this.Owner.Controls)
+					if (child.Visible && child.RectangleToScreen(child.ClientRectangle).Contains(x, y))
+						return child.AccessibilityObject;
+				return null;
+			}
 		}
 	}
 }

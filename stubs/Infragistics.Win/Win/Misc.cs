@@ -168,6 +168,7 @@ namespace Infragistics.Win
 		private string name;
 		private string description;
 
+		public UIElementAccessibleObject(UIElement element, AccessibleRole role) : this(element, role, null, null) { }
 		public UIElementAccessibleObject(UIElement element, AccessibleRole role, string name) : this(element, role, name, null) { }
 
 		public UIElementAccessibleObject(UIElement element, AccessibleRole role, string name, string description)
@@ -297,6 +298,7 @@ namespace Infragistics.Win
 				if (this.pressed) s |= UIElementButtonState.Pressed | UIElementButtonState.MouseDownAndOver;
 				return s;
 			}
+			set { this.pressed = (value & UIElementButtonState.Pressed) != 0; }
 		}
 
 		public bool IsButtonPressed { get { return this.pressed; } }
@@ -333,6 +335,7 @@ namespace Infragistics.Win
 			if (e.Button != MouseButtons.Left || !this.Enabled)
 				return false;
 			this.pressed = true;
+			this.leftButtonDown = true;
 			captureMouseForElement = this;
 			this.Invalidate();
 			return true;
@@ -345,8 +348,23 @@ namespace Infragistics.Win
 			this.Invalidate();
 			if (wasPressed && this.Rect.Contains(e.Location) && !this.ButtonClick())
 				this.OnClick();
+			this.leftButtonDown = false;
 			return wasPressed;
 		}
+
+		/// <summary>True from a left mouse button press on the button until its release.</summary>
+		protected bool leftButtonDown;
+
+		/// <summary>Ends the pressed state (e.g. when the button turns disabled while pressed).</summary>
+		public void ResetCaptureFlags()
+		{
+			this.pressed = false;
+			this.leftButtonDown = false;
+			this.Invalidate();
+		}
+
+		/// <summary>Whether a click on the button would be acted on: while it is enabled.</summary>
+		public virtual bool CanClickButton { get { return this.Enabled; } }
 
 		/// <summary>Runs the button's action; true when it was handled (then ElementClick is not raised).</summary>
 		protected virtual bool ButtonClick() { return false; }
@@ -371,6 +389,26 @@ namespace Infragistics.Win
 	public class ButtonUIElement : ButtonUIElementBase
 	{
 		public ButtonUIElement(UIElement parent) : base(parent) { }
+
+		/// <summary>The caption drawn on the button, placed by TextHAlign and TextVAlign.</summary>
+		public string Text { get; set; }
+		public HAlign TextHAlign { get; set; }
+		public VAlign TextVAlign { get; set; }
+
+		protected override void DrawForeground(ref UIElementDrawParams drawParams)
+		{
+			if (string.IsNullOrEmpty(this.Text))
+				return;
+			AppearanceData appearance = drawParams.AppearanceData;
+			if (!appearance.HasPropertyBeenSet(AppearancePropFlags.TextHAlign))
+				appearance.TextHAlign = this.TextHAlign;
+			if (!appearance.HasPropertyBeenSet(AppearancePropFlags.TextVAlign))
+				appearance.TextVAlign = this.TextVAlign;
+			Color fore = appearance.ForeColor.IsEmpty ? SystemColors.ControlText : appearance.ForeColor;
+			if (!this.Enabled)
+				fore = SystemColors.GrayText;
+			TextRenderer.DrawText(drawParams.Graphics, this.Text, drawParams.Font, this.RectInsideBorders, fore, UIElement.GetTextFormatFlags(appearance));
+		}
 	}
 
 	/// <summary>Stand-in: a button element with an arrow.</summary>
@@ -448,6 +486,13 @@ namespace Infragistics.Win
 		}
 
 		public ScrollButton ScrollButton { get; private set; }
+
+		/// <summary>The scroll button's direction (the name the schedule's callers use); setting it turns the arrow too.</summary>
+		public ScrollButton ScrollButtonType
+		{
+			get { return this.ScrollButton; }
+			set { this.ScrollButton = value; this.Initialize(ToOrientation(value), this.Size); }
+		}
 
 		/// <summary>True when the arrow is sized from the system scroll bar size.</summary>
 		protected virtual bool BaseArrowSizeOnSystemSize { get { return false; } }
@@ -803,6 +848,16 @@ namespace Infragistics.Win
 
 		public virtual void LoadDefaultMappings() { }
 
+		/// <summary>The mapping at the index.</summary>
+		protected object GetItem(int index) { return this.InnerList[index]; }
+
+		/// <summary>Loads the default mappings when the collection holds none yet.</summary>
+		protected void VerifyMappingsAreLoaded()
+		{
+			if (this.InnerList.Count == 0)
+				this.LoadDefaultMappings();
+		}
+
 		/// <summary>Stand-in: the states in which an action is allowed.</summary>
 		public class ActionStateMapping
 		{
@@ -864,6 +919,7 @@ namespace Infragistics.Win
 		public static class ScrollBar
 		{
 			public static bool DrawScrollThumb(ref UIElementDrawParams drawParams, Rectangle rect, Rectangle invalidRect, bool vertical, UIElementButtonState state) { return false; }
+			public static bool DrawScrollThumb(Orientation orientation, ref UIElementDrawParams drawParams, Rectangle rect, Rectangle invalidRect, UIElementButtonState state, bool isThumb) { return false; }
 		}
 
 		public static class Window

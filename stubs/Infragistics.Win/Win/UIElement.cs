@@ -69,7 +69,7 @@ namespace Infragistics.Win
 
 		public Pen GetPen(Color color) { return new Pen(color); }
 		public Pen GetPen(Color color, int width) { return new Pen(color, width); }
-		public Brush CreateSolidBrush(Color color) { return new SolidBrush(color); }
+		public SolidBrush CreateSolidBrush(Color color) { return new SolidBrush(color); }
 
 		public void DrawBackColor(Rectangle rect)
 		{
@@ -191,6 +191,9 @@ namespace Infragistics.Win
 		protected UIElement() : this(null) { }
 
 		public UIElement Parent { get { return this.parent; } }
+
+		/// <summary>Puts an element that is kept and reused under a new parent.</summary>
+		public void SetParentInternal(UIElement parent) { this.parent = parent; }
 
 		/// <summary>The children of this element; PositionChildElements fills it.</summary>
 		public UIElementsCollection ChildElements
@@ -405,11 +408,20 @@ namespace Infragistics.Win
 		public UIElement ElementFromPoint(Point point, bool ignoreDisabled, UIElementInputType inputType) { return this.ElementFromPoint(point); }
 
 		public bool PointInElement(Point point) { return this.rect.Contains(point); }
-		/// <summary>The deepest element under the point, or null when the point is outside this one.</summary>
-		public UIElement HitTest(int x, int y)
+		/// <summary>Accessibility hit test: the accessible object of the deepest accessible element under the
+		/// screen point, or null when the point is outside this one.</summary>
+		public AccessibleObject HitTest(int x, int y)
 		{
-			Point point = new Point(x, y);
-			return this.rect.Contains(point) ? this.ElementFromPoint(point) : null;
+			Control control = this.Control;
+			Point point = control == null ? new Point(x, y) : control.PointToClient(new Point(x, y));
+			if (!this.rect.Contains(point))
+				return null;
+			for (UIElement element = this.ElementFromPoint(point); element != null; element = element == this ? null : element.Parent)
+			{
+				if (element.IsAccessibleElement && element.AccessibilityInstance != null)
+					return element.AccessibilityInstance;
+			}
+			return null;
 		}
 
 		/// <summary>True when the element is of the type.</summary>
@@ -781,6 +793,8 @@ namespace Infragistics.Win
 		public int IndexOf(UIElement element) { return this.InnerList.IndexOf(element); }
 		public void AddRange(UIElement[] elements) { this.InnerList.AddRange(elements); }
 		public UIElement[] ToArray() { return (UIElement[])this.InnerList.ToArray(typeof(UIElement)); }
+		/// <summary>The collection's own list (callers cast it to hand it to list-based helpers; changes go to the collection).</summary>
+		public static explicit operator ArrayList(UIElementsCollection collection) { return collection == null ? null : collection.InnerList; }
 	}
 
 	/// <summary>Stand-in: the limits of an adjustment drag.</summary>
@@ -834,6 +848,15 @@ namespace Infragistics.Win
 
 		/// <summary>Performs a mapped action; the base performs none.</summary>
 		protected virtual bool PerformKeyAction(Enum actionCode, bool shift, bool control) { return false; }
+
+		/// <summary>Runs the action mapped to the pressed key; a run action marks the key handled.</summary>
+		public bool ProcessKeyDown(KeyEventArgs e)
+		{
+			bool handled = this.ProcessKeyDown(e.KeyData);
+			if (handled)
+				e.Handled = true;
+			return handled;
+		}
 
 		/// <summary>Runs the action that the key is mapped to in the current state, if any.</summary>
 		public bool ProcessKeyDown(Keys keyData)
@@ -1083,6 +1106,7 @@ namespace Infragistics.Win
 		public DependentTextUIElement(UIElement parent, IUIElementTextProvider provider) : base(parent) { this.provider = provider; }
 
 		public IUIElementTextProvider TextProvider { get { return this.provider; } set { this.provider = value; } }
+		public IUIElementTextProvider Provider { get { return this.provider; } }
 
 		public virtual string Text { get { return this.provider == null ? null : this.provider.GetText(this); } }
 

@@ -1,0 +1,25 @@
+// Stand-in for Infragistics' UltraWinSchedule: the schedule's Utilities class, which its callers name as
+// Infragistics.Win.UltraWinSchedule.Utilities (and, inside the schedule's namespaces, as Utilities). It
+// hands on to the core's Infragistics.Win.Utilities, which does the work. Written from 017's callers.
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinSchedule
+{
+	internal static class Utilities
+	{
+		internal static Timer CreateTimer()
+		{
+			return Infragistics.Win.Utilities.CreateTimer();
+		}
+
+		internal static Control FindContainedControlByName(Control container, string name)
+		{
+			return Infragistics.Win.Utilities.FindContainedControlByName(container, name);
+		}
+
+		internal static bool IsControlOnActiveForm(Control control)
+		{
+			return Infragistics.Win.Utilities.IsControlOnActiveForm(control);
+		}
+	}
+}
