@@ -34,5 +34,26 @@ namespace TalraBex.Tests
 			Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), project.MeetingColour);
 			Assert.Equal(Color.FromArgb(255, 4, 5, 6).ToArgb(), project.AGLegendColour3);
 		}
+		private static object Field(object xiOwner, string xiName)
+		{
+			return xiOwner.GetType().GetField(xiName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(xiOwner);
+		}
+
+		[Fact]
+		public void ReportStartPickedPastTheNextDatePushesTheNextDate()
+		{
+			using (TalraBex.Dialogues.StatusReport.ReportDatesPage page = new TalraBex.Dialogues.StatusReport.ReportDatesPage())
+			{
+				page.Initialise(TalraBex.Common.DateFormat.GlobalMinDate, new System.DateTime(2026, 5, 1), new System.DateTime(2026, 5, 5), "", "");
+
+				// A day picked on the start calendar becomes its active day, as a click does.
+				Infragistics.Win.UltraWinSchedule.UltraMonthViewMulti calendar =
+					(Infragistics.Win.UltraWinSchedule.UltraMonthViewMulti)Field(Field(page, "usrCalendarAndDateStart"), "usrCalendarDate");
+				calendar.CalendarInfo.ActiveDay = calendar.CalendarInfo.GetDay(new System.DateTime(2026, 5, 10), true);
+
+				Assert.Equal(new System.DateTime(2026, 5, 10), page.ReportDate);
+				Assert.Equal(new System.DateTime(2026, 5, 11), page.NextReportDate);
+			}
+		}
 	}
 }
