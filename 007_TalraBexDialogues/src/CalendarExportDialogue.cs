@@ -111,9 +111,9 @@ namespace TalraBex.Dialogues
             // Sort the activity groups and store index in cache
             Type type = typeof(ActivityGroup);
 
-            // Sorting on SortOrderKeyStatusLevelAutomatic sets the order in which activity groups
-            // appear in the export list.
-            GenericPropertyComparer genericPropertyComparerAG = new GenericPropertyComparer(type, new PropertyInfo[]{ typeof(ActivityGroup).GetProperty("SortOrderKeyStatusLevelAutomatic")}, true);
+            // Sorting on the groups' automatic order (their timeline order) sets the order in which
+            // activity groups appear in the export list.
+            GenericPropertyComparer genericPropertyComparerAG = new GenericPropertyComparer(type, new PropertyInfo[]{ typeof(ActivityGroup).GetProperty("TimelineRowOrder")}, true);
             TalraBexCollectionComparer activityGroupComparer = new TalraBexCollectionComparer(eRelationship.NONE, genericPropertyComparerAG, null);
             IActivityGroupCollectionRO sortedActivityGroupCollection = TalraBex.DataModel.Interface.Instance.CurrentProject.ActivityGroups.Sort(activityGroupComparer);
 

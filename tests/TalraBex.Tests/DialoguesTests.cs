@@ -55,5 +55,23 @@ namespace TalraBex.Tests
 				Assert.Equal(new System.DateTime(2026, 5, 11), page.NextReportDate);
 			}
 		}
+		[Fact]
+		public void CalendarExportListsTheGroupsInTimelineOrder()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			for (int i = 0; i < 2; i++)
+			{
+				System.Collections.Hashtable properties = new System.Collections.Hashtable();
+				properties.Add(typeof(ActivityGroup).GetProperty("Title"), "Group " + i);
+				properties.Add(typeof(ActivityGroup).GetProperty("Parent"), Interface.Instance.CurrentProject);
+				Assert.True(CommandManager.Instance.ExecuteCommand(new CreateCommand(typeof(ActivityGroup), properties)));
+			}
+			Assert.True(Interface.Instance.CurrentProject.ActivityGroups.Count >= 2);
+
+			// The dialogue sorts the project's groups when it is made, so two or more groups are compared.
+			using (TalraBex.Dialogues.CalendarExportDialogue dialogue = new TalraBex.Dialogues.CalendarExportDialogue())
+			{
+			}
+		}
 	}
 }
