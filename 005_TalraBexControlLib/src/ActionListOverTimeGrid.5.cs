@@ -560,7 +560,7 @@ namespace TalraBex.ControlLib
                         return true;
                     }
                 }
-                else if (ApplicationStateManager.Instance.CurrentAddObjectType == eDataModelItemType.Event)
+                else if ((ApplicationStateManager.Instance.CurrentAddObjectType & eDataModelItemType.Event) != 0)
                 {
                     return true;
                 };

@@ -57,7 +57,7 @@ namespace TalraBex.DataModel
 		eSection							= 0x8000000,
 		eStatusNote							= 0x10000000,
 		eCustomerLogo						= 0x20000000,
-		eActivity							= 0x40000000,
+		eActivity							= Action,
 		StatusReport						= 0x80000000,
 		BulletItemBranchNode				= 0x100000000,
 		BulletItemLeafNode					= 0x200000000,

@@ -471,7 +471,8 @@ namespace Infragistics.Win.UltraWinGrid
 		public Activation Activation { get; set; }
 		public string ToolTipText { get; set; }
 
-		/// <summary>The value of the row's item in the column (an unbound column's value is kept by the cell).</summary>
+		/// <summary>The value of the row's item in the column (an unbound column's value is kept by the cell);
+		/// a bound cell whose item holds no value reads DBNull, as the grids' callers test for an empty cell.</summary>
 		public object Value
 		{
 			get
@@ -479,7 +480,7 @@ namespace Infragistics.Win.UltraWinGrid
 				PropertyDescriptor pd = this.column.PropertyDescriptor;
 				if (pd == null || this.row.ListObject == null)
 					return this.unboundValue;
-				return pd.GetValue(this.row.ListObject);
+				return pd.GetValue(this.row.ListObject) ?? DBNull.Value;
 			}
 			set { this.SetValue(value, true); }
 		}

@@ -1,16 +1,20 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Text;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
+using TalraBex.Commands;
 using TalraBex.Common;
+using TalraBex.Controller;
 using TalraBex.ControlLib.Grid;
 using TalraBex.Pagination;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.UIState;
+using TalraBex.ViewController;
 using Xunit;
 
 namespace TalraBex.Tests
@@ -184,7 +188,7 @@ namespace TalraBex.Tests
 		/// that raises InitializeLayout, where the grid registers with the spell checker, whose
 		/// component licence check refuses.
 		/// </summary>
-		private class ContactGrid : ContactListGrid
+		internal class ContactGrid : ContactListGrid
 		{
 			public ContactGrid(params Contact[] xiContacts)
 				: base(null, false)
@@ -203,9 +207,16 @@ namespace TalraBex.Tests
 				// spell checker, which the licence check refuses.
 				GC.SuppressFinalize(this);
 			}
+
+			/// <summary>A left button press on the grid at a point of its client area.</summary>
+			public void PressMouseAt(int xiX, int xiY)
+			{
+				typeof(System.Windows.Forms.Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(mGrid, new object[] { new System.Windows.Forms.MouseEventArgs(System.Windows.Forms.MouseButtons.Left, 1, xiX, xiY, 0) });
+			}
 		}
 
-		private static Contact NewContact(Project xiProject, string xiName, string xiCompany)
+		internal static Contact NewContact(Project xiProject, string xiName, string xiCompany)
 		{
 			Contact lContact = xiProject.ContactsRoot.CreateItem(Guid.NewGuid());
 			lContact.Name = xiName;
@@ -270,6 +281,56 @@ namespace TalraBex.Tests
 			string[] lLines = lSecond.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
 			Assert.Equal(3, lLines.Length);
 			Assert.Equal(lLines[1], lLines[2]);
+		}
+
+		[Fact]
+		public void AContactWithAnEmptyFieldIsExportedWithAnEmptyQuotedField()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			Contact lAnn = NewContact(lProject, "Ann Other", "Works Ltd");
+			lAnn.Role = null;
+
+			string[] lLines = Csv(new ContactGrid(lAnn), "").Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+
+			Assert.Equal(2, lLines.Length);
+			Assert.Contains("\"\"", lLines[1]);
+			Assert.Contains("\"Ann Other\"", lLines[1]);
+		}
+	}
+
+	/// <summary>
+	/// Adding an item by clicking on a grid: the Insert menu or the palette puts the application in
+	/// add mode for a type, and the next click on a grid that takes that type places a new item
+	/// there through the view controller.
+	/// </summary>
+	[Collection("DataModel")]
+	public class GridAddModeTests : IDisposable
+	{
+		public void Dispose()
+		{
+			ApplicationStateManager.Instance.ChangeToNormalMode();
+			CommandManager.Instance.ClearUndoStacks();
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void AClickOnTheContactListInAddModeAddsANewContactThroughItsViewController()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			CommandManager.Instance.ClearUndoStacks();
+			Contact lAnn = GridCsvExportTests.NewContact(lProject, "Ann Other", "Works Ltd");
+			GridCsvExportTests.ContactGrid lGrid = new GridCsvExportTests.ContactGrid(lAnn);
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ContactList);
+			lGrid.OnControlComplexEvent += lController.ComplexEventHandler;
+
+			ApplicationStateManager.Instance.ChangeToAddMode(eDataModelItemType.Contact);
+			Contact lNew = Assert.IsType<Contact>(ApplicationStateManager.Instance.CurrentAddObject);
+			Assert.DoesNotContain(lNew, lProject.Contacts.Cast<Contact>());
+
+			lGrid.PressMouseAt(5, 5);
+
+			Assert.Equal(eApplicationMode.Normal, ApplicationStateManager.Instance.CurrentMode);
+			Assert.Contains(lNew, lProject.Contacts.Cast<Contact>());
 		}
 	}
 }

@@ -14,11 +14,11 @@ namespace TalraBex.ControlLib.Palette
 		Issue,
 		eStatusNote,
 		eSection,
-		eActivity,
 
 		// Names the main form's palette handler uses.
 		eActivityGroup = ActivityGroup,
 		eMeeting = Meeting,
 		eMilestone = Milestone,
+		eActivity = Action,
 	}
 }

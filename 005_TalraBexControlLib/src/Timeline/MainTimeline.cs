@@ -689,6 +689,15 @@ namespace TalraBex.ControlLib.Timeline
 			{
 				return;
 			}
+			// In add mode the click places the item being added, where the row under it takes it.
+			if (ApplicationStateManager.Instance.CurrentMode == eApplicationMode.AddWithDrag)
+			{
+				if (mInputHelper.CanAcceptItemAtPosition(lSheet, e.Location))
+				{
+					AddObjectRequested(lSheet.PointToScreen(e.Location), (IProjectDataObjectBaseRO)ApplicationStateManager.Instance.CurrentAddObject);
+				}
+				return;
+			}
 			ILOGTimelineEntry lEntry = mInputHelper.GetTimelineItem(lSheet, e.X, e.Y);
 			if (lEntry == null)
 			{

@@ -306,7 +306,48 @@ namespace TalraBex.Controller
 		public void ChangeToAddMode(eDataModelItemType xiType)
 		{
 			mCurrentAddObjectType = xiType;
+			mCurrentAddObject = CreateAddObject(xiType);
 			mCurrentMode = eApplicationMode.AddStart;
+		}
+
+		/// <summary>
+		/// The item that the next click on a page places: a new object of the type being added,
+		/// made as the context menu's Add makes it but not yet in the model. Types that stand for
+		/// no data model object give null.
+		/// </summary>
+		private static object CreateAddObject(eDataModelItemType xiType)
+		{
+			switch (xiType)
+			{
+				case eDataModelItemType.ActivityGroup:
+					Guid lGroupGuid = Guid.NewGuid();
+					Guid lSubGroupGuid = Guid.NewGuid();
+					ActivityGroup lGroup = (ActivityGroup)Interface.Instance.CreateObjectFromType(typeof(ActivityGroup), lGroupGuid);
+					lGroup.SubActivityGroups.Add(Interface.Instance.CreateObjectFromType(typeof(SubActivityGroup), lSubGroupGuid));
+					ScriptCommand.AddCommandToList(new ScriptCommand(eScriptCommand.CreateSubActivityGroup, new TalraBex.Common.Pair(lGroupGuid, lSubGroupGuid)));
+					return lGroup;
+
+				case eDataModelItemType.Meeting:
+				case eDataModelItemType.Milestone:
+				case eDataModelItemType.Generic:
+					Event lEvent = (Event)Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid());
+					lEvent.EventType = xiType == eDataModelItemType.Meeting ? eEventType.Meeting
+						: xiType == eDataModelItemType.Milestone ? eEventType.Milestone : eEventType.Generic;
+					return lEvent;
+
+				case eDataModelItemType.Contact:
+					return Interface.Instance.CreateObjectFromType(typeof(Contact), Guid.NewGuid());
+
+				case eDataModelItemType.Issue:
+				case eDataModelItemType.Action:
+				case eDataModelItemType.ActionPoint:
+					ActionPoint lAction = (ActionPoint)Interface.Instance.CreateObjectFromType(typeof(ActionPoint), Guid.NewGuid());
+					lAction.NewIssueRequired = xiType == eDataModelItemType.Issue;
+					return lAction;
+
+				default:
+					return null;
+			}
 		}
 
 		public void ChangeToFormatPainterMode(Font xiFont, Color xiColour)
