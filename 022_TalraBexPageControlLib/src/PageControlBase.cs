@@ -1466,13 +1466,12 @@ namespace TalraBex.PageControlLib
         public virtual void InitialisePage()
         {
 			Trace.Write(eTraceLevel.NORMAL,"PageControlBase.InitialisePage");
-            // A call from another thread is marshalled to the UI thread by method name, so a
-            // method named "InternalInitialisePage" has to exist on the runtime type for this to
-            // work.
+            // A call from another thread is marshalled to the UI thread by method name, and runs
+            // this method again there.
             if (InvokeRequired)
             {
                 Invoke(Delegate.CreateDelegate(
-                    typeof(InitialisePageDelegate), this, "InternalInitialisePage"));
+                    typeof(InitialisePageDelegate), this, "InitialisePage"));
             }
             else if (!mInitialised)
             {

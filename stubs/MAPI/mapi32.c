@@ -75,10 +75,15 @@ int MAPISendMail(void *s, void *hwnd, MapiMessage *m, int flags, int reserved)
     fclose(f);
 
     for (i = 0; i < m->fileCount && result == SUCCESS_SUCCESS; i++) {
-        const char *name = m->files[i].name, *slash = strrchr(m->files[i].path, '/');
-        if (!name || !*name) name = slash ? slash + 1 : m->files[i].path;
+        /* The program names its files with Windows separators: read them as '/'. */
+        char from[4096], *p;
+        const char *name = m->files[i].name, *slash;
+        snprintf(from, sizeof from, "%s", m->files[i].path);
+        for (p = from; *p; p++) if (*p == '\\') *p = '/';
+        slash = strrchr(from, '/');
+        if (!name || !*name) name = slash ? slash + 1 : from;
         snprintf(path, sizeof path, "%s/%s", dir, name);
-        result = copy_file(m->files[i].path, path);
+        result = copy_file(from, path);
     }
     return result;
 }

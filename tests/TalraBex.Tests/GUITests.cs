@@ -232,3 +232,83 @@ namespace TalraBex.Tests
 		}
 	}
 }
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// Report an error: the dialogue zips the files it is given and mails the zip (the mail
+	/// stand-in drops each message in the outbox folder named by MAPI_OUTBOX).
+	/// </summary>
+	public class ErrorReportTests
+	{
+		[Fact]
+		public void TheReportMailsAZipOfTheScriptButNotAnAutosaveThatWasNotTicked()
+		{
+			string lOutbox = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "TalraBexOutbox" + Guid.NewGuid().ToString("N"));
+			string lScript = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ErrorReport-test.txt.pxs");
+			string lData = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ErrorReport-data.pxp");
+			System.IO.File.WriteAllText(lScript, "script");
+			System.IO.File.WriteAllText(lData, "data");
+			Environment.SetEnvironmentVariable("MAPI_OUTBOX", lOutbox);
+			try
+			{
+				using (TalraBex.GUI.Dialogues.EmailErrorDialogue lDialogue = new TalraBex.GUI.Dialogues.EmailErrorDialogue(true))
+				{
+					typeof(TalraBex.GUI.Dialogues.EmailErrorDialogue).GetField("mFilesToAttach", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+						.SetValue(lDialogue, new TalraBex.GUI.Dialogues.EmailErrorDialogue.ErrorFile[]
+						{
+							new TalraBex.GUI.Dialogues.EmailErrorDialogue.ErrorFile(lScript, false),
+							new TalraBex.GUI.Dialogues.EmailErrorDialogue.ErrorFile(lData, true)
+						});
+					lDialogue.Show();
+					((Button)lDialogue.Controls.Find("cmdSend", true)[0]).PerformClick();
+
+					Assert.Equal(DialogResult.OK, lDialogue.DialogResult);
+				}
+
+				string lMessage = Assert.Single(System.IO.Directory.GetDirectories(lOutbox));
+				Assert.Contains("To: support@errorreports.example", System.IO.File.ReadAllText(System.IO.Path.Combine(lMessage, "message.txt")));
+				string lZip = Assert.Single(System.IO.Directory.GetFiles(lMessage, "ErrorDetails-*.zi_"));
+				using (ICSharpCode.SharpZipLib.Zip.ZipFile lArchive = new ICSharpCode.SharpZipLib.Zip.ZipFile(lZip))
+				{
+					Assert.Equal(1, lArchive.Count);
+					Assert.Equal("ErrorReport-test.txt.pxs", lArchive[0].Name);
+				}
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("MAPI_OUTBOX", null);
+				System.IO.File.Delete(lScript);
+				System.IO.File.Delete(lData);
+				if (System.IO.Directory.Exists(lOutbox))
+				{
+					System.IO.Directory.Delete(lOutbox, true);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The toolbar menu of the main window: each entry shows or hides its toolbar.
+	/// </summary>
+	public class ToolbarMenuTests
+	{
+		[Fact]
+		public void TheToolbarsMenuEntryHidesAndShowsItsToolbar()
+		{
+			MainForm lForm = new MainForm();
+			lForm.InitialiseForm();
+			GC.SuppressFinalize(lForm);
+			System.Reflection.BindingFlags lFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+			TalraBexButtonTool lEntry = (TalraBexButtonTool)typeof(MainForm).GetField("usrButtonToolConfigurationToolbarStandard", lFlags).GetValue(lForm);
+			UltraToolbar lToolbar = (UltraToolbar)typeof(MainForm).GetField("usrToolbarStandard", lFlags).GetValue(lForm);
+			bool lShown = lToolbar.Visible;
+
+			lEntry.ButtonClicked(lEntry, new ToolClickEventArgs(lEntry, null));
+			Assert.Equal(!lShown, lToolbar.Visible);
+
+			lEntry.ButtonClicked(lEntry, new ToolClickEventArgs(lEntry, null));
+			Assert.Equal(lShown, lToolbar.Visible);
+		}
+	}
+}
