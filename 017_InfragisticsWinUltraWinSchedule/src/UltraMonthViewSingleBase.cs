@@ -298,7 +298,8 @@ namespace Infragistics.Win.UltraWinSchedule
 
         private void DoAppointmentDoubleClick(Appointment appointment)
         { 
-
+			if ( this.AutoAppointmentDialog && appointment != null )
+				this.CalendarInfo.DisplayAppointmentDialog( appointment );
         }
 		
 		/// <summary>

@@ -205,6 +205,8 @@ namespace TalraBex.GUI
                             lNumCommands = int.Parse(args[2]);
                         }
 
+                        lMainForm.LoadScript(args[1], lNumCommands);
+
                         // Scripting is switched off again in script mode so no script output is
                         // recorded.
                         ScriptCommand.ScriptingEnabled = false;
@@ -414,6 +416,8 @@ namespace TalraBex.GUI
             Utils.Trace.Trace.Write(Utils.Trace.eTraceLevel.DEBUG_DETAILED, "InitialiseForm" + lStepCounter++.ToString());
             // Create the menus and Toolbars 
             CreateMenusAndToolbars();
+            // The tools are in the manager only now, so their texts are set again.
+            SetUpToolbarText();
 
             Utils.Trace.Trace.Write(Utils.Trace.eTraceLevel.DEBUG_DETAILED, "InitialiseForm" + lStepCounter++.ToString());
             // This must run after CreateMenusAndToolbars, because it looks up tools by key in

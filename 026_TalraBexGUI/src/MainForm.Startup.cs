@@ -823,7 +823,7 @@ namespace TalraBex.GUI
 		/// </summary>
 		private static readonly string[,] mToolTextKeys = new string[,] {
 			{ "FileMenu", "MenuFileText" }, { "New", "MenuFileNewText" }, { "NewWizard", "MenuFileNewWizardText" },
-			{ "Open", "MenuFileOpenText" }, { "FileClose", "MenuFileCloseText" }, { "Save", "MenuFileSaveText" },
+			{ "Open  ", "MenuFileOpenText" }, { "FileClose", "MenuFileCloseText" }, { "Save", "MenuFileSaveText" },
 			{ "FileSaveAs", "MenuFileSaveAsText" }, { "PrintPreview", "MenuFilePrintPreviewText" }, { "Print", "MenuFilePrintText" },
 			{ "PrintAdvanced", "MenuFilePrintAdvancedText" }, { "FileExport", "MenuFileExportText" }, { "Send", "MenuFileSendText" },
 			{ "SendTalraBex", "MenuFileSendTalraBexText" }, { "SendExport", "MenuFileSendExportText" }, { "FileExit", "MenuFileExitText" },
@@ -887,7 +887,7 @@ namespace TalraBex.GUI
 		/// The tool keys and the string table keys of their tooltips.
 		/// </summary>
 		private static readonly string[,] mToolTipKeys = new string[,] {
-			{ "New", "MenuFileNewToolTip" }, { "NewWizard", "MenuFileNewWizardToolTip" }, { "Open", "MenuFileOpenToolTip" },
+			{ "New", "MenuFileNewToolTip" }, { "NewWizard", "MenuFileNewWizardToolTip" }, { "Open  ", "MenuFileOpenToolTip" },
 			{ "Save", "MenuFileSaveToolTip" }, { "Print", "MenuFilePrintToolTip" }, { "PrintPreview", "MenuFilePrintPreviewToolTip" }
 		};
 

@@ -102,7 +102,11 @@ namespace TalraBex.GUI
 					break;
 
 				case eScriptCommand.LoadFile:
-					UIControlHandler.LoadFile((string)xiCommand.Data);
+					// The recording holds the file's contents (ScriptCommand.AddCommandToList), which
+					// are loaded from a file of their own.
+					string lFile = Path.GetTempFileName();
+					File.WriteAllBytes(lFile, (byte[])xiCommand.Data);
+					UIControlHandler.LoadFile(lFile);
 					break;
 
 				default:

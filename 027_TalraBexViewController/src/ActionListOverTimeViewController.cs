@@ -656,9 +656,9 @@ namespace TalraBex.ViewController
 				lControlState.ValueChanged += mWeakContainer.ActionListOverTimeControlStateChanged;
 			}
 
-			// Changes to the Body view's control state also trigger repagination here, not just
+			// Changes to the Timeline view's control state also trigger repagination here, not just
 			// changes to this view's own state.
-			ControlState lBodyControlState = ViewControllerManager.Instance.GetViewController(eViewType.Body).GetBodyControlState();
+			ControlState lBodyControlState = ViewControllerManager.Instance.GetViewController(eViewType.Timeline).GetBodyControlState();
 			if (lBodyControlState != null)
 			{
 				lBodyControlState.ValueChanged += mWeakContainer.ActionListOverTimeControlStateChanged;

@@ -260,11 +260,12 @@ namespace Infragistics.Win.UltraWinSchedule
 			}
 		}
 
-		/// <summary>Returns the Day of the date; when it has not been used yet, creates it if create is true, else returns null.</summary>
+		/// <summary>Returns the Day of the date; when it has not been used yet, creates it if create is true or
+		/// an activity falls on the date (the views read a null day as a day with nothing on it), else returns null.</summary>
 		public Day GetDay(DateTime date, bool create)
 		{
 			Day day;
-			if (!this.days.TryGetValue(date.Date, out day) && create)
+			if (!this.days.TryGetValue(date.Date, out day) && (create || this.DoesDateRangeHaveVisibleActivity(date)))
 			{
 				day = new Day(this, date);
 				this.days.Add(day.Date, day);

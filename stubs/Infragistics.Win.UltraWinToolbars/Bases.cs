@@ -1,7 +1,8 @@
 // Stand-in: base classes of the toolbars component that its partial source derives from but does
 // not hold (toolbars, menu items, menu agents, settings, shared tool properties, popup controls,
 // ribbon layout items, dock areas). Written from the subclasses and callers in 019: plain bases that
-// keep what they are given and offer the members that the subclasses override or call.
+// keep what they are given and offer the members that the subclasses override or call. PopupMenuMetrics holds
+// the pixel sizes that the menu agents add around menu borders, items, separators and strips.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -305,9 +306,41 @@ namespace Infragistics.Win.UltraWinToolbars
 		public override bool IsReadOnly { get { return false; } }
 	}
 
-	/// <summary>Stand-in: the sizes that a popup menu lays its items out by.</summary>
+	/// <summary>Stand-in: the sizes (in pixels) that the manager's popup menus lay their borders, items and strips out by;
+	/// the menu agents add them to the sizes of the items they measure.</summary>
 	internal partial class PopupMenuMetrics
 	{
+		internal PopupMenuMetrics()
+		{
+			this.MenuBorderThickness = SystemInformation.BorderSize.Width;
+			this.MenuItemBorderThickness = 1;
+			this.PaddingAroundMenuitem = 2;
+			this.MenuitemImagePaddingLeftRight = 2;
+			this.MenuitemSeparatorHeight = 3;
+			this.TearawayStripHeight = 6;
+			this.MoreItemsChevronHeight = 10;
+			this.MinimumScrollItemHeight = 12;
+			this.EditorLabelPadding = 4;
+		}
+
+		/// <summary>The menu's border, on each side.</summary>
+		internal int MenuBorderThickness { get; set; }
+		/// <summary>The border of a menu item, on each side.</summary>
+		internal int MenuItemBorderThickness { get; set; }
+		/// <summary>The space kept around each item of the menu.</summary>
+		internal int PaddingAroundMenuitem { get; set; }
+		/// <summary>The space left and right of a menu item's image.</summary>
+		internal int MenuitemImagePaddingLeftRight { get; set; }
+		/// <summary>The height of a separator between groups of items.</summary>
+		internal int MenuitemSeparatorHeight { get; set; }
+		/// <summary>The height of the strip at the top of a menu that can be torn away.</summary>
+		internal int TearawayStripHeight { get; set; }
+		/// <summary>The height of the chevron that shows the items not recently used.</summary>
+		internal int MoreItemsChevronHeight { get; set; }
+		/// <summary>The least height of the scroll items of a menu too long for the screen.</summary>
+		internal int MinimumScrollItemHeight { get; set; }
+		/// <summary>The space between an editor tool's label and its editor.</summary>
+		internal int EditorLabelPadding { get; set; }
 	}
 }
 

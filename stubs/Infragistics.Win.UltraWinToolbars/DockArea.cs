@@ -1,7 +1,9 @@
 // Stand-in for the toolbars component's dock area control (UltraToolbarsDockArea) and its rows (DockRow), whose
 // source the partial decompiled code does not hold: a control docked on one side of the form (or hosting a popup's
 // or floating window's toolbar) that keeps its toolbars in rows, sizes itself to them and hands painting and mouse
-// input to its UltraToolbarsDockAreaUIElement (first-commit code), which lays the toolbars out.
+// input to its UltraToolbarsDockAreaUIElement (first-commit code), which lays the toolbars out. When the manager or a
+// tool dirties the area (a caption, image, display style or visibility changed), the area measures its rows again,
+// sizes itself to them and has every element lay its children out anew.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -256,12 +258,34 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
-		/// <summary>Rebuilds the element tree at the next paint.</summary>
+		/// <summary>Measures the rows again (the sizes of their toolbars and tools may have changed: a caption, image,
+		/// display style or visibility), sizes a docked area to them and rebuilds the element tree at the next paint.</summary>
 		internal new void DirtyChildElements()
 		{
+			if (this.updateCount == 0 && this.dockedPosition != DockedPosition.Floating)
+			{
+				this.RefreshDockAreaSize();
+				return;
+			}
+			foreach (DockRow row in this.dockRows)
+				row.CalculateMetrics();
+			this.DirtyElements();
+		}
+
+		/// <summary>Rebuilds the element tree at the next paint: every element lays its children out again, since a
+		/// toolbar element that keeps its size (one filling its row) still has to place its tools anew.</summary>
+		private void DirtyElements()
+		{
 			if (this.mainElement != null)
-				this.mainElement.DirtyChildElements(true);
+				DirtyElementTree(this.mainElement);
 			this.Invalidate();
+		}
+
+		private static void DirtyElementTree(UIElement element)
+		{
+			element.DirtyChildElements(false);
+			foreach (UIElement child in element.ChildElements)
+				DirtyElementTree(child);
 		}
 
 		internal void AccessibilityNotifyClientsInternal(AccessibleEvents accEvent, int childID)
@@ -348,8 +372,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// <summary>Forgets the cached row positions so that they are measured again.</summary>
 		internal void ClearLocationSnaphot()
 		{
-			foreach (DockRow row in this.dockRows)
-				row.CalculateMetrics();
 			this.DirtyChildElements();
 		}
 
@@ -431,7 +453,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.Width = extent;
 			else
 				this.Height = extent;
-			this.DirtyChildElements();
+			this.DirtyElements();
 		}
 	}
 }
@@ -467,7 +489,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (!toolbar.VisibleResolved)
 					continue;
 				Size size = toolbar.GetMetrics(vertical ? new Size(0, this.dockArea.Height) : new Size(this.dockArea.Width, 0), Size.Empty).Size;
-				Console.Error.WriteLine("TBDBG row " + this.dockArea.DockedPosition + " tb " + toolbar.Key + " size " + size); //TBDBG
 				if (vertical)
 				{
 					positions[i] = new Rectangle(0, offset, size.Width, size.Height);
@@ -485,7 +506,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				positions[this.toolbars.Count] = positions[this.toolbars.Count - 1];
 			this.cachedToolbarPositions = positions;
 			this.cachedLogicalHeight = height == 0 ? 0 : height + this.Padding;
-			Console.Error.WriteLine("TBDBG rowcalc " + this.dockArea.DockedPosition + " n=" + this.toolbars.Count + " h=" + this.cachedLogicalHeight + " " + Environment.StackTrace.Split('\n').Length); //TBDBG
 		}
 	}
 

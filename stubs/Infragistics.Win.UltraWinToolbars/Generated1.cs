@@ -1,12 +1,28 @@
 // Stand-in: members of the toolbars component's classes that its partial source calls but no file
-// declares, generated from the callers (the type each caller hands or expects). Properties keep the
-// value they are given. The methods left here are STILL INERT (they do nothing and return the default
-// of their type): they lie on paths the program does not take at run time -- the ribbon, galleries,
-// application menu, quick access toolbar, task panes, MDI merging, floating toolbars, run-time
-// customizing (tool dragging/resizing, the customize dialog), key tips, tool edit mode, keyboard
-// navigation within toolbars, designer support. The members on the program's paths (toolbar layout,
-// drawing and clicks, popup drop-downs, shortcut keys, layout loading) have real behaviour in
-// ToolbarElements.cs, DockArea.cs, Tools.cs, ManagerCompletions.cs and the other stand-in files.
+// declares, generated from the callers (the type each caller hands or expects) and then given the
+// plain behaviour their names and callers ask for. Properties keep the value they are given, or
+// (where the class holds the value in a field, or it follows from other state) read that field or
+// state: HasX says whether X is set, EnabledResolved/IsOpen/VisibleTabs and the like are worked out.
+// Members that only repeated (and hid) a member of a base class were dropped, so callers reach the
+// base class's one.
+//
+// Left with nothing to do in a stand-in (they are notifications or hooks, and return nothing):
+//  - the manager's native window hooks and subclassers (InstallHook, RemoveHook, CheckFormSystemMenu,
+//    CheckIfFormSubclasserNeeded, CheckIfMdiClientSubclasserNeeded, CheckMdiChildWindowState,
+//    DeactivateFormSubClasser, DeactivateMdiSubClassers) and SystemMenuTool.PopuplateMenu (the form's
+//    native system menu): the stand-in subclasses no window and installs no hook;
+//  - NotifyToolbarDragStart / NotifyToolbarDragEnd: nothing in the stand-in listens to toolbar drags;
+//  - the designer hooks (MiniToolbarCustomizer, PopupMenuDesignerControl, UltraToolbarsManagerDesigner):
+//    design time only;
+//  - ToolBase.OnSelectionChanged: an editor's selection change raises no event of the manager;
+//  - BringIntoView of ToolBase, RibbonTab and GalleryToolItem: nothing scrolls in the stand-in's layout;
+//  - FloatingToolbarWindowBase.OnFloatingToolbarFadeTimer: floating toolbars do not fade in the stand-in;
+//  - RibbonTabPageLayoutItem's layout calls (InvalidateLayout, InvalidateLayoutItems, SetCurrentExtent,
+//    CalculateItemPositions): the stand-in has no ribbon layout engine (the program shows no ribbon);
+//  - ListTool.AddListItemsToAgent and SetSelectedItem: the stand-in's list tool keeps no items or
+//    selection of its own;
+//  - PagerInfo's scroll button members (IsScrollButtonVisible answers false, GetRoleFromScrollButtonType
+//    null): no code creates a PagerInfo, so there is never anything to scroll.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -36,7 +52,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class ApplicationMenuAreaSettings
 	{
 		internal Infragistics.Win.AppearanceBase Appearance { get; set; }
-		internal bool HasAppearance { get; set; }
+		internal bool HasAppearance { get { return null != this.Appearance; } }
 		internal Infragistics.Win.DefaultableBoolean ShowToolTips { get; set; }
 		internal Infragistics.Win.UltraWinToolbars.ToolDisplayStyle ToolDisplayStyle { get; set; }
 		internal Infragistics.Win.DefaultableBoolean UseLargeImages { get; set; }
@@ -66,7 +82,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != manager && null != tool )
 				manager.InternalSetActiveTool( tool, true, false );
 		}
-		internal bool HasTools { get; set; }
 		internal int Height { get; set; }
 		internal bool Inherited { get; set; }
 		// The toolbar keeps no accessible description of its own, so there is never one to save.
@@ -293,7 +308,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class GalleryPreviewUIElement
 	{
-		internal static int GetTotalBorderWidth(Infragistics.Win.UltraWinToolbars.ToolbarStyle a0) { return default; }
+		/// <summary>The width the preview's borders take, both sides together: the stand-in's preview element
+		/// is drawn without a border in every style, so none.</summary>
+		internal static int GetTotalBorderWidth(Infragistics.Win.UltraWinToolbars.ToolbarStyle style) { return 0; }
 		internal void InitializeElement(Infragistics.Win.UltraWinToolbars.PopupGalleryTool tool) { this.tool = tool; }
 	}
 
@@ -320,7 +337,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			return clone;
 		}
 		internal int ColumnSpan { get; set; }
-		internal Infragistics.Win.UIElement GetUIElement(Infragistics.Win.UltraWinToolbars.PopupGalleryTool a0, Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup a1, Infragistics.Win.UltraWinToolbars.GalleryArea a2) { return default; }
+		/// <summary>The element that shows the item within the group's element in the gallery; null when it is not shown.</summary>
+		internal Infragistics.Win.UIElement GetUIElement(Infragistics.Win.UltraWinToolbars.PopupGalleryTool galleryInstance, Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup group, Infragistics.Win.UltraWinToolbars.GalleryArea location)
+		{
+			UIElement groupElement = null == group ? null : group.GetUIElement( galleryInstance, location );
+			return null == groupElement ? null : groupElement.GetDescendant( typeof( UIElement ), this );
+		}
 		/// <summary>Whether the item is the active item of the gallery.</summary>
 		internal bool IsActive(Infragistics.Win.UltraWinToolbars.PopupGalleryTool galleryInstance, Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup group, Infragistics.Win.UltraWinToolbars.GalleryArea location)
 		{
@@ -577,7 +599,14 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		internal void AddListItemsToAgent(Infragistics.Win.UltraWinToolbars.MenuItemsCollection a0, Infragistics.Win.UltraWinToolbars.ToolBase a1, bool a2) {  }
 		internal bool DisplayCheckmark { get; set; }
-		internal System.Drawing.Point GetKeyTipLocation(Infragistics.Win.UltraWinToolbars.ListToolItem a0) { return default; }
+		/// <summary>Where an item's key tip is shown: at the list tool's element (the items have no elements of
+		/// their own in the stand-in); the origin when the tool is not shown.</summary>
+		internal System.Drawing.Point GetKeyTipLocation(Infragistics.Win.UltraWinToolbars.ListToolItem item)
+		{
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			UIElement element = null == manager ? null : manager.GetUIElement( typeof( UIElement ), this );
+			return null == element ? Point.Empty : element.Rect.Location;
+		}
 		/// <summary>Whether the item is one of this list tool's items (and so shown with it).</summary>
 		internal bool IsDisplayed(Infragistics.Win.UltraWinToolbars.ListToolItem item) { return null != item && item.ListTool == this; }
 		internal void SetSelectedItem(Infragistics.Win.UltraWinToolbars.ListToolItem a0) {  }
@@ -689,8 +718,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	{
 		internal Infragistics.Win.AppearanceBase Appearance { get; set; }
 		internal bool ForceSerialization { get; set; }
-		internal bool HasAppearance { get; set; }
-		internal bool HasToolAppearance { get; set; }
+		internal bool HasAppearance { get { return null != this.Appearance; } }
 		internal Infragistics.Win.DefaultableBoolean ShowToolTips { get; set; }
 		internal Infragistics.Win.UltraWinToolbars.UltraToolbarsManager ToolbarsManager { get; set; }
 		internal Infragistics.Win.UltraWinToolbars.ToolDisplayStyle ToolDisplayStyle { get; set; }
@@ -703,7 +731,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class MiniToolbar
 	{
-		internal bool HasTools { get; set; }
 	}
 
 	partial class MiniToolbarDesigner
@@ -799,7 +826,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class PopupGalleryTool
 	{
-		internal bool HasInstanceProps { get; set; }
 		internal void InitializeMenuAgent(Infragistics.Win.UltraWinToolbars.PopupGalleryAgent agent) { base.MenuAgent = agent; }
 		internal bool IsSerializing { get; set; }
 	}
@@ -816,15 +842,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class PopupMenuItemAreaUIElement
 	{
 		internal void InitializeElement(object agent) { this.agent = agent as MenuAgentBase; }
-	}
-
-	partial class PopupMenuMetrics
-	{
-		internal int MenuItemBorderThickness { get; set; }
-		internal int MenuitemImagePaddingLeftRight { get; set; }
-		internal int MenuitemSeparatorHeight { get; set; }
-		internal int MinimumScrollItemHeight { get; set; }
-		internal int PaddingAroundMenuitem { get; set; }
 	}
 
 	partial class PopupMenuTool
@@ -891,7 +908,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			return this.IsOnVerticalToolbar ? new Point( exclusionRect.Right, exclusionRect.Top ) : new Point( exclusionRect.Left, exclusionRect.Bottom );
 		}
-		internal bool HasPopupToolbar { get; set; }
+		internal bool HasPopupToolbar { get { return null != this.PopupToolbar; } }
 		internal void HideToolTip()
 		{
 			UltraToolbarsManager manager = this.ToolbarsManager;
@@ -949,7 +966,8 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class QatQuickCustomizeTool
 	{
-		internal Infragistics.Win.UltraWinToolbars.UltraToolbar Toolbar { get; set; }
+		/// <summary>The quick access toolbar the tool customizes (given to its constructor).</summary>
+		internal Infragistics.Win.UltraWinToolbars.QuickAccessToolbar Toolbar { get { return this.toolbar; } }
 	}
 
 	partial class QuickAccessToolbar
@@ -967,7 +985,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			return height;
 		}
-		internal bool HasTools { get; set; }
 		internal bool Inherited { get; set; }
 		internal int MinimumWidth { get; set; }
 		// The toolbar keeps no accessible description of its own, so there is never one to save.
@@ -1122,9 +1139,13 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class RibbonGroupSettings
 	{
 		internal Infragistics.Win.AppearanceBase Appearance { get; set; }
-		internal bool HasAppearance { get; set; }
-		internal bool HasToolAppearance { get; set; }
-		internal void MergeAppearance(Infragistics.Win.UltraWinToolbars.RibbonGroupSettings.AppearanceIds a0, ref Infragistics.Win.AppearanceData a1, ref Infragistics.Win.AppearancePropFlags a2) {  }
+		internal bool HasAppearance { get { return null != this.Appearance; } }
+		/// <summary>Merges the settings' appearance of the kind asked for; these settings keep only the group's general appearance.</summary>
+		internal void MergeAppearance(Infragistics.Win.UltraWinToolbars.RibbonGroupSettings.AppearanceIds appearanceId, ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps)
+		{
+			if ( appearanceId == AppearanceIds.Appearance && this.HasAppearance )
+				this.Appearance.MergeData( ref appearance, ref requestedProps );
+		}
 	}
 
 	partial class RibbonLayoutItemBase
@@ -1157,7 +1178,23 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class RibbonTab
 	{
-		internal static void AdjustAppearancePropertiesForTabOrientation(Infragistics.Win.UltraWinTabs.TabOrientation a0, System.Drawing.Color a1, System.Drawing.Color a2, ref Infragistics.Win.AppearanceData a3, ref Infragistics.Win.AppearancePropFlags a4) {  }
+		/// <summary>Gives the tab its two back colours (where still asked for and not set) so the first lies
+		/// at the edge the tabs hang from: swapped for tabs at the bottom or on the right.</summary>
+		internal static void AdjustAppearancePropertiesForTabOrientation(Infragistics.Win.UltraWinTabs.TabOrientation orientation, System.Drawing.Color color, System.Drawing.Color color2, ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps)
+		{
+			bool swap = orientation == Infragistics.Win.UltraWinTabs.TabOrientation.BottomLeft || orientation == Infragistics.Win.UltraWinTabs.TabOrientation.BottomRight
+				|| orientation == Infragistics.Win.UltraWinTabs.TabOrientation.RightTop || orientation == Infragistics.Win.UltraWinTabs.TabOrientation.RightBottom;
+			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor ) && !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor ) )
+			{
+				appearance.BackColor = swap ? color2 : color;
+				requestedProps &= ~AppearancePropFlags.BackColor;
+			}
+			if ( 0 != ( requestedProps & AppearancePropFlags.BackColor2 ) && !appearance.HasPropertyBeenSet( AppearancePropFlags.BackColor2 ) )
+			{
+				appearance.BackColor2 = swap ? color : color2;
+				requestedProps &= ~AppearancePropFlags.BackColor2;
+			}
+		}
 		internal Infragistics.Win.UltraWinToolbars.RibbonTab AttachedParentTab { get; set; }
 		internal void BringIntoView() {  }
 		/// <summary>Closes the drop-downs the tab's groups have open.</summary>
@@ -1341,7 +1378,20 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 			return null == next ? null : new RibbonItem( item.ItemType, next );
 		}
-		internal static Infragistics.Win.AppearanceData ResolveTabFontAppearance(Infragistics.Win.UltraWinTabs.TabState a0, Infragistics.Win.UltraWinToolbars.RibbonTabSettings a1, Infragistics.Win.AppStyling.UIRole a2, Infragistics.Win.AppStyling.ResolutionOrderInfo a3) { return default; }
+		/// <summary>The font of a tab in the state, as the role gives it for that state (selected, hot-tracked).</summary>
+		internal static Infragistics.Win.AppearanceData ResolveTabFontAppearance(Infragistics.Win.UltraWinTabs.TabState state, Infragistics.Win.UltraWinToolbars.RibbonTabSettings settings, Infragistics.Win.AppStyling.UIRole role, Infragistics.Win.AppStyling.ResolutionOrderInfo order)
+		{
+			AppearanceData appearance = new AppearanceData( );
+			AppearancePropFlags requestedProps = AppearancePropFlags.FontData;
+			Infragistics.Win.AppStyling.RoleState roleState = Infragistics.Win.AppStyling.RoleState.Normal;
+			if ( 0 != ( state & Infragistics.Win.UltraWinTabs.TabState.Selected ) )
+				roleState |= Infragistics.Win.AppStyling.RoleState.Selected;
+			if ( 0 != ( state & Infragistics.Win.UltraWinTabs.TabState.Hot ) )
+				roleState |= Infragistics.Win.AppStyling.RoleState.HotTracked;
+			if ( null != role )
+				role.ResolveAppearance( ref appearance, ref requestedProps, roleState );
+			return appearance;
+		}
 		internal Infragistics.Win.UltraWinToolbars.Ribbon Ribbon { get; set; }
 		internal int ScrollPosition { get; set; }
 		/// <summary>Gives the keyboard focus to an item within the tab, through the ribbon.</summary>
@@ -1444,7 +1494,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			return this.Tools.GetPreviousTool( startAtTool, visibleToolsOnly, selectableToolsOnly, false, false );
 		}
-		internal bool HasTools { get; set; }
 		internal int Height { get; set; }
 		internal void SyncAppearances(Infragistics.Win.AppearancesCollection appearances)
 		{
@@ -1474,8 +1523,23 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class RibbonTabPageUIElement
 	{
-		internal void Initialize(Infragistics.Win.UltraWinToolbars.RibbonTab a0) {  }
-		internal void Initialize(Infragistics.Win.UltraWinToolbars.RibbonTab a0, Infragistics.Win.UltraWinToolbars.RibbonGroupMenuAgent a1) {  }
+		/// <summary>Sets the element up to show the tab's page.</summary>
+		internal void Initialize(Infragistics.Win.UltraWinToolbars.RibbonTab tab) { this.Initialize( tab, null ); }
+		/// <summary>Sets the element up to show the tab's page (the group menu agent whose drop-down shows it changes nothing here).</summary>
+		internal void Initialize(Infragistics.Win.UltraWinToolbars.RibbonTab tab, Infragistics.Win.UltraWinToolbars.RibbonGroupMenuAgent groupMenuAgent)
+		{
+			this.tab = tab;
+			this.DirtyChildElements( );
+		}
+
+		public override object GetContext(Type type, bool checkParentElementContexts)
+		{
+			if ( null != this.tab && type.IsInstanceOfType( this.tab ) )
+				return this.tab;
+			return base.GetContext( type, checkParentElementContexts );
+		}
+
+		private RibbonTab tab;
 	}
 
 	partial class RibbonTabResizeHistory
@@ -1507,6 +1571,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class SettingsBase
 	{
 		internal bool HasEditAppearance { get { return null != this.editAppearance; } }
+		internal bool HasToolAppearance { get { return null != this.toolAppearance; } }
 		internal bool HasHotTrackAppearance { get { return null != this.HotTrackAppearance; } }
 		internal bool HasPressedAppearance { get { return null != this.PressedAppearance; } }
 		internal Infragistics.Win.AppearanceBase HotTrackAppearance { get; set; }
@@ -1669,10 +1734,17 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != collection )
 				collection.Remove( this );
 		}
-		/// <summary>Has the tool's size worked out again: the elements showing it are rebuilt.</summary>
+		/// <summary>Has the tool's size worked out again: the dock area showing its toolbar measures its rows again,
+		/// sizes itself to them and rebuilds its elements (a menu measures its tools each time it opens).</summary>
 		internal void DirtyMetrics()
 		{
-			this.DirtyOwnerElements( );
+			UltraToolbarsManager manager = this.ToolbarsManager;
+			UltraToolbarBase toolbar = this.OwningToolbarInternal;
+			if ( null == manager || null == toolbar )
+				return;
+			UltraToolbarsDockArea dockArea = manager.GetToolbarDockArea( toolbar );
+			if ( null != dockArea )
+				dockArea.DirtyChildElements( );
 		}
 		/// <summary>Redraws what shows the tool: the toolbar (or docking area) it is on.</summary>
 		internal void DirtyOwnerElements()
@@ -1693,6 +1765,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		/// <summary>Whether the tool is enabled (its shared Enabled property).</summary>
 		internal bool EnabledResolved { get { return null == this.SharedProps || this.SharedProps.Enabled; } }
+		/// <summary>Whether the instance has properties of its own.</summary>
+		internal bool HasInstanceProps { get { return null != this.instanceProps; } }
 		/// <summary>Puts the tool in edit mode (its editor takes the keyboard); the manager keeps it as the tool being edited.</summary>
 		internal void EnterEditMode(bool selectAll)
 		{
@@ -1744,12 +1818,14 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal bool IsLargeRibbonTool { get; set; }
 		internal bool IsMdiMergeTool { get; set; }
 		internal bool IsOnQat { get; set; }
-		internal bool IsOnVerticalToolbar { get; set; }
+		/// <summary>Whether the instance sits on a vertical (left or right docked) toolbar.</summary>
+		internal bool IsOnVerticalToolbar { get { return null != this.OwningToolbarInternal && this.OwningToolbarInternal.IsVertical; } }
 		internal bool IsOrientationSwitched { get; set; }
 		internal bool IsPressed { get; set; }
 		internal bool IsSpecialTool { get; set; }
 		internal bool IsToolInEditMode { get; set; }
-		internal bool IsVertical { get; set; }
+		/// <summary>Whether the instance is shown vertically: on a vertical toolbar.</summary>
+		internal bool IsVertical { get { return this.IsOnVerticalToolbar; } }
 		internal string KeyboardShortcut { get; set; }
 		internal string KeyTip { get; set; }
 		/// <summary>Enter on the tool with the keyboard focus clicks it; says whether the key was used.</summary>
@@ -1946,7 +2022,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class ToolbarSettingsBase
 	{
 		internal Infragistics.Win.AppearanceBase Appearance { get; set; }
-		internal bool HasAppearance { get; set; }
+		internal bool HasAppearance { get { return null != this.Appearance; } }
 	}
 
 	partial class ToolbarUIElement

@@ -1,12 +1,8 @@
-// Stand-in: members of the toolbars component's classes that its partial source calls but no file
-// declares, generated from the callers (the type each caller hands or expects). Properties keep the
-// value they are given. The methods left here are STILL INERT (they do nothing and return the default
-// of their type): they lie on paths the program does not take at run time -- the ribbon, galleries,
-// application menu, quick access toolbar, task panes, MDI merging, floating toolbars, run-time
-// customizing (tool dragging/resizing, the customize dialog), key tips, tool edit mode, keyboard
-// navigation within toolbars, designer support. The members on the program's paths (toolbar layout,
-// drawing and clicks, popup drop-downs, shortcut keys, layout loading) have real behaviour in
-// ToolbarElements.cs, DockArea.cs, Tools.cs, ManagerCompletions.cs and the other stand-in files.
+// Stand-in: more members of the toolbars component's classes that its partial source calls but no
+// file declares, generated from the callers and given the plain behaviour their names and callers
+// ask for (see Generated1.cs). Properties keep the value they are given. Left with nothing to do:
+// RibbonTabPageLayoutItem's CalculateItemPositions and InvalidateLayout (the stand-in has no ribbon
+// layout engine; the program shows no ribbon).
 using System;
 using System.Collections;
 using System.Drawing;
@@ -68,14 +64,6 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class MiniToolbar
 	{
 		internal bool Inherited { get; set; }
-	}
-
-	partial class PopupMenuMetrics
-	{
-		internal int EditorLabelPadding { get; set; }
-		internal int MenuBorderThickness { get; set; }
-		internal int MoreItemsChevronHeight { get; set; }
-		internal int TearawayStripHeight { get; set; }
 	}
 
 	partial class QuickCustomizeAgentBase
@@ -223,6 +211,8 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class UltraToolbarBase
 	{
 		internal bool AutoDropDownMode { get; set; }
+		/// <summary>Whether the toolbar holds any tools.</summary>
+		internal bool HasTools { get { return null != this.Tools && this.Tools.Count > 0; } }
 		/// <summary>Moves the keyboard to the next or previous tool of the toolbar for an arrow key, Tab,
 		/// Home or End (going round at the ends); says whether it moved.</summary>
 		internal bool ProcessNavigationKey(Infragistics.Win.UltraWinToolbars.ToolBase tool, System.Windows.Forms.Keys keyCode)

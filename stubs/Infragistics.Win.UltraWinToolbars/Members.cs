@@ -1,6 +1,10 @@
 // Stand-in: further members of the toolbars component's classes that its partial source uses but no
 // file declares, written by hand from the callers in 019 (handlers the manager hooks to form and
-// designer events, the size records of toolbar rows, the nested records that the source names).
+// designer events, the size records of toolbar rows, the nested records that the source names). The shared props
+// report changes of the caption, display style, width and appearances (an image), so that the toolbars showing the
+// tool are measured and laid out again. Left empty: the manager's designer-host and component-change handlers
+// (design time only), the tabbed MDI manager's handlers (the program has no tabbed MDI manager) and
+// OnActivationChanged (the stand-in draws the toolbars alike whether the form is active or not).
 using System;
 using System.Collections;
 using System.ComponentModel.Design;
@@ -78,9 +82,25 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void OnActiveMdiChildClosed(object sender, EventArgs e) { this.hookedActiveMdiChild = null; }
 		private void OnActiveMdiChildDisposed(object sender, EventArgs e) { this.hookedActiveMdiChild = null; }
-		private void OnActiveMdiChildResize(object sender, EventArgs e) { }
-		private void OnDockWithinContainerResized(object sender, EventArgs e) { }
-		private void OnContextMenuPopup(object sender, EventArgs e) { }
+		/// <summary>The form or the active MDI child changed size: the toolbars are laid out again in the new width.</summary>
+		private void OnActiveMdiChildResize(object sender, EventArgs e) { this.DirtyChildElements(); }
+		private void OnDockWithinContainerResized(object sender, EventArgs e) { this.DirtyChildElements(); }
+		/// <summary>A control's (empty) context menu is opening: the popup menu tool set for that control with
+		/// SetContextMenuUltra is shown at the mouse in its place.</summary>
+		private void OnContextMenuPopup(object sender, EventArgs e)
+		{
+			ContextMenu menu = sender as ContextMenu;
+			if (menu == null)
+				return;
+			foreach (ContextMenuUltraData data in this.ContextMenuUltras.Values)
+			{
+				if (data.Menu == menu)
+				{
+					this.ShowPopup(data.Key, Control.MousePosition, menu.SourceControl);
+					return;
+				}
+			}
+		}
 		private void OnDesignerHost_Activated(object sender, EventArgs e) { }
 		private void OnDesignerHost_Deactivated(object sender, EventArgs e) { }
 		private void OnTabbedMdiManagerEnabledChanged(object sender, EventArgs e) { }
@@ -325,14 +345,26 @@ namespace Infragistics.Win.UltraWinToolbars
 		public ToolDisplayStyle DisplayStyle
 		{
 			get { return this.displayStyle; }
-			set { this.displayStyle = value; }
+			set
+			{
+				if (this.displayStyle == value)
+					return;
+				this.displayStyle = value;
+				this.NotifyPropChange(PropertyIds.DisplayStyle);
+			}
 		}
 
 		/// <summary>The width of the tool, where its kind has one.</summary>
 		public int Width
 		{
 			get { return this.width; }
-			set { this.width = value; }
+			set
+			{
+				if (this.width == value)
+					return;
+				this.width = value;
+				this.NotifyPropChange(PropertyIds.Width);
+			}
 		}
 
 		/// <summary>The appearances used with small images.</summary>
@@ -341,7 +373,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if (this.appearancesSmall == null)
+				{
 					this.appearancesSmall = new ToolAppearances(this);
+					this.appearancesSmall.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 				return this.appearancesSmall;
 			}
 		}
@@ -352,9 +387,24 @@ namespace Infragistics.Win.UltraWinToolbars
 			get
 			{
 				if (this.appearancesLarge == null)
+				{
 					this.appearancesLarge = new ToolAppearances(this);
+					this.appearancesLarge.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+				}
 				return this.appearancesLarge;
 			}
+		}
+
+		/// <summary>A change in the appearances (an image set or changed) is reported as a change of these properties,
+		/// and the manager's toolbars are measured and drawn again (an image changes the size of the tools sharing them).</summary>
+		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
+		{
+			if (propChange.Source != this.appearancesSmall && propChange.Source != this.appearancesLarge)
+				return;
+			this.NotifyPropChange(PropertyIds.Appearances, propChange);
+			UltraToolbarsManager manager = this.RootTool == null ? null : this.RootTool.ToolbarsManager;
+			if (manager != null)
+				manager.DirtyAllElements();
 		}
 	}
 

@@ -1,9 +1,10 @@
 // Stand-in for the toolbars component's toolbar and tool elements (ToolbarUIElement, ButtonToolUIElement) and its
 // drop-downs, whose layout, drawing and mouse handling the partial decompiled code does not hold: a toolbar element
-// lays its visible tools side by side (stacked when vertical), each tool element paints its caption inside a plain
-// button border (a combo box its value) and a click on it runs the tool: ToolClick fires, a state button toggles,
-// a popup menu tool opens a plain drop-down list of its tools (BeforeToolDropdown first), a colour picker opens the
-// colour dialog, a combo box lists its value list. Also the tools collections' insert/remove/move helpers.
+// lays its visible tools side by side (stacked when vertical), each tool element paints its image and caption inside
+// a plain button border (a combo box its value), shows the tool's tooltip when the mouse rests on it, and a click on
+// it runs the tool: ToolClick fires, a state button toggles, a popup menu tool opens a plain drop-down list of its
+// tools (BeforeToolDropdown first), a colour picker opens the colour dialog, a combo box lists its value list. Also
+// the tools collections' insert/remove/move helpers.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -123,6 +124,50 @@ namespace Infragistics.Win.UltraWinToolbars
 				CaptionFormat | TextFormatFlags.VerticalCenter | (image == null ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left));
 		}
 
+		[ThreadStatic]
+		private static System.Windows.Forms.ToolTip toolTip;
+		[ThreadStatic]
+		private static Control toolTipControl;
+
+		/// <summary>When the mouse rests on the tool, the tool's tooltip text (its caption when it has none) shows
+		/// below it, unless the manager's ShowToolTips is off.</summary>
+		protected override void OnMouseHover()
+		{
+			this.ShowToolTip();
+		}
+
+		/// <summary>Once a tooltip shows in a control, the next tools the mouse moves onto show theirs at once.</summary>
+		protected override void OnMouseEnter()
+		{
+			if (toolTipControl != null && toolTipControl == this.Control)
+				this.ShowToolTip();
+		}
+
+		protected override void OnMouseLeave()
+		{
+			Control control = this.Control;
+			if (toolTip == null || control == null)
+				return;
+			toolTip.Hide(control);
+			if (!control.ClientRectangle.Contains(control.PointToClient(Control.MousePosition)))
+				toolTipControl = null;
+		}
+
+		private void ShowToolTip()
+		{
+			Control control = this.Control;
+			UltraToolbarsManager manager = this.tool == null ? null : this.tool.ToolbarsManager;
+			if (control == null || manager == null || !manager.ShowToolTips)
+				return;
+			string text = this.tool.SharedProps.ToolTipText;
+			if (string.IsNullOrEmpty(text))
+				text = CaptionOf(this.tool);
+			if (toolTip == null)
+				toolTip = new System.Windows.Forms.ToolTip();
+			toolTip.Show(text, control, this.Rect.Left, this.Rect.Bottom + 2, 5000);
+			toolTipControl = control;
+		}
+
 		/// <summary>A left click runs the tool: a popup tool opens its list, any other tool fires ToolClick.</summary>
 		protected override bool OnMouseUp(MouseEventArgs e)
 		{
@@ -172,8 +217,8 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 	}
 
-	/// <summary>A popup menu tool's drop-down: a context menu listing its visible tools by caption (sub-menus for
-	/// the popup tools among them); choosing an item runs that tool.</summary>
+	/// <summary>A popup menu tool's drop-down: a context menu listing its visible tools by caption and image (sub-menus
+	/// for the popup tools among them); choosing an item runs that tool.</summary>
 	internal static class PopupMenuList
 	{
 		internal static ContextMenuStrip Build(PopupMenuTool popup)
@@ -198,6 +243,12 @@ namespace Infragistics.Win.UltraWinToolbars
 					items.Add(new ToolStripSeparator());
 				ToolStripMenuItem item = new ToolStripMenuItem(tool.SharedProps.Caption ?? tool.Key);
 				item.Enabled = tool.SharedProps.Enabled;
+				if (tool.InstanceDisplaysImage)
+				{
+					item.Image = tool.ImageResolved;
+					if (manager != null)
+						item.ImageTransparentColor = manager.ImageTransparentColor;
+				}
 				item.Tag = tool;
 				item.ShortcutKeyDisplayString = tool.SharedProps.Shortcut == Shortcut.None ? null : tool.SharedProps.ShortcutString;
 				PopupMenuTool sub = tool as PopupMenuTool;
@@ -254,7 +305,6 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The events go to the manager's root tool, where the program's handlers are.
 			PopupToolBase root = ToolRunner.RootOf(this) as PopupToolBase ?? this;
 			BeforeToolDropdownEventArgs e = new BeforeToolDropdownEventArgs(root, sourceControl);
-			Console.Error.WriteLine("TBDBG dropdown " + this.Key + " root " + root.GetHashCode() + " self " + this.GetHashCode()); //TBDBG
 			this.FireDropdownEvent(ToolbarEventIds.BeforeToolDropdown, e);
 			if (e.Cancel || owner == null)
 				return;
@@ -286,7 +336,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		private void FireDropdownEvent(ToolbarEventIds id, EventArgs e)
 		{
 			UltraToolbarsManager manager = this.ToolbarsManager;
-			Console.Error.WriteLine("TBDBG fire " + id + " special " + this.IsSpecialTool + " mdi " + this.IsMdiMergeTool + " mgr " + (manager != null) + " can " + (manager == null ? false : manager.EventManager.CanFireEvent(id)) + " enabled " + (manager == null ? false : manager.EventManager.IsEnabled(id))); //TBDBG
 			if (manager != null)
 				manager.FireEvent(id, e);
 			else if (id == ToolbarEventIds.BeforeToolDropdown)

@@ -1,6 +1,8 @@
 // Stand-in: the tool classes of the toolbars component that its partial source and the program
 // (026 TalraBexButtonTool, TalraBexStateButton, TalraBexFontSizeTool, TalraBexPopupColourPicker)
-// use but that the source does not hold. Written from their callers: plain tools over ToolBase.
+// use but that the source does not hold. Written from their callers: plain tools over ToolBase. A popup
+// menu tool is told nothing when tools are added to or taken from its menu: its drop-down lists its tools
+// afresh each time it opens.
 using System;
 using System.Drawing;
 using System.Runtime.Serialization;
@@ -61,35 +63,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal DropDownArrowStyle DropDownArrowStyleResolved
 		{
 			get { return this.dropDownArrowStyle != DropDownArrowStyle.Default ? this.dropDownArrowStyle : this.DefaultDropDownArrowStyle; }
-		}
-
-		/// <summary>Occurs before the tool drops down.</summary>
-		public event BeforeToolDropdownEventHandler BeforeToolDropdown;
-		/// <summary>Occurs after the tool has dropped down.</summary>
-		public event ToolDropdownEventHandler AfterToolDropdown;
-		/// <summary>Occurs after the tool has closed up.</summary>
-		public event ToolDropdownEventHandler AfterToolCloseup;
-
-		protected internal virtual void OnBeforeToolDropdown(BeforeToolDropdownEventArgs e)
-		{
-			BeforeToolDropdownEventHandler handler = this.BeforeToolDropdown;
-			Console.Error.WriteLine("TBDBG before dropdown " + this.Key + " handler " + (handler != null)); //TBDBG
-			if (handler != null)
-				handler(this, e);
-		}
-
-		protected internal virtual void OnAfterToolDropdown(ToolDropdownEventArgs e)
-		{
-			ToolDropdownEventHandler handler = this.AfterToolDropdown;
-			if (handler != null)
-				handler(this, e);
-		}
-
-		protected internal virtual void OnAfterToolCloseup(ToolDropdownEventArgs e)
-		{
-			ToolDropdownEventHandler handler = this.AfterToolCloseup;
-			if (handler != null)
-				handler(this, e);
 		}
 	}
 
@@ -173,7 +146,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			return new Size(width, SystemInformation.MenuFont.Height + 6);
 		}
 
-		/// <summary>The value shown; setting it raises ToolValueChanged.</summary>
+		/// <summary>The value shown; setting it raises ToolValueChanged (through the manager when there is one).</summary>
 		public object Value
 		{
 			get { return this.value; }
@@ -182,9 +155,12 @@ namespace Infragistics.Win.UltraWinToolbars
 				if (object.Equals(this.value, value))
 					return;
 				this.value = value;
-				EventHandler handler = this.ToolValueChanged;
-				if (handler != null)
-					handler(this, EventArgs.Empty);
+				ToolEventArgs e = new ToolEventArgs(this);
+				UltraToolbarsManager manager = this.ToolbarsManager;
+				if (manager != null)
+					manager.FireEvent(ToolbarEventIds.ToolValueChanged, e);
+				else
+					this.OnToolValueChanged(e);
 			}
 		}
 
@@ -211,9 +187,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				return this.valueList;
 			}	set { this.valueList = value; }
 		}
-
-		/// <summary>Occurs when the value changes.</summary>
-		public event EventHandler ToolValueChanged;
 	}
 
 	/// <summary>Stand-in: a tool that drops down a colour picker and keeps the colour chosen.</summary>

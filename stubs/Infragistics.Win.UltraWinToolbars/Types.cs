@@ -1,6 +1,8 @@
 // Stand-in: further classes of the toolbars component that its partial source uses in method bodies
 // but does not hold: the tool kinds, menu items, UI elements, dock rows, wrappers of the customize
-// dialog and its sub-dialogs. Written from the callers in 019: each keeps what it is given.
+// dialog and its sub-dialogs. Written from the callers in 019: each keeps what it is given. A tool's menu
+// item (ToolMenuItem) shows its tool's caption, shortcut and check, is enabled and takes the highlight as its
+// tool does, and runs the tool when clicked.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -337,6 +339,37 @@ namespace Infragistics.Win.UltraWinToolbars
 		private ToolBase tool;
 		internal ToolMenuItem(ToolBase tool) { this.tool = tool; }
 		internal ToolBase Tool { get { return this.tool; } }
+
+		/// <summary>The item takes the highlight when its tool can take the focus.</summary>
+		protected internal override bool CanActivate { get { return this.tool.CanActivate; } }
+		protected internal override bool CanDisplayToolTip { get { return this.tool.ShouldDisplayToolTip; } }
+		protected internal override bool Enabled { get { return this.tool.EnabledResolved; } }
+		/// <summary>The tool's caption (its key when it has none).</summary>
+		protected internal override string Text { get { return string.IsNullOrEmpty( this.tool.CaptionResolved ) ? this.tool.Key : this.tool.CaptionResolved; } }
+		protected internal override string ShortcutText { get { return this.tool.SharedProps.Shortcut == Shortcut.None ? null : this.tool.SharedProps.ShortcutString; } }
+		/// <summary>A state button's item shows its check.</summary>
+		protected internal override bool IsCheckedAsVisible
+		{
+			get
+			{
+				StateButtonTool stateTool = ToolRunner.RootOf( this.tool ) as StateButtonTool;
+				return null != stateTool && stateTool.Checked;
+			}
+		}
+		/// <summary>Another item of the same tool is the same item.</summary>
+		internal override bool IsSameMenuItem( MenuItemBase menuItem )
+		{
+			ToolMenuItem other = menuItem as ToolMenuItem;
+			return null != other && other.tool == this.tool;
+		}
+		/// <summary>A click runs the tool as a click on it on a toolbar does.</summary>
+		protected internal override void OnClick() { ToolRunner.Click( this.tool ); }
+		protected internal override void DisplayToolTip()
+		{
+			UltraToolbarsManager manager = this.tool.ToolbarsManager;
+			if ( null != manager )
+				manager.DisplayToolTip( this.tool );
+		}
 	}
 
 	/// <summary>Stand-in: a menu item that shows a task pane tool.</summary>

@@ -76,7 +76,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private DefaultableBoolean showMenuShadows;
 		private bool showQuickCustomizeButton;
 		private bool showShortcutsInToolTips;
-		private bool showToolTips;
+		private bool showToolTips = true;
 		private ToolbarStyle style;
 		private SystemMenuTool systemMenu;
 		private TearawayToolBase tearawayBeingDragged;

@@ -1,6 +1,7 @@
 // Stand-in: the part of the toolbars component's UltraToolbarsManager that its partial source uses
 // but does not hold: the initialization and message filter interfaces and the mouse hook's event data.
-// Written from the callers in 019 and the program's designer code in 026.
+// Written from the callers in 019 and the program's designer code in 026. A new manager starts with its popup
+// menu metrics (Metrics), which the menu agents read.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -20,6 +21,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The image sizes start at the defaults that ResetImageSizeSmall/ResetImageSizeLarge restore.
 			this.imageSizeSmall = new Size(16, 16);
 			this.imageSizeLarge = new Size(32, 32);
+			// The sizes that the manager's popup menus lay their borders, items and strips out by.
+			this.Metrics = new PopupMenuMetrics();
 			this.Initialize();
 		}
 
@@ -60,7 +63,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			if (m.Msg != (int)Win32.Msg.WM_KEYDOWN && m.Msg != (int)Win32.Msg.WM_SYSKEYDOWN)
 				return false;
-			Console.Error.WriteLine("TBDBG key " + m.WParam + " mods " + Control.ModifierKeys + " active " + this.IsFormActiveInternal); //TBDBG
 			return this.TryProcessShortcut((int)m.WParam.ToInt64() & 0xFFFF, Control.ModifierKeys);
 		}
 

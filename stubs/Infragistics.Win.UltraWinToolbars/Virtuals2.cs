@@ -1,6 +1,12 @@
-// Stand-in: the overridable members of the toolbars component's bases (ToolBase and the stand-in
-// bases) that its subclasses override but that no file declares. Each gives the plain default; the
-// subclasses supply the behaviour.
+// Stand-in: the overridable members of the design-time toolbar customizer's base
+// (DesignTimeToolbarCustomizerBase) that the designer's customizer overrides but that no file declares,
+// and MenuItemBase.GetTextSize(). At run time the customize dialog's customizer (CustomizerDialogCustomizer)
+// derives from it: the base shows the customizer's dialogs owned by the manager's container, is enabled
+// while it exists and takes the mouse capture in that container. Left with the plain "no / none" answer:
+// IsDesignMode (false at run time), the designer's buttons and place holders, ManagerBeingDesigned (the
+// designer's customizers say; the dialog's customizer keeps its own dialog), IsPointInCurrentOpenSubForm
+// (the base opens no sub form) and the tool context menu and drag notifications (the designer's
+// customizers handle them). GetTextSize() measures the item's text as GetTextSize(ref appearance) does.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -14,14 +20,18 @@ namespace Infragistics.Win.UltraWinToolbars
 {
 	partial class DesignTimeToolbarCustomizerBase
 	{
-		protected virtual Control ControlToReceiveCapture { get { return default(Control); } }
-		public virtual IWin32Window DialogOwner { get { return default(IWin32Window); } }
-		protected virtual Control DockWithinContainer { get { return default(Control); } }
+		/// <summary>The control that takes the mouse capture while the customizer drags: the manager's container.</summary>
+		protected virtual Control ControlToReceiveCapture { get { return this.DockWithinContainer; } }
+		/// <summary>The window the customizer's dialogs are owned by: the manager's container.</summary>
+		public virtual IWin32Window DialogOwner { get { return this.DockWithinContainer; } }
+		/// <summary>The container of the manager being customized.</summary>
+		protected virtual Control DockWithinContainer { get { return null == this.ManagerBeingDesigned ? null : this.ManagerBeingDesigned.DockWithinContainer; } }
 		public virtual void DragItemEnd( DragItemType itemType ) { }
 		public virtual void DragItemStart( DragItemType itemType ) { }
 		public virtual bool IsCustomizeDialogHandle( IntPtr handle ) { return default(bool); }
 		protected virtual bool IsDesignMode { get { return default(bool); } }
-		public virtual bool IsEnabled { get { return default(bool); } }
+		/// <summary>A customizer that exists is customizing.</summary>
+		public virtual bool IsEnabled { get { return true; } }
 		public virtual bool IsPointInCurrentOpenSubForm( Point pt ) { return default(bool); }
 		public virtual bool IsPointOverCustomizer( Point screenPt ) { return default(bool); }
 		protected internal virtual UltraToolbarsManager ManagerBeingDesigned { get { return default(UltraToolbarsManager); } }
@@ -37,12 +47,18 @@ namespace Infragistics.Win.UltraWinToolbars
 		public virtual bool ShouldDisplayNewToolPlaceHolder( object toolsOwner ) { return default(bool); }
 		public virtual bool ShouldDisplayRibbonAddButtons { get { return default(bool); } }
 		public virtual bool ShouldDisplayToolbarList { get { return default(bool); } }
-		public virtual DialogResult ShowDialog( Form form ) { return default(DialogResult); }
+		/// <summary>Shows the customizer's dialog, owned by the DialogOwner, and hands back how it closed.</summary>
+		public virtual DialogResult ShowDialog( Form form ) { return form.ShowDialog( this.DialogOwner ); }
 	}
 
 	partial class MenuItemBase
 	{
-		protected internal virtual Size GetTextSize( ) { return default(Size); }
+		/// <summary>The size of the item's text in the menu's font.</summary>
+		protected internal virtual Size GetTextSize( )
+		{
+			AppearanceData appearance = new AppearanceData( );
+			return this.GetTextSize( ref appearance );
+		}
 	}
 
 }

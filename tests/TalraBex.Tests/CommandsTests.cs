@@ -80,4 +80,45 @@ namespace TalraBex.Tests
 			Assert.True(ApplicationStateManager.Instance.UndoStackEmpty);
 		}
 	}
+	/// <summary>
+	/// Merging activity groups (the Merge dialogue's OK): the master takes the new name and the
+	/// merged groups go, in one undo step.
+	/// </summary>
+	[Collection("DataModel")]
+	public class MergeActivityGroupTests : System.IDisposable
+	{
+		public void Dispose()
+		{
+			CommandManager.Instance.ClearUndoStacks();
+			Interface.Instance.CloseFile();
+		}
+
+		private static ActivityGroup AddGroup(Project xiProject, string xiTitle)
+		{
+			ActivityGroup lGroup = (ActivityGroup) Interface.Instance.CreateObjectFromType(typeof(ActivityGroup), System.Guid.NewGuid(), false);
+			lGroup.SubActivityGroups.Add(Interface.Instance.CreateObjectFromType(typeof(SubActivityGroup), System.Guid.NewGuid(), false));
+			lGroup.Title = xiTitle;
+			xiProject.ActivityGroups.Add(lGroup);
+			return lGroup;
+		}
+
+		[Fact]
+		public void TheMasterTakesTheNewNameAndTheOthersGoInOneUndoStep()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			CommandManager.Instance.ClearUndoStacks();
+			ActivityGroup lMaster = AddGroup(lProject, "Design");
+			ActivityGroup lOther = AddGroup(lProject, "Drawings");
+			TalraBex.DataModel.Collections.ActivityGroupCollection lToMerge = new TalraBex.DataModel.Collections.ActivityGroupCollection();
+			lToMerge.Add(lOther);
+
+			TalraBex.Commands.Helpers.MergeActivityGroupHelper.Instance.MergeActivityGroups("Design and drawings", lMaster, lToMerge);
+
+			Assert.Equal("Design and drawings", lMaster.Title);
+			Assert.DoesNotContain(lOther, System.Linq.Enumerable.Cast<ActivityGroup>(lProject.ActivityGroups));
+			Assert.True(CommandManager.Instance.Undo());
+			Assert.Equal("Design", lMaster.Title);
+			Assert.Contains(lOther, System.Linq.Enumerable.Cast<ActivityGroup>(lProject.ActivityGroups));
+		}
+	}
 }

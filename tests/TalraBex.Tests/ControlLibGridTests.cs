@@ -333,4 +333,131 @@ namespace TalraBex.Tests
 			Assert.Contains(lNew, lProject.Contacts.Cast<Contact>());
 		}
 	}
+	/// <summary>
+	/// Editing through a contact list grid joined to its view controller as its page joins it: a
+	/// delete, a hide, a column sort and clearing the filters each reach the project or the view's
+	/// state as one undoable step.
+	/// </summary>
+	[Collection("DataModel")]
+	public class GridEditTests : IDisposable
+	{
+		private readonly Project mProject;
+		private readonly Contact mAnn;
+		private readonly Contact mBob;
+		private readonly ViewControllerBase mController;
+		private readonly EditGrid mGrid;
+
+		private class EditGrid : GridCsvExportTests.ContactGrid
+		{
+			public EditGrid(ControlState xiState, params Contact[] xiContacts)
+				: base(xiContacts)
+			{
+				mControlState = xiState;
+			}
+
+			public UltraGrid Grid { get { return mGrid; } }
+		}
+
+		public GridEditTests()
+		{
+			mProject = Interface.Instance.CreateNewProject(true, null);
+			CommandManager.Instance.ClearUndoStacks();
+			mAnn = GridCsvExportTests.NewContact(mProject, "Ann Other", "A Works");
+			mBob = GridCsvExportTests.NewContact(mProject, "Bob Smith", "B Parts");
+			mController = ViewControllerFactory.Instance.CreateController(eViewType.ContactList);
+			mGrid = new EditGrid(mController.GetBodyControlState(), mAnn, mBob);
+			mGrid.OnControlChanged += mController.ChangeEventHandler;
+			mGrid.OnControlDestroyed += mController.DestroyEventHandler;
+			mGrid.OnControlBatchStart += mController.StartBatchEventHandler;
+			mGrid.OnControlBatchEnd += mController.EndBatchEventHandler;
+			mGrid.OnControlStateChanged += mController.StateChangeEventHandler;
+		}
+
+		public void Dispose()
+		{
+			CommandManager.Instance.ClearUndoStacks();
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void ADeletedContactHandsOverToTheChosenContactAndComesBackOnUndo()
+		{
+			// The grid asks which contact takes over; the first one offered is chosen.
+			System.Windows.Forms.Timer lAnswer = new System.Windows.Forms.Timer { Interval = 100 };
+			lAnswer.Tick += delegate
+			{
+				// Windows of tests running alongside come and go, so the list is copied and a
+				// change under the copy waits for the next tick.
+				System.Windows.Forms.Form[] lOpen;
+				try
+				{
+					lOpen = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToArray();
+				}
+				catch (InvalidOperationException)
+				{
+					return;
+				}
+				foreach (System.Windows.Forms.Form lForm in lOpen)
+				{
+					if (lForm is ContactSelect)
+					{
+						lAnswer.Stop();
+						lForm.Controls.OfType<System.Windows.Forms.ComboBox>().First().SelectedIndex = 0;
+						lForm.Controls.OfType<System.Windows.Forms.Button>().First(xiButton => xiButton.DialogResult == System.Windows.Forms.DialogResult.OK).PerformClick();
+						return;
+					}
+				}
+			};
+			lAnswer.Start();
+			mGrid.Grid.ActiveCell = mGrid.Grid.Rows[0].Cells[0];
+
+			mGrid.DeleteSelection(false);
+			lAnswer.Dispose();
+
+			Assert.DoesNotContain(mAnn, mProject.Contacts.Cast<Contact>());
+			Assert.Contains(mBob, mProject.Contacts.Cast<Contact>());
+			Assert.True(CommandManager.Instance.Undo());
+			Assert.Contains(mAnn, mProject.Contacts.Cast<Contact>());
+		}
+
+		[Fact]
+		public void AHiddenContactIsHiddenFromTheListInOneUndoStep()
+		{
+			mGrid.Grid.ActiveCell = mGrid.Grid.Rows[1].Cells[0];
+
+			mGrid.HideSelection();
+
+			Assert.True(mBob.ContactListHidden);
+			Assert.False(mAnn.ContactListHidden);
+			Assert.True(CommandManager.Instance.Undo());
+			Assert.False(mBob.ContactListHidden);
+		}
+
+		[Fact]
+		public void SortingZToAOnTheCompanyColumnOrdersTheContactsByItDescending()
+		{
+			GridControlState lState = (GridControlState) mController.GetBodyControlState();
+			mGrid.Grid.ActiveCell = mGrid.Grid.Rows[0].Cells["ContactCompany"];
+
+			mGrid.SortBySelectedColumn(GridControlState.eSortOrder.ZA);
+
+			Assert.Equal(GridControlState.eSortOrder.ZA, lState.ColumnSortOrder[0].SortOrder);
+			ArrayList lContacts = new ArrayList(new Contact[] { mAnn, mBob });
+			lContacts.Sort(lState.SortOrder[0]);
+			Assert.Equal(new object[] { mBob, mAnn }, lContacts.ToArray());
+		}
+
+		[Fact]
+		public void ClearingTheFiltersLeavesNoneAndUndoBringsThemBack()
+		{
+			GridControlState lState = (GridControlState) mController.GetBodyControlState();
+			lState.ColumnFilters = new GridControlState.GridBaseFilter[] { null };
+
+			mGrid.ClearAllFilters();
+
+			Assert.Empty(lState.ColumnFilters);
+			Assert.True(CommandManager.Instance.Undo());
+			Assert.Single(lState.ColumnFilters);
+		}
+	}
 }

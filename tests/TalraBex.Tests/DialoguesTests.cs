@@ -75,3 +75,86 @@ namespace TalraBex.Tests
 		}
 	}
 }
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// The new project wizard, opened as from the landing page (no project open yet).
+	/// </summary>
+	[Collection("DataModel")]
+	public class ProjectWizardTests : System.IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void FinishingTheWizardMakesItsProjectCurrentWithTheTitleGiven()
+		{
+			Interface.Instance.CloseFile();
+			Project project = Interface.Instance.CreateNewProject(false, new System.Collections.ArrayList());
+			TalraBex.DataModel.UIState.TimelineViewState state = new TalraBex.DataModel.UIState.TimelineViewState(System.Guid.NewGuid(), TalraBex.DataModel.UIState.eViewType.Timeline, "Timeline");
+			state.InitialiseEmptyControlStates();
+			project.SetViewState(state);
+			BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+
+			using (TalraBex.Dialogues.ProjectWizards.ProjectWizard wizard = new TalraBex.Dialogues.ProjectWizards.ProjectWizard())
+			{
+				wizard.InitialiseWizard(project);
+				wizard.Show();
+				((TextBox)typeof(TalraBex.Dialogues.ProjectWizards.ProjectWizard).GetField("tbxProjectTitleText", flags).GetValue(wizard)).Text = "Harbour wall";
+				Button next = (Button)typeof(TalraBex.Dialogues.WizardBase).GetField("btnNext", flags).GetValue(wizard);
+				for (int i = 0; i < 20 && wizard.Visible; i++)
+				{
+					next.PerformClick();
+				}
+
+				Assert.Equal(DialogResult.OK, wizard.DialogResult);
+			}
+
+			Assert.Same(project, Interface.Instance.CurrentProject);
+			Assert.Equal("Harbour wall", project.Title);
+		}
+	}
+	/// <summary>
+	/// The grid format dialogue, as a grid's format button opens it: its date page lists the date
+	/// cultures, and picking one sets the project's date locale.
+	/// </summary>
+	public class GridFormatDialogueTests
+	{
+		private static void FindCultureLists(Control xiParent, System.Collections.Generic.List<ComboBox> xiFound)
+		{
+			foreach (Control lChild in xiParent.Controls)
+			{
+				ComboBox lCombo = lChild as ComboBox;
+				if (lCombo != null && lCombo.DataSource is System.Collections.ArrayList && lCombo.ValueMember.Length > 0)
+				{
+					xiFound.Add(lCombo);
+				}
+				FindCultureLists(lChild, xiFound);
+			}
+		}
+
+		[Fact]
+		public void PickingACultureOnTheDatePageSetsTheProjectsDateLocale()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			Project lProject = (Project)Interface.Instance.CurrentProject;
+			TalraBex.DataModel.UIState.ControlState lState = lProject.ViewState(TalraBex.DataModel.UIState.eViewType.ContactList).GetControlState(TalraBex.DataModel.UIState.eControlType.ContactListGrid);
+			using (TalraBex.Dialogues.ControlFormat.GridControlFormatDialogue lDialogue = new TalraBex.Dialogues.ControlFormat.GridControlFormatDialogue(lState.ControlType))
+			{
+				lDialogue.Initialise(lState);
+				lDialogue.Show();
+				System.Collections.Generic.List<ComboBox> lLists = new System.Collections.Generic.List<ComboBox>();
+				FindCultureLists(lDialogue, lLists);
+				ComboBox lCultures = lLists[0];
+				int lOther = lProject.DateLocale == 2057 ? 1033 : 2057;
+
+				lCultures.SelectedValue = lOther;
+
+				Assert.Equal(lOther, lProject.DateLocale);
+			}
+		}
+	}
+}

@@ -312,3 +312,260 @@ namespace TalraBex.Tests
 		}
 	}
 }
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// A script recorded while /savescript is on is played back by /script: the project is made
+	/// again with the recorded ids, and the recorded commands are run on it.
+	/// </summary>
+	[Collection("DataModel")]
+	public class ScriptPlaybackTests : IDisposable
+	{
+		public void Dispose()
+		{
+			ScriptCommand.ScriptingEnabled = false;
+			TalraBex.Commands.CommandManager.Instance.ClearUndoStacks();
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void ARecordedScriptIsPlayedBackFromTheCommandLine()
+		{
+			string script = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".pxs");
+			((System.Collections.ArrayList)typeof(ScriptCommand).GetField("mCommandList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+			ScriptCommand.ScriptingEnabled = true;
+			TalraBex.DataModel.Objects.Contact recorded = (TalraBex.DataModel.Objects.Contact)Interface.Instance.CreateNewProject(true, null).Contacts[0];
+			TalraBex.Commands.CommandManager.Instance.ExecuteCommand(new TalraBex.Commands.UpdateCommand(recorded, typeof(TalraBex.DataModel.Objects.Contact).GetProperty("Name"), "Fiona Reid", TalraBex.Commands.eUndoBehaviour.Normal));
+			ScriptCommand.FlushList(script);
+			ScriptCommand.ScriptingEnabled = false;
+			Interface.Instance.CloseFile();
+			TalraBex.DataModel.DataObjectBase.ClearGuids();
+
+			MainForm form = (MainForm)FormatterServices.GetUninitializedObject(typeof(MainForm));
+			GC.SuppressFinalize(form);
+			Form mainForm = ApplicationStateManager.Instance.MainForm;
+			ApplicationStateManager.Instance.MainForm = form;
+			try
+			{
+				form.HandleArguments(new string[] { "/script", script });
+			}
+			finally
+			{
+				ApplicationStateManager.Instance.MainForm = mainForm;
+			}
+
+			TalraBex.DataModel.Objects.Contact played = (TalraBex.DataModel.Objects.Contact)Interface.Instance.CurrentProject.Contacts[0];
+			Assert.NotSame(recorded, played);
+			Assert.Equal(recorded.Guid, played.Guid);
+			Assert.Equal("Fiona Reid", played.Name);
+		}
+	}
+}
+
+namespace TalraBex.Tests
+{
+	public class SplashScreenTests
+	{
+		[Fact]
+		public void TheSplashFadesOutWhenTheMainWindowSaysSo()
+		{
+			SplashScreen.ShowSplashScreen();
+			System.Reflection.FieldInfo screenField = typeof(SplashScreen).GetField("mSplashScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			System.Threading.Thread thread = (System.Threading.Thread)typeof(SplashScreen).GetField("mSplashThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+			for (int i = 0; i < 100 && (screenField.GetValue(null) == null || !((Form)screenField.GetValue(null)).Visible); i++)
+			{
+				System.Threading.Thread.Sleep(50);
+			}
+
+			// Left alone, the splash stays for 15 seconds; told to close, it fades out at once.
+			SplashScreen.CloseForm();
+
+			Assert.True(thread.Join(5000));
+		}
+	}
+}
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// The main window from its first showing: the landing page, a new blank project made from
+	/// it, and closing the project again.
+	/// </summary>
+	[Collection("DataModel")]
+	public class MainWindowProjectTests : IDisposable
+	{
+		private readonly MainForm mForm;
+		private readonly Form mMainFormBefore;
+
+		public MainWindowProjectTests()
+		{
+			mMainFormBefore = ApplicationStateManager.Instance.MainForm;
+			// The window starts as the program does, with no project open.
+			Interface.Instance.CloseFile();
+			TalraBex.Commands.CommandManager.Instance.ClearUndoStacks();
+			TalraBex.Commands.CommandManager.Instance.SetLastSaveData();
+			mForm = new MainForm();
+			mForm.InitialiseForm();
+			mForm.CreateControl();
+			mForm.HandleArguments(new string[0]);
+			GC.SuppressFinalize(mForm);
+			mForm.Show();
+			// The first paint runs the first activation.
+			mForm.Refresh();
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			mForm.Hide();
+			TalraBex.Commands.CommandManager.Instance.ClearUndoStacks();
+			Interface.Instance.CloseFile();
+			ApplicationStateManager.Instance.MainForm = mMainFormBefore;
+		}
+
+		private T Field<T>(string xiName)
+		{
+			return (T)typeof(MainForm).GetField(xiName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(mForm);
+		}
+
+		private void Click(string xiTool)
+		{
+			TalraBexButtonTool lTool = Field<TalraBexButtonTool>(xiTool);
+			lTool.ButtonClicked(lTool, new ToolClickEventArgs(lTool, null));
+		}
+
+		[Fact]
+		public void NewOnTheLandingPageMakesABlankProject()
+		{
+			Control lLanding = Field<Control>("mLandingPage");
+			Assert.True(lLanding.Visible);
+			LinkLabel lNew = (LinkLabel)lLanding.Controls[0].Controls[0];
+
+			lNew.GetType().GetMethod("OnLinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(lNew, new object[] { new LinkLabelLinkClickedEventArgs(lNew.Links[0]) });
+
+			Assert.False(lLanding.Visible);
+			Assert.True(ApplicationStateManager.Instance.ProjectLoaded);
+			Assert.Equal(1, Interface.Instance.CurrentProject.Contacts.Count);
+			Assert.False(TalraBex.Commands.CommandManager.Instance.ChangesMadeSinceSave());
+		}
+
+		[Fact]
+		public void CloseGoesBackToTheLandingPage()
+		{
+			Click("usrButtonToolNew");
+			Assert.NotNull(Interface.Instance.CurrentProject);
+
+			Click("usrButtonToolClose");
+
+			Assert.Null(Interface.Instance.CurrentProject);
+			Assert.False(ApplicationStateManager.Instance.ProjectLoaded);
+			Assert.True(Field<Control>("mLandingPage").Visible);
+		}
+	}
+}
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// Edit menu jobs run from their UIControlHandler handlers: the context menu's Add, Replace
+	/// All and setting the baseline.
+	/// </summary>
+	[Collection("DataModel")]
+	public class EditHandlerTests : IDisposable
+	{
+		private class Tools
+		{
+			[TargetEvent("ContextMenuAdd")]
+			[ContextObjectType(eDataModelItemType.ActionPoint)]
+			public TalraBexButtonTool AddAction = new TalraBexButtonTool("TestContextAddAction");
+		}
+
+		public void Dispose()
+		{
+			TalraBex.Commands.CommandManager.Instance.ClearUndoStacks();
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void ContextAddActionHandsTheViewANewAction()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			Tools tools = new Tools();
+			MainForm.WireUpControls(tools);
+			IProjectDataObjectBaseRO added = null;
+			// Main windows of other tests leave their data screens listening, with no view open to
+			// take the item; only this test's listener is kept while it runs.
+			System.Reflection.FieldInfo listeners = typeof(UIControlHandler).GetField("mcxAddObject", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			object others = listeners.GetValue(UIControlHandler.Instance);
+			listeners.SetValue(UIControlHandler.Instance, null);
+			UIControlHandler.Instance.OnAddObjectRequested += delegate(object sender, TalraBex.GUI.Events.ContextMenuAddItemEventArgs e) { added = e.ObjectToAdd; };
+			try
+			{
+				UIControlHandler.ContextMenuAdd(tools.AddAction, EventArgs.Empty);
+			}
+			finally
+			{
+				listeners.SetValue(UIControlHandler.Instance, others);
+			}
+
+			Assert.IsType<TalraBex.DataModel.Objects.ActionPoint>(added);
+		}
+
+		[Fact]
+		public void ReplaceAllReplacesEveryMatchInTheMainWindowsFieldsWhateverTheCase()
+		{
+			Form old = ApplicationStateManager.Instance.MainForm;
+			using (Form main = new Form())
+			using (TalraBex.GUI.FindAndReplace.FindAndReplace dialogue = new TalraBex.GUI.FindAndReplace.FindAndReplace())
+			{
+				TextBox first = new TextBox { Text = "red car, red van", TabIndex = 0 };
+				TextBox second = new TextBox { Text = "Red bus", TabIndex = 1 };
+				main.Controls.Add(first);
+				main.Controls.Add(second);
+				main.Show();
+				ApplicationStateManager.Instance.MainForm = main;
+				try
+				{
+					dialogue.OpenReplaceFunctions();
+					dialogue.Show();
+					TextBox[] boxes = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<TextBox>(dialogue.Controls));
+					boxes[0].Text = "red";
+					boxes[1].Text = "blue";
+
+					System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<Button>(dialogue.Controls))[2].PerformClick();
+
+					Assert.Equal("blue car, blue van", first.Text);
+					Assert.Equal("blue bus", second.Text);
+				}
+				finally
+				{
+					ApplicationStateManager.Instance.MainForm = old;
+				}
+			}
+		}
+
+		[Fact]
+		public void SetBaselineCopiesTheGroupsDatesAndOneUndoTakesThemAllBack()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			TalraBex.Commands.CommandManager.Instance.ClearUndoStacks();
+			TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO group = null;
+			foreach (TalraBex.DataModel.Objects.ReadOnly.IActivityGroupRO each in Interface.Instance.CurrentProject.ActivityGroups)
+			{
+				group = each;
+			}
+			DateTime unset = group.BaselineStartDate;
+
+			UIControlHandler.SetBaseline(null, EventArgs.Empty);
+
+			Assert.Equal(group.StartDate, group.BaselineStartDate);
+			Assert.Equal(group.EndDate.Date, group.BaselineEndDate.Date);
+			UIControlHandler.Undo(null, EventArgs.Empty);
+			Assert.Equal(unset, group.BaselineStartDate);
+			UIControlHandler.Redo(null, EventArgs.Empty);
+			Assert.Equal(group.StartDate, group.BaselineStartDate);
+		}
+	}
+}

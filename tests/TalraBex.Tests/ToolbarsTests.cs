@@ -236,6 +236,23 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void ShowPopupRaisesTheMenusOwnBeforeToolDropdown()
+		{
+			// MainForm_Designer hooks the File menu's own event to fill in the recent files.
+			string dropped = null;
+			PopupMenuTool file = (PopupMenuTool)mManager.Tools["File"];
+			file.BeforeToolDropdown += (sender, e) =>
+			{
+				dropped = e.Tool.Key;
+				e.Cancel = true;
+			};
+
+			mManager.ShowPopup("File", new Point(20, 20));
+
+			Assert.Equal("File", dropped);
+		}
+
+		[Fact]
 		public void ShowPopupOfAToolThatIsNotAPopupThrows()
 		{
 			Assert.Throws<ArgumentException>(() => mManager.ShowPopup("Save", new Point(20, 20)));

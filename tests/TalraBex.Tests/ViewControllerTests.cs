@@ -90,5 +90,21 @@ namespace TalraBex.Tests
 
 			Assert.Null(PasteCommandHelper.CreatePasteCommand(lCopied, eViewType.ActionList, lCallback, null));
 		}
+
+		[Fact]
+		public void AContactCopiedInTheContactListIsPastedThereAsANewContactUndoably()
+		{
+			Contact lAnn = GridCsvExportTests.NewContact(mProject, "Ann Other", "Works Ltd");
+			int lBefore = mProject.Contacts.Count;
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ContactList);
+			TalraBexClipboardItem[] lCopied = { new TalraBexClipboardItem(Guid.NewGuid(), eViewType.ContactList, lAnn) };
+
+			Assert.True(CommandManager.Instance.ExecuteCommand(PasteCommandHelper.CreatePasteCommand(lCopied, eViewType.ContactList, lController.PasteContextCallback, null)));
+
+			Assert.Equal(lBefore + 1, mProject.Contacts.Count);
+			Assert.Equal(2, mProject.Contacts.Cast<Contact>().Count(xiContact => xiContact.Name == "Ann Other"));
+			Assert.True(CommandManager.Instance.Undo());
+			Assert.Equal(lBefore, mProject.Contacts.Count);
+		}
 	}
 }

@@ -264,8 +264,8 @@ namespace TalraBex.ControlLib.Grid
         protected override void Dispose(bool disposing)
         {
             // The spell checker registration is undone before the grid is disposed. The field is
-            // then cleared so a second Dispose call skips this block.
-            if (mGrid != null && !mGrid.Disposing)
+            // then cleared so a second Dispose call skips this block. The finalizer leaves both alone.
+            if (disposing && mGrid != null && !mGrid.Disposing)
             {
                 SpellCheckManager.Instance.UnRegisterControl(mGrid);
                 mGrid.Dispose();

@@ -77,8 +77,8 @@ namespace TalraBex.Dialogues.ControlFormat
                 // Binding the data source raises SelectedIndexChanged; the flag keeps that from
                 // writing a locale to the project or raising FormatChanged.
                 mSettingValues = true;
-                cmbCulture.ValueMember = "Key";
-                cmbCulture.DisplayMember = "Value";
+                cmbCulture.ValueMember = "First";
+                cmbCulture.DisplayMember = "Second";
                 cmbCulture.DataSource = cultures;
                 mSettingValues = false;
             }

@@ -97,7 +97,8 @@ namespace TalraBex.Dialogues.ControlFormat
             FormatSubsectionLabel(lblRowLayoutHeader);
 
             // == IE_TImeline only stuff! ==
-            if(xiControlType == eControlType.eTimeline)
+            // The new project wizard may open with no project current: it then offers no font size.
+            if(xiControlType == eControlType.eTimeline && DataModel.Interface.Instance.CurrentProject != null)
             {
                 // The font size comes from the project view's timeline state, not from the state
                 // passed to Initialise. SaveChanges compares against that same source.

@@ -18,7 +18,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 	/// <para class="body">Derived types supply the behavior performed when the button is clicked and the application styling role of the button. 
 	/// The base type resolves the button style and the ui role from the owning control, and positions the year and month scroll buttons within the month header area.</para>
 	/// </remarks>
-	public abstract class MonthViewMultiScrollButtonUIElementBase: ScrollButtonUIElement
+	public abstract partial class MonthViewMultiScrollButtonUIElementBase: ScrollButtonUIElement
 	{
 		/// <summary>
 		/// Distance between our buttons.

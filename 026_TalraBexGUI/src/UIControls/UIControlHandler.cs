@@ -3176,6 +3176,7 @@ namespace TalraBex.GUI.UIControls
 						((ActionPoint) createdObject).NewIssueRequired = true;
 						break;
 
+					case eDataModelItemType.ActionPoint:
 					case eDataModelItemType.Action:
 						createdObject = Interface.Instance.CreateObjectFromType(typeof(ActionPoint), Guid.NewGuid());
 						break;
@@ -4027,7 +4028,18 @@ namespace TalraBex.GUI.UIControls
 		{
 			Control result = null;
 
-			IntPtr handleOfControlInFocus = GetFocus();
+			IntPtr handleOfControlInFocus;
+			try
+			{
+				handleOfControlInFocus = GetFocus();
+			}
+			catch(EntryPointNotFoundException)
+			{
+				// No user32 (Mono off Windows): the chain of active controls from the active form
+				// leads to the focused one.
+				for(result = Form.ActiveForm ?? ApplicationStateManager.Instance.MainForm; result is ContainerControl && ((ContainerControl) result).ActiveControl != null; result = ((ContainerControl) result).ActiveControl) {}
+				return result;
+			}
 
 			if(handleOfControlInFocus != IntPtr.Zero)
 			{

@@ -60,6 +60,16 @@ namespace Infragistics.Win.UltraWinSchedule
 			return provider.GetActivityText(activity);
 		}
 
+		/// <summary>A double-click on an activity's editor goes to the control, which acts on the activity (the appointment dialog).</summary>
+		public override void OnEditorDoubleClick(EmbeddableUIElementBase embeddableElem, EmbeddableClickEventArgs e)
+		{
+			IEditableActivity activity = embeddableElem == null ? null : embeddableElem.OwnerContext as IEditableActivity;
+			IEmbeddableEditorOwner provider = this.EditorInfoProvider;
+
+			if (activity != null && provider != null)
+				provider.OnActivityDoubleClick(activity);
+		}
+
 		public override Control GetControl(object ownerContext)
 		{
 			return this.control;

@@ -21,5 +21,17 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			return Infragistics.Win.Utilities.IsControlOnActiveForm(control);
 		}
+
+		/// <summary>Marks every element below the element to be laid out again, so that a view's whole
+		/// tree follows a change of its dates, selection or activities.</summary>
+		internal static void DirtyDescendants(UIElement element)
+		{
+			UIElementsCollection children = element.ChildElements;
+			for (int i = 0; i < children.Count; i++)
+			{
+				children[i].DirtyChildElements(false);
+				Utilities.DirtyDescendants(children[i]);
+			}
+		}
 	}
 }

@@ -247,17 +247,18 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		#region Methods
 
-		/// <summary>True when the owner is the appointment's owner (an appointment without owner belongs to every owner).</summary>
+		/// <summary>True when the owner is the appointment's owner (an appointment without owner belongs to every
+		/// owner; every appointment belongs to the unassigned owner, whose column shows them all).</summary>
 		public bool IsAssociatedWithOwner( Owner owner )
 		{
-			return this.owner == null || owner == null || this.owner == owner;
+			return this.owner == null || owner == null || owner.IsUnassigned || this.owner == owner;
 		}
 
 		public bool IsAssociatedWithOwners( Owner[] owners )
 		{
 			if ( owners == null || this.owner == null )
 				return true;
-			return Array.IndexOf( owners, this.owner ) >= 0;
+			return Array.IndexOf( owners, this.owner ) >= 0 || Array.Exists( owners, delegate( Owner o ) { return o.IsUnassigned; } );
 		}
 
 		/// <summary>True when the other is this appointment, or an occurrence of the same recurrence at the same time.</summary>

@@ -92,7 +92,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		public bool IsAssociatedWithOwner( Owner owner )
 		{
-			return this.owner == null || owner == null || this.owner == owner;
+			return this.owner == null || owner == null || owner.IsUnassigned || this.owner == owner;
 		}
 
 		/// <summary>Moves the note by the time span.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for Infragistics' UltraWinSchedule: Owner (a person or resource that activities belong to)
 // and OwnersCollection, with the members 017's callers use. Written from the callers: owners keep their
-// values, the collection holds them by index and key, and the visibility/position versions are bumped
-// when an owner is shown, hidden, added, removed or moved.
+// values, the collection holds them by index and key (first the unassigned owner, whose column shows
+// every activity), and the visibility/position versions are bumped when an owner is shown,
+// hidden, added, removed or moved.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -17,6 +18,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		private bool locked;
 		private AppearanceBase headerAppearance;
 		private DayOfWeekSettings[] dayOfWeekSettings;
+		private bool isUnassigned;
 
 		public Owner( string key, string name ) : base( key )
 		{
@@ -28,6 +30,13 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 
 		public UltraCalendarInfo CalendarInfo { get { return this.calendarInfo; } }
+
+		/// <summary>True for the owner that the owners collection always holds first, standing for all activities.</summary>
+		internal bool IsUnassigned
+		{
+			get { return this.isUnassigned; }
+			set { this.isUnassigned = value; }
+		}
 
 		internal void InitCalendarInfo( UltraCalendarInfo calendarInfo )
 		{
@@ -131,9 +140,23 @@ namespace Infragistics.Win.UltraWinSchedule
 		private int versionOwnerPositions;
 		private int versionOwnerVisibility;
 
+		/// <summary>The key of the owner that the collection always holds first: the owner of the activities that have none.</summary>
+		internal const string UnassignedOwnerKey = "Unassigned";
+
+		private Owner unassignedOwner;
+
 		internal OwnersCollection( UltraCalendarInfo calendarInfo )
 		{
 			this.calendarInfo = calendarInfo;
+
+			// The views make one column per visible owner (a merged view one column, for the first):
+			// the unassigned owner's column shows every activity, so a calendar without owners shows too.
+			this.unassignedOwner = new Owner( OwnersCollection.UnassignedOwnerKey );
+			this.unassignedOwner.IsUnassigned = true;
+			this.InternalAdd( this.unassignedOwner );
+			this.unassignedOwner.InitCalendarInfo( calendarInfo );
+			this.versionOwnerPositions++;
+			this.versionOwnerVisibility++;
 		}
 
 		public override bool IsReadOnly { get { return false; } }
@@ -189,9 +212,11 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.OnListChanged();
 		}
 
+		/// <summary>Removes the owners that were added; the unassigned owner stays.</summary>
 		public void Clear()
 		{
 			this.InternalClear();
+			this.InternalAdd( this.unassignedOwner );
 			this.OnListChanged();
 		}
 

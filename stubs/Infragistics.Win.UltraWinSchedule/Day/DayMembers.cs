@@ -350,6 +350,13 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 		/// <summary>Runs the key's mapped action through the control's key mappings.</summary>
 		internal bool ProcessKeyDown(KeyEventArgs e) { return this.ProcessKeyDown(e.KeyData); }
 
+		/// <summary>The whole view is laid out again: the columns, time slots and appointments follow the view's state.</summary>
+		public override void DirtyChildElements(bool invalidate)
+		{
+			Utilities.DirtyDescendants(this);
+			base.DirtyChildElements(invalidate);
+		}
+
 		protected override void PositionChildElements()
 		{
 			UltraDayView dayView = this.DayView;

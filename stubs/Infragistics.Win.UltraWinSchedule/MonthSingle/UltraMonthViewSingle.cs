@@ -25,7 +25,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		private DefaultableBoolean weekHeadersVisible = DefaultableBoolean.Default;
 		private bool hideMoreActivityIndicator;
 		private UIElementBorderStyle borderStyleWeekNumber = UIElementBorderStyle.Default;
-		private MonthViewSingle.UltraMonthViewSingleUIElement controlElement;
 
 		#endregion // Fields
 
@@ -38,16 +37,6 @@ namespace Infragistics.Win.UltraWinSchedule
 		#endregion // Constructor
 
 		#region Element tree and role
-
-		protected override ControlUIElementBase ControlUIElement
-		{
-			get
-			{
-				if ( null == this.controlElement )
-					this.controlElement = new MonthViewSingle.UltraMonthViewSingleUIElement( this );
-				return this.controlElement;
-			}
-		}
 
 		protected override Infragistics.Win.AppStyling.ComponentRole CreateComponentRole()
 		{
@@ -367,17 +356,16 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		#region Keys
 
-		/// <summary>True for the keys the view handles itself: the arrows and PageUp/PageDown move the active day.</summary>
+		/// <summary>True for the keys the view handles itself: the arrows move the active day.</summary>
 		protected internal override bool IsKeyMapped( Keys keyData )
 		{
 			return this.HandlesNavigationKey( keyData );
 		}
 
-		protected override void OnKeyDown( KeyEventArgs e )
+		/// <summary>Lays the view out again (invalidate: and draws it again).</summary>
+		protected override void DirtyControlChildElements( bool invalidate )
 		{
-			base.OnKeyDown( e );
-			if ( !e.Handled && this.NavigateActiveDay( e.KeyData, 7 ) )
-				e.Handled = true;
+			this.ControlUIElement.DirtyChildElements( invalidate );
 		}
 
 		#endregion // Keys

@@ -14,6 +14,38 @@ namespace Infragistics.Win.UltraWinSchedule
 	public abstract partial class UltraMonthViewSingleBase : ISupportInitialize
 	{
 		private int initializingCount;
+		private MonthViewSingle.UltraMonthViewSingleUIElement controlElement;
+
+		#region ControlUIElement
+
+		/// <summary>The main element of the view: the month and the week view lay out under the same one.</summary>
+		protected override ControlUIElementBase ControlUIElement
+		{
+			get
+			{
+				if ( null == this.controlElement )
+					this.controlElement = new MonthViewSingle.UltraMonthViewSingleUIElement( this );
+				return this.controlElement;
+			}
+		}
+
+		#endregion // ControlUIElement
+
+		#region GetElementAccessibilityInstance
+
+		/// <summary>The accessible object of one of the view's elements, made once through the view's CreateAccessibilityInstance.</summary>
+		internal static AccessibleObject GetElementAccessibilityInstance( UIElement element, ref AccessibleObject accessibleObject )
+		{
+			if ( null == accessibleObject )
+			{
+				UltraMonthViewSingleBase control = element.Control as UltraMonthViewSingleBase;
+				if ( null != control )
+					accessibleObject = control.CreateAccessibilityInstance( element );
+			}
+			return accessibleObject;
+		}
+
+		#endregion // GetElementAccessibilityInstance
 
 		#region IsDateSelected
 
@@ -281,6 +313,26 @@ namespace Infragistics.Win.UltraWinSchedule
 					return 0 == ( keyData & ( Keys.Control | Keys.Alt ) );
 			}
 			return false;
+		}
+
+		/// <summary>How many days up and down move the active day: a row of the view (a week).</summary>
+		internal virtual int DaysPerRow
+		{
+			get { return 7; }
+		}
+
+		/// <summary>The arrow keys move the active day.</summary>
+		protected override void OnKeyDown( KeyEventArgs e )
+		{
+			base.OnKeyDown( e );
+			if ( !e.Handled && this.NavigateActiveDay( e.KeyData, this.DaysPerRow ) )
+				e.Handled = true;
+		}
+
+		/// <summary>The keys the view maps to its own actions reach its key handling instead of moving the focus.</summary>
+		protected override bool IsInputKey( Keys keyData )
+		{
+			return this.IsKeyMapped( keyData ) || base.IsInputKey( keyData );
 		}
 
 		/// <summary>

@@ -2,7 +2,7 @@
 // its week area (WeekView.WeekAreaUIElement, WeekView.DayUIElement), absent from 017. Written from the
 // callers (UltraMonthViewSingleBase*.cs, MonthViewSingle/OwnerUIElement.cs, UltraWeekViewRole.cs): the
 // control shows the week holding FirstScrollDate; its week area lays the visible days out in two
-// columns, each day a header with its date over one line per appointment (time and subject).
+// columns, each day a header with its date over one line per holiday, appointment (time and subject) and note.
 using System;
 using System.Drawing;
 using System.Globalization;
@@ -14,23 +14,11 @@ namespace Infragistics.Win.UltraWinSchedule
 {
 	public partial class UltraWeekView : UltraMonthViewSingleBase
 	{
-		private MonthViewSingle.UltraMonthViewSingleUIElement controlElement;
-
 		public UltraWeekView()
 		{
 		}
 
 		#region Element tree and role
-
-		protected override ControlUIElementBase ControlUIElement
-		{
-			get
-			{
-				if ( null == this.controlElement )
-					this.controlElement = new MonthViewSingle.UltraMonthViewSingleUIElement( this );
-				return this.controlElement;
-			}
-		}
 
 		protected override Infragistics.Win.AppStyling.ComponentRole CreateComponentRole()
 		{
@@ -106,11 +94,16 @@ namespace Infragistics.Win.UltraWinSchedule
 			return this.HandlesNavigationKey( keyData );
 		}
 
-		protected override void OnKeyDown( KeyEventArgs e )
+		/// <summary>The days of a week view are listed one under another: up and down move one day.</summary>
+		internal override int DaysPerRow
 		{
-			base.OnKeyDown( e );
-			if ( !e.Handled && this.NavigateActiveDay( e.KeyData, 1 ) )
-				e.Handled = true;
+			get { return 1; }
+		}
+
+		/// <summary>Lays the view out again (invalidate: and draws it again).</summary>
+		protected override void DirtyControlChildElements( bool invalidate )
+		{
+			this.ControlUIElement.DirtyChildElements( invalidate );
 		}
 
 		#endregion // Keys
@@ -214,7 +207,7 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 		}
 	}
 
-	/// <summary>One day of a week view: a header with the date over one line per appointment.</summary>
+	/// <summary>One day of a week view: a header with the date over one line per activity.</summary>
 	public partial class DayUIElement : UIElement
 	{
 		private DateTime date;
@@ -268,29 +261,76 @@ namespace Infragistics.Win.UltraWinSchedule.WeekView
 			Rectangle rect = this.RectInsideBorders;
 			int lineHeight = control.MeasureString( "Wj", this.date ).Height + 2;
 
-			TextUIElement header = new TextUIElement( this, this.date.ToString( "dddd, d MMMM", CultureInfo.CurrentCulture ) );
+			TextUIElement header = new DayHeaderUIElement( this, this.date.ToString( "dddd, d MMMM", CultureInfo.CurrentCulture ) );
 			header.TextHAlign = HAlign.Right;
 			header.Rect = new Rectangle( rect.Left, rect.Top, rect.Width, Math.Min( lineHeight, rect.Height ) );
 			this.ChildElements.Add( header );
 
-			if ( 0 == ( control.ActivityDisplayStyle & ActivityDisplayStyleEnum.Appointments ) )
-				return;
-
+			// one line per activity: the holidays, the appointments, then the notes, as far as there is room
 			int top = header.Rect.Bottom;
-			foreach ( Appointment appointment in control.CalendarInfo.GetDay( this.date, true ).Appointments )
+			Day day = this.Day;
+			ActivityDisplayStyleEnum style = control.ActivityDisplayStyle;
+
+			if ( 0 != ( style & ActivityDisplayStyleEnum.Holidays ) )
 			{
-				if ( top + lineHeight > rect.Bottom )
-					break;
+				foreach ( Holiday holiday in day.Holidays )
+				{
+					if ( holiday.Visible && !this.AddActivityLine( holiday, holiday.Name, lineHeight, ref top ) )
+						return;
+				}
+			}
 
-				string text = appointment.AllDayEvent
-					? appointment.Subject
-					: appointment.StartDateTime.ToString( "t", CultureInfo.CurrentCulture ) + " " + appointment.Subject;
+			if ( 0 != ( style & ActivityDisplayStyleEnum.Appointments ) )
+			{
+				foreach ( Appointment appointment in day.Appointments )
+				{
+					string text = appointment.AllDayEvent
+						? appointment.Subject
+						: appointment.StartDateTime.ToString( "t", CultureInfo.CurrentCulture ) + " " + appointment.Subject;
 
-				TextUIElement line = new TextUIElement( this, text );
-				line.PrimaryContext = appointment;
-				line.Rect = new Rectangle( rect.Left, top, rect.Width, lineHeight );
-				this.ChildElements.Add( line );
-				top += lineHeight;
+					if ( appointment.VisibleResolved && !this.AddActivityLine( appointment, text, lineHeight, ref top ) )
+						return;
+				}
+			}
+
+			if ( 0 != ( style & ActivityDisplayStyleEnum.Notes ) )
+			{
+				foreach ( Note note in day.Notes )
+				{
+					if ( note.VisibleResolved && !this.AddActivityLine( note, note.Description, lineHeight, ref top ) )
+						return;
+				}
+			}
+		}
+
+		/// <summary>Adds a line showing the activity below top; false when the day has no room left for it.</summary>
+		private bool AddActivityLine( object activity, string text, int lineHeight, ref int top )
+		{
+			Rectangle rect = this.RectInsideBorders;
+			if ( top + lineHeight > rect.Bottom )
+				return false;
+
+			TextUIElement line = new TextUIElement( this, text );
+			line.PrimaryContext = activity;
+			line.Rect = new Rectangle( rect.Left, top, rect.Width, lineHeight );
+			this.ChildElements.Add( line );
+			top += lineHeight;
+			return true;
+		}
+
+		/// <summary>The date line of a week view day: drawn in the selected day header colours while the day is selected.</summary>
+		private class DayHeaderUIElement : TextUIElement
+		{
+			public DayHeaderUIElement( DayUIElement parent, string text ) : base( parent, text )
+			{
+			}
+
+			protected override void InitAppearance( ref AppearanceData appearance, ref AppearancePropFlags requestedProps )
+			{
+				UltraMonthViewSingleBase control = this.Control as UltraMonthViewSingleBase;
+				DateTime date = ( (DayUIElement)this.Parent ).Date;
+				if ( null != control && control.IsDateSelected( date ) )
+					control.ResolveSelectedDayHeaderAppearance( date, ref appearance, ref requestedProps );
 			}
 		}
 

@@ -61,17 +61,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 		public override AccessibleObject AccessibilityInstance
 		{
-			get
-			{
-				if ( this.accessibleObject == null )
-				{
-					UltraMonthViewSingleBase control = this.Control as UltraMonthViewSingleBase;
-					this.accessibleObject = control != null
-						? control.CreateAccessibilityInstance( this )
-						: new MonthAreaAccessibleObject( this ).AccessibleObject;
-				}
-				return this.accessibleObject;
-			}
+			get { return UltraMonthViewSingleBase.GetElementAccessibilityInstance( this, ref this.accessibleObject ); }
 		}
 
 		/// <summary>

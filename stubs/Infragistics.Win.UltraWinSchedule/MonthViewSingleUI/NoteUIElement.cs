@@ -57,38 +57,24 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 		public override AccessibleObject AccessibilityInstance
 		{
-			get
-			{
-				if ( this.accessibleObject == null )
-				{
-					UltraMonthViewSingleBase control = this.Control as UltraMonthViewSingleBase;
-					this.accessibleObject = control != null
-						? control.CreateAccessibilityInstance( this )
-						: new NoteAccessibleObject( this ).AccessibleObject;
-				}
-				return this.accessibleObject;
-			}
+			get { return UltraMonthViewSingleBase.GetElementAccessibilityInstance( this, ref this.accessibleObject ); }
 		}
 
 		/// <summary>
 		/// The accessible object of a note: named by its description.
 		/// </summary>
-		public class NoteAccessibleObject : UIElementAccessibleObject
+		public class NoteAccessibleObject : ActivityTextAccessibleObject
 		{
 			private NoteUIElement noteUIElement;
 
-			public NoteAccessibleObject( NoteUIElement noteUIElement ) : base( noteUIElement, AccessibleRole.Cell )
+			public NoteAccessibleObject( NoteUIElement noteUIElement ) : base( noteUIElement )
 			{
-				if ( noteUIElement == null )
-					throw new ArgumentNullException( "noteUIElement" );
-
 				this.noteUIElement = noteUIElement;
 			}
 
-			public override string Name
+			protected override string ActivityText
 			{
-				get { return this.noteUIElement.Note != null ? this.noteUIElement.Note.Description : base.Name; }
-				set { base.Name = value; }
+				get { return this.noteUIElement.Note != null ? this.noteUIElement.Note.Description : null; }
 			}
 		}
 	}

@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		protected override void DrawForeground( ref UIElementDrawParams drawParams )
 		{
 			if ( this.owner != null )
-				drawParams.DrawString( this.owner.Name, this.TextRect );
+				drawParams.DrawString( this.owner.NameResolved, this.TextRect );
 		}
 	}
 }
@@ -172,7 +172,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 					continue;
 
 				int index = i;
-				ToolStripMenuItem item = new ToolStripMenuItem( owner.Name );
+				ToolStripMenuItem item = new ToolStripMenuItem( owner.NameResolved );
 				item.Checked = owner == this.Owner;
 				item.Click += delegate { control.HorizontalScrollPos = index - this.VisiblePosition; };
 				menu.Items.Add( item );

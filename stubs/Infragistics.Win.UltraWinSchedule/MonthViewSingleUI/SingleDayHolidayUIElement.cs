@@ -31,38 +31,24 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 		public override AccessibleObject AccessibilityInstance
 		{
-			get
-			{
-				if ( this.accessibleObject == null )
-				{
-					UltraMonthViewSingleBase control = this.Control as UltraMonthViewSingleBase;
-					this.accessibleObject = control != null
-						? control.CreateAccessibilityInstance( this )
-						: new SingleDayHolidayAccessibleObject( this ).AccessibleObject;
-				}
-				return this.accessibleObject;
-			}
+			get { return UltraMonthViewSingleBase.GetElementAccessibilityInstance( this, ref this.accessibleObject ); }
 		}
 
 		/// <summary>
 		/// The accessible object of a holiday in a day: named by the holiday's name.
 		/// </summary>
-		public class SingleDayHolidayAccessibleObject : UIElementAccessibleObject
+		public class SingleDayHolidayAccessibleObject : ActivityTextAccessibleObject
 		{
 			private SingleDayHolidayUIElement holidayUIElement;
 
-			public SingleDayHolidayAccessibleObject( SingleDayHolidayUIElement holidayUIElement ) : base( holidayUIElement, AccessibleRole.Cell )
+			public SingleDayHolidayAccessibleObject( SingleDayHolidayUIElement holidayUIElement ) : base( holidayUIElement )
 			{
-				if ( holidayUIElement == null )
-					throw new ArgumentNullException( "holidayUIElement" );
-
 				this.holidayUIElement = holidayUIElement;
 			}
 
-			public override string Name
+			protected override string ActivityText
 			{
-				get { return this.holidayUIElement.Holiday != null ? this.holidayUIElement.Holiday.Name : base.Name; }
-				set { base.Name = value; }
+				get { return this.holidayUIElement.Holiday != null ? this.holidayUIElement.Holiday.Name : null; }
 			}
 		}
 	}

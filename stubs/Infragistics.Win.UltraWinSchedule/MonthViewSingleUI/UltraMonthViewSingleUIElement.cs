@@ -28,6 +28,13 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			this.ChildElements.Add( ownerArea );
 		}
 
+		/// <summary>The whole view is laid out again: the weeks and days lay out from the view's current dates and selection.</summary>
+		public override void DirtyChildElements( bool invalidate )
+		{
+			Utilities.DirtyDescendants( this );
+			base.DirtyChildElements( invalidate );
+		}
+
 		public override bool IsAccessibleElement
 		{
 			get { return true; }

@@ -16,6 +16,18 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 		}
 
 		/// <summary>
+		/// Lays the days out before any child is drawn: a day places its notes in the week, which must
+		/// not happen while the week's children are being drawn.
+		/// </summary>
+		protected override void DrawChildElements( ref UIElementDrawParams drawParams )
+		{
+			for ( int i = 0; i < this.ChildElements.Count; i++ )
+				this.ChildElements[i].VerifyChildElements();
+
+			base.DrawChildElements( ref drawParams );
+		}
+
+		/// <summary>
 		/// Keeps a multi-day activity bar inside the week row: an end the activity has inside the
 		/// week keeps the horizontal padding from the row's edge; in the Office 2007 style a continued
 		/// end may run to the edge.

@@ -33,7 +33,10 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 				if (element == null || element.HasStateChanged(visibleMonth))
 					element = new MonthUIElement(this, visibleMonth);
 				else
+				{
 					element.Reset(visibleMonth);
+					DirtyElementTree(element);
+				}
 
 				int x0 = workRect.X + workRect.Width * visibleMonth.Col / dims.Width;
 				int x1 = workRect.X + workRect.Width * (visibleMonth.Col + 1) / dims.Width;
@@ -47,6 +50,15 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 		protected override void InitAppearance(ref AppearanceData appearance, ref AppearancePropFlags requestedProps)
 		{
 			this.MonthViewMulti.ResolveCalendarAppearance(ref appearance, ref requestedProps);
+		}
+
+		/// <summary>Marks the element and all below it to be laid out again (a reused element may show other dates).</summary>
+		internal static void DirtyElementTree(UIElement element)
+		{
+			element.DirtyChildElements(false);
+			if (element.ChildElements != null)
+				foreach (UIElement child in element.ChildElements)
+					DirtyElementTree(child);
 		}
 
 		/// <summary>Takes out of the old elements a scroll button of the kind and direction, for reuse.</summary>
@@ -175,7 +187,10 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 				if (element == null)
 					element = new WeekUIElement(this, weeks[i], i);
 				else
+				{
 					element.Reset(weeks[i], i);
+					UltraMonthViewMultiUIElement.DirtyElementTree(element);
+				}
 
 				int y0 = workRect.Y + workRect.Height * i / rows;
 				int y1 = workRect.Y + workRect.Height * (i + 1) / rows;

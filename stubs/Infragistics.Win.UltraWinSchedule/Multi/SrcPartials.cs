@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: members of first-commit classes of 017's MonthViewMulti
-// folder that no file declares (the month popup's start, the year scroll button's glyph). Written from
-// their callers in the same classes.
+// folder that no file declares (the month popup's start, the year scroll button's glyph, the pressed
+// state a scroll button's click tests). Written from their callers in the same classes.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -26,6 +26,37 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 			}
 			this.firstVisibleMonth = first;
 			this.selectedMonth = null;
+		}
+	}
+
+	public abstract partial class MonthViewMultiScrollButtonUIElementBase
+	{
+		/// <summary>Set while a press on the button is released over it, for the click that follows.</summary>
+		private bool releasedWhilePressedAndOver;
+
+		/// <summary>While the click of a release over the pressed button runs, the button reads as pressed with the mouse over it (what OnClick tests).</summary>
+		public override UIElementButtonState ButtonState
+		{
+			get { return this.releasedWhilePressedAndOver ? UIElementButtonState.MouseDownAndOver : base.ButtonState; }
+		}
+
+		/// <summary>Called by the core button when a press is released over the button, just before its click.</summary>
+		protected override bool ButtonClick()
+		{
+			this.releasedWhilePressedAndOver = true;
+			return false;
+		}
+
+		protected override bool OnMouseUp(MouseEventArgs e)
+		{
+			try
+			{
+				return base.OnMouseUp(e);
+			}
+			finally
+			{
+				this.releasedWhilePressedAndOver = false;
+			}
 		}
 	}
 

@@ -283,8 +283,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		/// <summary>The size the text takes in the font.</summary>
 		internal Size MeasureString(Graphics g, string text, Font font)
 		{
-			SizeF size = g.MeasureString(text, font);
-			return new Size((int)Math.Ceiling(size.Width), (int)Math.Ceiling(size.Height));
+			return TextRenderer.MeasureText(g, text, font);
 		}
 
 		/// <summary>The caption of a month: its name and the year.</summary>

@@ -135,6 +135,14 @@ namespace Infragistics.Shared
 				h(new PropChangeInfo(this, propId, trigger));
 		}
 
+		/// <summary>Hands a change of a sub object on to the listeners as it is (its source stays the sub object).</summary>
+		internal void PassOnPropChange(PropChangeInfo propChange)
+		{
+			SubObjectPropChangeEventHandler h = this.propChanged;
+			if (h != null)
+				h(propChange);
+		}
+
 		/// <summary>Called when a sub object that this object listens to changes.</summary>
 		protected virtual void OnSubObjectPropChanged(PropChangeInfo propChange) { }
 

@@ -134,9 +134,11 @@ namespace Infragistics.Win
 			this.appearance = null;
 		}
 
+		/// <summary>A change of the held appearance reaches the holder's listeners as the appearance's own change, so
+		/// that they can tell by its source (RootAppearance) which of their holders it came from.</summary>
 		protected override void OnSubObjectPropChanged(PropChangeInfo propChange)
 		{
-			this.NotifyPropChange(HolderPropIds.Appearance, propChange);
+			this.PassOnPropChange(propChange);
 		}
 
 		public override bool ShouldSerialize() { return this.appearance != null && this.appearance.ShouldSerialize(); }

@@ -727,6 +727,13 @@ namespace Infragistics.Win
 		public bool IsInEditMode { get { return this.editor != null && this.editor.ElementBeingEdited == this && this.editor.IsInEditMode; } }
 		public virtual bool IsEditorAlwaysInEditMode { get { return false; } }
 
+		/// <summary>A double-click on the element is handed to its owner.</summary>
+		protected override void OnDoubleClick(bool adjustableArea)
+		{
+			if (this.owner != null)
+				this.owner.OnEditorDoubleClick(this, new EmbeddableClickEventArgs(false, true));
+		}
+
 		public virtual void Initialize(EmbeddableEditorOwnerBase owner, EmbeddableEditorBase editor, object ownerContext, bool includeEditElements, bool reserveSpaceForEditElements, bool drawOuterBorders, bool isToolTip)
 		{
 			this.owner = owner;
