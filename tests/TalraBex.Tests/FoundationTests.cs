@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Specialized;
 using System.IO;
 using TalraBex.ConfigLibrary;
@@ -8,8 +9,27 @@ using Xunit;
 // The program's static state (Trace, Config, the singletons) is used by one thread, as in the program.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+namespace System.Runtime.CompilerServices
+{
+	internal sealed class ModuleInitializerAttribute : Attribute { }
+}
+
 namespace TalraBex.Tests
 {
+	internal static class TestStart
+	{
+		/// <summary>
+		/// The tests drive the views themselves: the background pagination thread, which builds pages and
+		/// dialogues beside the UI thread, is stopped, since System.Drawing under Mono is not safe to use from
+		/// two threads at once.
+		/// </summary>
+		[System.Runtime.CompilerServices.ModuleInitializer]
+		internal static void StopBackgroundPagination()
+		{
+			TalraBex.ViewController.ViewControllerManager.Instance.ShutDownWorkerThread();
+		}
+	}
+
 	public class StringCacheTests
 	{
 		[Fact]
