@@ -8,6 +8,7 @@ using Xunit;
 
 // The program's static state (Trace, Config, the singletons) is used by one thread, as in the program.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TalraBex.Tests.NoBackgroundPagination]
 
 namespace System.Runtime.CompilerServices
 {
@@ -16,17 +17,24 @@ namespace System.Runtime.CompilerServices
 
 namespace TalraBex.Tests
 {
-	internal static class TestStart
+	/// <summary>
+	/// The tests drive the views themselves: the background pagination thread, which builds pages and
+	/// dialogues beside the UI thread, is stopped before the first test and again after each test (a new,
+	/// opened or closed project starts it again), since System.Drawing under Mono is not safe to use from
+	/// two threads at once.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Assembly)]
+	internal sealed class NoBackgroundPaginationAttribute : Xunit.Sdk.BeforeAfterTestAttribute
 	{
-		/// <summary>
-		/// The tests drive the views themselves: the background pagination thread, which builds pages and
-		/// dialogues beside the UI thread, is stopped, since System.Drawing under Mono is not safe to use from
-		/// two threads at once.
-		/// </summary>
 		[System.Runtime.CompilerServices.ModuleInitializer]
 		internal static void StopBackgroundPagination()
 		{
 			TalraBex.ViewController.ViewControllerManager.Instance.ShutDownWorkerThread();
+		}
+
+		public override void After(System.Reflection.MethodInfo methodUnderTest)
+		{
+			StopBackgroundPagination();
 		}
 	}
 
