@@ -461,3 +461,29 @@ namespace TalraBex.Tests
 		}
 	}
 }
+
+namespace TalraBex.Tests
+{
+	/// <summary>
+	/// The grids give a new event its description as a bullet of their own making (ActivityGroupDetailGrid.FireAddCommand,
+	/// the action list over time's typed cell); the event's text is read and written through that bullet.
+	/// </summary>
+	public class EventDescriptionTests
+	{
+		[Fact]
+		public void TheBulletAGridGivesANewEventIsItsDescription()
+		{
+			TalraBex.DataModel.Interface.Instance.CreateNewProject(true, null);
+			TalraBex.DataModel.Objects.Event lEvent = (TalraBex.DataModel.Objects.Event)TalraBex.DataModel.Interface.Instance.CreateObjectFromType(typeof(TalraBex.DataModel.Objects.Event), Guid.NewGuid());
+			TalraBex.DataModel.Objects.Bullet lBullet = (TalraBex.DataModel.Objects.Bullet)TalraBex.DataModel.Interface.Instance.CreateObjectFromType(typeof(TalraBex.DataModel.Objects.Bullet), Guid.NewGuid());
+			lBullet.Type = TalraBex.DataModel.Objects.eBulletType.Highlight;
+			lBullet.Text = "Call the supplier";
+
+			lEvent.Description = lBullet;
+
+			Assert.Equal("Call the supplier", lEvent.DescriptionText);
+			lEvent.DescriptionText = "Call the supplier again";
+			Assert.Equal("Call the supplier again", lBullet.Text);
+		}
+	}
+}

@@ -856,7 +856,8 @@ namespace TalraBex.DataModel.Objects
 				Trace.Write( eTraceLevel.Method, "Entering" );
 				// The loop works on a copy because detaching a bullet removes it from mBullets
 				// while the loop runs. Afterwards, at most the passed bullet remains as the
-				// description; passing null removes every description bullet.
+				// description; passing null removes every description bullet. The passed bullet
+				// becomes a description bullet, which is what the getter looks for.
 				ArrayList bulletsCopy = new ArrayList(mBullets);
 				foreach (Bullet bullet in bulletsCopy)
 				{
@@ -867,6 +868,7 @@ namespace TalraBex.DataModel.Objects
 				}
 				if (value != null)
 				{
+					value.Type = eBulletType.Description;
 					value.UpdateRelationship( eRelationship.BulletHasParent, this, true);
 				}
 			}
