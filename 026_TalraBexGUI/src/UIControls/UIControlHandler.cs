@@ -3127,62 +3127,14 @@ namespace TalraBex.GUI.UIControls
 			if(context != null)
 			{
 				eDataModelItemType createType = (eDataModelItemType) context.RetrieveAttributeValue(ContextObjectTypeAttribute.LookupName);
-				TalraBex.DataModel.IProjectDataObjectBaseRO createdObject = null;
-
-				// The object is created here but not yet added to the model. The listener on
-				// mcxAddObject places it at the right-click position. Unknown types pass a null
-				// object.
-				switch(createType)
+				// The object is created here but not yet added to the model, as add mode makes it. The
+				// listener on mcxAddObject places it at the right-click position. Unknown types pass a
+				// null object.
+				TalraBex.DataModel.IProjectDataObjectBaseRO createdObject = (TalraBex.DataModel.IProjectDataObjectBaseRO) ApplicationStateManager.CreateAddObject(createType);
+				// A contact added from the context menu joins the project at once.
+				if(createdObject is Contact)
 				{
-					case eDataModelItemType.ActivityGroup:
-						Guid agGuid = Guid.NewGuid();
-						Guid sagGuid = Guid.NewGuid();
-
-						// A new activity group always gets one sub activity group. Both GUIDs are
-						// written to the script so a replay can recreate the same IDs.
-						createdObject = Interface.Instance.CreateObjectFromType(typeof(ActivityGroup), agGuid);
-						if(createdObject != null)
-						{
-							((ActivityGroup) createdObject).SubActivityGroups.Add(Interface.Instance.CreateObjectFromType(typeof(SubActivityGroup), sagGuid));
-							ScriptCommand.AddCommandToList(new ScriptCommand(eScriptCommand.Copy, new Pair(agGuid, sagGuid)));
-						}
-						break;
-
-					case eDataModelItemType.Meeting:
-						createdObject = Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid());
-						Event evt = (Event) createdObject;
-						evt.EventType = eEventType.Meeting;
-						break;
-
-					case eDataModelItemType.Milestone:
-						createdObject = Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid());	
-						Event evt2 = (Event) createdObject;
-						evt2.EventType = eEventType.Milestone;
-						break;
-
-					case eDataModelItemType.Generic:
-						createdObject = Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid());	
-						Event evt1 = (Event) createdObject;
-						evt1.EventType = eEventType.Generic;
-						break;
-	
-					case eDataModelItemType.Contact:
-						createdObject = Interface.Instance.CreateObjectFromType(typeof(Contact), Guid.NewGuid());
-						((Contact)createdObject).Project = (Project) Interface.Instance.CurrentProject;
-						break;
-
-					case eDataModelItemType.Issue:
-						createdObject = Interface.Instance.CreateObjectFromType(typeof(ActionPoint), Guid.NewGuid());
-						((ActionPoint) createdObject).NewIssueRequired = true;
-						break;
-
-					case eDataModelItemType.ActionPoint:
-					case eDataModelItemType.Action:
-						createdObject = Interface.Instance.CreateObjectFromType(typeof(ActionPoint), Guid.NewGuid());
-						break;
-
-					default:
-						break;
+					((Contact)createdObject).Project = (Project) Interface.Instance.CurrentProject;
 				}
 
 				if(mInstance.mcxAddObject != null)

@@ -311,11 +311,12 @@ namespace TalraBex.Controller
 		}
 
 		/// <summary>
-		/// The item that the next click on a page places: a new object of the type being added,
-		/// made as the context menu's Add makes it but not yet in the model. Types that stand for
-		/// no data model object give null.
+		/// A new object of the type being added, not yet in the model: what the next click on a page
+		/// places in add mode, and what the context menu's Add hands the view. A new activity group
+		/// gets one sub activity group, and both ids go to the script so that a replay makes the same
+		/// ids. Types that stand for no data model object give null.
 		/// </summary>
-		private static object CreateAddObject(eDataModelItemType xiType)
+		public static object CreateAddObject(eDataModelItemType xiType)
 		{
 			switch (xiType)
 			{
