@@ -11,9 +11,9 @@ namespace TalraBex.Tests
 {
 	public class DialoguesTests
 	{
-		private static PictureBox Swatch(OptionsColoursPage xiPage, string xiName)
+		private static object Field(object xiOwner, string xiName)
 		{
-			return (PictureBox)typeof(OptionsColoursPage).GetField(xiName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(xiPage);
+			return xiOwner.GetType().GetField(xiName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(xiOwner);
 		}
 
 		[Fact]
@@ -26,17 +26,13 @@ namespace TalraBex.Tests
 				page.Initialise();
 				Assert.Null(page.SaveChanges());
 
-				Swatch(page, "pbxMeetingRow").BackColor = Color.FromArgb(255, 1, 2, 3);
-				Swatch(page, "pbxAGLegendColour3").BackColor = Color.FromArgb(255, 4, 5, 6);
+				((PictureBox)Field(page, "pbxMeetingRow")).BackColor = Color.FromArgb(255, 1, 2, 3);
+				((PictureBox)Field(page, "pbxAGLegendColour3")).BackColor = Color.FromArgb(255, 4, 5, 6);
 				CommandBase command = page.SaveChanges();
 				Assert.True(CommandManager.Instance.ExecuteCommand(command));
 			}
 			Assert.Equal(Color.FromArgb(255, 1, 2, 3).ToArgb(), project.MeetingColour);
 			Assert.Equal(Color.FromArgb(255, 4, 5, 6).ToArgb(), project.AGLegendColour3);
-		}
-		private static object Field(object xiOwner, string xiName)
-		{
-			return xiOwner.GetType().GetField(xiName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(xiOwner);
 		}
 
 		[Fact]
