@@ -69,6 +69,24 @@ namespace TalraBex.Tests
 			{
 			}
 		}
+
+		[Fact]
+		public void ProjectDirectionFormatDialogueOpens()
+		{
+			using (TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue dialogue = new TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue())
+			{
+				dialogue.Show();
+			}
+		}
+
+		[Fact]
+		public void TransferOptionsOpens()
+		{
+			using (TalraBex.Dialogues.TransferOptions dialogue = new TalraBex.Dialogues.TransferOptions())
+			{
+				dialogue.Show();
+			}
+		}
 	}
 }
 
