@@ -87,6 +87,19 @@ namespace TalraBex.Tests
 				dialogue.Show();
 			}
 		}
+
+		[Theory]
+		[InlineData("TalraBex.Resources.licenseAgreement.txt")]
+		[InlineData("TalraBex.Resources.privacyPolicy.txt")]
+		public void AboutTextsShowAsRichTextWithTheirLineBreaks(string xiResource)
+		{
+			using (TalraBex.Common.MessageBox.TextDisplayBox box = new TalraBex.Common.MessageBox.TextDisplayBox())
+			{
+				box.LoadFile(typeof(TalraBex.Dialogues.AboutDialogueHelper).Assembly.GetManifestResourceStream(xiResource));
+				// Title, a blank line, then the body: a plain text would show on one line.
+				Assert.Equal("", ((RichTextBox)Field(box, "txtText")).Lines[1]);
+			}
+		}
 	}
 }
 
