@@ -69,6 +69,37 @@ namespace TalraBex.Tests
 			{
 			}
 		}
+
+		[Fact]
+		public void ProjectDirectionFormatDialogueOpens()
+		{
+			using (TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue dialogue = new TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue())
+			{
+				dialogue.Show();
+			}
+		}
+
+		[Fact]
+		public void TransferOptionsOpens()
+		{
+			using (TalraBex.Dialogues.TransferOptions dialogue = new TalraBex.Dialogues.TransferOptions())
+			{
+				dialogue.Show();
+			}
+		}
+
+		[Theory]
+		[InlineData("TalraBex.Resources.licenseAgreement.txt")]
+		[InlineData("TalraBex.Resources.privacyPolicy.txt")]
+		public void AboutTextsShowAsRichTextWithTheirLineBreaks(string xiResource)
+		{
+			using (TalraBex.Common.MessageBox.TextDisplayBox box = new TalraBex.Common.MessageBox.TextDisplayBox())
+			{
+				box.LoadFile(typeof(TalraBex.Dialogues.AboutDialogueHelper).Assembly.GetManifestResourceStream(xiResource));
+				// Title, a blank line, then the body: a plain text would show on one line.
+				Assert.Equal("", ((RichTextBox)Field(box, "txtText")).Lines[1]);
+			}
+		}
 	}
 }
 
