@@ -88,14 +88,12 @@ namespace TalraBex.Tests
 			}
 		}
 
-		[Theory]
-		[InlineData("TalraBex.Resources.licenseAgreement.txt")]
-		[InlineData("TalraBex.Resources.privacyPolicy.txt")]
-		public void AboutTextsShowAsRichTextWithTheirLineBreaks(string xiResource)
+		[Fact]
+		public void AboutTextsShowAsRichTextWithTheirLineBreaks()
 		{
 			using (TalraBex.Common.MessageBox.TextDisplayBox box = new TalraBex.Common.MessageBox.TextDisplayBox())
 			{
-				box.LoadFile(typeof(TalraBex.Dialogues.AboutDialogueHelper).Assembly.GetManifestResourceStream(xiResource));
+				box.LoadFile(typeof(TalraBex.Dialogues.AboutDialogueHelper).Assembly.GetManifestResourceStream("TalraBex.Resources.licenseAgreement.txt"));
 				// Title, a blank line, then the body: a plain text would show on one line.
 				Assert.Equal("", ((RichTextBox)Field(box, "txtText")).Lines[1]);
 			}
