@@ -1,14 +1,19 @@
 using System;
+using System.Collections;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using TalraBex.Commands;
 using TalraBex.Commands.Helpers;
 using TalraBex.Common;
 using TalraBex.ControlLib.Events;
 using TalraBex.Controller;
 using TalraBex.DataModel;
+using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
+using TalraBex.PageControlLib;
 using TalraBex.ViewController;
 using Xunit;
 
@@ -106,5 +111,26 @@ namespace TalraBex.Tests
 			Assert.True(CommandManager.Instance.Undo());
 			Assert.Equal(lBefore, mProject.Contacts.Count);
 		}
+
+		[Fact]
+		public void ANewProjectsTimelineKeepsItsProjectProcessRowAndPaginatesUpToTheILOGCheck()
+		{
+			NoBackgroundPaginationAttribute.StopBackgroundPagination();
+			ViewControllerBase lTimeline = ViewControllerFactory.Instance.CreateController(eViewType.Timeline);
+
+			lTimeline.Repaginate(true);
+
+			Hashtable lData = (Hashtable) typeof(ViewControllerBase).GetField("mDataCache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lTimeline);
+			Assert.Contains(((ITimelineRowCollectionRO) lData[eControlType.Timeline]).Cast<ITimelineRowRO>(), xiRow => xiRow.Type == eTimelineRowType.ProjectProcess);
+			Assert.True(lTimeline.PageCount > 0);
+			// Its page's timeline is an ILOG schedule chart, refused where it is built without a key
+			// (the page, TimelinePageControl, is kept from its finalizer: its Dispose expects a timeline).
+			object lPage = FormatterServices.GetUninitializedObject(typeof(TimelinePageControl));
+			GC.SuppressFinalize(lPage);
+			TargetInvocationException lRefused = Assert.Throws<TargetInvocationException>(() =>
+				typeof(TimelinePageControl).GetConstructor(new[] { typeof(IViewState) }).Invoke(lPage, new object[] { lTimeline.State }));
+			Assert.IsType<System.ComponentModel.LicenseException>(lRefused.InnerException);
+		}
+
 	}
 }

@@ -202,12 +202,12 @@ namespace TalraBex.DataModel.Objects
 		Hidden,
 
 		// Rows the callers name that none of the above means.
-		GateRow, STANDARD_COSTING, eTimelineGroupedRowStickyNote, Collapsed, Expanded, Important, Deadline, UserDefined,
+		GateRow, STANDARD_COSTING, eTimelineGroupedRowStickyNote, Collapsed, Expanded, Important, UserDefined,
 
 		// Names the callers use for these rows.
 		Timeline = MainTimeline, Gantt = GanttTimeline,
 		Review = ReviewTimeline, TimelineReview = ReviewTimeline, ReviewRow = ReviewTimeline, kReviewRow = ReviewTimeline,
-		Project = ProjectProcess, ProjectProcessRow = ProjectProcess,
+		Project = ProjectProcess, ProjectProcessRow = ProjectProcess, Deadline = ProjectProcess,
 		StatusRow = MainTimeline, kContentRow = MainTimeline, ActivityGroup = MainTimeline, STANDARD = MainTimeline,
 		eTimelineGroupedRowActivityGroup = MainTimeline, GatekeeperRow = ProjectProcess
 	}
