@@ -132,5 +132,27 @@ namespace TalraBex.Tests
 			Assert.IsType<System.ComponentModel.LicenseException>(lRefused.InnerException);
 		}
 
+		[Fact]
+		public void TheStatusReportsControllerIsCreatedForAProjectWithAReport()
+		{
+			NoBackgroundPaginationAttribute.StopBackgroundPagination();
+			StatusReport lReport = (StatusReport) Interface.Instance.CreateObjectFromType(typeof(StatusReport), Guid.NewGuid(), false);
+			lReport.Project = mProject;
+			((ProjectStatusReportViewState) mProject.ViewState(eViewType.ProjectStatusReport)).StatusReport = lReport;
+			// The report follows the timeline view, which the manager creates first of all the views
+			// (ChangeActiveViewController); that call stops at a hidden string before the report.
+			Hashtable lViews = (Hashtable) typeof(ViewControllerManager).GetField("mViewControllers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ViewControllerManager.Instance);
+			lViews[eViewType.Timeline] = ViewControllerFactory.Instance.CreateController(eViewType.Timeline);
+			try
+			{
+				ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ProjectStatusReport);
+
+				Assert.Same(lReport, ((ProjectStatusReportControlState) lController.GetBodyControlState()).StatusReport);
+			}
+			finally
+			{
+				lViews.Remove(eViewType.Timeline);
+			}
+		}
 	}
 }

@@ -55,7 +55,7 @@ namespace TalraBex.DataModel.UIState
         ProjectTeamGridView, Schedule, eCustomers, ModifyByActivity, ModifyByEvent, ModifyByResource, ModifyByTeam,
 
         // Names the callers use for these views.
-        CombinedTimelineView = Timeline, TIMELINE = Timeline, TIMELINE_VIEW = Timeline, eTimeline = Timeline, eViewType_Timeline = Timeline,
+        CombinedTimelineView = Timeline, TIMELINE = Timeline, TIMELINE_VIEW = Timeline, eTimeline = Timeline, eViewType_Timeline = Timeline, Status = Timeline,
         ActionListGridsView = ActionList, ActionListView = ActionList, kActionListView = ActionList, ACTIONLISTS = ActionList, cActionList = ActionList,
         ActionListOverTimeView = ActionListOverTime, ACTION_LIST_OVER_TIME = ActionListOverTime, kActionListOverTime = ActionListOverTime,
         ActivityGroupView = ActivityGroup,
@@ -69,7 +69,7 @@ namespace TalraBex.DataModel.UIState
         RiskAnalysisView = RiskAnalysis, TitlePageView = TitlePage, NetworkDiagramView = NetworkDiagram,
         IssueLogView = IssueLog, Issues = IssueLog, IssuesView = IssueLog, eIssueLog = IssueLog, kIssueLog = IssueLog,
         StatusReportView = ProjectStatusReport, PROJECT_STATUS_REPORT = ProjectStatusReport, PROJECTSTATUSREPORT = ProjectStatusReport,
-        ProjectStatus = ProjectStatusReport, StatusReport = ProjectStatusReport, kStatusReport = ProjectStatusReport, Status = ProjectStatusReport,
+        ProjectStatus = ProjectStatusReport, StatusReport = ProjectStatusReport, kStatusReport = ProjectStatusReport,
         None = Null, NotSet = Null,
 
         FULL = Timeline, eProject = Timeline, VI_LIST = ActionList, CreationView = ActionList, GanttChartView = kGantt, MilestoneView = kGantt,
