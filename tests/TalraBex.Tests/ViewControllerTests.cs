@@ -1,14 +1,19 @@
 using System;
+using System.Collections;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using TalraBex.Commands;
 using TalraBex.Commands.Helpers;
 using TalraBex.Common;
 using TalraBex.ControlLib.Events;
 using TalraBex.Controller;
 using TalraBex.DataModel;
+using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
+using TalraBex.PageControlLib;
 using TalraBex.ViewController;
 using Xunit;
 
@@ -105,6 +110,49 @@ namespace TalraBex.Tests
 			Assert.Equal(2, mProject.Contacts.Cast<Contact>().Count(xiContact => xiContact.Name == "Ann Other"));
 			Assert.True(CommandManager.Instance.Undo());
 			Assert.Equal(lBefore, mProject.Contacts.Count);
+		}
+
+		[Fact]
+		public void ANewProjectsTimelineKeepsItsProjectProcessRowAndPaginatesUpToTheILOGCheck()
+		{
+			NoBackgroundPaginationAttribute.StopBackgroundPagination();
+			ViewControllerBase lTimeline = ViewControllerFactory.Instance.CreateController(eViewType.Timeline);
+
+			lTimeline.Repaginate(true);
+
+			Hashtable lData = (Hashtable) typeof(ViewControllerBase).GetField("mDataCache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lTimeline);
+			Assert.Contains(((ITimelineRowCollectionRO) lData[eControlType.Timeline]).Cast<ITimelineRowRO>(), xiRow => xiRow.Type == eTimelineRowType.ProjectProcess);
+			Assert.True(lTimeline.PageCount > 0);
+			// Its page's timeline is an ILOG schedule chart, refused where it is built without a key
+			// (the page, TimelinePageControl, is kept from its finalizer: its Dispose expects a timeline).
+			object lPage = FormatterServices.GetUninitializedObject(typeof(TimelinePageControl));
+			GC.SuppressFinalize(lPage);
+			TargetInvocationException lRefused = Assert.Throws<TargetInvocationException>(() =>
+				typeof(TimelinePageControl).GetConstructor(new[] { typeof(IViewState) }).Invoke(lPage, new object[] { lTimeline.State }));
+			Assert.IsType<System.ComponentModel.LicenseException>(lRefused.InnerException);
+		}
+
+		[Fact]
+		public void TheStatusReportsControllerIsCreatedForAProjectWithAReport()
+		{
+			NoBackgroundPaginationAttribute.StopBackgroundPagination();
+			StatusReport lReport = (StatusReport) Interface.Instance.CreateObjectFromType(typeof(StatusReport), Guid.NewGuid(), false);
+			lReport.Project = mProject;
+			((ProjectStatusReportViewState) mProject.ViewState(eViewType.ProjectStatusReport)).StatusReport = lReport;
+			// The report follows the timeline view, which the manager creates first of all the views
+			// (ChangeActiveViewController); that call stops at a hidden string before the report.
+			Hashtable lViews = (Hashtable) typeof(ViewControllerManager).GetField("mViewControllers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ViewControllerManager.Instance);
+			lViews[eViewType.Timeline] = ViewControllerFactory.Instance.CreateController(eViewType.Timeline);
+			try
+			{
+				ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ProjectStatusReport);
+
+				Assert.Same(lReport, ((ProjectStatusReportControlState) lController.GetBodyControlState()).StatusReport);
+			}
+			finally
+			{
+				lViews.Remove(eViewType.Timeline);
+			}
 		}
 	}
 }
