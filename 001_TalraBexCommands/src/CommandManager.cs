@@ -817,7 +817,7 @@ namespace TalraBex.Commands {
 			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("SaveState"), xiTemplate.SaveState);
 			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("Sponsors"), xiTemplate.Sponsors);
 			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("TeamLeaders"), xiTemplate.TeamLeaders);
-			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("Parent"), DataModel.Interface.Instance.CurrentProject);
+			ld.Add(typeof(DataModel.Objects.StatusReport).GetProperty("Project"), DataModel.Interface.Instance.CurrentProject);
 			CreateCommand command = new CreateCommand(typeof(DataModel.Objects.StatusReport), ld);
 
 			DataModel.Objects.StatusReport status = null;

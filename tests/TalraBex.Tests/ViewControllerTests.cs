@@ -9,6 +9,7 @@ using TalraBex.Common;
 using TalraBex.ControlLib.Events;
 using TalraBex.Controller;
 using TalraBex.DataModel;
+using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
@@ -136,8 +137,15 @@ namespace TalraBex.Tests
 		public void TheStatusReportsControllerIsCreatedForAProjectWithAReport()
 		{
 			NoBackgroundPaginationAttribute.StopBackgroundPagination();
-			StatusReport lReport = (StatusReport) Interface.Instance.CreateObjectFromType(typeof(StatusReport), Guid.NewGuid(), false);
-			lReport.Project = mProject;
+			// Made as the new report wizard makes it.
+			ProjectStatusReportTemplate lTemplate = new ProjectStatusReportTemplate
+			{
+				ReportDate = DateTime.Today, PreviousReportDate = DateTime.Today.AddDays(-7), ExpectedNextReportDate = DateTime.Today.AddDays(7),
+				TeamLeaders = "", Sponsors = "", Summary = new BulletCollection(), Issues = new BulletCollection(),
+				ActivityGroups = new ActivityGroupCollection(), DueMilestones = new EventCollection(), FutureMilestones = new EventCollection()
+			};
+			StatusReport lReport = (StatusReport) CommandManager.Instance.CreateReport(lTemplate);
+			Assert.Same(mProject, lReport.Project);
 			((ProjectStatusReportViewState) mProject.ViewState(eViewType.ProjectStatusReport)).StatusReport = lReport;
 			// The report follows the timeline view, which the manager creates first of all the views
 			// (ChangeActiveViewController); that call stops at a hidden string before the report.
