@@ -450,6 +450,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	}
 
 	/// <summary>Stand-in: a toolbar hidden relative to another.</summary>
+	[Serializable]
 	internal partial class RelativeHiddenToolbarInfo
 	{
 		private UltraToolbar toolbar;

@@ -119,6 +119,23 @@ namespace TalraBex.Tests
 			Assert.Equal(DockedPosition.Left, loaded.Toolbars["Standard"].DockedPosition);
 			Assert.False(loaded.Toolbars["Standard"].Visible);
 		}
+
+		[Fact]
+		public void ToolbarHiddenFromItsDockAreaIsSavedAndLoadsBackHidden()
+		{
+			UltraToolbarsManager saved = new UltraToolbarsManager();
+			UltraToolbarsDockArea top;
+			using (Form form = ToolbarsFixture.ShowForm(saved, out top))
+			{
+				saved.Toolbars["Standard"].Visible = false;
+				saved.SaveAsXml(mPath, false);
+			}
+
+			UltraToolbarsManager loaded = new UltraToolbarsManager();
+			loaded.LoadFromXml(mPath);
+			Assert.False(loaded.Toolbars["Standard"].Visible);
+			Assert.True(loaded.Toolbars["MainMenu"].Visible);
+		}
 	}
 
 	/// <summary>
