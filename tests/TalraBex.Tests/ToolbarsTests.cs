@@ -4,6 +4,8 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
+using TalraBex.GUI;
+using TalraBex.GUI.UIControls;
 using Xunit;
 
 namespace TalraBex.Tests
@@ -279,6 +281,23 @@ namespace TalraBex.Tests
 		public void ShowPopupOfAnUnknownKeyThrows()
 		{
 			Assert.Throws<ArgumentException>(() => mManager.ShowPopup("NoSuchMenu", new Point(20, 20)));
+		}
+	}
+
+	/// <summary>
+	/// The Window menu's entry for this copy of the program, its Tag the window handle as the menu's dropdown sets it:
+	/// clicking it goes through user32's window functions (IsIconic, ShowWindowAsync, SetForegroundWindow), under Mono the stand-in.
+	/// </summary>
+	public class WindowMenuEntryTests
+	{
+		[Fact]
+		public void EntryForThisWindowRuns()
+		{
+			TalraBexProcessInfo lThis = Array.Find(WindowMenuHelper.GetActiveProcesses(), p => p.Current);
+			TalraBexButtonTool lEntry = new TalraBexButtonTool("Window1");
+			lEntry.SharedProps.Tag = lThis.WindowHandle;
+
+			Assert.Null(Record.Exception(() => UIControlHandler.ChangeActiveWindow(lEntry, EventArgs.Empty)));
 		}
 	}
 }
