@@ -4,6 +4,8 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
+using TalraBex.GUI;
+using TalraBex.GUI.UIControls;
 using Xunit;
 
 namespace TalraBex.Tests
@@ -118,6 +120,23 @@ namespace TalraBex.Tests
 
 			Assert.Equal(DockedPosition.Left, loaded.Toolbars["Standard"].DockedPosition);
 			Assert.False(loaded.Toolbars["Standard"].Visible);
+		}
+
+		[Fact]
+		public void ToolbarHiddenFromItsDockAreaIsSavedAndLoadsBackHidden()
+		{
+			UltraToolbarsManager saved = new UltraToolbarsManager();
+			UltraToolbarsDockArea top;
+			using (Form form = ToolbarsFixture.ShowForm(saved, out top))
+			{
+				saved.Toolbars["Standard"].Visible = false;
+				saved.SaveAsXml(mPath, false);
+			}
+
+			UltraToolbarsManager loaded = new UltraToolbarsManager();
+			loaded.LoadFromXml(mPath);
+			Assert.False(loaded.Toolbars["Standard"].Visible);
+			Assert.True(loaded.Toolbars["MainMenu"].Visible);
 		}
 	}
 
@@ -262,6 +281,23 @@ namespace TalraBex.Tests
 		public void ShowPopupOfAnUnknownKeyThrows()
 		{
 			Assert.Throws<ArgumentException>(() => mManager.ShowPopup("NoSuchMenu", new Point(20, 20)));
+		}
+	}
+
+	/// <summary>
+	/// The Window menu's entry for this copy of the program, its Tag the window handle as the menu's dropdown sets it:
+	/// clicking it goes through user32's window functions (IsIconic, ShowWindowAsync, SetForegroundWindow), under Mono the stand-in.
+	/// </summary>
+	public class WindowMenuEntryTests
+	{
+		[Fact]
+		public void EntryForThisWindowRuns()
+		{
+			TalraBexProcessInfo lThis = Array.Find(WindowMenuHelper.GetActiveProcesses(), p => p.Current);
+			TalraBexButtonTool lEntry = new TalraBexButtonTool("Window1");
+			lEntry.SharedProps.Tag = lThis.WindowHandle;
+
+			Assert.Null(Record.Exception(() => UIControlHandler.ChangeActiveWindow(lEntry, EventArgs.Empty)));
 		}
 	}
 }
