@@ -2,7 +2,11 @@ using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using TalraBex.Common.MessageBox;
 using TalraBex.Common;
 using TalraBex.Common.Email;
 using Xunit;
@@ -206,6 +210,46 @@ namespace TalraBex.Tests
 				if (Directory.Exists(lOutbox))
 				{
 					Directory.Delete(lOutbox, true);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The message box that a grid's delete asks with (GridBase): the answer given with its "always"
+	/// box ticked is kept in the settings and given again without showing the box.
+	/// </summary>
+	public class SuppressibleMessageBoxTests
+	{
+		private const string NAME = "DeleteItemTest";
+
+		private static DialogResult Ask(EventHandler xiWhenShown)
+		{
+			using (SuppressibleMessageBox lBox = new SuppressibleMessageBox("Delete the item?", "Delete", MessageBoxButtons.YesNo, new DialogResult[] { DialogResult.Yes }, DialogResult.No, NAME))
+			{
+				lBox.Shown += xiWhenShown;
+				return lBox.ShowDialog();
+			}
+		}
+
+		[Fact]
+		public void AnAnswerMadeTheDefaultIsGivenAgainWithoutShowing()
+		{
+			try
+			{
+				Assert.Equal(DialogResult.Yes, Ask(delegate(object xiBox, EventArgs xiArgs)
+				{
+					Form lBox = (Form) xiBox;
+					lBox.Controls.OfType<CheckBox>().Single().Checked = true;
+					lBox.Controls.OfType<Button>().Single(xiButton => xiButton.DialogResult == DialogResult.Yes).PerformClick();
+				}));
+				Assert.Equal(DialogResult.Yes, Ask(delegate { throw new InvalidOperationException("shown again"); }));
+			}
+			finally
+			{
+				using (RegistryKey lKey = Registry.CurrentUser.OpenSubKey(@"Software\BrisaNo\UserData\" + TalraBex.Language.Strings.CFG_SUPPRESS_RESULT_KEY, true))
+				{
+					lKey?.DeleteValue(NAME, false);
 				}
 			}
 		}

@@ -229,7 +229,8 @@ namespace TalraBex.Common.MessageBox
 			bool lbSuccess = SystemParametersInfo(SPI_GETNONCLIENTMETRICS, lNcMetrics.cbSize, ref lNcMetrics, 0);
 			if (lbSuccess)
 			{
-				return Font.FromLogFont(lNcMetrics.lfCaptionFont);
+				// The same NONCLIENTMETRICS font; Mono's Font.FromLogFont takes only its own LOGFONT type.
+				return SystemFonts.CaptionFont;
 			} 
 			else
 			{
@@ -247,7 +248,7 @@ namespace TalraBex.Common.MessageBox
 			bool lbSuccess = SystemParametersInfo(SPI_GETNONCLIENTMETRICS, lNcMetrics.cbSize, ref lNcMetrics, 0);
 			if (lbSuccess)
 			{
-				return Font.FromLogFont(lNcMetrics.lfMessageFont);
+				return SystemFonts.MessageBoxFont;
 			} 
 			else
 			{
