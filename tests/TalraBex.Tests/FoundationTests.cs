@@ -67,6 +67,16 @@ namespace TalraBex.Tests
 				cache.CustomItemNames = previous;
 			}
 		}
+
+		[Fact]
+		public void VCardImportFilterIsAcceptedByAFileDialogue()
+		{
+			using (System.Windows.Forms.OpenFileDialog dialogue = new System.Windows.Forms.OpenFileDialog())
+			{
+				dialogue.Filter = StringCache.Instance["DIALOGUE_EXTERNAL_VCARD_FILTER"];
+				Assert.EndsWith("|*.vcf", dialogue.Filter);
+			}
+		}
 	}
 
 	public class ConfigAndTraceTests
