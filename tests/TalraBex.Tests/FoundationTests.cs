@@ -77,6 +77,25 @@ namespace TalraBex.Tests
 				Assert.EndsWith("|*.vcf", dialogue.Filter);
 			}
 		}
+
+		private static void AssertNoRawKeys(System.Windows.Forms.Control xiControl)
+		{
+			Assert.DoesNotContain("LStr_", xiControl.Text);
+			Assert.DoesNotContain("%", xiControl.Text);
+			foreach (System.Windows.Forms.Control lChild in xiControl.Controls)
+			{
+				AssertNoRawKeys(lChild);
+			}
+		}
+
+		[Fact]
+		public void ProjectWizardLabelsAreLookedUp()
+		{
+			using (TalraBex.Dialogues.ProjectWizards.ProjectWizard wizard = new TalraBex.Dialogues.ProjectWizards.ProjectWizard())
+			{
+				AssertNoRawKeys(wizard);
+			}
+		}
 	}
 
 	public class ConfigAndTraceTests
