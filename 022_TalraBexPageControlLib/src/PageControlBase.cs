@@ -974,7 +974,7 @@ namespace TalraBex.PageControlLib
                         object tag = ((PageControlTagAttribute)attribute).Tag;
 
                         TalraBexPropertyFilter filter = new TalraBexPropertyFilter(
-                            tag, "mControlType", typeof(ControlItemAssignment));
+                            tag, "ControlType", typeof(ControlItemAssignment));
 
                       
 

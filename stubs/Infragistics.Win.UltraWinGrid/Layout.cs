@@ -236,7 +236,7 @@ namespace Infragistics.Win.UltraWinGrid
 			return Math.Max(h, min);
 		}
 
-		private sealed class VisiblePositionComparer : IComparer
+		internal sealed class VisiblePositionComparer : IComparer
 		{
 			public int Compare(object x, object y)
 			{
@@ -437,11 +437,32 @@ namespace Infragistics.Win.UltraWinGrid
 	{
 		private UltraGridColumn column;
 
+		private int visiblePosition;
+
 		internal ColumnHeader(UltraGridColumn column) { this.column = column; this.VisiblePosition = -1; }
 
 		public override UltraGridColumn Column { get { return this.column; } }
 		public override UltraGridBand Band { get { return this.column.Band; } }
-		public int VisiblePosition { get; set; }
+
+		/// <summary>The column's place in its band; setting it moves the column there and the band's other columns up one, so positions stay distinct.</summary>
+		public int VisiblePosition
+		{
+			get { return this.visiblePosition; }
+			set
+			{
+				this.visiblePosition = value;
+				if (this.column.Band == null || this.column.Band.Columns.IndexOf(this.column) < 0)
+					return;
+				ArrayList order = new ArrayList();
+				foreach (UltraGridColumn c in this.column.Band.Columns)
+					if (c != this.column)
+						order.Add(c);
+				order.Sort(new UltraGridBand.VisiblePositionComparer());
+				order.Insert(Math.Max(0, Math.Min(value, order.Count)), this.column);
+				for (int i = 0; i < order.Count; i++)
+					((UltraGridColumn)order[i]).Header.visiblePosition = i;
+			}
+		}
 		public bool Fixed { get; set; }
 
 		public int Width { get { return this.column.Width; } }

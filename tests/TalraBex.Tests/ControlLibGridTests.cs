@@ -3,17 +3,22 @@ using System.Collections;
 using System.Linq;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Text;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinSpellChecker;
 using TalraBex.Commands;
 using TalraBex.Common;
 using TalraBex.Controller;
 using TalraBex.ControlLib.Grid;
+using TalraBex.ControlLib.SpellChecker;
 using TalraBex.Pagination;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
+using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
+using TalraBex.PageControlLib;
 using TalraBex.ViewController;
 using Xunit;
 
@@ -295,6 +300,87 @@ namespace TalraBex.Tests
 			Assert.Equal(2, lLines.Length);
 			Assert.Contains("\"\"", lLines[1]);
 			Assert.Contains("\"Ann Other\"", lLines[1]);
+		}
+	}
+
+	/// <summary>
+	/// The grid views of a new project as their view controllers paginate them and bind their first
+	/// page, as the data screen does when the page shows. The pages' grids register with the spell
+	/// checker, whose component licence check refuses; the tests begin behind it, with a checker
+	/// made without its constructor in the spell check manager.
+	/// </summary>
+	[Collection("DataModel")]
+	public class GridPageTests : IDisposable
+	{
+		private static readonly FieldInfo sManager = typeof(SpellCheckManager).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static);
+		private readonly Project mProject;
+		private readonly ArrayList mControllers = new ArrayList();
+
+		public GridPageTests()
+		{
+			// The checker's tables of controls, which its constructor makes after the licence check.
+			object lChecker = FormatterServices.GetUninitializedObject(typeof(UltraSpellChecker));
+			foreach (FieldInfo lField in typeof(UltraSpellChecker).GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(xiField => xiField.FieldType == typeof(Hashtable)))
+			{
+				lField.SetValue(lChecker, new Hashtable());
+			}
+			SpellCheckManager lManager = new SpellCheckManager();
+			typeof(SpellCheckManager).GetField("mSpellChecker", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(lManager, lChecker);
+			sManager.SetValue(null, lManager);
+			mProject = Interface.Instance.CreateNewProject(true, null);
+			NoBackgroundPaginationAttribute.StopBackgroundPagination();
+		}
+
+		public void Dispose()
+		{
+			// The views' page headers stay cached and unregister from the spell checker when they
+			// are tidied or finalised, so they are tidied while this checker is in place.
+			foreach (ViewControllerBase lController in mControllers)
+			{
+				foreach (PageControlBase lPage in lController.Pages)
+				{
+					GC.SuppressFinalize(typeof(PageControlBase).GetProperty("usrHeader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lPage));
+				}
+				lController.ClearHeaderCache();
+			}
+			Interface.Instance.CloseFile();
+			sManager.SetValue(null, null);
+		}
+
+		private GridBase FirstPageGrid(eViewType xiView, string xiField)
+		{
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(xiView);
+			mControllers.Add(lController);
+			lController.Repaginate(true);
+			PageControlBase lPage = lController.PageAt(0, false);
+			lPage.BindStoredControlItemAssignments();
+			return (GridBase) lPage.GetType().GetField(xiField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lPage);
+		}
+
+		private static UltraGrid GridOf(GridBase xiGrid)
+		{
+			return (UltraGrid) typeof(GridBase).GetField("mGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(xiGrid);
+		}
+
+		[Fact]
+		public void AContactListPageForTwoContactsShowsTwoRowsAndExportsAHeaderAndTwoLines()
+		{
+			// The new project's own contact and one more.
+			GridCsvExportTests.NewContact(mProject, "Ann Other", "Works Ltd");
+
+			GridBase lGrid = FirstPageGrid(eViewType.ContactList, "usrContactList");
+
+			Assert.Equal(2, GridOf(lGrid).Rows.Count);
+			using (MemoryStream lStream = new MemoryStream())
+			{
+				StreamWriter lWriter = new StreamWriter(lStream);
+				lGrid.OutputCSV(lWriter);
+				lWriter.Flush();
+				string[] lLines = Encoding.UTF8.GetString(lStream.ToArray()).TrimStart('\uFEFF').Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+				Assert.Equal(3, lLines.Length);
+				Assert.StartsWith("\"Name\",", lLines[0]);
+				Assert.Contains(lLines, xiLine => xiLine.StartsWith("\"Ann Other\","));
+			}
 		}
 	}
 
