@@ -247,7 +247,7 @@ namespace Infragistics.Win.UltraWinGrid
 	}
 
 	/// <summary>Stand-in: the grid control.</summary>
-	public class UltraGrid : UltraControlBase
+	public class UltraGrid : UltraControlBase, ISupportInitialize
 	{
 		private UltraGridLayout layout;
 		private object dataSource;
@@ -587,6 +587,11 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		public new void SuspendLayout() { this.layoutSuspended++; base.SuspendLayout(); }
+
+		// The designer's code sets the grid up between these two: the layout is held until EndInit.
+		void ISupportInitialize.BeginInit() { this.SuspendLayout(); }
+
+		void ISupportInitialize.EndInit() { this.ResumeLayout(); }
 
 		public new void ResumeLayout() { this.ResumeLayout(true); }
 

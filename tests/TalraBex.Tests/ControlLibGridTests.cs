@@ -363,6 +363,29 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void TheActionListPaginatesTwoActionsOntoItsFirstPageAndTheOverTimeGridBuilds()
+		{
+			// Actions without dates, in the new project's own activity group (dates go through hidden strings).
+			IActivityGroupRO lGroup = mProject.ActivityGroups.Cast<IActivityGroupRO>().Single(xiGroup => xiGroup.Type == eActivityGroupType.ProjectProcess);
+			for (int i = 0; i < 2; i++)
+			{
+				Event lAction = (Event) Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid(), false);
+				lAction.EventType = eEventType.Action;
+				lAction.Comment = "Action " + i;
+				lAction.ResponsibleContact = mProject.Contacts[0];
+				((SubActivityGroup) lGroup.SubActivityGroups[0]).Events.Add(lAction);
+			}
+
+			Assert.Equal(2, GridOf(FirstPageGrid(eViewType.ActionList, "usrActionList")).Rows.Count);
+
+			// As ActionListOverTimeViewController.RetrieveData and its helper paginate the view.
+			ControlState lState = mProject.ViewState(eViewType.ActionListOverTime).GetControlState(eControlType.ActionListOverTime);
+			ActionListOverTimeHelper lHelper = new ActionListOverTimeHelper(lState, eViewType.ActionListOverTime);
+			lHelper.AddViewData(mProject.Events.Filter(lState.Filter));
+			Assert.NotNull(lHelper.Paginate());
+		}
+
+		[Fact]
 		public void AContactListPageForTwoContactsShowsTwoRowsAndExportsAHeaderAndTwoLines()
 		{
 			// The new project's own contact and one more.

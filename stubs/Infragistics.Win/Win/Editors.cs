@@ -211,7 +211,8 @@ namespace Infragistics.Win
 		public ValueListDisplayStyle DisplayStyle { get; set; }
 		public ValueListSortStyle SortStyle { get; set; }
 		public int MaxDropDownItems { get; set; } = 8;
-		public AppearanceBase Appearance { get; set; }
+		private AppearanceHolder appearanceHolder = new AppearanceHolder();
+		public AppearanceBase Appearance { get { return this.appearanceHolder.Appearance; } set { this.appearanceHolder.Appearance = value; } }
 
 		public int SelectedItemIndex { get { return this.selectedItemIndex; } set { this.selectedItemIndex = value; } }
 
