@@ -386,6 +386,19 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void TheIssueLogPaginatesAnIssuesActionOntoItsFirstPage()
+		{
+			Issue lIssue = mProject.IssuesRoot.CreateItem(Guid.NewGuid());
+			lIssue.Name = "Late bricks";
+			mProject.Issues.Add(lIssue);
+			ActionPoint lAction = mProject.ActionPointsRoot.CreateItem(Guid.NewGuid());
+			lAction.ActionDescription = "Order from another yard";
+			lIssue.ActionPoints.Add(lAction);
+
+			Assert.Equal(1, GridOf(FirstPageGrid(eViewType.IssueLog, "usrIssueLog")).Rows.Count);
+		}
+
+		[Fact]
 		public void AContactListPageForTwoContactsShowsTwoRowsAndExportsAHeaderAndTwoLines()
 		{
 			// The new project's own contact and one more.

@@ -713,7 +713,7 @@ namespace TalraBex.ControlLib.Grid
                 // properties.
                 comProps.Add(typeof(ActionPoint).GetProperty("IssueLogCurrentUDSO"), sourceUDSO);
                 FireOnControlComplex(this, new ControlComplexEventArgs(xiComplexType, xiObjectToAdd, comProps));
-                ActiveColumn = GridControlState.eColumnName.Description;
+                ActiveColumn = GridControlState.eColumnName.IssueDescription;
             }
             else if (ApplicationStateManager.Instance.CurrentAddObjectType == eDataModelItemType.ActionPoint)
             {
@@ -729,13 +729,13 @@ namespace TalraBex.ControlLib.Grid
                 else
                 {
                     FireOnControlComplex(this, new ControlComplexEventArgs(xiComplexType, xiObjectToAdd, ColumnHelper.FirstItemCommandProperties(sourceUDSO)));
-                    ActiveColumn = GridControlState.eColumnName.Description;
+                    ActiveColumn = GridControlState.eColumnName.IssueDescription;
                 }
             }
             else if (xiObjectToAdd is ActionPoint && ((ActionPoint)xiObjectToAdd).NewIssueRequired)
             {
                     FireOnControlComplex(this, new ControlComplexEventArgs(xiComplexType, xiObjectToAdd, ColumnHelper.FirstItemCommandProperties(sourceUDSO)));
-                    ActiveColumn = GridControlState.eColumnName.Description;
+                    ActiveColumn = GridControlState.eColumnName.IssueDescription;
                 
             }
             else
@@ -977,7 +977,7 @@ namespace TalraBex.ControlLib.Grid
         {
             base.mGrid_InitializeLayout(sender, e);
 
-            UltraGridColumn ugDescription = mGrid.DisplayLayout.Bands[0].Columns[GridControlState.eColumnName.Description.ToString()];
+            UltraGridColumn ugDescription = mGrid.DisplayLayout.Bands[0].Columns[GridControlState.eColumnName.IssueDescription.ToString()];
             // Issue-level columns use the issue log merge evaluator, so these cells can merge
             // across rows that belong to the same issue. Columns that already have one keep it.
             if (ugDescription != null && !(ugDescription.MergedCellEvaluator is IssueLogMergeEvaluator))
