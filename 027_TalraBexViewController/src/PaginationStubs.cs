@@ -87,7 +87,7 @@ namespace TalraBex.ViewController
         /// when PageAt does not throw, but the finished event is raised either way, so listeners
         /// always see a start and an end.
         /// </summary>
-        public PageControlBase CallPageCreateMethod(TalraBex.DataModel.UIState.eViewType xiView, int xiIndex)
+        public PageControlBase CreatePageData(TalraBex.DataModel.UIState.eViewType xiView, int xiIndex)
         {
             PageControlBase page = null;
 

@@ -134,6 +134,33 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void APageQueuedForTheBackgroundIsBuiltOnTheHelpersThread()
+		{
+			Hashtable lViews = (Hashtable) typeof(ViewControllerManager).GetField("mViewControllers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ViewControllerManager.Instance);
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ProjectDirection);
+			lViews[eViewType.ProjectDirection] = lController;
+			FieldInfo lQueued = typeof(WorkQueueManager).GetField("mQueueCount", BindingFlags.NonPublic | BindingFlags.Static);
+			try
+			{
+				lController.Repaginate(true);
+				// As the main form makes it at start; the page is built when this thread pumps its messages.
+				ViewControllerManager.Instance.CreatePageThreadingHelper();
+				Assert.True(WorkQueueManager.Instance.AddPageToQueue(eViewType.ProjectDirection, 0));
+				for (int i = 0; i < 50 && lController.Pages[0] == null; i++)
+				{
+					System.Windows.Forms.Application.DoEvents();
+					System.Threading.Thread.Sleep(10);
+				}
+				Assert.NotNull(lController.Pages[0]);
+				Assert.Equal(0, lQueued.GetValue(null));
+			}
+			finally
+			{
+				lViews.Remove(eViewType.ProjectDirection);
+			}
+		}
+
+		[Fact]
 		public void TheStatusReportsControllerIsCreatedForAProjectWithAReport()
 		{
 			NoBackgroundPaginationAttribute.StopBackgroundPagination();
