@@ -569,6 +569,8 @@ namespace TalraBex.GUI
             usrMenuReporting.Tools[usrButtonToolReportingNew.Key].InstanceProps.IsFirstInGroup = true;
 
             usrMenuHelp.Tools[usrButtonToolHelpCheckForUpdates.Key].InstanceProps.IsFirstInGroup = true;
+            // A trial has no activation to move, as in About.
+            usrButtonToolHelpTransferActivation.ValidLicense = !LicenseManager.Instance.TrialModeCached();
 
             // Shortcuts are set on SharedProps, so every instance of a tool, on a menu or a
             // toolbar, responds to the same keys.

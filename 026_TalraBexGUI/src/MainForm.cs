@@ -917,6 +917,12 @@ namespace TalraBex.GUI
 		private TalraBexButtonTool	usrButtonToolHelpContents;
 		[TargetEvent("HelpCheckForUpdates")]
 		private TalraBexButtonTool	usrButtonToolHelpCheckForUpdates;
+		[TargetEvent("TransferActivation")]
+		private TalraBexButtonTool	usrButtonToolHelpTransferActivation;
+		[TargetEvent("PrivacyPolicy")]
+		private TalraBexButtonTool	usrButtonToolHelpPrivacyPolicy;
+		[TargetEvent("LicenseAgreement")]
+		private TalraBexButtonTool	usrButtonToolHelpLicenseAgreement;
 
 		// Formatting Toolbar: Font Size
 		[ApplicationState(ApplicationStateManager.StateItem.ActiveControlType, new object[] {eControlType.GridOutputActivites, eControlType.ProjectHeaderGrid, eControlType.GridActivityGroups, eControlType.BulletGridOutputs, eControlType.BulletViewer}, ApplicationStateManager.Operator.NotEqualTo)]

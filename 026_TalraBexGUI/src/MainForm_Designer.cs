@@ -610,6 +610,9 @@ namespace TalraBex.GUI {
             usrButtonToolHelpAbout = new TalraBexButtonTool("HelpAbout");
             usrButtonToolHelpReportError = new TalraBexButtonTool("HelpReportError");
             usrButtonToolHelpCheckForUpdates = new TalraBexButtonTool("HelpCheckForUpdates");
+            usrButtonToolHelpTransferActivation = new TalraBexButtonTool("HelpTransferActivation");
+            usrButtonToolHelpPrivacyPolicy = new TalraBexButtonTool("HelpPrivacyPolicy");
+            usrButtonToolHelpLicenseAgreement = new TalraBexButtonTool("HelpLicenseAgreement");
 
             // Context menu tools use their own "ContextMenu…" keys, so their captions and enabled
             // state are separate from the main menu tools. Several of these keys are spelled
@@ -1240,6 +1243,9 @@ namespace TalraBex.GUI {
                                             this.usrButtonToolHelpAbout,
                                             this.usrButtonToolHelpReportError,
                                             this.usrButtonToolHelpCheckForUpdates,
+                                            this.usrButtonToolHelpTransferActivation,
+                                            this.usrButtonToolHelpPrivacyPolicy,
+                                            this.usrButtonToolHelpLicenseAgreement,
                                             this.usrButtonToolConfigurationToolbarStandard,
                                             this.usrButtonToolConfigurationToolbarFormatting,
                                             this.usrButtonToolConfigurationToolbarBullets,

@@ -291,15 +291,18 @@ namespace TalraBex.Tests
 	/// <summary>
 	/// The toolbar menu of the main window: each entry shows or hides its toolbar.
 	/// </summary>
+	[Collection("DataModel")]
 	public class ToolbarMenuTests
 	{
 		[Fact]
 		public void TheToolbarsMenuEntryHidesAndShowsItsToolbar()
 		{
+			System.Reflection.BindingFlags lFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+			// The program has one main window: those of earlier tests would toggle the toolbar too.
+			typeof(UIControlHandler).GetField("mcxToolbarMenuClick", lFlags).SetValue(UIControlHandler.Instance, null);
 			MainForm lForm = new MainForm();
 			lForm.InitialiseForm();
 			GC.SuppressFinalize(lForm);
-			System.Reflection.BindingFlags lFlags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
 			TalraBexButtonTool lEntry = (TalraBexButtonTool)typeof(MainForm).GetField("usrButtonToolConfigurationToolbarStandard", lFlags).GetValue(lForm);
 			UltraToolbar lToolbar = (UltraToolbar)typeof(MainForm).GetField("usrToolbarStandard", lFlags).GetValue(lForm);
 			bool lShown = lToolbar.Visible;
@@ -390,7 +393,7 @@ namespace TalraBex.Tests
 {
 	/// <summary>
 	/// The main window from its first showing: the landing page, a new blank project made from
-	/// it, and closing the project again.
+	/// it, closing the project again, and the Help menu's transfer entry in the trial.
 	/// </summary>
 	[Collection("DataModel")]
 	public class MainWindowProjectTests : IDisposable
@@ -462,6 +465,16 @@ namespace TalraBex.Tests
 			Assert.Null(Interface.Instance.CurrentProject);
 			Assert.False(ApplicationStateManager.Instance.ProjectLoaded);
 			Assert.True(Field<Control>("mLandingPage").Visible);
+		}
+
+		[Fact]
+		public void HelpTransferActivationIsCaptionedAndGreyedInTheTrial()
+		{
+			ToolBase lEntry = Field<UltraToolbarsManager>("usrToolbarManager").Tools["HelpTransferActivation"];
+
+			Assert.True(LicenseManager.Instance.TrialModeCached());
+			Assert.Equal(TalraBex.Language.StringCache.Instance["MenuHelpTransferActivationText"], lEntry.SharedProps.Caption);
+			Assert.False(lEntry.SharedProps.Enabled);
 		}
 	}
 }

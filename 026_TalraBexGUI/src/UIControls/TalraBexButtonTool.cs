@@ -200,7 +200,7 @@ namespace TalraBex.GUI.UIControls
             get{ return mValidLicense; }
             set
             {
-                mValidLicense = true;
+                mValidLicense = value;
                 if( !mValidLicense )
                 {
                     this.SharedProps.Enabled = false;

@@ -3619,6 +3619,21 @@ namespace TalraBex.GUI.UIControls
 			Trace.Write(eTraceLevel.Low, "Exit: UIControlHandler.About()");
 		}
 
+		public static void TransferActivation(object sender, EventArgs e)
+		{
+			AboutDialogueHelper.TransferActivation(sender, e);
+		}
+
+		public static void PrivacyPolicy(object sender, EventArgs e)
+		{
+			AboutDialogueHelper.PrivacyPolicy(sender, e);
+		}
+
+		public static void LicenseAgreement(object sender, EventArgs e)
+		{
+			AboutDialogueHelper.LicenseAgreement(sender, e);
+		}
+
 		public static void HelpCheckForUpdates(object sender, EventArgs e)
 		{
 			try
