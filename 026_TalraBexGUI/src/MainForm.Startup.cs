@@ -885,7 +885,27 @@ namespace TalraBex.GUI
 			{ "ContextMenuOutlookExportIdentifier", "MenuContextOutlookExportText" },
 			{ "ContextMenuStatusReportEditAGIdentifier", "MenuContextReportEditAGsText" }, { "ContextMenuStatusReportEditDatesIdentifier", "MenuContextReportEditDatesText" },
 			{ "ContextMenuStatusReportEditEventsIdentifier", "MenuContextReportEditMilestonesText" }, { "ContextMenuStatusReportEditReportIdentifier", "MenuContextReportEditReportText" },
-			{ "ContextMenuStatusReportFinaliseReportIdentifier", "MenuContextReportFinaliseReportText" }, { "ContextMenuStatusReportSaveAsDraftIdentifier", "MenuContextReportSaveAsDraftText" }
+			{ "ContextMenuStatusReportFinaliseReportIdentifier", "MenuContextReportFinaliseReportText" }, { "ContextMenuStatusReportSaveAsDraftIdentifier", "MenuContextReportSaveAsDraftText" },
+			{ "ContextMenuCut", "MenuEditCutText" }, { "ContextMenuCopy", "MenuEditCopyText" }, { "ContextMenuCopyBullets", "MenuEditCopyBulletsText" },
+			{ "ContextMenuPaste", "MenuEditPasteText" }, { "ContextMenuDelete", "MenuEditDeleteText" }, { "ContextMenuAddSubMenu", "MenuInsertText" },
+			{ "ContextMenuAddMeeting", "MenuInsertMeetingText" }, { "ContextMenuAddMilestone", "MenuInsertMilestoneText" }, { "ContextMenuAddActivityGroup", "MenuInsertActivityGroupText" },
+			{ "ContextMenuAddAction", "MenuInsertActionText" }, { "ContextMenuAddContact", "MenuInsertContactText" }, { "ContextMenuAddIssue", "MenuInsertIssueText" },
+			{ "ContextMenuAddActionPoint", "MenuInsertActionPointText" }, { "ContextMenuHide", "MenuConfigurationHideText" }, { "ContextMenuUnhide", "MenuConfigurationUnhideText" },
+			{ "ContextMenuSort", "MenuConfigurationSortText" }, { "ContextMenuSortDialogue", "MenuConfigurationGridSortText" },
+			{ "ContextMenuSaveUDSO", "MenuConfigurationSortSaveUDSOText" }, { "ContextMenuApplyUDSO", "MenuConfigurationSortApplyUDSOText" },
+			{ "ContextMenuMoveItem", "MenuConfigurationSortMoveItemText" }, { "ContextMenuMoveItemToTop", "MenuConfigurationSortMoveItemToTopText" },
+			{ "ContextMenuMoveItemUp", "MenuConfigurationSortMoveItemUpText" }, { "ContextMenuMoveItemDown", "MenuConfigurationSortMoveItemDownText" },
+			{ "ContextMenuMoveItemToBottom", "MenuConfigurationSortMoveItemToBottomText" }, { "ContextMenuFormatDialogue", "MenuContextFormatControlText" },
+			{ "ContextMenuFormatBodyDialogue", "MenuContextFormatPageBodyText" }, { "ContextMenuFormatHeaderDialogue", "MenuContextFormatPageHeaderText" },
+			{ "ContextMenuChangeAGStatusPerformance", "MenuContextChangeStatusPerformanceText" }, { "ContextMenuChangeAGDates", "MenuContextChangeDatesText" },
+			{ "ContextMenuChangeEventDates", "MenuContextChangeDateText" }, { "ContextMenuEditItemIdentifier", "MenuContextEditText" },
+			{ "ContextMenuFormatTextIdentifier", "MenuConfigurationFormatText" }, { "ContextMenuFormatBulletTextIdentifier", "MenuConfigurationFormatBulletText" },
+			{ "ContextMenuGoToAGDIdentifier", "MenuContextGoToAGDEditText" }, { "ContextMenuOutlookExportAGIdentifier", "MenuConfigurationOutlookExportText" },
+			{ "ContextMenuOutlookExportStartDateIndentifier", "MenuConfigurationOutlookExportStartText" }, { "ContextMenuOutlookExportEndDateIdentifier", "MenuConfigurationOutlookExportEndText" },
+			{ "ContextMenuOutlookExportBothDatesIdentifier", "MenuConfigurationOutlookExportBothText" }, { "ContextMenuOutlookImportAddressesIdentifier", "MenuConfigurationImportFromAddressBookText" },
+			{ "ContextMenuMergeAGsIdentifier", "MenuConfigurationMergeText" }, { "ContextMenuPrintIdentifier", "MenuConfigurationPrintText" },
+			{ "ContextMenuExportSubMenuIdentifier", "MenuConfigurationExportSubMenuText" }, { "ContextMenuExportIdentifier", "MenuConfigurationExportText" },
+			{ "ContextMenuSendExportIdentifier", "MenuConfigurationSendExportText" }, { "ContextMenuExportCSVIdentifier", "MenuConfigurationExportCSVText" }
 		};
 
 		/// <summary>
