@@ -358,9 +358,9 @@ namespace TalraBex.Commands {
 				dirty = true;
 				
 				object[] undoStates = mUndoStack.ToArray();
-				// ToArray is top first, so for index arithmetic to line up with the bottom-based
-				// saved size the comparison relies on this ordering; a size of zero skips the
-				// check.
+				Array.Reverse(undoStates);
+				// ToArray is top first, so the array is reversed to line up with the bottom-based
+				// saved size; a size of zero skips the check.
 				if (mUndoStackSizeAtSave == 0 || (undoStates[mUndoStackSizeAtSave - 1] == mUndoTopAtSave)) {
 					dirty = false;
 					for (int i = mUndoStackSizeAtSave; i < undoStates.Length; i++) {
