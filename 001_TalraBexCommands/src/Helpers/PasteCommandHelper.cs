@@ -321,8 +321,11 @@ namespace TalraBex.Commands.Helpers
 			{
 				if (info.PropertyType.IsSubclassOf(typeof(DataObjectBase)))
 				{
-					addLeafObjects = false;
 					DataObjectBase o = info.GetValue(xiObjectToCopy, null) as DataObjectBase;
+					if (o != null)
+					{
+						addLeafObjects = false;
+					}
 					// The child's create command gets createCommand as its parent, so the parent
 					// is created when the child runs.
 					CreateIndividualCommand(createCommand, o, xiContextFunction, xiContextObject, ref xiLeafCommands, xiFirstObjectToCopy);
