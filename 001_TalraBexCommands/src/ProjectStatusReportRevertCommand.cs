@@ -31,13 +31,17 @@ namespace TalraBex.Commands
 			bool reapplyTags = true;
 			while (reapplyTags)
 			{
-				// The marker command is undone as well, and then the loop stops. With an empty
-				// history the loop goes on until such a marker appears.
+				// The marker command is undone as well, and then the loop stops. The loop also
+				// stops when an undo fails or the history is used up.
 				if (CommandManager.Instance.PeekUndo() is ViewChangeCommand || CommandManager.Instance.PeekUndo() is UpdateReportSaveStateCommand)
 				{
 					reapplyTags = false;
 				}                
 				exec = CommandManager.Instance.Undo();
+				if (!exec || CommandManager.Instance.PeekUndo() == null)
+				{
+					reapplyTags = false;
+				}
 			}
 
 			// Also undoes a view change that comes right before the marker.
