@@ -371,7 +371,7 @@ namespace TalraBex.Commands
 				{
 					text = text + "\t" + pi.Name + " Created with " + ((CreateCommand)mPropertiesToChange[pi]).ToLongString() + "\n";
 				}
-				text = text + "\t" + pi.Name + " changed to " + mPropertiesToChange[pi].ToString() + "\n";
+				text = text + "\t" + pi.Name + " changed to " + (mPropertiesToChange[pi] == null ? "null" : mPropertiesToChange[pi].ToString()) + "\n";
 			}
 			text += "\n";
 			return text;
