@@ -2518,7 +2518,11 @@ namespace TalraBex.ConfigLibrary
 			{
 				get 
 				{
-					int oValue = Config.Instance.ReadInt("PrintBorder", "", Color.Black.ToArgb());
+					int oValue;
+					if (this.mPrintBorderCache != null)
+						oValue = this.mPrintBorderCache.Value;
+					else
+						oValue = Config.Instance.ReadInt("PrintBorder", "", Color.Black.ToArgb());
 					return System.Drawing.Color.FromArgb(oValue);
 				}
 				set 
@@ -2975,7 +2979,7 @@ namespace TalraBex.ConfigLibrary
 				}
 				set 
 				{
-					Config.Instance.WriteInt("ColumnHeader", "", value.ToArgb());
+					Config.Instance.WriteInt("GridHeader", "", value.ToArgb());
 				}
 			}
 
