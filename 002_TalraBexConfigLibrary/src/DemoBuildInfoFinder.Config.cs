@@ -340,7 +340,7 @@ namespace TalraBex.ConfigLibrary
 				RegistryKey registryKey4 = xiRootKey.OpenSubKey(name, writable: false);
 				if (registryKey4 == null)
 				{
-					registryKey4 = xiRootKey.CreateSubKey(name);
+					return null;
 				}
 				result = registryKey4.GetValue(xiName);
 			}
