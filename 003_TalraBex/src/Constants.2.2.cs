@@ -105,10 +105,10 @@ namespace TalraBex
 					public const		string		ITEM_TEXT				= "Default";
 					
 					/// <summary>
-					/// Here MAX (10) is smaller than MIN (50), the reverse of the per-item classes.
+					/// Here MIN (10) is smaller than MAX (50), as in the per-item classes.
 					/// </summary>
-					public const		float		ITEM_MAX_SCALE		= 10	;
-					public const		float		ITEM_MIN_SCALE		= 50	;
+					public const		float		ITEM_MAX_SCALE		= 50	;
+					public const		float		ITEM_MIN_SCALE		= 10	;
 					public const		int		ITEM_X					= 0		;		
 					public const		int		ITEM_Y					= 0		;
 
