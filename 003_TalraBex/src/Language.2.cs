@@ -1848,8 +1848,8 @@ namespace TalraBex
 				public const string MESSAGEBOX_CONFIRMADD_TEXT_TAG			=	"MessageBoxConfirmAddTextTag";
 				public const string MESSAGEBOX_CONFIRMADD_CAPTION_TAG		=	"MessageBoxConfirmAddCaptionTag";
 
-				public const string MESSAGEBOX_DELETEPROJECTPROCESS_CAPTION_TAG	=	"MessageBoxDeleteProjectProcessTextTag";
-				public const string MESSAGEBOX_DELETEPROJECTPROCESS_TEXT_TAG	=	"MessageBoxDeleteProjectProcessCaptionTag";
+				public const string MESSAGEBOX_DELETEPROJECTPROCESS_CAPTION_TAG	=	"MessageBoxDeleteProjectProcessCaptionTag";
+				public const string MESSAGEBOX_DELETEPROJECTPROCESS_TEXT_TAG	=	"MessageBoxDeleteProjectProcessTextTag";
 				public const string MESSAGEBOX_PPSUPPRESS_CAPTION_TAG		=	"MessageBoxPPSuppressCaptionTag";
 				public const string MESSAGEBOX_PPSUPPRESS_TEXT_TAG			=	"MessageBoxPPSuppressTextTag";
 				
