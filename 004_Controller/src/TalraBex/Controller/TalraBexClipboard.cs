@@ -259,7 +259,7 @@ namespace TalraBex.Controller
 									ActivityGroup group = (ActivityGroup)activity;
 									if (group.Type == eActivityGroupType.AdvertisingUnit)
 									{
-										break;
+										continue;
 									}
 								}
 								TalraBexClipboardItem item =
