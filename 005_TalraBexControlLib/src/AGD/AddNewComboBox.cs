@@ -257,12 +257,13 @@ namespace TalraBex.ControlLib.AGD
 					this.Parent.Focus();
 				}
 				// Anything other than the untouched tag counts as typed text. The text is added to
-				// cbxAvailable, but the list selection is not moved to it; GetSelectedItem returns
+				// cbxAvailable and the list selection is moved to it; GetSelectedItem returns
 				// it.
 				if(cbxNew.SelectedItem == null || cbxNew.SelectedItem.DataValue != mTypeHerePlaceHolder)
 				{
 					mSelectedItem = cbxNew.Text;
 					cbxAvailable.Items.Add(mSelectedItem, mSelectedItem.ToString());
+					cbxAvailable.SelectedIndex = cbxAvailable.Items.Count - 1;
 				}
 				cbxAvailable.BringToFront();
 				cbxNew.Items.Clear();
