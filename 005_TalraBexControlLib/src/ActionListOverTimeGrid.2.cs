@@ -541,8 +541,8 @@ namespace TalraBex.ControlLib
                     }
 				}
 
-                // An event whose group came out null is looked up under a null key here.
-                if (lItem.Event != null)
+                // An event whose group came out null is not placed in any group.
+                if (lItem.Event != null && lGroup != null)
 				{
                     ((ArrayList)leEventsHash[lGroup]).Add(lItem.Event);
                     // Add throws if the same event appears in two assignments.
@@ -708,7 +708,7 @@ namespace TalraBex.ControlLib
 
 				int liSubGroupCount = ((ArrayList)xoSubGroupHeights[lGroup]).Count;
                 // On screen every sub-row names its group in column 0 so the row height lookup can
-                // find it; printed output names only the first.
+                // find it; in pagination only a group's arrow row, or its empty row, is named.
                 if (!mPaginationMode)
                 {
                     for (int i = 0; i < liSubGroupCount; i++)
