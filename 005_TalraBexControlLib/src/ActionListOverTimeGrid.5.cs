@@ -358,6 +358,7 @@ namespace TalraBex.ControlLib
                 if (!(mUpdatingCell))
                 {
                     mUpdatingCell = true;
+                    bool lBatchStarted = false;
 
                     ListDictionary lDictionary = new ListDictionary();
 
@@ -403,6 +404,7 @@ namespace TalraBex.ControlLib
                                     // the listener can apply it by reflection.
                                     lDictionary.Add(lInfo, lEditor.Value.ToString());
 
+                                    lBatchStarted = true;
                                     FireOnBatchStart(this, new ControlBatchEventArgs(StringCache.Instance.GetString("Changed ActivityGroup Title")));
                                     FireOnControlChanged(this, new ControlChangedEventArgs(lCell.Value as ActivityGroup, lDictionary));
                                 }
@@ -413,6 +415,7 @@ namespace TalraBex.ControlLib
 
                                 lDictionary.Add(lInfo, lEditor.Value.ToString());
 
+                                lBatchStarted = true;
                                 FireOnBatchStart(this, new ControlBatchEventArgs(StringCache.Instance.GetString("Changed Contact Name")));
                                 FireOnControlChanged(this, new ControlChangedEventArgs(lCell.Value as Contact, lDictionary));
                             }
@@ -424,9 +427,12 @@ namespace TalraBex.ControlLib
 
                         lDictionary.Add(lInfo, lEditor.Value.ToString());
 
+                        lBatchStarted = true;
                         FireOnBatchStart(this, new ControlBatchEventArgs(StringCache.Instance.GetString("Changed Event Description")));
                         FireOnControlChanged(this, new ControlChangedEventArgs(lEvent.Description, lDictionary));
                     }
+
+                    mUpdatingCell = lBatchStarted;
                 }
             }
 
