@@ -165,10 +165,10 @@ namespace TalraBex.ControlLib
 						UltraGridCell lLastHL = mDDCellHighlighted;
 						// For a row's label or a non-event cell, the dragged event's due date
 						// column is tried first. If it falls outside the range, the first date
-						// column is used. The upper bound excludes the last cell.
+						// column is used. The bounds cover every date column, from 1 to the last cell.
 						int lDueDateColumn = GetColumnFromDate((((Event)mDragData[0]).DueDate)) + 1;
 
-						if (lDueDateColumn >= 0 && lDueDateColumn < usrGrid.Rows[lCell.Row.Index].Cells.Count - 1)
+						if (lDueDateColumn >= 1 && lDueDateColumn < usrGrid.Rows[lCell.Row.Index].Cells.Count)
 						{
 							mDDCellHighlighted = FirstEmptyInSubCol(usrGrid.Rows[lCell.Row.Index].Cells[(GetColumnFromDate(((Event)mDragData[0]).DueDate)) + 1]);
 						}
