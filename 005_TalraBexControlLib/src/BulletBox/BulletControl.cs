@@ -1097,9 +1097,9 @@ namespace TalraBex.ControlLib.BulletBox
 			{
 				sf.FormatFlags = StringFormatFlags.NoWrap;
 			}
-			// mBullet is used without a null check, so this needs a bullet to be set. Without
+			// A placeholder has no bullet, so the text box text is measured instead. Without
 			// wrapping, only the first line's height is measured.
-			SizeF textSize = xiGraphics.MeasureString( mBullet.Text, mBulletTextBoxFont, mBulletTextBox.Width, sf );
+			SizeF textSize = xiGraphics.MeasureString( (mBullet != null) ? mBullet.Text : mBulletTextBox.Text, mBulletTextBoxFont, mBulletTextBox.Width, sf );
 			int lRequiredHeight  = Math.Max((int) textSize.Height, mBulletGraphic.Height + mBulletGraphic.Top);
 			if (ShowBrilanix)
 			{
@@ -1281,7 +1281,7 @@ namespace TalraBex.ControlLib.BulletBox
 				{
 					//Check the leftover space after the max height.
 					//This tells us how much space remains at the bottom of our text displayer after we display the max number of lines.
-					int lRemainderHeight = MaxControlHeight() % GetPreferredHeight();
+					int lRemainderHeight = MaxControlHeight() % GetSingleRowHeight();
 
 					//Reduce the required height so all spare space is at the bottom and no half values of rows are displayed.
 					lRequiredHeight = MaxControlHeight() - lRemainderHeight;
