@@ -372,10 +372,10 @@ namespace TalraBex.ControlLib.Grid
 			{
 				foreach ( UltraGridRow row in mGrid.Rows )
 				{
-					// Grid row index is used as the data source row index, so this relies on both
-					// having the same order. Rows whose Tag is in the shared selection get
+					// Each grid row's own data source row is used, so sorting does not affect the
+					// match. Rows whose Tag is in the shared selection get
 					// selected and all others are deselected.
-					if ( SelectedRows.Contains( ( (UltraDataRow)mDataSource.Rows[ row.Index ] ).Tag ) )
+					if ( SelectedRows.Contains( ( (UltraDataRow)row.ListObject ).Tag ) )
 					{
 						// Only the first matching row becomes active and takes focus, and the
 						// scroll request is raised only for that row.
@@ -1004,6 +1004,7 @@ namespace TalraBex.ControlLib.Grid
 			// Removing the handler from the static event lets this instance be released. Removing
 			// it when it is not subscribed does nothing.
 			mStoredCellActivate -= GridBase_StoredCellActivateRequired;
+			mSelectionChanged -= new SelectionChangedHandler( UpdateSelection );
 
 			base.TidyUp();
 		}
@@ -1021,6 +1022,7 @@ namespace TalraBex.ControlLib.Grid
 			base.Dispose( disposing );
 
 			mStoredCellActivate -= GridBase_StoredCellActivateRequired;
+			mSelectionChanged -= new SelectionChangedHandler( UpdateSelection );
 		}
 
 		private class ActionListUDSOComparer : IComparer
