@@ -217,8 +217,8 @@ namespace TalraBex.ControlLib.Grid
 
             lColumnList.Add(lColumn);
 
-            // This hidden column is bound to ActionListCurrentUDSO, not to
-            // ActivityGroupDetailSavedUDSO, the property GetSavedUDSOProperty returns.
+            // This hidden column is bound to ActivityGroupDetailSavedUDSO, the property
+            // GetSavedUDSOProperty returns.
             xiDataSource.Band.Columns.Add(GridControlState.eColumnName.AGDSavedUDSO.ToString(), typeof(int));
 
             lColumn = new UltraGridColumn(GridControlState.eColumnName.AGDSavedUDSO.ToString());
@@ -355,7 +355,7 @@ namespace TalraBex.ControlLib.Grid
             mColumnInfo.Add( GridControlState.eColumnName.OriginalIndex, new PropertyInfo[] { typeof(Event).GetProperty("ActivityGroupDetailCurrentUDSO") });
             mColumnInfoParent.Add(GridControlState.eColumnName.OriginalIndex, new PropertyInfo[] { });
 
-            mColumnInfo.Add( GridControlState.eColumnName.AGDSavedUDSO, new PropertyInfo[] { typeof(Event).GetProperty("ActionListCurrentUDSO") });
+            mColumnInfo.Add( GridControlState.eColumnName.AGDSavedUDSO, new PropertyInfo[] { typeof(Event).GetProperty("ActivityGroupDetailSavedUDSO") });
             mColumnInfoParent.Add(GridControlState.eColumnName.AGDSavedUDSO, new PropertyInfo[] { });
 
             mColumnInfo.Add( GridControlState.eColumnName.Budget, new PropertyInfo[] { typeof(Event).GetProperty("Budget")});
@@ -466,12 +466,12 @@ namespace TalraBex.ControlLib.Grid
                         switch (lEvent.EventType)
                         {
                             case eEventType.Deadline:
-                                // A copied deadline starts Open, a copied action starts Complete
+                                // A copied deadline starts Open, a copied action starts Open
                                 // and a copied group starts NA.
                                 lCommandArgs.Add(typeof(Event).GetProperty("Status"), eStatus.Open);
                                 break;
                             case eEventType.Action:
-                                lCommandArgs.Add(typeof(Event).GetProperty("Status"), eStatus.Complete);
+                                lCommandArgs.Add(typeof(Event).GetProperty("Status"), eStatus.Open);
                                 break;
                             case eEventType.Group:
                                 lCommandArgs.Add(typeof(Event).GetProperty("Status"), eStatus.NA);
