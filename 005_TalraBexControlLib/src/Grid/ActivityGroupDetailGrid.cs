@@ -536,9 +536,9 @@ namespace TalraBex.ControlLib.Grid
             {
                 foreach (UltraGridRow r in mGrid.Rows)
                 {
-                    // The row's data object is found through the data source at the grid row's
-                    // index, which assumes grid rows and data source rows stay in the same order.
-                    if (SelectedRows.Contains(((UltraDataRow)(mDataSource.Rows[r.Index])).Tag))
+                    // The row's data object is found through the grid row's own list object, so
+                    // sorting the grid does not change which data object a row maps to.
+                    if (SelectedRows.Contains(((UltraDataRow)r.ListObject).Tag))
                     {
                         // Only the first matching row becomes active and gets focus, and only that
                         // row may request scrolling.
@@ -862,9 +862,10 @@ namespace TalraBex.ControlLib.Grid
 
         public override void TidyUp()
         {
-            // The handler is removed in both TidyUp and Dispose. Removing one that is not attached
+            // The handlers are removed in both TidyUp and Dispose. Removing one that is not attached
             // does nothing.
             StoredCellActivateRequired -= new EventHandler(GridBase_StoredCellActivateRequired);
+            OnSelectionChanged -= new SelectionChangedHandler(UpdateSelection);
             base.TidyUp();
         }
 
@@ -879,6 +880,7 @@ namespace TalraBex.ControlLib.Grid
         {
             base.Dispose(disposing);
             StoredCellActivateRequired -= new EventHandler(GridBase_StoredCellActivateRequired);
+            OnSelectionChanged -= new SelectionChangedHandler(UpdateSelection);
         }
 
         protected override void mGrid_BeforeCellActivate(object sender, CancelableCellEventArgs e)
