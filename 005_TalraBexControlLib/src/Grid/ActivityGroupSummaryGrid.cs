@@ -310,9 +310,9 @@ namespace TalraBex.ControlLib.Grid
 				// Loop through all of the rows.
 				foreach (UltraGridRow aRow in mGrid.Rows)
 				{
-					// Finds each row's item through the data-source row at the same index as the
-					// grid row.
-					if (SelectedRows.Contains(mDataSource.Rows[aRow.Index].Tag))
+					// Finds each row's item through the data-source row the grid row is bound to,
+					// so sorting the grid does not change which item a row maps to.
+					if (SelectedRows.Contains(mDataSource.Rows[aRow.ListIndex].Tag))
 					{
 						// The first selected row makes the scroll request
 						if (firstRow)
@@ -511,6 +511,7 @@ namespace TalraBex.ControlLib.Grid
 			// The handler is on a static event. Without removing it, the disposed grid would stay
 			// reachable and keep receiving requests.
 			mStoredCellActivateRequired-=new EventHandler(GridBase_StoredCellActivateRequired);
+			mOnSelectionChanged -= UpdateSelection;
 
 		}
 
