@@ -701,6 +701,7 @@ namespace TalraBex.ControlLib.Grid
             // Don't watch for this event anymore, since the control could be Disposed
             // and not receive the -= event unsubscription.
             StoredCellActivateRequired -= GridBase_StoredCellActivateRequired;
+            OnSelectionChanged -= UpdateSelection;
 
             base.TidyUp();
         }
@@ -724,6 +725,7 @@ namespace TalraBex.ControlLib.Grid
 
             // To be totally safe, unsubscribe this event here.  Avoids memory leaks.
             StoredCellActivateRequired -= GridBase_StoredCellActivateRequired;        
+            OnSelectionChanged -= UpdateSelection;
         }
 		#endregion
 
