@@ -132,7 +132,7 @@ namespace TalraBex.ControlLib.Grid.Editors.ActivityGroup
                 
                 // Override the colours if the object is selected
                 //
-                if (lContext.Row.Selected)
+                if (lGrid != null && lContext.Row.Selected)
                 {
                     lRenderer = new ActivityGroupRenderer((SubActivityGroup)lValue,
                                                           lFont,
