@@ -181,7 +181,7 @@ namespace TalraBex.ControlLib.Grid.Editors.ActivityGroup
 					// so callers must check IsInEditMode first.
 					throw new InvalidOperationException("CurrentEditText called when ActivityGroupEditor not in edit mode");
 				}
-				return this.ActivityGroupComboEditor.SelectedText;
+				return this.ActivityGroupComboEditor.Text;
 			}
 		}
 
