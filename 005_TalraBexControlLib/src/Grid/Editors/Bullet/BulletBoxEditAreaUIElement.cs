@@ -147,8 +147,7 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
             }
 
             object lValue = lElement.Owner.GetValue(lElement.OwnerContext);
-            // A null or DBNull value leaves the previous bullets in the shared renderer unless the
-            // column is nullable, where it is cleared to empty.
+            // A null or DBNull value clears the shared renderer to empty.
             if (lValue != null && lValue != System.DBNull.Value)
             {
                 lRenderer.ClearBulletData();
@@ -171,11 +170,8 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
             }
             else
             {
-                if (lElement.Owner.IsNullable(lElement.OwnerContext))
-                {
-                    lRenderer.ClearBulletData();
-                    lRenderer.CreateLayout();
-                }
+                lRenderer.ClearBulletData();
+                lRenderer.CreateLayout();
             }
 
             // Background is painted first so the bullets render on top of it.
