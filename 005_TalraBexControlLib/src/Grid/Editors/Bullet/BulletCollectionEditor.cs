@@ -151,9 +151,13 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
                 if (mExiting == false && bulletCollection != null)
                 {
                     BulletBoxEditor.ClearBulletData();
+                    mBulletCollectionData = new BulletCollection();
                     foreach (IBulletRO bullet in bulletCollection)
                     {
                         BulletBoxEditor.AddBulletData(bullet);
+                        Objects.Bullet duplicate = (Objects.Bullet)((Objects.Bullet)bullet).Clone();
+                        duplicate.ValueChangedHandlerRemove(duplicate.OnValueChanged);
+                        mBulletCollectionData.Add(duplicate);
                     }
                     BulletBoxEditor.CreateLayout();
                 }
@@ -228,6 +232,7 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
                     BulletCollection bulletCollection = ElementBeingEdited.Owner.GetValue(ElementBeingEdited.OwnerContext) as BulletCollection;
 
                     BulletBoxEditor.ClearBulletData();
+                    mBulletCollectionData = new BulletCollection();
 
                     BulletEditorEmbeddableUIElement element = ElementBeingEdited as BulletEditorEmbeddableUIElement;
 
@@ -655,15 +660,20 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
 
                         // From the split point on, bullets get consecutive orders starting at the
                         // new bullet's order. For orders 0,1,2 with bullet 1 split, the two
-                        // bullets holding 1 become 1 and 2 and the old 2 becomes 3. Which of the
-                        // two equal bullets comes first depends on the sort.
-                        int i = 0;
+                        // bullets holding 1 become 1 and 2 and the old 2 becomes 3. The original
+                        // keeps its order and the new bullet takes the next one.
+                        int splitOrder = newBullet.SortOrder;
+                        int i = 2;
                         foreach (Objects.Bullet bullet in mBulletCollectionData)
                         {
-                            if (bullet.SortOrder >= newBullet.SortOrder)
+                            if (bullet == newBullet)
+                            {
+                                bullet.SortOrderNoUpdate = splitOrder + 1;
+                            }
+                            else if (bullet.SortOrder > splitOrder)
                             {
                                 // SortOrderNoUpdate is used here rather than the SortOrder setter.
-                                bullet.SortOrderNoUpdate = newBullet.SortOrder + i;
+                                bullet.SortOrderNoUpdate = splitOrder + i;
                                 i++;
                             }
                         }
