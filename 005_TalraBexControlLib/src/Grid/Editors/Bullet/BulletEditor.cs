@@ -459,9 +459,13 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
                     BulletBoxEditor.AddBulletData(bullet);
                     BulletBoxEditor.CreateLayout();
                     // This uses the same clone-and-detach rule as the Value setter. When the cell
-                    // holds no bullet, mBulletData keeps whatever it held before.
+                    // holds no bullet, mBulletData is cleared.
                     mBulletData = bullet.Clone() as Bullet;
                     mBulletData.ValueChangedHandlerRemove(mBulletData.OnValueChanged);
+                }
+                else
+                {
+                    mBulletData = null;
                 }
                 // Bounds are set after the layout is created, because the height comes from
                 // TotalBulletHeight of the loaded bullet.
@@ -850,7 +854,8 @@ namespace TalraBex.ControlLib.Grid.Editors.Bullet
 
             // The working copy follows each text edit, and the box is resized while typing so it
             // grows with the text.
-            mBulletData.Text = e.CurrentBulletText;
+            if (mBulletData != null)
+                mBulletData.Text = e.CurrentBulletText;
 
             if (BulletBoxEditor.InEditMode)
             {
