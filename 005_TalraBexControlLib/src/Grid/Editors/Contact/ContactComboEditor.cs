@@ -279,11 +279,11 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
 				lControl.Controls.Add(this);
 			}	
 
-			// The cell value is cast with 'as'; a non-null value that is not a Contact makes the
-			// cast null, and reading Name then throws NullReferenceException.
+			// A Contact cell value shows its Name; any other non-null value, such as plain text,
+			// shows its string form.
 			object lRawValue = this.mContactUIElement.Owner.GetValue(this.mContactUIElement.OwnerContext);
 			if(lRawValue != null)
-				this.Text = (lRawValue as Contact).Name;
+				this.Text = (lRawValue is Contact) ? ((Contact)lRawValue).Name : lRawValue.ToString();
 
             Trace.Write(eTraceLevel.INFORMATION, "Exit : ContactComboEditor.EnterEditMode()");
 			// The return value is whether Focus succeeded, so the caller can tell if the editor
