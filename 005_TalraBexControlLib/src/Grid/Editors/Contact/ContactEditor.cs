@@ -257,7 +257,7 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
 				{
 					throw new InvalidOperationException("CurrentEditText called when ContactEditor not in edit mode");
 				}
-				return ContactComboEditor.SelectedText;
+				return ContactComboEditor.Text;
 			}
 		}
 
