@@ -393,8 +393,8 @@ namespace TalraBex.ControlLib.Grid.Editors
 			object objectX = (object)((UltraGridCell)x).Value;
 			object objectY = (object)((UltraGridCell)y).Value;
 
-			// Defaults to status zero. It stays at zero only when the first value is neither
-			// EventStatus nor eStatus, because that branch does not throw.
+			// Defaults to status zero. Each value is then either read below or the compare
+			// throws.
 			eStatus xAsStatus = (eStatus)0;
 			eStatus yAsStatus = (eStatus)0;
 
@@ -412,7 +412,7 @@ namespace TalraBex.ControlLib.Grid.Editors
 			}
 			else
 			{
-				new Exception("EventStatusSortComparer first object neither EventStatus or eStatus");
+				throw new Exception("EventStatusSortComparer first object neither EventStatus or eStatus");
 			}
 
 			if (objectY is EventStatus || objectY is eStatus)
