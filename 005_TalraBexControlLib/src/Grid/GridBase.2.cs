@@ -166,9 +166,8 @@ namespace TalraBex.ControlLib.Grid
                             }
                             else if (pdo is IActivityGroupRO)
                             {
-                                // In this branch the end entry is handled only when the start
-                                // entry was not exported, and the group's events are not visited.
-                                // This differs from the selected-rows branch above.
+                                // In this branch the start entry, the end entry and the group's
+                                // exported events are each handled, as in the selected-rows branch above.
                                 if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
                                 {
                                     if(result == DialogResult.Yes)
@@ -180,7 +179,7 @@ namespace TalraBex.ControlLib.Grid
                                         itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
                                     }
                                 }
-                                else if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
+                                if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
                                 {
                                     if (result == DialogResult.Yes)
                                     {
@@ -189,6 +188,20 @@ namespace TalraBex.ControlLib.Grid
                                     else
                                     {
                                         itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
+                                    }
+                                }
+                                foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
+                                {
+                                    if (ev != null && ev.ExportedToOutlook)
+                                    {
+                                        if (result == DialogResult.Yes)
+                                        {
+                                            TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(ev.CurrentUserEntryID);
+                                        }
+                                        else
+                                        {
+                                            itemEntryIDs.Add(ev.CurrentUserEntryID);
+                                        }
                                     }
                                 }
                             }
@@ -521,9 +534,8 @@ namespace TalraBex.ControlLib.Grid
                     else if (projectObj is IEventRO)
                     {
                         IBulletRO bullet = ((IEventRO)projectObj).Description;
-                        // Unlike the branch above, this reads Parent without first checking the
-                        // description for null.
-                        if (bullet.Parent != null)
+                        // A null description, or one without a parent, is skipped.
+                        if (bullet != null && bullet.Parent != null)
                         {
                             commands.Add(CreateFontUpdateCommand(bullet, xiStyleChange, xiNewColour));
                         }
