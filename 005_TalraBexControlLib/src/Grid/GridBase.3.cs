@@ -508,7 +508,7 @@ namespace TalraBex.ControlLib.Grid
 
             if (mControlFont != null)
             {
-                Font font = mControlFont;
+                Font font = (Font)mControlFont.Clone();
                 AppearanceBase appearance = mGrid.DisplayLayout.Appearance;
                 AppearanceFromFont(ref appearance, font, mControlFontColour);
                 font.Dispose();
