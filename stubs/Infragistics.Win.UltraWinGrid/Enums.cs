@@ -40,6 +40,7 @@ namespace Infragistics.Win.UltraWinGrid
 	public enum RowSelectorHeaderStyle { Default = 0, None, ExtendFirstColumn, SeparateElement, ColumnChooserButton }
 	public enum ExcludeFromColumnChooser { Default = 0, True, False }
 	public enum ChildRow { First = 0, Last }
+	public enum VisibleRelation { Next }
 	public enum RowArea { Default = 0, RowSelectorArea, CellArea }
 	public enum SelectType { Default = 0, None, Single, Extended, SingleAutoDrag, ExtendedAutoDrag }
 	public enum AllowRowSummaries { Default = 0, True, False, BasedOnDataType, SingleSummary, SingleSummaryBasedOnDataType }

@@ -633,6 +633,18 @@ namespace Infragistics.Win.UltraWinGrid
 
 		internal void SetSortIndicator(SortIndicator value) { this.sortIndicator = value; }
 
+		/// <summary>The next column that is not hidden, in visible order; null when there is none.</summary>
+		public UltraGridColumn GetRelatedVisibleColumn(VisibleRelation relation)
+		{
+			if (this.Band == null)
+				return null;
+			UltraGridBand.VisiblePositionComparer comparer = new UltraGridBand.VisiblePositionComparer();
+			foreach (UltraGridColumn c in this.Band.OrderedVisibleColumns())
+				if (comparer.Compare(c, this) > 0)
+					return c;
+			return null;
+		}
+
 		/// <summary>The value as the column's settings format it (null text, format, date editor format); null when they say nothing.</summary>
 		internal string FormatValue(object v)
 		{

@@ -639,14 +639,16 @@ namespace TalraBex.ControlLib.Grid
 								{
 									// When the wanted cell cannot be edited, the cells to its
 									// right are tried until one can.
-									while (cell.Column.Header.VisiblePosition + 1 < row.Cells.Count)
+									UltraGridColumn nextColumn = cell.Column.GetRelatedVisibleColumn(VisibleRelation.Next);
+									while (nextColumn != null)
 									{
-										cell = row.Cells[cell.Column.Header.VisiblePosition + 1];	
+										cell = row.Cells[nextColumn];	
 										if (cell.CanEnterEditMode)
 										{
 											this.mGrid.ActiveCell = cell;
 											break;
 										}
+										nextColumn = nextColumn.GetRelatedVisibleColumn(VisibleRelation.Next);
 									}
 								}
 
