@@ -107,7 +107,7 @@ namespace TalraBex.ControlLib.Grid
                     }
 
                     lRow.Height += lPixelDifference * lModifier;
-                    lPixelsApplied += lRow.Height - (int)lHash[lRow.Index];
+                    lPixelsApplied += (lRow.Height - (int)lHash[lRow.Index]) * lModifier;
                     // Removing this row's original height keeps the ratio for the next row
                     // relative to only the rows that are left.
                     lCalculateHeight -= (int)lHash[lRow.Index];
