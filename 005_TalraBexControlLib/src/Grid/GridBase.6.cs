@@ -662,10 +662,10 @@ namespace TalraBex.ControlLib.Grid
 			// Ensure there are no Column objects in the filter array
 			for (int ix = colFilt.FilterConditions.Count - 1; ix >= 0; ix--)
 			{
-				// CompareValue is dereferenced with GetType, so a condition with a null compare
-				// value throws here.
+				// CompareValue is checked for null before GetType, so a condition with a null
+				// compare value is kept as it is.
 				object filterType = colFilt.FilterConditions[ix].CompareValue;
-				if (filterType.GetType() == typeof(UltraGridColumn))
+				if (filterType != null && filterType.GetType() == typeof(UltraGridColumn))
 				{
 					colFilt.FilterConditions.RemoveAt(ix);
 				}
