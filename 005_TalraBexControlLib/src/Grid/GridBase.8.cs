@@ -336,7 +336,7 @@ namespace TalraBex.ControlLib.Grid
                 {
                     // Places the icon at the right-hand end of the header. Its x offset is
                     // measured from the left of the element's rectangle, not from the screen.
-                    Point lPoint = new Point(drawParams.Element.Rect.Width - lImage.Size.Width + 2, 1);
+                    Point lPoint = new Point(drawParams.Element.Rect.Left + drawParams.Element.Rect.Width - lImage.Size.Width + 2, drawParams.Element.Rect.Top + 1);
                     Size lSize = new Size(lImage.Size.Width, drawParams.Element.Rect.Height - 2);
                     Rectangle lRectangle = new Rectangle(lPoint, lSize);
 
