@@ -452,7 +452,7 @@ namespace TalraBex.ControlLib.Grid
 				// chain ends.
 				while(found)
 				{
-					if(bulletCollInfos[i].DeclaringType == objectToCheck.GetType())
+					if(objectToCheck != null && bulletCollInfos[i].DeclaringType == objectToCheck.GetType())
 					{
 						object val = bulletCollInfos[i].GetValue(objectToCheck,null);
 						if(val is IBulletCollectionRO)
