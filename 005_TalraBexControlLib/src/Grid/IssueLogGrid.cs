@@ -436,9 +436,9 @@ namespace TalraBex.ControlLib.Grid
             {
                 foreach (UltraGridRow row in mGrid.Rows)
                 {
-                    // This assumes the grid row at Index n is bound to data source row n. Each
+                    // The data object is taken from the row's bound list object. Each
                     // call to SelectedRows re-sorts the shared list, once per grid row.
-                    if (this.SelectedRows.Contains(mDataSource.Rows[row.Index].Tag))
+                    if (this.SelectedRows.Contains(((UltraDataRow)row.ListObject).Tag))
                     {
                         // Only the first selected row, in grid order, becomes the active row and
                         // receives focus. The remaining matches are only marked as selected.
@@ -662,6 +662,7 @@ namespace TalraBex.ControlLib.Grid
             // The handler is also removed on dispose, so a disposed grid is no longer called
             // through the static event.
             mStoredCellActivateRequired -= new EventHandler(GridBase_StoredCellActivateRequired);
+            mSelectionChanged -= new SelectionChangedHandler(UpdateSelection);
         }
 
         /// <summary>
