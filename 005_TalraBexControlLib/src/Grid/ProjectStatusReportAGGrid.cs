@@ -119,10 +119,10 @@ namespace TalraBex.ControlLib.Grid
 			// base.UpdateControlState applies to it.
 			if (!mIsPaginationGrid)
 			{
-				// Edit state is checked before the lock-down below. Unless the report is in edit
+				// Edit state is checked before the lock-down below. When the report is in edit
 				// save state, report columns are opened for edit and the early return skips the
 				// loop that sets every column to NoEdit.
-				if (ProjectStatusReportControlState.StatusReport.SaveState != 
+				if (ProjectStatusReportControlState.StatusReport.SaveState == 
 					eStatusReportSaveState.edit)
 				{
 					if (mGrid.DisplayLayout.Bands != null)
@@ -155,7 +155,7 @@ namespace TalraBex.ControlLib.Grid
 					return;
 				}
 
-				// In edit save state every column is set to NoEdit, and both back colours are the
+				// Outside edit save state every column is set to NoEdit, and both back colours are the
 				// same so no cell looks editable.
 				if (mGrid.DisplayLayout.Bands != null)
 				{
