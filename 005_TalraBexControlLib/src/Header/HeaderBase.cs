@@ -512,11 +512,11 @@ namespace TalraBex.ControlLib.Header
 		{
 			Trace.Write(eTraceLevel.LOW_LEVEL_TRACING, "Entry: BulletBoxControl.GetSelectedBullet()");
 
-			foreach(BulletControl lBoxControl in mBulletBoxControls)
+			foreach(BulletBoxControl lBoxControl in mBulletBoxControls.Values)
 			{
 				if(lBoxControl.ContainsFocus)
 				{
-					return lBoxControl.Bullet;
+					return lBoxControl.GetSelectedBullet();
 				}
 			}
 
@@ -1147,11 +1147,13 @@ namespace TalraBex.ControlLib.Header
 			{
 				lChanges3.Add(lTextProp, xiArgs.BulletTwoText);
 			}
-			// The sort order is read through reflection from bullet two and applied to bullet one.
+			// Each bullet takes the other's sort order, read through reflection.
 			lChanges2.Add(lSortOrderProp, lSortOrderProp.GetValue(xiArgs.BulletTwo, null));
+			lChanges3.Add(lSortOrderProp, lSortOrderProp.GetValue(xiArgs.BulletOne, null));
 
 			FireOnBatchStart(xiSender, new ControlBatchEventArgs());
 			FireOnControlChanged(xiArgs.BulletOne, new ControlChangedEventArgs(xiArgs.BulletOne, lChanges2));
+			FireOnControlChanged(xiArgs.BulletTwo, new ControlChangedEventArgs(xiArgs.BulletTwo, lChanges3));
 			FireOnBatchEnd(xiSender, new ControlBatchEventArgs());	
 			
 			// Step 3: restore the cursor position
