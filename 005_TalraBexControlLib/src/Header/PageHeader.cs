@@ -62,13 +62,13 @@ namespace TalraBex.ControlLib.Header
     }
 
     /// <summary>
-    /// The finalizer calls the public Dispose, which runs Dispose(true) and so touches other
-    /// managed controls from the finalizer thread.
+    /// The finalizer runs Dispose(false), so other managed controls are not touched from the
+    /// finalizer thread.
     /// </summary>
     ~PageHeader()
     {
       // Conform to disposing pattern
-      Dispose();
+      Dispose(false);
     }
 
     /// <summary>
@@ -553,11 +553,11 @@ namespace TalraBex.ControlLib.Header
 
         Trace.Write(eTraceLevel.METHOD_ENTRY_DETAILED, "Cycle through each TitleSelectionItem resizing and adding the corresponding TitleControl to the title Panel controls collection(in SetupTitleControls)");
 
+        // SuspendLayout is called once before the loop and ResumeLayout once at the end.
+        this.SuspendLayout();
+
         foreach (TitleSelectionItem tsi in selectedControls)
         {
-          // SuspendLayout is called once per item but ResumeLayout only once at the end, so the
-          // layout suspend count is left above zero when more than one item is handled.
-          this.SuspendLayout();
 
           //get a control instance per control type.
           TalraBex.ControlLib.Title.TitleControlBase titleControl = ControlFromTitleEnum(tsi.TitleItemType);
@@ -880,7 +880,7 @@ namespace TalraBex.ControlLib.Header
           else if (tsi.TitleItemType == eTitleType.Status)
           {
             mTitleStatusControl.ShowStatus = true;
-            if (mTitleControl.Dock != DockStyle.Fill)
+            if (mTitleStatusControl.Dock != DockStyle.Fill)
             {
               mTitleStatusControl.Width += (int)(Width * tsi.TitleItemWidthRatio);
             }
@@ -898,7 +898,7 @@ namespace TalraBex.ControlLib.Header
           else if (tsi.TitleItemType == eTitleType.Performance)
           {
             mTitleStatusControl.ShowPerformance = true;
-            if (mTitleControl.Dock != DockStyle.Fill)
+            if (mTitleStatusControl.Dock != DockStyle.Fill)
             {
               mTitleStatusControl.Width += (int)(Width * tsi.TitleItemWidthRatio);
             }
@@ -1231,7 +1231,7 @@ namespace TalraBex.ControlLib.Header
         
         // The whole header is drawn into this panel's surface, scaled to the panel bounds, so the
         // panel shows the header even while the live control is parented elsewhere.
-        mHeader.RenderToGraphics(e.Graphics, this.Bounds);
+        mHeader.RenderToGraphics(e.Graphics, this.ClientRectangle);
       }
 
       protected override void OnMouseEnter(EventArgs e)
