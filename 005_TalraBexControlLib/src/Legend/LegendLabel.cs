@@ -322,7 +322,7 @@ namespace TalraBex.ControlLib.Legend
 			// The legend's hatch or greyscale fill is painted over the picture box's plain back
 			// colour, following the current printing colouration; in any other mode the back
 			// colour shows.
-			if( ItemDrawDetailsBase.PrintingColouration == ePrintingColouration.Colour )
+			if( ItemDrawDetailsBase.PrintingColouration == ePrintingColouration.Hatching )
 			{
 				//this is done because the drawdetailbase does not have a paint event
 				System.Drawing.Drawing2D.HatchStyle lStyle = ConfigLibrary.CustomSettings.Colours.AGLegendHatchStyle( mAGLegendNumber );
