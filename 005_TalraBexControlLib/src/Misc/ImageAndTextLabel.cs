@@ -187,6 +187,7 @@ namespace TalraBex.ControlLib.Misc
             // The same clamp as in the Image setter keeps the label width from going negative when
             // the control is narrower than the image.
             lblLabel.Width = (this.Width - picImage.Width > 0) ? this.Width - picImage.Width : 0;
+            base.OnResize(e);
         }
 
         #endregion
