@@ -45,6 +45,8 @@ namespace TalraBex.ControlLib.Misc
 
             //Adjust alignment attributer
             this.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+
+            base.OnFontChanged(e);
         }
         #endregion
 
@@ -150,6 +152,7 @@ namespace TalraBex.ControlLib.Misc
             // Only the invalidated area is filled, but the colours come from the full-control
             // brush geometry.
             pevent.Graphics.FillRectangle(lLinearBrush, pevent.ClipRectangle);
+            lLinearBrush.Dispose();
 
         }
 
