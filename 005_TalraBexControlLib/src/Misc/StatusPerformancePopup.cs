@@ -101,8 +101,8 @@ namespace TalraBex.ControlLib.Misc
       InitializeComponent();
 
       mCallBackActivityGroup = xiCallBackActivityGroup;
-      // Null when the data object is not an activity group; the combo selection and the delegate
-      // call check for that, but SetUpControls reads Completion without a check.
+      // Null when the data object is not an activity group; the completion text, the combo
+      // selection and the delegate call check for that.
       mActivityGroup = xiDataObject as IActivityGroupRO;
       mControl = xiControl;
 
@@ -125,7 +125,10 @@ namespace TalraBex.ControlLib.Misc
       picClose.BringToFront();
 
       // The text box is limited to 0..100, and out-of-range text is clamped again in SaveChanges.
-      mCompletionTextBox.Text = mActivityGroup.Completion.ToString();
+      if (mActivityGroup != null)
+      {
+        mCompletionTextBox.Text = mActivityGroup.Completion.ToString();
+      }
 
       SetPerformanceComboBox();
       this.btnOk.FlatStyle = FlatStyle.System;
@@ -219,24 +222,23 @@ namespace TalraBex.ControlLib.Misc
 
         // Check that it is not outside the bounds of the application. 
         // If it is, move it back into the form.
-        if (this.Location.X < 0)
+        if (this.Location.X < rect.Left)
         {
-          this.Left = 0;
+          this.Left = rect.Left;
         }
-        else if (this.Location.X + this.Width > rect.Width)
+        else if (this.Location.X + this.Width > rect.Right)
         {
-          // Compared against the main form's width and height only, so the limit is a size, not
-          // the main form's screen position. For example, a width of 1000 and a popup of 206 give
-          // a left of 794.
-          this.Left = rect.Width - this.Width;
+          // Compared against the main form's screen bounds, so the popup's right edge is lined
+          // up with the main form's right edge wherever that form is placed.
+          this.Left = rect.Right - this.Width;
         }
-        if (this.Location.Y < 0)
+        if (this.Location.Y < rect.Top)
         {
-          this.Top = 0;
+          this.Top = rect.Top;
         }
-        else if (this.Location.Y + this.Height > rect.Height)
+        else if (this.Location.Y + this.Height > rect.Bottom)
         {
-          this.Top = rect.Height - this.Height;
+          this.Top = rect.Bottom - this.Height;
         }
       }
 
