@@ -397,6 +397,7 @@ namespace TalraBex.ControlLib.Palette
                     PaletteItemDisable(ePaletteItemType.Milestone);
                     PaletteItemDisable(ePaletteItemType.Meeting);
                     PaletteItemDisable(ePaletteItemType.Contact);
+                    PaletteItemDisable(ePaletteItemType.Issue);
                     break;
 
                 case eViewType.IssuesView:
