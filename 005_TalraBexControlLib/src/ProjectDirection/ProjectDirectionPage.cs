@@ -578,11 +578,11 @@ namespace TalraBex.ControlLib.ProjectDirection
 		{
 			Trace.Write(eTraceLevel.HIGH, "Entry: ProjectDirectionPage.GetSelectedBullet()");
 
-			foreach(BulletControl bulletControl in mBulletBoxControls)
+			foreach(BulletBoxControl bulletBoxControl in mBulletBoxControls.Values)
 			{
-				if(bulletControl.ContainsFocus)
+				if(bulletBoxControl.ContainsFocus)
 				{
-					IBulletRO bullet = bulletControl.Bullet;
+					IBulletRO bullet = bulletBoxControl.GetSelectedBullet();
 
 					return bullet;
 				}
