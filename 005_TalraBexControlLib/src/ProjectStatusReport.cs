@@ -510,9 +510,8 @@ namespace TalraBex.ControlLib
 
             RefreshControlSizes ();
 
-            // The header font is read here before the null check below, so a null HeaderFont fails
-            // at this line.
-            if( ControlState.HeaderFont.Name != CustomSettings.Font.DefaultFontName )
+            // The header font is only refreshed when one is stored and it differs from the default.
+            if( ControlState.HeaderFont != null && ControlState.HeaderFont.Name != CustomSettings.Font.DefaultFontName )
             {
                 ControlState.RefreshFonts();
             }
@@ -587,34 +586,34 @@ namespace TalraBex.ControlLib
 
         public override void CancelAction()
         {
-            // Only the first focused child gets the cancel. Focused is true only for the child
-            // control itself, not for controls inside it.
-            if (usrAGGrid.Focused)
+            // Only the first child that contains the focus gets the cancel, including when the
+            // focus is on a control inside it.
+            if (usrAGGrid.ContainsFocus)
             {
                 usrAGGrid.CancelAction();
                 return;
             }
 
 
-            if (usrCurrentMilestonesGrid.Focused)
+            if (usrCurrentMilestonesGrid.ContainsFocus)
             {
                 usrCurrentMilestonesGrid.CancelAction();
                 return;
             }
 
-            if (usrFutureMilestonesGrid.Focused)
+            if (usrFutureMilestonesGrid.ContainsFocus)
             {
                 usrFutureMilestonesGrid.CancelAction();
                 return;
             }
 
-            if (usrIssuesBox.Focused)
+            if (usrIssuesBox.ContainsFocus)
             {
                 usrIssuesBox.CancelAction();
                 return;
             }
 
-            if (usrSummaryBox.Focused)
+            if (usrSummaryBox.ContainsFocus)
             {
                 usrSummaryBox.CancelAction();
                 return;
