@@ -89,7 +89,7 @@ namespace TalraBex.ControlLib
         public bool ReportIsDraft
         {
             get { return mReportIsDraft; }
-            set {mReportIsDraft = value;}
+            set {mReportIsDraft = value; SetReportLabelText();}
         }
 
         public Font TitleFont
