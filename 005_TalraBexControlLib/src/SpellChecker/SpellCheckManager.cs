@@ -742,10 +742,11 @@ namespace TalraBex.ControlLib.SpellChecker
 
                     if (xPreClarifyText.IndexOf(" ") == -1 && xSourceTextBox.SelectionStart > 0)
                     {
-                        xSourceTextBox.Text = xSourceTextBox.Text[0].ToString().ToUpper() + xSourceTextBox.Text.Substring(1, xSourceTextBox.Text.Length - 1);
+                        xSourceTextBox.Select(0, 1);
+                        xSourceTextBox.SelectedText = xSourceTextBox.Text[0].ToString().ToUpper();
                     }
 
-                    // Assigning Text moves the caret, so it is put back where it was before the
+                    // Replacing the first letter moves the caret, so it is put back where it was before the
                     // space is inserted.
                     xSourceTextBox.SelectionStart = xPreClarifyText.Length;
                 }
