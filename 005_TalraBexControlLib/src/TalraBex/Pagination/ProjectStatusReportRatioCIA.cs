@@ -38,7 +38,7 @@ namespace TalraBex.Pagination
 			mAGGridRatio = xiAGGridRatio;
 			mCurrentMilestonesGridRatio = xiCurrentMilestonesGridRatio;
 			mFutureMilestonesGridRatio = xiFutureMilestonesGridRatio;
-			mIssuesBoxRatio = xiIssuesBoxRatio;
+			mIssuesBoxRatio = Math.Max(0f, xiIssuesBoxRatio);
 		}
 
 		public float SummaryRatio { get { return mSummaryRatio; } } 
