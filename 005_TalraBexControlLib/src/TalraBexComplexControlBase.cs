@@ -704,7 +704,9 @@ namespace TalraBex.ControlLib
 			OnControlItemCreated = null;
 			OnControlStateChanged = null;
 
-			foreach (Control lcControl in Controls)
+			Control[] lcChildren = new Control[Controls.Count];
+			Controls.CopyTo(lcChildren, 0);
+			foreach (Control lcControl in lcChildren)
 			{
 				if (lcControl != null)
 				{
@@ -1522,8 +1524,8 @@ namespace TalraBex.ControlLib
 				}
 				else
 				{
-					// For a standard ComboBox the selected text is drawn, not the selected item.
-					lcText = ((ComboBox)xiControl).SelectedText;
+					// For a standard ComboBox the displayed text of the control is drawn.
+					lcText = ((ComboBox)xiControl).Text;
 				}
 				{
 					xiGraphics.SmoothingMode = SmoothingMode.AntiAlias;	
