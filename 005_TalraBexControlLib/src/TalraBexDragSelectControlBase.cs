@@ -75,6 +75,7 @@ namespace TalraBex.ControlLib
         /// </summary>
         protected override void OnCreateControl()
         {
+            base.OnCreateControl();
             foreach (Control cont in this.DragSelectTargets)
             {
                 this.RegisterDragSelectionEvents(cont);
