@@ -53,9 +53,13 @@ namespace TalraBex.ControlLib.TiledBitmapPanel
 
 			if(mMaster != null)
 			{
-				foreach(IBitmapBuffer lChild in mMaster.Controls)
+				foreach(Control lCtrl in mMaster.Controls)
 				{
-					lChild.DisposeBitmap();
+					IBitmapBuffer lChild = lCtrl as IBitmapBuffer;
+					if(lChild != null)
+					{
+						lChild.DisposeBitmap();
+					}
 				}
 			}
 
