@@ -344,9 +344,9 @@ namespace TalraBex.ControlLib.Timeline
         // than the end, or the end earlier than the start. MaxDate is set before Value; assigning
         // a Value outside the current range throws.
         mStartDatePicker.MinDate = DateFormat.GlobalMinDate;
-        // The start picker's MaxDate uses the end date's Date part, while the end picker's MinDate
-        // below keeps the full start value.
-        mStartDatePicker.MaxDate = activityGroupDetailTimelineControlState.ActivityGroup.EndDate.Date;
+        // The start picker's MaxDate uses the full end value, as the end picker's MinDate below
+        // keeps the full start value.
+        mStartDatePicker.MaxDate = activityGroupDetailTimelineControlState.ActivityGroup.EndDate;
 
         // If the stored start is later than the stored end, MinDate would be greater than the end
         // picker's MaxDate or Value, and DateTimePicker throws.
