@@ -120,6 +120,7 @@ namespace TalraBex.ControlLib.Timeline
 						AddEventGetDetails( tActivitiesEvent,
 							tChangeDetails );
 						xoNewActivityGroup = true;
+						tActivitiesAction = ActivitiesAction.Added;
 					}
 				}
 				else if( tEvent is ReservationsChangeEventArgs )
