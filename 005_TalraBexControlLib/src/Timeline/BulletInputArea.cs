@@ -146,6 +146,8 @@ namespace TalraBex.ControlLib.Timeline
 
 			Controls.Remove(mBulletBox);
 			mBulletBox = null;
+			if(mActivityGroup != null)
+				((IProjectDataObjectBaseRO) mActivityGroup).OnValueChanged -= new DataObjectBase.ValueChangedEventHandler(this.ActivityGroupChanged);
 			mActivityGroup = null;
 			mBullets = null;
 
@@ -165,6 +167,8 @@ namespace TalraBex.ControlLib.Timeline
 		public void AttachBullets(eBulletType xiBulletType, IActivityGroupRO xiActivityGroup)
 		{
 			Trace.Write(eTraceLevel.VERBOSE_FLOW, "Entry: BulletInputArea.AttachBullets()");
+			if(mActivityGroup != null)
+				((IProjectDataObjectBaseRO) mActivityGroup).OnValueChanged -= new DataObjectBase.ValueChangedEventHandler(this.ActivityGroupChanged);
 			mActivityGroup = xiActivityGroup;
 			mBulletType = xiBulletType;
 
@@ -320,6 +324,8 @@ namespace TalraBex.ControlLib.Timeline
 				// the rebuild below takes focus away from the bullet box.
 				mUpdateFromDataInProgress = true;
 
+				bool lWasEditing = mBulletBox.InEditMode && mBulletBox.ContainsFocus;
+
 				//Store our details, update bullets
 				StoreCursorPosition();
 				RefreshBullets();
@@ -334,7 +340,7 @@ namespace TalraBex.ControlLib.Timeline
 
 				// The caret is restored only while the user is still editing here, so a refresh
 				// never pulls focus back into an inactive box.
-				if(mBulletBox.InEditMode && mBulletBox.ContainsFocus)
+				if(lWasEditing)
 					SetCursorPosition();
 
 				mUpdateFromDataInProgress = false;
@@ -572,6 +578,8 @@ namespace TalraBex.ControlLib.Timeline
 			// The update-complete subscription lives on a singleton, so it must be dropped here or
 			// the singleton keeps this control alive and keeps calling into it.
 			DataModel.Interface.Instance.OnUpdateComplete -= new DataModel.Interface.UpdateCompleteEvent(ActivityGroupUpdateComplete);
+			if(mActivityGroup != null)
+				((IProjectDataObjectBaseRO) mActivityGroup).OnValueChanged -= new DataObjectBase.ValueChangedEventHandler(this.ActivityGroupChanged);
 
 			Trace.Write(eTraceLevel.VERBOSE_FLOW, "Exit : BulletInputArea.Dispose()");
 		}
@@ -671,7 +679,10 @@ namespace TalraBex.ControlLib.Timeline
 		{
 			get
 			{
-				return mBulletBox.GetSelectedBullet();
+				if(mBulletBox != null)
+					return mBulletBox.GetSelectedBullet();
+				else
+					return null;
 			}
 		}
 
