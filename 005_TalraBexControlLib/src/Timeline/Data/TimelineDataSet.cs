@@ -288,8 +288,8 @@ namespace TalraBex.ControlLib.Timeline.Data
 				Reservations.Clear();
 
 				// All existing reservations are re-added after the new one. Non-baseline timeline
-				// items are re-entered in mItemCache, and Hashtable.Add throws if their data item
-				// is already there.
+				// items other than bullets are re-entered in mItemCache unless their data item is
+				// already there.
 				foreach (IReservation lReservation in lReservationList)
 				{
 					Reservations.Add(lReservation);
@@ -311,7 +311,9 @@ namespace TalraBex.ControlLib.Timeline.Data
 
 					// Baseline groups and events are never cached, so GetTimelineEntry finds the
 					// non-baseline entry.
-					if((lReservation.Activity is ITimelineItem) && (lAddReservation==false))
+					if((lReservation.Activity is ITimelineItem) && (lAddReservation==false)
+						&& !(lReservation.Activity is ILOGBullets)
+						&& !mItemCache.ContainsKey(((ITimelineItem)lReservation.Activity).DataItem))
 					{
 						mItemCache.Add(((ITimelineItem)lReservation.Activity).DataItem,
 							lReservation);
@@ -481,7 +483,7 @@ namespace TalraBex.ControlLib.Timeline.Data
 					{
 						if(lRes.Activity is ILOGEvent)
 						{
-							if(!((ILOGEvent)lRes.Activity).IsBaseline || xiShowBaselineEventText)
+							if(lBaseEvent != null && (!((ILOGEvent)lRes.Activity).IsBaseline || xiShowBaselineEventText))
 							{
 								lBaseEvenList.Add((ILOGEvent)lBaseEvent);
 							}
