@@ -84,7 +84,7 @@ namespace TalraBex.ControlLib.Timeline.Styles
 				Rectangle rowAbove = (Rectangle)mSheet.GetRowBounds(nRow-1);
 				bounds.Y = Math.Max(bounds.Top, rowAbove.Bottom);
 			}
-			if(nRow < mSheet.RowController.RowCount)
+			if(nRow + 1 < mSheet.RowController.RowCount)
 			{
 				Rectangle rowBelow = (Rectangle)mSheet.GetRowBounds(nRow+1);
 				// Negative when the arrow runs past the top of the next row, so adding it shrinks
