@@ -861,7 +861,10 @@ namespace TalraBex.ControlLib.Timeline
 
 									// New events always go into the first sub activity group.
 									ILOGEvent evt = ds.CreateEvent(evtToAdd, dataItem.SubActivityGroups[0], parentRow, evtTime, showDates, false, false);
-									evt.Name = newTagString;
+									if (newTagString != "")
+									{
+										evt.Name = newTagString;
+									}
 									
 									// This will return a single row
 									if (evt.Reservations.Count > 1)
@@ -1012,9 +1015,9 @@ namespace TalraBex.ControlLib.Timeline
 			}
 			else
 			{
-				// Only items selected earlier have stored bounds; for others this unboxes an empty
-				// rectangle.
-				RectangleF bounds = (RectangleF)mActionTargetBounds[xiItem];
+				// Only items selected earlier have stored bounds; for others an empty
+				// rectangle is used.
+				RectangleF bounds = mActionTargetBounds.ContainsKey(xiItem) ? (RectangleF)mActionTargetBounds[xiItem] : RectangleF.Empty;
 				switch (xiItem.GetItemHandleType(bounds, new PointF(X, Y)))
 				{
 					case eTimelineItemArea.OutsideBounds:
@@ -1293,6 +1296,10 @@ namespace TalraBex.ControlLib.Timeline
 				// mouse is positioned under the rows
 				dropRow = GutterRowAbovePoint(xiSheet, xiCurrentPosition);
 			}
+			if (dropRow == null)
+			{
+				return retVal;
+			}
 
 			ILOGTimelineRow aGRow = null; // Child activity group row
 
@@ -1470,9 +1477,8 @@ namespace TalraBex.ControlLib.Timeline
 				//If we have added rows here, try to remove them from the end of the first page
 				if (mPageNumber == 1 && TimelineRowCountFromFilter() >= mDataSetHelper.AGRowsOnFirstPage)
 				{
-					// This runs once per row added, so the full addRowsAtStart is added to
-					// xiRowToRemove each time.
-					xiRowToRemove = xiRowToRemove + addRowsAtStart;
+					// One row is counted for each row added.
+					xiRowToRemove++;
 				}
 			}
 			// and at the end after the start row, to create galaxies starting with the color rectangle
@@ -1504,7 +1510,7 @@ namespace TalraBex.ControlLib.Timeline
 				retVal.Add(gutterRowItems[counter], newRow);
 
 				//If we have added rows here, try to remove them from the end of the first page
-				if (mPageNumber == 1 && TimelineRowCountFromFilter() >= mDataSetHelper.AGRowsOnFirstPage)
+				if (counter == 0 && mPageNumber == 1 && TimelineRowCountFromFilter() >= mDataSetHelper.AGRowsOnFirstPage)
 				{
 					xiRowToRemove++;
 				}
@@ -1537,8 +1543,8 @@ namespace TalraBex.ControlLib.Timeline
 				//If we have added rows here, try to remove them from the end of the first page
 				if (mPageNumber == 1 && TimelineRowCountFromFilter() >= mDataSetHelper.AGRowsOnFirstPage)
 				{
-					// As at the start, the full addRowsAtEnd is added each time the loop runs.
-					xiRowToRemove = xiRowToRemove + addRowsAtEnd;
+					// As at the start, one row is counted each time the loop runs.
+					xiRowToRemove++;
 				}
 			}
 
@@ -1670,9 +1676,8 @@ namespace TalraBex.ControlLib.Timeline
 							}
 
 							ILOGTimelineEntry dropItem = GetTimelineItem(xiSheet, X, Y);
-							// Assignment needs targetRow to be a row; an item with no entry in the
-							// target table would fail here.
-							if (targetRow.CanAcceptItem(slaveRes, dropItem, (xiDragData.Length > 1)))
+							// Items with no row in the target table are skipped.
+							if (targetRow != null && targetRow.CanAcceptItem(slaveRes, dropItem, (xiDragData.Length > 1)))
 							{
 								// Assign the event/ag to the target row (overridden to also assign parents)
 								// and to the correct points in time
@@ -2777,7 +2782,7 @@ namespace TalraBex.ControlLib.Timeline
 									((ILOGActivityGroup)reservation.Activity).IsBaseline)
 								{
 									// Don't count ourselves as a overlapping item, because we move items ourselves.
-									if (reservation != xiItem && !xiItemsToIgnore.ContainsKey(((ILOGActivityGroup)reservation.Activity).DataItem) && xiItem.Type == eTimelineItemType.ActivityGroup)
+									if (reservation != xiItem && !xiItemsToIgnore.ContainsKey(((ITimelineItem)reservation.Activity).DataItem) && xiItem.Type == eTimelineItemType.ActivityGroup)
 									{
 										overlapWithOther = true;
 									}
@@ -4173,9 +4178,10 @@ namespace TalraBex.ControlLib.Timeline
 						continue;
 					}
 
-					// allowActivityGroupDelete only turns false for events and project process
-					// groups, so a plain group goes through none of the delete branches below.
-					if (!allowActivityGroupDelete)
+					// Events and activity groups other than project process groups are deleted.
+					ILOGActivityGroup agToDelete = itemToDelete.Activity as ILOGActivityGroup;
+					if (agToDelete == null || agToDelete.DataItem == null ||
+						agToDelete.DataItem.Type != eActivityGroupType.PPActivityGroup)
 					{
 						String captionString = StringCache.Instance.GetString("MessageBoxConfirmDeleteTextTag");
 						String titleString = StringCache.Instance.GetString("MessageBoxConfirmDeleteCaptionTag");
@@ -4241,9 +4247,15 @@ namespace TalraBex.ControlLib.Timeline
 									}
 									else
 									{										
-										// Only the start entry id is recorded here; the end entry
-										// id is not.
-										UpdateDeletedItemEntryIDs(group.CurrentUserStartEntryID);
+										// The exported start and end entry ids are recorded here.
+										if (group.ExportedStartToOutlook)
+										{
+											UpdateDeletedItemEntryIDs(group.CurrentUserStartEntryID);
+										}
+										if (group.ExportedEndToOutlook)
+										{
+											UpdateDeletedItemEntryIDs(group.CurrentUserEndEntryID);
+										}
 										foreach (IEventRO evt in group.Events)
 										{
 											if (evt.ExportedToOutlook)
@@ -4315,13 +4327,13 @@ namespace TalraBex.ControlLib.Timeline
 				}
 			}
 
-			// if not cancelled and something was deleted, clear the selection
-			if (executeDeletion && !allowActivityGroupDelete)
+			// if not cancelled, clear the selection
+			if (executeDeletion)
 			{
 				mSelectedItems.Clear();
 				mActionTargetBounds.Clear();
-				DataUpdateFinished(this, new EventArgs());
 			}
+			DataUpdateFinished(this, new EventArgs());
 
 			Trace.Write(eTraceLevel.METHOD, "Exit:  TimelineInputHelper.DeleteSelection");
 		}
