@@ -121,6 +121,7 @@ namespace TalraBex.ControlLib.Title
             this.Resize += TitleControl_Resize;
 
             // Add to controls
+            this.Controls.Add(mTitleLabel);
             this.Controls.Add(mTitleTextBox);
 
             // Put the management of the spell checker in charge of this control
@@ -194,7 +195,7 @@ namespace TalraBex.ControlLib.Title
             int labelTextHeightDifference = mTitleLabel.Height - mTitleTextBox.Height;
             // The text box is centred on the label: a 20 pixel label and 16 pixel box move the box
             // down 2 pixels, to 12.
-            mTitleTextBox.Location = new Point( 0, verticalMargin + labelTextHeightDifference/2);
+            mTitleTextBox.Location = new Point( mTitleLabel.Width, verticalMargin + labelTextHeightDifference/2);
 
             // Size the width of the textbox to the remaining available space
             mTitleTextBox.Width =  this.Width - mTitleLabel.Width;
