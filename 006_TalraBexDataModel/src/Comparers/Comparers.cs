@@ -202,9 +202,13 @@ namespace TalraBex.DataModel.Comparers
       Trace.Write( eTraceLevel.VERBOSE, "GenericPropertyComparer.GetHashCode() - > Args" ); //STRINGCandidate
 
       Trace.Write( eTraceLevel.VERBOSE, "GenericPropertyComparer.GetHashCode() - < Hash Code" ); //STRINGCandidate
-      // Hashes the array reference rather than its contents, so two comparers that are Equal can
-      // still give different hash codes.
-      return PropertiesToCompare.GetHashCode() ^ SortAscending.GetHashCode() ^ TypeToCompare.GetHashCode();
+      // Hashes each property in order, so two comparers that are Equal give the same hash code.
+      int hash = SortAscending.GetHashCode() ^ TypeToCompare.GetHashCode();
+      foreach ( PropertyInfo pi in PropertiesToCompare )
+      {
+        hash = unchecked( hash * 31 + ( pi == null ? 0 : pi.GetHashCode() ) );
+      }
+      return hash;
     }
 
     /// <summary>
@@ -231,8 +235,8 @@ namespace TalraBex.DataModel.Comparers
         // to find the first objective match in the specified order, from both of the items respectively.
         foreach ( PropertyInfo pi in mPropertiesToCompare )
         {
-          compX = pi.GetValue( compX, null );
-          compY = pi.GetValue( compY, null );
+          compX = compX == null ? null : pi.GetValue( compX, null );
+          compY = compY == null ? null : pi.GetValue( compY, null );
         }
 
         // Now we know what the property value types were for x and y, confirm that these values can indeed be
@@ -329,8 +333,10 @@ namespace TalraBex.DataModel.Comparers
       int i = 0;
       foreach ( PropertyInfo pi in mPropertiesToCompare )
       {
-        IComparable A = pi.GetValue( first, null ) as IComparable;
-        IComparable B = pi.GetValue( second, null ) as IComparable;
+        object valueA = pi.GetValue( first, null );
+        object valueB = pi.GetValue( second, null );
+        IComparable A = valueA as IComparable;
+        IComparable B = valueB as IComparable;
 
         // If the one of the values is null, but not both
         if( A == null && first != null )
@@ -343,6 +349,11 @@ namespace TalraBex.DataModel.Comparers
           else if( pi.PropertyType == typeof(int) )
           {
             A = (IComparable)0;
+          }
+          else if( valueA == null && valueB != null )
+          {
+            // A missing value sorts before a present one.
+            return ( invert && i > 0 ) ? 1 : -1;
           }
           else
           {
@@ -362,6 +373,11 @@ namespace TalraBex.DataModel.Comparers
           else if( pi.PropertyType == typeof(int) )
           {
             B = (IComparable)0;
+          }
+          else if( valueB == null && valueA != null )
+          {
+            // A missing value sorts before a present one.
+            return ( invert && i > 0 ) ? -1 : 1;
           }
           else
           {
