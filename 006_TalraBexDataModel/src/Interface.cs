@@ -212,11 +212,11 @@ namespace TalraBex.DataModel
                 // renames take effect only after that reset.
                 if (mAutoSavePath != null) return mAutoSavePath;
 
-                mAutoSavePath = String.IsNullOrEmpty(mCurrentFilePath) ? String.Format(@"{0}\{1}\~{2}_{3}.pptx",
+                mAutoSavePath = String.IsNullOrEmpty(mCurrentFilePath) ? String.Format(@"{0}\{1}\_{2}_{3}.pptx",
                     Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
                     "TalraBex",
                     Process.GetCurrentProcess().Id,
-                    DateTime.Now.ToString("yyyyMMddHHmmss")) : String.Format("{0}\\~{1}~{2}", 
+                    DateTime.Now.ToString("yyyyMMddHHmmss")) : String.Format("{0}\\_{1}~{2}", 
                     new FileInfo(mCurrentFilePath).DirectoryName, 
                     Process.GetCurrentProcess().Id, 
                     CurrentFileName);
