@@ -352,12 +352,16 @@ namespace TalraBex.DataModel.Objects
                 if (mType != eBulletType.Normal && mType != eBulletType.StatusReportIssue &&
                     mType != eBulletType.StatusReportSummary)
                 {
-                    // The tests are tried in order, so a move between two parents triggers at most
-                    // one add or remove. When the current project is the new parent, the activity
-                    // group helper is not consulted.
+                    // The tests are tried in order. When the current project is the new parent, the
+                    // bullet is added to the project helper and, if it left the activity group
+                    // helper's parent, also removed from that helper.
                     if (mParent == Interface.Instance.CurrentProject && mParent != oldParent)
                     {
                         BulletHelper.ProjectBulletHelper.AddBullet(this);
+                        if (oldParent == BulletHelper.AGDBulletHelper.Parent)
+                        {
+                            BulletHelper.AGDBulletHelper.RemoveBullet(this);
+                        }
                     }
                     else if (mParent == BulletHelper.AGDBulletHelper.Parent && mParent != oldParent)
                     {
@@ -365,7 +369,7 @@ namespace TalraBex.DataModel.Objects
                     }
                     else if (oldParent == BulletHelper.AGDBulletHelper.Parent && mParent != oldParent)
                     {
-                        // A bullet is removed from the activity group helper only when it leaves
+                        // This branch removes a bullet from the activity group helper when it leaves
                         // that helper's parent for some parent other than the current project.
                         BulletHelper.AGDBulletHelper.RemoveBullet(this);
                     }
