@@ -1260,9 +1260,8 @@ namespace TalraBex.DataModel.Objects
 				case eStatus.Unscheduled:
 					result = StringCache.Instance["Unscheduled"];
 					break;
-				// Scheduled uses the "Major" string key here.
 				case eStatus.Scheduled:
-					result = StringCache.Instance["Major"];
+					result = StringCache.Instance["Scheduled"];
 					break;
 				case eStatus.Occured:
 					result = StringCache.Instance["Occurred"];
