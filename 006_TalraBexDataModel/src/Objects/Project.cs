@@ -2506,6 +2506,7 @@ namespace TalraBex.DataModel.Objects
 				MemoryStream lStream = new MemoryStream(value);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter lFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 				lFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+				lFormatter.Binder = new StateTypeBinder();
 				try
 				{
 					ViewState[] lViewStates = (ViewState[]) lFormatter.Deserialize(lStream);
@@ -2547,6 +2548,7 @@ namespace TalraBex.DataModel.Objects
 				try
 				{
 					lFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+					lFormatter.Binder = new StateTypeBinder();
 					Hashtable lHash = (Hashtable) lFormatter.Deserialize(lStream);
 					foreach (DictionaryEntry lEntry in lHash)
 					{
@@ -2556,6 +2558,73 @@ namespace TalraBex.DataModel.Objects
 				catch (Exception)
 				{
 				}
+			}
+		}
+
+		/// <summary>
+		/// Limits the types that may be read back from stored view and control state.
+		/// </summary>
+		private sealed class StateTypeBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type lType = Type.GetType(typeName + ", " + assemblyName, false);
+				if (lType == null)
+				{
+					string lAssemblyName = new AssemblyName(assemblyName).Name;
+					foreach (Assembly lAssembly in AppDomain.CurrentDomain.GetAssemblies())
+					{
+						if (lAssembly.GetName().Name == lAssemblyName)
+						{
+							lType = lAssembly.GetType(typeName, false);
+							if (lType != null)
+							{
+								break;
+							}
+						}
+					}
+				}
+				if (lType == null || !IsAllowedType(lType))
+				{
+					throw new SerializationException("Type not permitted in stored state: " + typeName);
+				}
+				return lType;
+			}
+
+			private static bool IsAllowedType(Type xiType)
+			{
+				if (xiType.IsArray)
+				{
+					return IsAllowedType(xiType.GetElementType());
+				}
+				if (xiType.IsGenericType)
+				{
+					foreach (Type lArg in xiType.GetGenericArguments())
+					{
+						if (!IsAllowedType(lArg))
+						{
+							return false;
+						}
+					}
+					xiType = xiType.GetGenericTypeDefinition();
+					if (xiType == typeof(Nullable<>))
+					{
+						return true;
+					}
+				}
+				if (xiType.IsPrimitive || xiType.IsEnum || xiType == typeof(string) || xiType == typeof(decimal) ||
+					xiType == typeof(DateTime) || xiType == typeof(TimeSpan) || xiType == typeof(Guid) ||
+					xiType == typeof(Color) || xiType == typeof(Font) || xiType == typeof(Point) || xiType == typeof(PointF) ||
+					xiType == typeof(Size) || xiType == typeof(SizeF) || xiType == typeof(Rectangle) || xiType == typeof(RectangleF))
+				{
+					return true;
+				}
+				string lNamespace = xiType.Namespace;
+				if (lNamespace == "System.Collections" || lNamespace == "System.Collections.Generic" || lNamespace == "System.Collections.Specialized")
+				{
+					return true;
+				}
+				return xiType.Assembly.GetName().Name.StartsWith("TalraBex", StringComparison.Ordinal);
 			}
 		}
 
