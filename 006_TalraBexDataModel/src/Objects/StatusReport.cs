@@ -78,9 +78,9 @@ namespace TalraBex.DataModel.Objects
 		public void UpdateReportFromProjectData()
 		{
 			Trace.Write(eTraceLevel.RECORD_SECTION_NAMES, "_FX_STATUS_REPORT_");
-			// Throws if ActivityGroups is null, because that getter returns null while
-			// mActivityGroups was never set.
-			foreach(ReportActivityGroup lReportActivityGroup in this.ActivityGroups)
+			// ActivityGroups is null while mActivityGroups was never set, so an empty array is
+			// used in that case.
+			foreach(ReportActivityGroup lReportActivityGroup in this.ActivityGroups ?? new IReportActivityGroupRO[0])
 			{
 				int ActivityGroupId = (int)lReportActivityGroup.PrimaryId;
 				foreach(IActivityGroupRO lActivityGroup in  Interface.Instance.CurrentProject.ActivityGroups)
