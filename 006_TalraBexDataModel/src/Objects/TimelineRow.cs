@@ -375,9 +375,9 @@ namespace TalraBex.DataModel.Objects
 			{
 				return null;
 			}
-			// Passes null for the group itself, so no group is skipped as "self" in the clash
+			// Passes the group itself, so it is skipped as "self" in the clash
 			// check.
-			row = FirstAvailableRow( start , end , tempStartRow , xiUnhiddenGroups , null , xiRowType , null );
+			row = FirstAvailableRow( start , end , tempStartRow , xiUnhiddenGroups , xiActivityGroup , xiRowType , null );
 
 			Trace.Trace.Write( Trace.eTraceLevel.Verbose , TraceCategoryDescription );
 
