@@ -825,11 +825,11 @@ namespace TalraBex.DataModel
                 // Clamps the result to one past either end, so with others at 1..4 a requested 9
                 // becomes 5 and a requested -3 becomes 0; with no other items the bounds stay at
                 // the int limits and xiValue comes back unchanged.
-                if (returnValue > highestValue)
+                if (lowestValue <= highestValue && returnValue > highestValue)
                 {
                     returnValue = (highestValue + 1);
                 }
-                else if (returnValue < lowestValue)
+                else if (lowestValue <= highestValue && returnValue < lowestValue)
                 {
                     returnValue = (lowestValue - 1);
                 }
