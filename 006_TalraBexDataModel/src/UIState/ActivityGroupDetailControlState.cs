@@ -134,9 +134,9 @@ namespace TalraBex.DataModel.UIState
             }
             set
             {
-                // The handler is removed even when the same group is assigned again. That leaves a
-                // same-value assignment without a change handler.
-                if (mActivityGroup != null)
+                // The handler is removed only when a different group is assigned, so a same-value
+                // assignment keeps its change handler.
+                if (mActivityGroup != null && mActivityGroup != value)
                 {
                     mActivityGroup.ValueChangedHandlerRemove(new DataObjectBase.ValueChangedEventHandler(AGPropertiesChanged));
                 }
