@@ -126,10 +126,10 @@ namespace TalraBex.Dialogues.ControlFormat
 			// Saturday covers Saturday and Sunday, and Friday covers Friday and Saturday.
 			ArrayList arrWeekendLookup = new ArrayList();
 			arrWeekendLookup.Add(new Pair(DayOfWeek.Saturday, 
-								string.Format("DIALOGUES_ALOT_PAGE_CMB_WEEKEND_ITEM",
+								string.Format(StringCache.Instance["DIALOGUES_ALOT_PAGE_CMB_WEEKEND_ITEM"],
 												DayOfWeek.Saturday.ToString(), DayOfWeek.Sunday.ToString())));
 			arrWeekendLookup.Add(new Pair(DayOfWeek.Friday, 
-								string.Format("DIALOGUES_ALOT_PAGE_CMB_WEEKEND_ITEM",
+								string.Format(StringCache.Instance["DIALOGUES_ALOT_PAGE_CMB_WEEKEND_ITEM"],
 												DayOfWeek.Friday.ToString(), DayOfWeek.Saturday.ToString())));
 	        
 			// Binding the list selects its first entry, Saturday, until Initialise sets the stored
@@ -139,6 +139,7 @@ namespace TalraBex.Dialogues.ControlFormat
 			// DayOfWeek values, not with the display text.
 			cmbWeekend.ValueMember = "Key";
 			cmbWeekend.DisplayMember = "Value";
+			cmbWeekend.SelectedIndexChanged += new EventHandler(cmbWeekend_SelectedIndexChanged);
 
 			// Set dialogue heading font
 			FormatSubsectionLabel(lblGroupBy);
