@@ -55,7 +55,7 @@ namespace TalraBex.Dialogues.ControlFormat
 			chkWorkSun.Text = StringCache.Instance[StringId.WorkingWeekCaptionSunday];
 			lblWeekStarts.Text = StringCache.Instance[StringId.WorkingWeekCaptionWeekStart];
 
-			cbxWeekStart.SelectedIndexChanged += new EventHandler(this.PageDataChanged);
+			cbxWeekStart.SelectedIndexChanged += new EventHandler(this.cbxWeekStart_SelectedIndexChanged);
 			chkWorkMon.CheckedChanged+=new EventHandler(this.PageDataChanged);
 			chkWorkTue.CheckedChanged+=new EventHandler(this.PageDataChanged);
 			chkWorkWed.CheckedChanged+=new EventHandler(this.PageDataChanged);
@@ -103,7 +103,7 @@ namespace TalraBex.Dialogues.ControlFormat
 				lblCaption.Height = (int)(g.MeasureString(lblCaption.Text, lblCaption.Font, lblCaption.Width, format)).Height;
 				pnlContents.Top = pnlContents.Top + lblCaption.Height;
 			}
-			// Setting the checkboxes and the week start above raised PageDataChanged, so the page
+			// Setting the checkboxes and the week start above raised OnChanged, so the page
 			// is marked clean again to count only the user's own edits.
 			Dirty = false;
 
@@ -169,7 +169,7 @@ namespace TalraBex.Dialogues.ControlFormat
 			commands.Add(new UpdateCommand(Interface.Instance.CurrentProject, dictionaryProject));
 
 			ListDictionary dictionaryState = new ListDictionary();
-			if ( chkHighlightWeekends.Checked != mState.ShadeNonWorkingDay )
+			if ( mState != null && chkHighlightWeekends.Checked != mState.ShadeNonWorkingDay )
 			{
 				dictionaryState.Add(typeof(ActionListOverTimeControlState).GetProperty("ShadeNonWorkingDay"), chkHighlightWeekends.Checked);
 			}
@@ -197,7 +197,7 @@ namespace TalraBex.Dialogues.ControlFormat
 		}
 
 		/// <summary>
-		/// All day checkboxes, the week start list and the shading checkbox report through this one
+		/// All day checkboxes and the shading checkbox report through this one
 		/// handler.
 		/// </summary>
 		private void PageDataChanged(object sender, EventArgs e)
