@@ -261,6 +261,11 @@ namespace TalraBex.Dialogues.ControlFormat
 		{
 			Trace.Write(eTraceLevel.INFORMATION, "ActivityGroupDetailTimelineFormatViewPage.SaveChanges.Entering");
 			
+			if( mState == null )
+			{
+				return null;
+			}
+			
 			CommandBase lCommand = null;
 			
 			ListDictionary lStateChanges = new ListDictionary();
