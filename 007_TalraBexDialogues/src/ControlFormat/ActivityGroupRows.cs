@@ -224,7 +224,9 @@ namespace TalraBex.Dialogues.ControlFormat
             {
                 mState = state;
 
-                nudTotalRows.Value = Pagination.TimelineHelper.TimelineRowCountFromFilter(mState.Filter);
+                int lRowCount = Pagination.TimelineHelper.TimelineRowCountFromFilter(mState.Filter);
+                nudTotalRows.Maximum = Math.Max(nudTotalRows.Maximum, lRowCount);
+                nudTotalRows.Value = lRowCount;
                 // The minimum is the current count less the removable rows, so the user cannot ask
                 // for fewer rows than SaveChanges could remove.
                 nudTotalRows.Minimum = nudTotalRows.Value - Pagination.TimelineHelper.RemovableTimelineRowCountFromFilter(mState.Filter);
@@ -240,8 +242,9 @@ namespace TalraBex.Dialogues.ControlFormat
                 // Keeps at least one row, even if every row counts as removable.
                 if (nudTotalRows.Minimum < 1) nudTotalRows.Minimum = 1;
 
-                // Value is set before Maximum, so a stored value above the total is still accepted
-                // here; the cap only applies on a later change to the total.
+                // The maximum is widened before Value is set, so a stored value above the total is
+                // accepted here and then capped to the total when Maximum is set below.
+                nudNumberRowsFirstPage.Maximum = Math.Max(nudTotalRows.Value, mState.ActivityGroupRowsOnFirstPage);
                 nudNumberRowsFirstPage.Value = mState.ActivityGroupRowsOnFirstPage;
                 nudNumberRowsFirstPage.Minimum = 1;
                 nudNumberRowsFirstPage.Maximum = nudTotalRows.Value;
