@@ -130,6 +130,10 @@ namespace TalraBex.Dialogues.ControlFormat
             {
                 lbFormats.Visible = false;
             }
+            else
+            {
+                lbFormats.Visible = true;
+            }
 
             // Setting SelectedValue raises cmbCulture_SelectedIndexChanged; it writes the same
             // locale back to the project and runs UpdateControls a second time.
