@@ -567,13 +567,19 @@ namespace TalraBex.Dialogues.ControlFormat
 						else if (xViewState != null)
 						{
 							ControlState xControlState = xViewState.GetControlState(eControlType.PageHeader );
-							// StatusReport requires its ActivityGroupDetail control state to be an
-							// ActivityGroupDetailControlState; the cast throws otherwise.
-							ControlState xBulletControlState =((ActivityGroupDetailControlState)xViewState.GetControlState(eControlType.ActivityGroupDetail)).HeaderControlState;
+							// A status report view without an activity group detail state has no
+							// bullet header to update.
+							ActivityGroupDetailControlState xAGDState = xViewState.GetControlState(eControlType.ActivityGroupDetail) as ActivityGroupDetailControlState;
+							ControlState xBulletControlState = xAGDState != null ? xAGDState.HeaderControlState : null;
 
 							if (xBulletControlState != null)
 							{
 								ListDictionary xAGDUpdatePropList = new ListDictionary();
+								foreach ( string xName in new string[] { "BulletSelection", "HeightRatio" } )
+								{
+									if ( xUpdatePropList.Contains( mState.GetType().GetProperty( xName ) ) )
+										xAGDUpdatePropList.Add( xBulletControlState.GetType().GetProperty( xName ), xUpdatePropList[mState.GetType().GetProperty( xName )] );
+								}
 								ListDictionary xAGDUpdatePropList1 = new ListDictionary();
 								if ( xUpdatePropList.Contains(  mState.GetType().GetProperty("TitleSelection")))
 									xAGDUpdatePropList1.Add(  xControlState.GetType().GetProperty("TitleSelection"),xUpdatePropList[mState.GetType().GetProperty("TitleSelection")]);
