@@ -127,8 +127,8 @@ namespace TalraBex.Dialogues.ControlFormat
                 Trace.Write(eTraceLevel.Verbose, "ProjectDirectionFormatDialogue::PageNumber.set() start");
 
                 // If this is set before Initialise, mState is still null and only the number is
-                // stored. Initialise then reads it to pick the fonts to show. Only the body font
-                // chooser is refreshed here; the title chooser keeps its font.
+                // stored. Initialise then reads it to pick the fonts to show. Both the body and
+                // title font choosers are refreshed here.
                 mPageNumber = value;
 
                 //
@@ -137,9 +137,12 @@ namespace TalraBex.Dialogues.ControlFormat
                 if (mState != null)
                 {
                     Font displayedFont = mState.FontToDisplay(mPageNumber);
+                    Font displayedTitleFont = (Font)mState.TitleFontToDisplay(mPageNumber);
                     // A null font from the state leaves the chooser's current selection as it is.
                     if (displayedFont != null)
                         this.usrFontChooser.SelectedFont = displayedFont;
+                    if (displayedTitleFont != null)
+                        this.usrTitleFontChooser.SelectedFont = displayedTitleFont;
                 }
             }
         }
