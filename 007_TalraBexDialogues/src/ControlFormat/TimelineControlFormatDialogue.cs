@@ -112,15 +112,15 @@ namespace TalraBex.Dialogues.ControlFormat
 			AddTabItem("pageCalendar",		"secLayout", StringCache.Instance["tciCalendar"]);
 			AddTabItem("pageTimescaleRows", "secLayout", StringCache.Instance["tciRows"]);
 			AddTabItem("pageTimeline",		"secLayout", StringCache.Instance["tciWorkingWeek"]);
-			AddTabItem("pageGrids",			"secLayout", StringCache.Instance["tciView"]);
+			AddTabItem("pageGrids",			"secLayout", StringCache.Instance["tciGrids"]);
 
 			AddTabSection("secFormat",	StringCache.Instance["tcsFormat"]);
-			AddTabItem("pageView",			"secFormat", StringCache.Instance["tciLayout"]);
-			AddTabItem("pageProject",		"secFormat", StringCache.Instance["tciInterlaced"]);
-			AddTabItem("pageLayout",		"secFormat", StringCache.Instance["tciKeyEvents"]);
-			AddTabItem("pageInterlaced",	"secFormat", StringCache.Instance["tciEvents"]);
-			AddTabItem("pageEvents",		"secFormat", StringCache.Instance["tciFonts"]);
-			AddTabItem("pageFonts",			"secFormat", StringCache.Instance["tciGrids"]);
+			AddTabItem("pageView",			"secFormat", StringCache.Instance["tciView"]);
+			AddTabItem("pageProject",		"secFormat", StringCache.Instance["tciKeyEvents"]);
+			AddTabItem("pageLayout",		"secFormat", StringCache.Instance["tciLayout"]);
+			AddTabItem("pageInterlaced",	"secFormat", StringCache.Instance["tciInterlaced"]);
+			AddTabItem("pageEvents",		"secFormat", StringCache.Instance["tciEvents"]);
+			AddTabItem("pageFonts",			"secFormat", StringCache.Instance["tciFonts"]);
 			AddTabItem("pageLegend",		"secFormat", StringCache.Instance["tciLegend"]);
 
 
