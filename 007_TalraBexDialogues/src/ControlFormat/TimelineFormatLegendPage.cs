@@ -189,7 +189,7 @@ namespace TalraBex.Dialogues.ControlFormat {
 			if(this.mState!=null) {
 				LegendData tData=new LegendData();
 
-				for(int i=1;i<=mLegendEditors.Length;i++) {
+				for(int i=1;mLegendEditors!=null && i<=mLegendEditors.Length;i++) {
 					tData.SetLegendLabel(i,mLegendEditors[i-1].LegendText);
 					tData.SetLegendShown(i,mLegendEditors[i-1].ShowLegend);
 				}
