@@ -194,12 +194,12 @@ namespace TalraBex.Dialogues.ControlFormat
 			lcCommands.Add(new UpdateCommand(Interface.Instance.CurrentProject, lcWeekValues));
 
 			ListDictionary lcStateValues = new ListDictionary();
-			if (chkHighlightWeekends.Checked != mState.HighlightNonWorkingDays)
+			if (mState != null && chkHighlightWeekends.Checked != mState.HighlightNonWorkingDays)
 			{
 				lcStateValues.Add(mState.GetType().GetProperty("HighlightNonWorkingDays"), chkHighlightWeekends.Checked);
 
 			}
-			if (usrColourTodaysDate.SelectedColour != mState.ShadeTodayColour)
+			if (mState != null && usrColourTodaysDate.SelectedColour != mState.ShadeTodayColour)
 			{
 				lcStateValues.Add(mState.GetType().GetProperty("ShadeTodayColour"), usrColourTodaysDate.SelectedColour);
 
