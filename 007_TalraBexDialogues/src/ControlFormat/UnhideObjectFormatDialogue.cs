@@ -330,10 +330,10 @@ namespace TalraBex.Dialogues.ControlFormat
 									{	
 										// When the hidden position is out of range the last row is
 										// used as the anchor and the new row goes just after it.
-										// This indexing assumes the project has at least one
-										// timeline row.
-										lNearestTimeLineRow = (TimelineRow)lRows[lRows.Count-1];
-										lTimelineRowSortOrder = lNearestTimeLineRow.SortOrder;
+										// With no timeline rows there is no anchor and the
+										// sort order stays as set above.
+										lNearestTimeLineRow = lRows.Count > 0 ? (TimelineRow)lRows[lRows.Count-1] : null;
+										if (lNearestTimeLineRow != null) lTimelineRowSortOrder = lNearestTimeLineRow.SortOrder;
 									}
 									
 									// Without a timeline control state the earlier row search
