@@ -211,7 +211,11 @@ namespace TalraBex.Dialogues.ControlFormat
 			mEndDate = usrStartEndDate.EndDate;
 			mStartDate = usrStartEndDate.StartDate;
 
-			if (mTimescaleType == DataModel.UIState.eTimeScaleType.SINGLE_WEEK)
+			if (TalraBex.DataModel.Interface.Instance.CurrentProject == null)
+			{
+				usrStartEndDate.StartDate = GetTimelineStartDate();
+			}
+			else if (mTimescaleType == DataModel.UIState.eTimeScaleType.SINGLE_WEEK)
 			{
 				DayOfWeek lStartDay = DayOfWeek.Monday;
 				// For a single week scale with a Friday weekend start, the range begins on Sunday;
