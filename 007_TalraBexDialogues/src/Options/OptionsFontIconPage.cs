@@ -94,7 +94,11 @@ namespace TalraBex.Dialogues.Options {
 
             // The font name is checked against the current project's custom font, unlike the
             // colour and icon checks, which read the config.
-            if (Interface.Instance.CurrentProject.ProjectCustomFontName != this.mFontName) {
+            string projectFontName = Interface.Instance.CurrentProject.ProjectCustomFontName;
+            if (string.IsNullOrEmpty(projectFontName)) {
+                projectFontName = ConfigLibrary.CustomSettings.Font.DefaultFontName;
+            }
+            if (projectFontName != this.mFontName) {
                 definitions.Add(typeof(Project).GetProperty(_("2242")), this.mFontName);
                 // Sets a flag so the project's font or colour is reapplied after this change.
                 ApplicationStateManager.Instance.ProjectFontOrColourChangeRequired = true;
@@ -118,6 +122,10 @@ namespace TalraBex.Dialogues.Options {
 
         public override void Initialise () {
             base.Initialise();
+
+            string currentFontName = Interface.Instance.CurrentProject.ProjectCustomFontName;
+            this.mFontName = string.IsNullOrEmpty(currentFontName) ? ConfigLibrary.CustomSettings.Font.DefaultFontName : currentFontName;
+            this.RefreshFontPreview();
 
             // A stored value that matches none of the three cases leaves all radio buttons as they
             // were.
