@@ -128,13 +128,25 @@ namespace TalraBex.Dialogues.Options
             }
 
             // retrieve the raw bytes from the stream and write them into mLogoBytes
+            byte[] l_previousBytes = mLogoBytes;
             mLogoBytes = new byte[st.Length];
             // Only reached via break, so st is open and below the size limit, and the length fits
             // in an int.
             st.Read(mLogoBytes, 0, (int)st.Length);
             st.Close();
             
-            RefreshLogoPreview();
+            try
+            {
+                RefreshLogoPreview();
+            }
+            catch (ArgumentException)
+            {
+                mLogoBytes = l_previousBytes;
+                RefreshLogoPreview();
+                GenericPrompt invalidImagePrompt = new GenericPrompt(GenericPrompt.ePromptReason.FileInaccessible);
+                invalidImagePrompt.ShowDialog();
+                return;
+            }
             // The new bytes live only on this page until SaveChanges builds a command from them.
             OnChanged();
         }
