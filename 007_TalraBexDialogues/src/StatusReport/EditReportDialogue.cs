@@ -412,7 +412,7 @@ namespace TalraBex.Dialogues.StatusReport
 					reportMilestone.Description = evt.DescriptionText;
 					reportMilestone.DueDate = evt.DueDate;
 					reportMilestone.PrimaryId = evt.Id;
-					reportMilestone.ResponsibleContact = evt.ResponsibleContact.Name;
+					reportMilestone.ResponsibleContact = evt.ResponsibleContact != null ? evt.ResponsibleContact.Name : "";
 						
 					eventCollection.Add(reportMilestone);
 				}
