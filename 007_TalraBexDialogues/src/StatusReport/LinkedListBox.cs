@@ -565,7 +565,7 @@ namespace TalraBex.Dialogues.StatusReport
 			// Starting at 1 means a selected block at the top of the list cannot move up.
 			for (int i = 1; i < listIncluded.Items.Count; i++)
 			{
-				if (listIncluded.GetSelected(i))
+				if (listIncluded.GetSelected(i) && !listIncluded.GetSelected(i - 1))
 				{
 					// Item 'i' is selected!
 					int following = int.MinValue;
