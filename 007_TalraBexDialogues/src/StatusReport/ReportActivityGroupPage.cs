@@ -141,7 +141,7 @@ namespace TalraBex.Dialogues.StatusReport
 					{
 						foreach(IActivityGroupRO lActivityGroup in Interface.Instance.CurrentProject.ActivityGroups)
 						{
-							if(lActivityGroup.Id == lStoredAG.PrimaryId)
+							if(lActivityGroup != null && lActivityGroup.Id == lStoredAG.PrimaryId)
 							{
 								lFoundInProject = true;
 								lSelectedAGs.Add(lActivityGroup);
@@ -168,7 +168,7 @@ namespace TalraBex.Dialogues.StatusReport
 				{
 					// Contains compares references, so this relies on the live objects added above
 					// being the same instances as those in the project collection.
-					if(lAG != Interface.Instance.CurrentProject.PPActivityGroup && ! lSelectedAGs.Contains(lAG))
+					if(lAG != null && lAG != Interface.Instance.CurrentProject.PPActivityGroup && ! lSelectedAGs.Contains(lAG))
 					{
 						lBaseLineAGs.Add(lAG);
 					}
