@@ -193,12 +193,13 @@ namespace TalraBex.Dialogues.StatusReport
 
 		/// <summary>
 		/// mDisableEvents is not set here. The checkbox and text box handlers do not check it
-		/// anyway, so the assignments below can still set mDirty.
+		/// anyway, so mDirty is saved first and restored after the assignments below.
 		/// </summary>
 		public void Initialise(DateTime xiLastReportDate, DateTime xiStartDate, DateTime xiEndDate, string xiTeamLeaders, string xiSponsors)
 		{
 			//	Warning - don't cause any dirty events to be triggered
 			//	when initialising these values
+			bool lWasDirty = mDirty;
 
 			//	If there's a prior date, set it, otherwise check the Don't Know box
 			if(xiLastReportDate <= DateFormat.GlobalMinDate)
@@ -223,6 +224,8 @@ namespace TalraBex.Dialogues.StatusReport
 
 			txtTeamLeaders.Text = xiTeamLeaders;
 			txtSponsors.Text = xiSponsors;
+
+			mDirty = lWasDirty;
 		}
 
 
