@@ -125,7 +125,7 @@ namespace TalraBex.Dialogues
 
 			// Stops at the first page that fails. Only dirty pages are checked, so untouched pages
 			// never block Apply.
-			foreach (TabPage vControl in stripPages.Controls)
+			foreach (Control vControl in mControlHash.Values)
 			{
 				if (!ValidateDialogue(vControl))
 				{
