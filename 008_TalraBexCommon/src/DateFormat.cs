@@ -387,12 +387,13 @@ namespace TalraBex.Common
 		{
 			int lWeekNumber=0;
 			DateTime lWeek1First = WeekOneStartDate(xiCurrentDate.Year);
-			// Dates before week one of their year give zero or a negative week number, since
-			// nothing moves them into the previous year.
+			// Dates before week one of their year are counted from week one of the previous
+			// year, so they fall in its last week.
+			if (xiCurrentDate < lWeek1First) lWeek1First = WeekOneStartDate(xiCurrentDate.Year - 1);
 			lWeekNumber = (int)(xiCurrentDate - lWeek1First).Days / 7 + 1;
-			// A week past 52 becomes week 1 when the date a week later is not in week 2 or higher
-			// of its own year.
-			if ((lWeekNumber>52) && (WeekNumber(xiCurrentDate.AddDays(7)) > 1)) lWeekNumber=1;
+			// A week past 52 becomes week 1 when the date a week later is in week 2 of the
+			// next year.
+			if ((lWeekNumber>52) && (WeekNumber(xiCurrentDate.AddDays(7)) == 2)) lWeekNumber=1;
 			return (lWeekNumber);
 		}
 
