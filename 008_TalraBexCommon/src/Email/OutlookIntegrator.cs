@@ -34,7 +34,7 @@ namespace TalraBex.Common.Email
 		public const uint PR_MOBILE_TELEPHONE_NUMBER = 0x3A1C001F;
 		public const uint PR_POSTAL_ADDRESS = 0x3A15001F;
 		public const uint PR_POSTAL_CODE = 0x3A2A001F;
-		public const uint PR_TITLE = 0x3A15001F;
+		public const uint PR_TITLE = 0x3A17001F;
 		public const uint PR_DEPARTMENT_NAME = 0x3A18001F;
 		public const uint PR_SMTP = 0x39FE001F;
 		// Types
@@ -227,6 +227,7 @@ namespace TalraBex.Common.Email
 					catch(System.Runtime.InteropServices.COMException)
 					{
 						TidyUpOnTaskEnd(false);
+						InitialiseOnTaskStart();
 						// Otherwise there was some kind of error - extracting item; so we treat it like there isn't already an entry
 					}
 				}
@@ -703,7 +704,7 @@ namespace TalraBex.Common.Email
 							if (lOutlookKey != null)
 							{
 								// Known display names map directly to a version.
-								switch(lOutlookKey.GetValue("").ToString())
+								switch(Convert.ToString(lOutlookKey.GetValue("")))
 								{
 									case "Outlook":
 										return eOfficeVersion.Office2000;
@@ -717,7 +718,7 @@ namespace TalraBex.Common.Email
 										return eOfficeVersion.Office2010;
 								}
 								// Newer version not formally released?
-								if (lOutlookKey.GetValue("").ToString().StartsWith("Outlook 10.0"))
+								if (Convert.ToString(lOutlookKey.GetValue("")).StartsWith("Outlook 10.0"))
 								{
 									string lVersionString=lOutlookKey.GetValue("").ToString();
 									string[] lVersionSplit1 = lVersionString.Split('.');
