@@ -196,12 +196,20 @@ namespace TalraBex.Common.MessageBox
 				// 25 is the button height and 12 the bottom margin under the buttons.
 				int lnHeight = lTop + 25 + 12;
 
-				// Only the label shrinks by the excess, so the buttons and checkboxes keep their
-				// positions and the end of the text is cut off.
+				// The label shrinks by the excess and the buttons and checkboxes move up by the
+				// same amount, so the end of the text is cut off.
 				if (lnHeight > mMaxHeight)
 				{
 					// Message Too Long, Cut it off at the maximum box height
-					lblCaption.Height -= lnHeight - mMaxHeight;
+					int lnExcess = lnHeight - mMaxHeight;
+					lblCaption.Height -= lnExcess;
+					foreach (Control lControl in Controls)
+					{
+						if (lControl != lblCaption)
+						{
+							lControl.Top -= lnExcess;
+						}
+					}
 					lnHeight = mMaxHeight;
 				}
 				// set our new client size
@@ -212,8 +220,8 @@ namespace TalraBex.Common.MessageBox
 					// space. With a 1080 px working area and a 200 px form, the top is (880 *
 					// 0.534) = 469.
 					Screen lScreen = Screen.FromHandle(mOwnerHandle);
-					Location = new System.Drawing.Point((lScreen.WorkingArea.Width - this.Width) / 2,
-						(int)((lScreen.WorkingArea.Height - this.Height) * 0.534f));
+					Location = new System.Drawing.Point(lScreen.WorkingArea.X + (lScreen.WorkingArea.Width - this.Width) / 2,
+						lScreen.WorkingArea.Y + (int)((lScreen.WorkingArea.Height - this.Height) * 0.534f));
 					Trace.Write(eTraceLevel.INFORMATION, "SuppressibleMessageBox::FormLoad-, Position = (" + Location.X + ", " + Location.Y + ")");
 				}
 			}
@@ -433,7 +441,7 @@ namespace TalraBex.Common.MessageBox
 		/// </summary>
 		public static DialogResult Show(string xiText, string xiTitle, MessageBoxButtons xiButtonsToShow, MessageBoxIcon xiIcon, DialogResult [] xiCheckBoxesToShow, DialogResult xiDefaultButton, string xiMessageBoxName, string xiButtonOneText, string xiButtonTwoText, string xiButtonThreeText)
 		{
-			using (SuppressibleMessageBox lMessageBox = new SuppressibleMessageBox(xiTitle, xiText, xiButtonsToShow, xiCheckBoxesToShow, xiDefaultButton, xiMessageBoxName))
+			using (SuppressibleMessageBox lMessageBox = new SuppressibleMessageBox(xiTitle, xiText, xiButtonsToShow, xiIcon, xiCheckBoxesToShow, xiDefaultButton, xiMessageBoxName))
 			{
 				if (xiButtonOneText != "")
 				{
@@ -635,8 +643,12 @@ namespace TalraBex.Common.MessageBox
 				CheckBox lCheckBoxSender = (CheckBox)sender;
 				if (lCheckBoxSender.Checked)
 				{
-					// Unticking a box leaves mDefaultResult unchanged.
+					// Unticking a box clears mDefaultResult.
 					mDefaultResult = (DialogResult)lCheckBoxSender.Tag;
+				}
+				else
+				{
+					mDefaultResult = DialogResult.None;
 				}
 				// ok, now we need to take care of unchecking all other checkboxes
 				mUpdatingCheckBoxes = true;
