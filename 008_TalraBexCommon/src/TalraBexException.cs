@@ -66,11 +66,15 @@ namespace TalraBex.Common
 		{
 			TalraBex.Utils.Trace.Trace.Write(eTraceLevel.eTraceLevelComponentEntryExit, "Common.TalraBexException");
 			// Creating an event source needs administrative rights; if it throws here,
-			// WriteException throws before anything is logged.
-			if (!EventLog.SourceExists("TalraBex"))
+			// the failure is ignored and the file is still written.
+			try
 			{
-				EventLog.CreateEventSource("TalraBex", "Application") ;
+				if (!EventLog.SourceExists("TalraBex"))
+				{
+					EventLog.CreateEventSource("TalraBex", "Application") ;
+				}
 			}
+			catch(Exception){}
 			EventLog lLog = new EventLog("Application") ;
 			lLog.Source = "TalraBex" ;
 			
