@@ -48,6 +48,9 @@ namespace  TalraBex.Common
 					}
 
 					currentTextLine = tr.ReadLine();
+					// The next card's first line ends this contact.
+					if(currentTextLine != null && currentTextLine.ToUpper().StartsWith(_garrovel_EncryptedStringManager.GetString(237)))
+						break;
 
 					// Fix for 17893 - supports the continuation of lines with multiple vars e.g. Outlook export
 					if(currentTextLine != null)
