@@ -69,8 +69,11 @@ namespace TalraBex.Utils.DrawItems {
         public ActivityGroupDetails(ActivityGroupDetails xiActivityGroupDetails)
             : base(xiActivityGroupDetails) {
             Trace.Trace.Write(eTraceLevel.Brief, _garrovel_EncryptedStringManager.GetString(114)/*"ActivityGroupDetails::]ActivityGroupDetails(), Entry."*/);
-            // The nose limit is the one field the base copy constructor does not carry over.
+            // Fields declared in this class are not carried over by the base copy constructor.
             mMaxNoseLength = xiActivityGroupDetails.mMaxNoseLength;
+            mIsFromPalette = xiActivityGroupDetails.mIsFromPalette;
+            mDurationFormatString = xiActivityGroupDetails.mDurationFormatString;
+            mHighlightDates = xiActivityGroupDetails.mHighlightDates;
             Trace.Trace.Write(eTraceLevel.Brief, _garrovel_EncryptedStringManager.GetString(116)/*"ActivityGroupDetails::]ActivityGroupDetails(), Exit."*/);
         }
 
