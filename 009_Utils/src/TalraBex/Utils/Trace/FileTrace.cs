@@ -153,6 +153,10 @@ namespace TalraBex.Utils.Trace
 					{
 						// No newline is added, so messages run together unless the caller supplies
 						// one.
+						if (mStreamWriter == null)
+						{
+							SetUpFile(Config.Instance.ReadString("TraceFile","", @"C:\Program Files\TalraBex\TalraBexTrace.txt",false));
+						}
 						mStreamWriter.Write(formattedText);
 						// SingleStepTrace is read from config on every message; when true, each
 						// message is flushed at once.
