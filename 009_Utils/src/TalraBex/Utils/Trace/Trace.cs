@@ -68,7 +68,7 @@ namespace TalraBex.Utils.Trace
 		/// </summary>
 		public static void Close()
 		{
-			mInstanceBaseTrace.Close();
+			if (mInstanceBaseTrace != null) mInstanceBaseTrace.Close();
 			// Clearing the instance makes the next Write build a fresh writer, which reads
 			// configuration again.
 			mInstanceBaseTrace = null; // Force the object to be re-created next time we want to 
@@ -83,8 +83,8 @@ namespace TalraBex.Utils.Trace
 		/// <param name="xiInformation">Actual information that has to be logged</param>
 		public static void Write(eTraceLevel xiTraceLevel, string xiInformation)
 		{
-			// The writer is created lazily on first Write; Close and Flush before any Write hit a
-			// null instance.
+			// The writer is created lazily on first Write; Close and Flush before any Write do
+			// nothing.
 			if (mInstanceBaseTrace == null)
 			{
 				// Create the appropriate instance
@@ -115,7 +115,7 @@ namespace TalraBex.Utils.Trace
 		/// </summary>
 		public static void Flush()
 		{
-			mInstanceBaseTrace.Flush(); // For getting instant information		
+			if (mInstanceBaseTrace != null) mInstanceBaseTrace.Flush(); // For getting instant information		
 		}
 		#endregion
 	}
