@@ -306,9 +306,9 @@ namespace ILOG.Views.Util.Collections {
 				OnListChanged(ResetEvent);
 			} else {
 				for (int i = 0; i < value.Count; ++i) {
-					// Indices rise from index, not from the current positions after each single
-					// deletion.
-					OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, i + index));
+					// Every notice uses index, since the later items shift down by one after each
+					// single deletion.
+					OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, index));
 				}
 			}
 		}
