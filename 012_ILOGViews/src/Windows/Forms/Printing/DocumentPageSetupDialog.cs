@@ -1452,15 +1452,15 @@ namespace ILOG.Views.Windows.Forms.Printing
         }
 
         /// <summary>
-        /// Header and footer are cloned again so later edits in this dialog do not reach the
-        /// document. The page settings object itself is handed over, not a copy.
+        /// Header, footer and page settings are cloned again so later edits in this dialog do not
+        /// reach the document.
         /// </summary>
         protected virtual void SetUpDocument()
         {
             Document.Header = _localHeader == null ? null : (Header)_localHeader.Clone();
             Document.Footer = _localFooter == null ? null : (Footer)_localFooter.Clone();
             Document.IsOverThenDownOrder = _localIsOverThenDownOrder;
-            Document.DefaultPageSettings = _localPageSettings;
+            Document.DefaultPageSettings = (PageSettings)_localPageSettings.Clone();
         }
 
         /// <summary>
@@ -1691,22 +1691,41 @@ namespace ILOG.Views.Windows.Forms.Printing
         /// </summary>
         private void LeftMarginTextBox_Validated(object sender, System.EventArgs e)
         {
-            _localPageSettings.Margins.Left = ComputeMargin(_leftMarginTextBox.Text);
+            _localPageSettings.Margins.Left = ValidatedMargin(_leftMarginTextBox, _localPageSettings.Margins.Left);
+        }
+
+        /// <summary>
+        /// Returns the margin typed in the box, or restores the box text and returns the current
+        /// margin when the text cannot be read.
+        /// </summary>
+        private int ValidatedMargin(TextBox box, int current)
+        {
+            try
+            {
+                return ComputeMargin(box.Text);
+            } catch (FormatException)
+            {
+            } catch (OverflowException)
+            {
+            }
+            double FACTOR = (new RegionInfo(CultureInfo.CurrentCulture.LCID)).IsMetric ? 0.254 : 0.01;
+            box.Text = (current * FACTOR).ToString();
+            return current;
         }
 
         private void TopMarginTextBox_Validated(object sender, System.EventArgs e)
         {
-            _localPageSettings.Margins.Top = ComputeMargin(_topMarginTextBox.Text);
+            _localPageSettings.Margins.Top = ValidatedMargin(_topMarginTextBox, _localPageSettings.Margins.Top);
         }
 
         private void RightMarginTextBox_Validated(object sender, System.EventArgs e)
         {
-            _localPageSettings.Margins.Right = ComputeMargin(_rightMarginTextBox.Text);
+            _localPageSettings.Margins.Right = ValidatedMargin(_rightMarginTextBox, _localPageSettings.Margins.Right);
         }
 
         private void BottomMarginTextBox_Validated(object sender, System.EventArgs e)
         {
-            _localPageSettings.Margins.Bottom = ComputeMargin(_bottomMarginTextBox.Text);
+            _localPageSettings.Margins.Bottom = ValidatedMargin(_bottomMarginTextBox, _localPageSettings.Margins.Bottom);
         }
 
         #region Properties
