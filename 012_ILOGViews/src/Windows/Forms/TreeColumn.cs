@@ -264,10 +264,10 @@ namespace ILOG.Views.Windows.Forms
                     return -1;
                 }
                 // A stored index beyond the list is clamped to the last image rather than cleared,
-                // so it comes back if the list grows; an empty list gives 0.
+                // so it comes back if the list grows; an empty list gives -1.
                 if (_collapsedImageIndex >= ImageList.Images.Count)
                 {
-                    return Math.Max(0, ImageList.Images.Count - 1);
+                    return ImageList.Images.Count - 1;
                 }
                 return _collapsedImageIndex;
             }
@@ -343,7 +343,7 @@ namespace ILOG.Views.Windows.Forms
                 }
                 if (_expandedImageIndex >= ImageList.Images.Count)
                 {
-                    return Math.Max(0, ImageList.Images.Count - 1);
+                    return ImageList.Images.Count - 1;
                 }
                 return _expandedImageIndex;
             }
@@ -412,7 +412,7 @@ namespace ILOG.Views.Windows.Forms
                 }
                 if (_leafImageIndex >= ImageList.Images.Count)
                 {
-                    return Math.Max(0, ImageList.Images.Count - 1);
+                    return ImageList.Images.Count - 1;
                 }
                 return _leafImageIndex;
             }
