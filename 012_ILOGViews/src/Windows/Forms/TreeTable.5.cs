@@ -288,7 +288,9 @@ protected override void OnKeyPress(KeyPressEventArgs e) {
         // editor. The same keystroke is then replayed through SendKeys, so it lands in the
         // now-focused editor as its first input.
         if (e.KeyChar != 27 && TableHasCells() && !IsEditing() && CanEditCell(CurrentRow, CurrentColumn)) {
-            EditCell(CurrentRow, CurrentColumn, e);
+            if (!EditCell(CurrentRow, CurrentColumn, e)) {
+                return;
+            }
             string text = e.KeyChar.ToString();
             // SendKeys reads + ^ % ~ ( ) { } [ ] as special syntax, so these characters are
             // wrapped in braces to be typed literally. For example, '+' becomes "{+}".
