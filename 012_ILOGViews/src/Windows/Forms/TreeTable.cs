@@ -54,8 +54,8 @@ namespace ILOG.Views.Windows.Forms {
 
 		/// <summary>
 		/// Inserts the rows for the added children at index in one call. With _hideExpandedParents
-		/// set, the children themselves are not listed, and only their visible descendants are
-		/// inserted when AutoExpand is on.
+		/// set, a child is listed after its descendants, and only when it is a leaf or AutoExpand
+		/// is off.
 		/// </summary>
 		private void AddNodesInternal (object node,
 									   int    index,
@@ -68,6 +68,9 @@ namespace ILOG.Views.Windows.Forms {
 				}
 				if (AutoExpand) {
 					list.AddRange (GetVisibleRows (children[i]));
+				}
+				if (_hideExpandedParents && (_view.IsLeaf (children[i]) || !AutoExpand)) {
+					list.Add (children[i]);
 				}
 			}
 			InsertRows (index, list, false);
