@@ -1300,14 +1300,14 @@ namespace ILOG.Views.Gantt.Data {
                         "The activity for the reservation is not part of the model !");
                 
                 IResource res = r.Resource;
-                if (!res.IsInModel)
+                if (res != null && !res.IsInModel)
                     throw new InvalidOperationException(str +
                         "The resource for the reservation is not part of the model !");
 
                 // An activity may reserve a given resource only once. The comparison is by
                 // resource ID, and existing reservations without a resource are skipped.
                 foreach (IReservation r2 in a.Reservations) {
-                    if (r2.Resource != null && r2.Resource.ID == res.ID)
+                    if (res != null && r2.Resource != null && r2.Resource.ID == res.ID)
                         throw new InvalidOperationException(str +
                             "The same reservation already exists in the model !");
                 }
