@@ -534,6 +534,8 @@ namespace ILOG.Views.Gantt.Data {
             // nothing goes into a separate list, because deleting it here would change table.Rows
             // while it is being enumerated.
             foreach (DataRow row in table.Rows) {
+                if (row.RowState == DataRowState.Deleted)
+                    continue;
                 IActivity a = FindActivity(row);
                 if (a != null)
                     htable[a] = row;
@@ -573,6 +575,8 @@ namespace ILOG.Views.Gantt.Data {
             Hashtable htable = new Hashtable();
             ArrayList arrayList = new ArrayList();
             foreach (DataRow row in table.Rows) {
+                if (row.RowState == DataRowState.Deleted)
+                    continue;
                 IResource a = FindResource(row);
                 if (a != null)
                     htable[a] = row;
@@ -607,6 +611,8 @@ namespace ILOG.Views.Gantt.Data {
             Hashtable htable = new Hashtable();
             ArrayList arrayList = new ArrayList();
             foreach (DataRow row in table.Rows) {
+                if (row.RowState == DataRowState.Deleted)
+                    continue;
                 IConstraint a = FindConstraint(row);
                 if (a != null)
                     htable[a] = row;
@@ -641,6 +647,8 @@ namespace ILOG.Views.Gantt.Data {
             Hashtable htable = new Hashtable();
             ArrayList arrayList = new ArrayList();
             foreach (DataRow row in table.Rows) {
+                if (row.RowState == DataRowState.Deleted)
+                    continue;
                 IReservation a = FindReservation(row);
                 if (a != null)
                     htable[a] = row;
