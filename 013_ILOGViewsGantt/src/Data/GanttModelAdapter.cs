@@ -284,14 +284,15 @@ namespace ILOG.Views.Gantt.Data
         protected override void FillResource(DataRow row,
                                            IResource resource, int index)
         {
-            // Writes only ID, Name, Info and MaxUnits. Parent and index columns are not touched
-            // here.
+            // Writes ID, Name, Info and MaxUnits, then the parent and index columns.
             GanttDataSet.ResourcesRow resRow = (GanttDataSet.ResourcesRow)row;
 
             resRow.ID = resource.ID;
             resRow.Name = resource.Name;
             resRow.Info = resource.Info;
             resRow.MaxUnits = Convert.ToSingle(resource.MaxUnits);
+            resRow.IndexInParent = index;
+            resRow.ParentID = resource.Parent != null ? resource.Parent.ID : "";
             GanttModelAdapterEventArgs eventArgs =
                 new GanttModelAdapterEventArgs(row, resource);
             OnRowFilled(eventArgs);

@@ -125,6 +125,8 @@ namespace ILOG.Views.Gantt.Data
             public string Name { get { return (string)this[_table.NameColumn]; } set { this[_table.NameColumn] = value; } }
             public string Info { get { return (string)this[_table.InfoColumn]; } set { this[_table.InfoColumn] = value; } }
             public float MaxUnits { get { return (float)this[_table.MaxUnitsColumn]; } set { this[_table.MaxUnitsColumn] = value; } }
+            public int IndexInParent { get { return (int)this[_table.IndexInParentColumn_]; } set { this[_table.IndexInParentColumn_] = value; } }
+            public string ParentID { get { return (string)this[_table.ParentIDColumn_]; } set { this[_table.ParentIDColumn_] = value; } }
         }
 
         public class ConstraintsDataTable : DataTable
