@@ -199,6 +199,13 @@ namespace ILOG.Views.Gantt.Data
     /// </summary>
     protected virtual void OnGanttModelChanged(object command)
     {
+      // While recording is paused after a Reset, the end of an open Adjusting macro is still seen.
+      if (_stopRecording && _state == UndoManagerState.Record && _macroCommand != null &&
+	  !MustIgnoreCommand(command) && ShouldStopMacro(command))
+      {
+	EndMacro();
+	return;
+      }
       if (!_stopRecording && !MustIgnoreCommand(command))
       {
 	switch(_state)
@@ -259,9 +266,14 @@ namespace ILOG.Views.Gantt.Data
 	    }
 	    else
 	    {
+	      int inMacro = _inMacro;
+	      object macroCommand = _macroCommand;
 	      Reset();
-	      if (_inMacro != 0)
+	      if (inMacro != 0)
 	      {
+		PushUndoCommand(_BeginMacro);
+		_inMacro = inMacro;
+		_macroCommand = macroCommand;
 		_stopRecording = true;
 	      }
 	    }
@@ -1038,6 +1050,7 @@ namespace ILOG.Views.Gantt.Data
       
       _inMacro = 0;
       _macroCommand = null;
+      _stopRecording = false;
       _state = oldState;
 
       OnUndoRedoChanged(EventArgs.Empty);
