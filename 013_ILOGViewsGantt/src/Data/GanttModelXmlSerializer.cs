@@ -1007,9 +1007,10 @@ namespace ILOG.Views.Gantt.Data
 
         private void DeserializeModelProperties(XmlElement element, Context context)
         {
-            foreach (XmlElement node in element.ChildNodes)
-                if (node.Name == "property")
+            foreach (XmlNode child in element.ChildNodes)
+                if (child is XmlElement && child.Name == "property")
                 {
+                    XmlElement node = (XmlElement)child;
                     context.DeserializeXmlProperty(node, context.GanttModel);
                     XmlElementSerializedEventArgs e = context.Args;
                     e.SetValues(node, context.GanttModel, context);
@@ -2950,7 +2951,7 @@ namespace ILOG.Views.Gantt.Data
 						_converterContext.ResetValues();
 					}
 				}
-				return (o != null) ? o : o.ToString();
+				return (o != null || value == null) ? o : value.ToString();
 			}
 
 			internal string ConvertToString(object instance)
