@@ -335,9 +335,10 @@ namespace ILOG.Views.Gantt.Data
 		}
 		if (value.IsPredefinedCalendar)
 		{
-		    // A predefined calendar is replaced by a clone that is not added to BaseCalendars, so
-		    // the membership check in CalendarContentChanged throws when that clone later changes.
+		    // A predefined calendar is replaced by a clone that is added to BaseCalendars, so
+		    // the membership check in CalendarContentChanged passes when that clone later changes.
 		    value = (WorkCalendar)value.Clone();
+		    _calendars.Add(value);
 		}
 		if (_calendar != value)
 		{
@@ -717,6 +718,7 @@ namespace ILOG.Views.Gantt.Data
 		}
 		break;
 	    case ConstraintsAction.Reset:
+		InvalidateSchedule();
 		break;
 	    }
 	}
