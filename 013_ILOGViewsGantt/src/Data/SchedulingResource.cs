@@ -87,9 +87,10 @@ namespace ILOG.Views.Gantt.Data {
 						// The first assignment creates a private calendar named after the resource
 						// and derived from the chosen base; later assignments only rebase it.
 						if (_calendar == null) {
-							// This calendar is not hooked to CalendarChanged, unlike one assigned
-							// through Calendar, so edits to it do not invalidate the schedule.
+							// This calendar is hooked to CalendarChanged, like one assigned
+							// through Calendar, so edits to it invalidate the schedule.
 							_calendar = new WorkCalendar(Name, value);
+							_calendar.Changed += new EventHandler(CalendarChanged);
 						} else {
 							_calendar.BaseCalendar = value;
 						}
