@@ -242,11 +242,14 @@ namespace ILOG.Views.Gantt.Web.UI.Design
             if (disposing)
             {
                 CalendarView view = Component as CalendarView;
-                // This assumes view.GanttModel is not null when the designer is disposed.
-                view.GanttModel.ActivitiesChanged -= new ActivitiesChangeEventHandler(GanttModel_ActivitiesChanged);
-                view.GanttModel.ReservationsChanged -= new ReservationsChangeEventHandler(GanttModel_ReservationsChanged);
-                view.GanttModel.ConstraintsChanged -= new ConstraintsChangeEventHandler(GanttModel_ConstraintsChanged);
-                view.GanttModel.ResourcesChanged -= new ResourcesChangeEventHandler(GanttModel_ResourcesChanged);
+                // Listeners are removed only when a model is assigned to the view.
+                if (view.GanttModel != null)
+                {
+                    view.GanttModel.ActivitiesChanged -= new ActivitiesChangeEventHandler(GanttModel_ActivitiesChanged);
+                    view.GanttModel.ReservationsChanged -= new ReservationsChangeEventHandler(GanttModel_ReservationsChanged);
+                    view.GanttModel.ConstraintsChanged -= new ConstraintsChangeEventHandler(GanttModel_ConstraintsChanged);
+                    view.GanttModel.ResourcesChanged -= new ResourcesChangeEventHandler(GanttModel_ResourcesChanged);
+                }
             }
             base.Dispose(disposing);
         }
