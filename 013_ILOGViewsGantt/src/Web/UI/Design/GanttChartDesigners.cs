@@ -611,11 +611,14 @@ namespace ILOG.Views.Gantt.Web.UI.Design
 
 	hc.TimeLineChanged -= new 
 	  TimeLineChangeEventHandler(TimeLine_TimeLineChanged);
-	// Unhooks from the current model; this assumes GanttModel is not null at dispose time.
-	hc.GanttModel.ActivitiesChanged -= new ActivitiesChangeEventHandler(GanttModel_ActivitiesChanged);
-	hc.GanttModel.ReservationsChanged -= new ReservationsChangeEventHandler(GanttModel_ReservationsChanged);
-	hc.GanttModel.ConstraintsChanged -= new ConstraintsChangeEventHandler(GanttModel_ConstraintsChanged);
-	hc.GanttModel.ResourcesChanged -= new ResourcesChangeEventHandler(GanttModel_ResourcesChanged);
+	// Unhooks from the current model, if one is set.
+	if (hc.GanttModel != null)
+	{
+	  hc.GanttModel.ActivitiesChanged -= new ActivitiesChangeEventHandler(GanttModel_ActivitiesChanged);
+	  hc.GanttModel.ReservationsChanged -= new ReservationsChangeEventHandler(GanttModel_ReservationsChanged);
+	  hc.GanttModel.ConstraintsChanged -= new ConstraintsChangeEventHandler(GanttModel_ConstraintsChanged);
+	  hc.GanttModel.ResourcesChanged -= new ResourcesChangeEventHandler(GanttModel_ResourcesChanged);
+	}
       }
       base.Dispose(disposing);
     }
