@@ -14,6 +14,8 @@ namespace ILOG.Views.Gantt.Web.UI.Design
 {
     internal class TimeControlDesigner : ControlDesigner
     {
+        private bool restoringTimeLine;
+
         [Category("Data")]
         [DefaultValue("")]
         [Description("The gantt model control for this time control.")]
@@ -56,7 +58,21 @@ namespace ILOG.Views.Gantt.Web.UI.Design
                 }
                 catch (Exception)
                 {
-                    TimeLine = oldValue;
+                    if (!restoringTimeLine)
+                    {
+                        restoringTimeLine = true;
+                        try
+                        {
+                            TimeLine = oldValue;
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        finally
+                        {
+                            restoringTimeLine = false;
+                        }
+                    }
                     throw;
                 }
             }
