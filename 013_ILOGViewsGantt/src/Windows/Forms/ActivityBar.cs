@@ -366,7 +366,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
             {
                 bounds.Width = cropping.Right + bounds.Height - bounds.X;
             }
-            if (bounds.Width == 0 || bounds.Height == 0)
+            if (bounds.Width <= 0 || bounds.Height == 0)
             {
                 return;
             }
