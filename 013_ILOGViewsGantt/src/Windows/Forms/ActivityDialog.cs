@@ -573,6 +573,7 @@ namespace ILOG.Views.Gantt.Windows.Forms {
         ValidateReservations();
         ValidateConstraints();
       } catch (Exception) {
+        throw;
       } finally {
         if (_activity.GanttModel is ProjectSchedulingModel) {
           (_activity.GanttModel as ProjectSchedulingModel).EndScheduleSession();
