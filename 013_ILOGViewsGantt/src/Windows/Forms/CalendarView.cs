@@ -3412,7 +3412,7 @@ namespace ILOG.Views.Gantt.Windows.Forms {
             /// <summary>
             /// Orders by the SortBy property and falls back to id, the depth-first discovery order.
             /// The property descriptor is looked up once, from the first compared activity. Values
-            /// of different types, or a non-IComparable value, throw; a null yval also fails here.
+            /// of different types, or a non-IComparable value, throw; null values sort before others.
             /// </summary>
             public int Compare(Object x, Object y) {
                 ActivityData xad = (ActivityData)x;
@@ -3429,6 +3429,13 @@ namespace ILOG.Views.Gantt.Windows.Forms {
                     if (sortProp != null) {
                         object xval = sortProp.GetValue(xad.activity);
                         object yval = sortProp.GetValue(yad.activity);
+                        if (xval == null || yval == null) {
+                            int rn = (xval == null) ? ((yval == null) ? 0 : -1) : 1;
+                            if (rn == 0) {
+                                return xad.id.CompareTo(yad.id);
+                            }
+                            return ascending ? rn : -rn;
+                        }
                         if (xval is IComparable && yval.GetType() == xval.GetType()) {
                             int r = ((IComparable)xval).CompareTo(yval);
                             if (r == 0) {
