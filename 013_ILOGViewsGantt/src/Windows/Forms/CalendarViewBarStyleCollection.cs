@@ -356,15 +356,15 @@ namespace ILOG.Views.Gantt.Windows.Forms
     {
       base.OnInsertComplete(index, value);
 
-      // A single insert raises CollectionChanged only while listening; removal and replacement
-      // raise it always.
+      // Handlers are registered only while listening; CollectionChanged is raised always, as for
+      // removal and replacement.
       if (ListenToStylesModifications == true) {
         CalendarViewBarStyle s = (CalendarViewBarStyle) value;
 
         RegisterEvent(s);
-
-        OnCollectionChanged(EventArgs.Empty);
       }
+
+      OnCollectionChanged(EventArgs.Empty);
     }
 
     /// <summary>
@@ -410,10 +410,10 @@ namespace ILOG.Views.Gantt.Windows.Forms
     protected virtual void OnInsertRangeComplete(int index, CalendarViewBarStyle[] objects) 
     {
       if (ListenToStylesModifications == true) {
-        // A null element in the array throws here while listening, although it has already been
-        // inserted.
+        // Null elements in the array are allowed and have no events to register.
         foreach (CalendarViewBarStyle s in objects) 
-          RegisterEvent(s);
+          if (s != null)
+            RegisterEvent(s);
       }
 
       OnCollectionChanged(EventArgs.Empty);
