@@ -577,7 +577,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
             // Space is reserved for the scrollbar and the border lines, and the row of text above
             // the grid is kept for the month name.
             r.Width -= 2 + VScrollBarWidth;
-            r.X += 1;
+            r.X += IsRightToLeft() ? 1 + VScrollBarWidth : 1;
             r.Height -= 1;
             // Leave space for month string
             r.Height -= FontHeight;
@@ -983,6 +983,12 @@ namespace ILOG.Views.Gantt.Windows.Forms
             set
             {
                 _firstVisibleTime = value;
+                if (_vScrollBar != null)
+                {
+                    UpdateVerticalScroll();
+                }
+                NarrowSelection();
+                Invalidate();
             }
         }
 
