@@ -190,6 +190,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
         {
             Initialize(sheet, constraint, points, arrow);
             _point       = point;
+            _hitTest     = false;
         }
 
         /// <summary>
