@@ -21,7 +21,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 			bool readOnly, string instantText, bool cellIsVisible) 
 		{
 			// Unselect the previous row only while its index is still within the list.
-			if (SelectedRow > -1 && SelectedRow < source.List.Count-1)
+			if (SelectedRow > -1 && SelectedRow < source.List.Count)
 				this.DataGridTableStyle.DataGrid.UnSelect(SelectedRow);
 
 			SelectedRow = rowNum;
