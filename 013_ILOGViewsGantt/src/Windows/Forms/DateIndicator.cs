@@ -24,10 +24,10 @@ namespace ILOG.Views.Gantt.Windows.Forms {
         TypeConverter("ILOG.Views.Gantt.Windows.Forms.Design.DateIndicatorConverter"),
         ]
     public class DateIndicator {        
-        private Color _color;
+        private Color _color = SystemColors.WindowText;
         private TimeControl _timeControl;
         private DateTime _time;
-        private DashStyle _dashStyle;
+        private DashStyle _dashStyle = DashStyle.Dot;
 
         /// <summary>
         /// Get or set the date indicator's color
