@@ -3158,19 +3158,22 @@ namespace ILOG.Views.Gantt.Windows.Forms {
 		if (ClientSize.Width == 0 || ClientSize.Height == 0)
 		    return null;
 
+		// Graphics cannot draw into indexed formats, so those are rendered in 32 bpp ARGB, the
+		// table and sheet included, and converted at the end.
+		bool indexed = (format & PixelFormat.Indexed) != 0;
 		Bitmap image = new Bitmap(ClientSize.Width,
 					  ClientSize.Height,
-					  format);
+					  indexed ? PixelFormat.Format32bppArgb : format);
 		// The table and sheet are each rendered to their own image and placed at their control
 		// offsets. The splitter area is filled with the control color.
 		Graphics g = Graphics.FromImage(image);
 		// Ensure it does not draw outside
 		using (PaintEventArgs pe = new PaintEventArgs(g, ClientRectangle)) {
 		    g.Clip = new Region(pe.ClipRectangle);
-		    using (Image sheetImage = _scrollSheet.ToImage(format)) {
+		    using (Image sheetImage = _scrollSheet.ToImage(image.PixelFormat)) {
 			// A hidden table is skipped, and the sheet image then covers its own bounds. The
 			// caller owns the returned bitmap and must dispose it.
-			using (Image tableImage = _table.Visible ? _table.ToImage(format) : null) {
+			using (Image tableImage = _table.Visible ? _table.ToImage(image.PixelFormat) : null) {
 			    // In right-to-left layout the sheet sits at the left edge and the table is drawn
 			    // at its own Left.
 			    if (RightToLeft == RightToLeft.Yes) {
@@ -3192,6 +3195,12 @@ namespace ILOG.Views.Gantt.Windows.Forms {
 			    g.FillRectangle(SystemBrushes.Control, _splitter.Bounds);
 			}
 		    }
+		}
+		g.Dispose();
+		if (indexed) {
+		    Bitmap converted = image.Clone(new Rectangle(0, 0, image.Width, image.Height), format);
+		    image.Dispose();
+		    return converted;
 		}
 		return image;
 	    }
