@@ -129,9 +129,9 @@ namespace ILOG.Views.Gantt.Windows.Forms
 			{
 				// The image list entry takes precedence over the assigned image only when an index
 				// is set and the list is present.
-				if (ImageList != null && _infoIconIndex != -1 && InfoIconIndex >= 0)
+				if (ImageList != null && _infoIconIndex != -1 && InfoIconIndex < ImageList.Images.Count)
 				{
-					return ImageList.Images[_infoIconIndex];
+					return ImageList.Images[InfoIconIndex];
 				}
 				return _infoIcon;
 			}
