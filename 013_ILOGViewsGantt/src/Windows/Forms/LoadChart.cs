@@ -654,7 +654,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 
         [Description("The maximum value for the scale when AutoScaleUpdate is false.")]
         [Category("Appearance")]
-        [DefaultValue(1)]
+        [DefaultValue(24)]
         [Localizable(true)]
         public int MaxScaleValue
         {
