@@ -613,7 +613,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 			// Compute the invert of the Working Times
 			ArrayList nonWorkingTimes = new ArrayList();
 			// The ruler marks where the previous working interval ended. Each gap runs from the
-			// ruler to the next working start. Only TimeOfDay is read, so the calendar date stored
+			// ruler to the next working start. Only TimeOfDay and duration are read, so the calendar date stored
 			// in an interval never matters. The intervals must be sorted and must not overlap, or
 			// the gaps come out inverted. Example: the default 8-12 and 13-18 give 0-8, 12-13 and
 			// 18-24. A working interval that starts at 0:00 produces a zero-length gap first.
@@ -622,7 +622,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 			{
 				nonWorkingTimes.Add(new DateTimeInterval(ruler,
 					DateTime.Today.Add(start.Start.TimeOfDay)));
-				ruler = DateTime.Today.Add(start.End.TimeOfDay);
+				ruler = DateTime.Today.Add(start.Start.TimeOfDay).Add(start.Duration);
 			}
 			nonWorkingTimes.Add(
 				new DateTimeInterval(ruler, DateTime.Today.AddDays(1)));
