@@ -149,13 +149,13 @@ namespace ILOG.Views.Gantt.Windows.Forms {
 						if (_list != null) {
 							_list.AddRange(e.Reservations);
 						}
-						// The insert index is the model's count after the add, not the row where
-						// the new bookings start; with 5 bookings plus 2 added it reports 7 rather
-						// than 5.
+						// The insert index is the row where the new bookings start: the model's
+						// count after the add, less the number added; with 5 bookings plus 2 added
+						// it reports 5.
 						te = new TreeModelChangeEventArgs(
 							TreeModelAction.NodesAdded,
 							null,
-							_ganttModel.Reservations.Count,
+							_ganttModel.Reservations.Count - e.Reservations.Length,
 							e.Reservations);
 
 						break;
