@@ -922,10 +922,9 @@ namespace ILOG.Views.Gantt.Windows.Forms
                     return "ss";
                 case TimeUnit.Millisecond:
                     return "l";
-                // Unknown units give a null format. A later ComputeDateText call on such a row
-                // would then dereference null.
+                // Unknown units give an empty format, so such a row shows empty labels.
                 default:
-                    return null;
+                    return String.Empty;
             }
         }
 
@@ -1286,8 +1285,8 @@ namespace ILOG.Views.Gantt.Windows.Forms
 
         public void Set(TimeScaleRow[] collection)
         {
-            // Clearing InnerList bypasses OnClear, so the replaced rows keep their old TimeScale
-            // link.
+            // Clearing InnerList bypasses OnClear, so the replaced rows are detached first.
+            OnClear();
             InnerList.Clear();
             AddRange(collection);
         }
