@@ -605,23 +605,35 @@ namespace ILOG.Views.Gantt.Windows.Forms
 		}
 		void MenuLeftEdge(object sender, EventArgs e) {
 			Value = Minimum;
+			ApplyMenuTime();
 		}
 		void MenuRightEdge(object sender, EventArgs e) {
 			// The largest value a user can scroll to is Maximum - LargeChange + 1, so this puts
 			// the thumb at the right end.
 			Value = Maximum - LargeChange + 1;
+			ApplyMenuTime();
 		}
 		void MenuPageLeft(object sender, EventArgs e) {
-			DoScroll(ScrollEventType.LargeDecrement);
+			MenuScroll(ScrollEventType.LargeDecrement);
 		}
 		void MenuPageRight(object sender, EventArgs e) {
-			DoScroll(ScrollEventType.LargeIncrement);
+			MenuScroll(ScrollEventType.LargeIncrement);
 		}
 		void MenuScrollLeft(object sender, EventArgs e) {
-			DoScroll(ScrollEventType.SmallDecrement);
+			MenuScroll(ScrollEventType.SmallDecrement);
 		}
 		void MenuScrollRight(object sender, EventArgs e) {
-			DoScroll(ScrollEventType.SmallIncrement);
+			MenuScroll(ScrollEventType.SmallIncrement);
+		}
+		private void MenuScroll(ScrollEventType type) {
+			DoScroll(type);
+			ApplyMenuTime();
+		}
+		private void ApplyMenuTime() {
+			// A menu command has no EndScroll, so a delayed time is applied right away.
+			if (!InstantTimeScrolling && _timeScrollable != null) {
+				_timeScrollable.FirstVisibleTime = _firstVisibleTime;
+			}
 		}
 
 		// ILOG.Views.Gantt: avoid the warning on non-protected members exposed in public API with .NET 1.1 : 
