@@ -165,10 +165,10 @@ namespace ILOG.Views.Gantt.Windows.Forms {
                     throw new ArgumentNullException("RowFilter");
                 }
                 if (value != this.RowFilter) {
-                    // An empty expression clears the filter by resetting the whole view rather
+                    // An empty expression clears the filter by removing it rather
                     // than keeping a filter with no text.
                     if (value.Length == 0) {
-                        TreeModelView.ResetView();
+                        TreeModelView.RowFilter = null;
                     } else if (TreeModelView.RowFilter is DefaultRowFilter) {
                         ((DefaultRowFilter)TreeModelView.RowFilter).Filter = value;
                     } else {
