@@ -1021,10 +1021,11 @@ namespace ILOG.Views.Gantt
         for (int i = _periods.Count - 1; i >= 0; i--) {
           Period p = (Period) _periods[i];
           DateTime date = time.Date;
-          // Scanning backward over sorted periods, once the date is before a period's start no
-          // earlier working time can exist in a period.
+          // Scanning backward over sorted periods, a period starting after the date, or on it but
+          // with no working time before it that day, cannot supply earlier working time, so
+          // earlier periods are checked.
           if (date < p.StartDate) {
-            return false;
+            continue;
           }
           if (p.IsWorking) {
             if (date > p.StartDate) {
@@ -1038,7 +1039,6 @@ namespace ILOG.Views.Gantt
                 return true;
               }
             }
-            return false;
           }
         }
         return false;
