@@ -24,8 +24,16 @@ namespace ILOG.Views.Internal.Drawing
         g.ReleaseHdc(_hdc);
         // SaveDC returns zero on failure, and Dispose then skips RestoreDC.
         _oldHDCStatus = UnsafeNativeMethods.SaveDC(_hdc);
-        UpdateClip(g);
-        UpdateMapping(g);
+        try
+        {
+          UpdateClip(g);
+          UpdateMapping(g);
+        }
+        catch
+        {
+          Dispose();
+          throw;
+        }
       }
     }
 
