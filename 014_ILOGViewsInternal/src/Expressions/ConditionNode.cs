@@ -28,7 +28,7 @@ namespace ILOG.Views.Internal.Expressions {
     {
       get 
       {
-        return this.ifTrue.GetType();
+        return this.ifTrue.NodeType;
       }
     }
 
@@ -37,17 +37,19 @@ namespace ILOG.Views.Internal.Expressions {
       // The condition's result node is overwritten by whichever branch runs, so callers see the
       // branch's node.
       object result = this.condition.Eval(context, out resultNode);
+      bool test;
       try
       {
         // A null condition converts to false. Text that is not a Boolean throws FormatException
         // and falls to ifFalse.
-        return Convert.ToBoolean(result) ? (object)ifTrue.Eval(context, out resultNode) : (object)ifFalse.Eval(context, out resultNode);
+        test = Convert.ToBoolean(result);
       }
       catch (FormatException)
       {
         // If the conversion to a Boolean fail, we just evaluate ifFalse.
         return ifFalse.Eval(context, out resultNode);
       }
+      return test ? (object)ifTrue.Eval(context, out resultNode) : (object)ifFalse.Eval(context, out resultNode);
     }
 
     public override string ToString() 
