@@ -38,11 +38,10 @@ namespace ILOG.Views.Internal {
     ///  with the specified converter/type names.
     /// </summary>
     public ViewStatePropertyAttribute(string converterTypeName, string typeName) {
-      // Names given as strings are upper-cased with the invariant culture, while the Type
-      // overloads keep the assembly-qualified name as is, so the same converter declared both ways
-      // yields attributes that do not compare equal.
-      _converterTypeName    = converterTypeName.ToUpper(CultureInfo.InvariantCulture);
-      _typeName = typeName.ToUpper(CultureInfo.InvariantCulture);;
+      // Names given as strings are kept as is, so they resolve with the same case-sensitive
+      // lookup as the assembly-qualified names of the Type overloads.
+      _converterTypeName    = converterTypeName;
+      _typeName = typeName;
     }
 
     /// <summary>
@@ -60,7 +59,7 @@ namespace ILOG.Views.Internal {
     ///  with the specified converter type name and type class.
     /// </summary>
     public ViewStatePropertyAttribute(string converterTypeName, Type type) {
-      _converterTypeName    = converterTypeName.ToUpper(CultureInfo.InvariantCulture);
+      _converterTypeName    = converterTypeName;
       _typeName = type.AssemblyQualifiedName;
     }
 
