@@ -369,10 +369,11 @@ namespace Infragistics.Win.UltraWinListView
 
             // If neither overlay exceeded the scrollbar sizes but the space left
             // is still within the regular scrollbar sizes in both directions
-            // then both scrollbars are needed.
+            // and some content overflows then both scrollbars are needed.
             bool needsBoth = !horizontalOverlayExceeds && !verticalOverlayExceeds
                 && (deltaHeight < 0 || deltaHeight < horizontalScrollbarHeight)
-                && (deltaWidth < 0 || deltaWidth < verticalScrollbarWidth);
+                && (deltaWidth < 0 || deltaWidth < verticalScrollbarWidth)
+                && (deltaHeight < 0 || deltaWidth < 0);
 
             if (needsBoth)
             {
