@@ -1655,7 +1655,8 @@ namespace Infragistics.Win.UltraWinListView
 						// for spatial navigation we should delegate to the 
 						// header and let it decide how to handle the call
 						//
-						return this.column.HeaderUIElement.Navigate(navdir);
+						UltraListViewColumnHeaderUIElement headerElement = this.column.HeaderUIElement;
+						return headerElement != null ? headerElement.Navigate(navdir) : null;
 				}
 
 				return base.Navigate(navdir);
