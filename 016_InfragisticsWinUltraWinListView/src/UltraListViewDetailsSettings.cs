@@ -863,6 +863,7 @@ namespace Infragistics.Win.UltraWinListView
 			this.ResetAllowColumnSizing();
 			this.ResetAllowColumnSorting();
 			this.ResetColumnHeaderAppearance();
+			this.ResetColumnHeaderBorderStyle();
 			this.ResetColumnHeaderImageList();
 			this.ResetColumnHeaderImageSize();
 			this.ResetColumnHeaderStyle();
@@ -896,6 +897,7 @@ namespace Infragistics.Win.UltraWinListView
                 this.ShouldSerializeAllowColumnSizing() ||
                 this.ShouldSerializeAllowColumnSorting() ||
                 this.ShouldSerializeColumnHeaderAppearance() ||
+                this.ShouldSerializeColumnHeaderBorderStyle() ||
                 this.ShouldSerializeColumnHeaderImageList() ||
                 this.ShouldSerializeColumnHeaderImageSize() ||
                 this.ShouldSerializeColumnHeaderStyle() ||
