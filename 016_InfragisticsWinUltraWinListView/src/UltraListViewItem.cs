@@ -1998,7 +1998,10 @@ namespace Infragistics.Win.UltraWinListView
                     case AccessibleNavigation.Right:
                     case AccessibleNavigation.Down:
                     case AccessibleNavigation.Up:
-                        return this.ListViewItem.UIElement.Navigate(navdir);
+                        UltraListViewItemUIElement itemElement = this.ListViewItem.UIElement;
+                        if (null == itemElement)
+                            return null;
+                        return itemElement.Navigate(navdir);
                     case AccessibleNavigation.Next:
                         // Sibling indexes are offset by the visible column headers, which come
                         // first among the parent's children. See GetItemIndex.
