@@ -440,7 +440,7 @@ namespace Infragistics.Win.UltraWinListView
 
 				if ( deselect )
 					newSelection.Remove( listViewItem );
-				else
+				else if ( doSelection && ( ! singleSelectType || listViewItem == activeItem ) )
 					newSelection.Add( listViewItem );
 			}
 
