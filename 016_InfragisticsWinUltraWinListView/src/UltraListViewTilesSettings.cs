@@ -269,8 +269,7 @@ namespace Infragistics.Win.UltraWinListView
 			if ( includeBaseClassProperties )
 				base.Reset();
 
-			// NullText is not reset here, and it is also not included in ShouldSerialize or
-			// GetObjectData.
+			// NullText is not reset here.
 			this.ResetSubItemAppearance();
 			this.ResetSubItemsVisibleByDefault();
 		}
@@ -297,6 +296,7 @@ namespace Infragistics.Win.UltraWinListView
 		public override bool ShouldSerialize()
 		{
 			return base.ShouldSerialize() ||
+					this.ShouldSerializeNullText() ||
 					this.ShouldSerializeSubItemAppearance() ||
 					this.ShouldSerializeSubItemsVisibleByDefault();
 		}
@@ -347,6 +347,9 @@ namespace Infragistics.Win.UltraWinListView
 		{
 			base.GetObjectData (info, context);
 
+			if (this.ShouldSerializeNullText())
+				Utils.SerializeProperty(info, "NullText", this.nullText);
+
 			if (this.ShouldSerializeSubItemAppearance())
 				Utils.SerializeProperty(info, "SubItemAppearance", this.subItemAppearanceHolder);
 
@@ -380,6 +383,10 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				switch ( entry.Name )
 				{
+
+					case "NullText":
+						this.nullText = (string)Utils.DeserializeProperty(entry, typeof(string), this.nullText);
+						break;
 
 					case "SubItemAppearance":
 						this.subItemAppearanceHolder = (AppearanceHolder)Utils.DeserializeProperty(entry, typeof(AppearanceHolder), this.subItemAppearanceHolder);
