@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinListView
 			{
 				// A themed border always draws as Solid unless the style is None. Otherwise the
 				// control's resolved style applies.
-				UIElementBorderStyle borderStyle = this.listView.BorderStyle;
+				UIElementBorderStyle borderStyle = this.listView.BorderStyleResolved;
 
                 if ( this.IsBorderThemed && UIElementBorderStyle.None != borderStyle )
 					return UIElementBorderStyle.Solid;
