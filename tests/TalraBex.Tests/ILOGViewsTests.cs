@@ -91,6 +91,12 @@ namespace TalraBex.Tests
             Assert.False(new Expression("$a + 1").IsConstant);
         }
 
+        [Fact]
+        public void AConditionWhoseChosenBranchFails_PassesTheErrorOn()
+        {
+            Assert.Throws<FormatException>(() => Eval("1 < 2 ? $unknown : 'no'"));
+        }
+
         [Theory]
         [InlineData("MAX(1, 2")]
         [InlineData("1 + * 2")]
@@ -102,6 +108,29 @@ namespace TalraBex.Tests
             Assert.Equal(Expression.ParseState.Error, e.State);
             IEvaluationNode node;
             Assert.Throws<FormatException>(() => e.Eval(null, out node));
+        }
+    }
+
+    /// <summary>
+    /// The node images of the tree column of the ILOG tree table, taken from its ImageList.
+    /// </summary>
+    public class ILOGTreeColumnTests
+    {
+        [Fact]
+        public void AnEmptyImageList_GivesNoNodeImages()
+        {
+            using (System.Windows.Forms.ImageList images = new System.Windows.Forms.ImageList())
+            {
+                TreeColumn column = new TreeColumn();
+                column.ImageList = images;
+                column.CollapsedImageIndex = 0;
+                column.ExpandedImageIndex = 1;
+                column.LeafImageIndex = 2;
+
+                Assert.Null(column.CollapsedImage);
+                Assert.Null(column.ExpandedImage);
+                Assert.Null(column.LeafImage);
+            }
         }
     }
 
