@@ -1,7 +1,9 @@
 using System.Collections;
 using System.ComponentModel;
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinSpellChecker;
 using Xunit;
@@ -214,6 +216,46 @@ namespace TalraBex.Tests
 
 				list.Items.Clear();
 				Assert.Equal(0, list.CheckedItems.Count);
+			}
+		}
+	}
+
+	/// <summary>
+	/// UltraListView's view settings as they are saved and reset, and its accessible objects while the
+	/// control has no layout to navigate.
+	/// </summary>
+	public class ListViewSettingsTests
+	{
+		[Fact]
+		public void ChangedViewSettingsAreSavedAndComeBack()
+		{
+			using (UltraListView list = new UltraListView())
+			{
+				list.ViewSettingsTiles.NullText = "(none)";
+				Assert.True(list.ViewSettingsTiles.ShouldSerialize());
+
+				BinaryFormatter formatter = new BinaryFormatter();
+				MemoryStream stream = new MemoryStream();
+				formatter.Serialize(stream, list.ViewSettingsTiles);
+				stream.Position = 0;
+				Assert.Equal("(none)", ((UltraListViewTilesSettings)formatter.Deserialize(stream)).NullText);
+
+				list.ViewSettingsDetails.ColumnHeaderBorderStyle = UIElementBorderStyle.Solid;
+				Assert.True(list.ViewSettingsDetails.ShouldSerialize());
+				list.ViewSettingsDetails.Reset();
+				Assert.Equal(UIElementBorderStyle.Default, list.ViewSettingsDetails.ColumnHeaderBorderStyle);
+			}
+		}
+
+		[Fact]
+		public void SpatialNavigationWithoutALayoutFindsNothing()
+		{
+			using (UltraListView list = new UltraListView())
+			{
+				UltraListViewItem item = list.Items.Add("a", "first");
+
+				Assert.Null(item.AccessibilityObject.Navigate(AccessibleNavigation.Down));
+				Assert.Null(list.MainColumn.AccessibilityObject.Navigate(AccessibleNavigation.Right));
 			}
 		}
 	}
