@@ -429,7 +429,7 @@ namespace TalraBex.ControlLib.Grid
 			{
 				foreach (UltraGridRow lRow in mGrid.Rows)
 				{
-					if (SelectedRows.Contains(mDataSource.Rows[lRow.Index].Tag))
+					if (SelectedRows.Contains(((UltraDataRow)lRow.ListObject).Tag))
 					{
 						if (lSetActive == true)
 						{
