@@ -357,11 +357,11 @@ namespace TalraBex.ControlLib.Grid
 			else if( ApplicationStateManager.Instance.CurrentMode == eApplicationMode.FormatPainterActive)
 			{
 				IProjectDataObjectBaseRO formatPainterRowSource = GetRowSourceFromCoords(e.X, e.Y);
-				if(formatPainterRowSource is IEventRO)
+				if(formatPainterRowSource is IEventRO && ((IEventRO)formatPainterRowSource).Description != null)
 				{
 					// The format painter applies its font and colour to the event's Description
 					// bullet. It does not apply them to the event itself. The mode only returns to
-					// normal when the clicked row holds an event.
+					// normal when the clicked row holds an event with a description.
 					IBulletRO formatPainterUpdateRowSource = (formatPainterRowSource as IEventRO).Description as IBulletRO;            
 					ListDictionary updateProperties = new ListDictionary();
 					// The property names are looked up by reflection. The bullet's type must have
