@@ -455,6 +455,100 @@ namespace TalraBex.Tests
 			Assert.Contains(lNew, lProject.Contacts.Cast<Contact>());
 		}
 	}
+
+	/// <summary>
+	/// A grid asked to put the edit back on a stored cell (after a repaint or rebind) takes the next
+	/// editable cell to its right on screen when the stored one cannot be edited.
+	/// </summary>
+	[Collection("DataModel")]
+	public class GridStoredCellTests : IDisposable
+	{
+		private class StoredCellGrid : GridCsvExportTests.ContactGrid
+		{
+			public StoredCellGrid(params Contact[] xiContacts)
+				: base(xiContacts)
+			{
+			}
+
+			public UltraGrid Grid { get { return mGrid; } }
+
+			public void ActivateStoredCell(int xiRowId, GridControlState.eColumnName xiColumn)
+			{
+				ActivateCell = true;
+				ActiveRowId = xiRowId;
+				ActiveColumn = xiColumn;
+				GridBase_StoredCellActivateRequired(this, EventArgs.Empty);
+			}
+		}
+
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void AStoredCellThatCannotBeEditedGivesWayToTheNextEditableCellOnScreenAfterAColumnMove()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			Contact lAnn = GridCsvExportTests.NewContact(lProject, "Ann Other", "Works Ltd");
+			StoredCellGrid lGrid = new StoredCellGrid(lAnn);
+			ColumnsCollection lColumns = lGrid.Grid.DisplayLayout.Bands[0].Columns;
+			// Only the second column takes edits, and the user has moved the third in front of it.
+			foreach (UltraGridColumn lColumn in lColumns)
+			{
+				lColumn.CellActivation = Activation.NoEdit;
+			}
+			lColumns[1].CellActivation = Activation.AllowEdit;
+			lColumns[2].Header.VisiblePosition = 1;
+			GridControlState.eColumnName lStored = (GridControlState.eColumnName) Enum.Parse(typeof(GridControlState.eColumnName), lColumns[2].Key);
+			// The stored cell was on screen, so the row has it.
+			Assert.False(lGrid.Grid.Rows[0].Cells[lColumns[2]].CanEnterEditMode);
+
+			// Run apart, so that a walk that never ends fails the test instead of stopping the run.
+			Exception lError = null;
+			System.Threading.Thread lWalk = new System.Threading.Thread(() =>
+			{
+				try { lGrid.ActivateStoredCell(lAnn.Id, lStored); }
+				catch (Exception e) { lError = e; }
+			});
+			lWalk.IsBackground = true;
+			lWalk.Start();
+
+			Assert.True(lWalk.Join(10000), "the walk to an editable cell did not end");
+			Assert.Null(lError);
+			Assert.Same(lGrid.Grid.Rows[0].Cells[1], lGrid.Grid.ActiveCell);
+		}
+	}
+
+	/// <summary>
+	/// A row copied in the activity group detail grid starts as a new item of its own.
+	/// </summary>
+	[Collection("DataModel")]
+	public class ActivityGroupDetailCopyTests : IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		[Theory]
+		[InlineData(eEventType.Action)]
+		[InlineData(eEventType.Deadline)]
+		public void ACopiedActionOrDeadlineStartsOpen(eEventType xiType)
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			IActivityGroupRO lGroup = lProject.ActivityGroups.Cast<IActivityGroupRO>().Single(xiGroup => xiGroup.Type == eActivityGroupType.ProjectProcess);
+			Event lSource = (Event) Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid(), false);
+			lSource.EventType = xiType;
+			lSource.ResponsibleContact = lProject.Contacts[0];
+			((SubActivityGroup) lGroup.SubActivityGroups[0]).Events.Add(lSource);
+
+			IDictionary lArgs = new ActivityGroupDetailColumnHelper(lGroup, null).CreateCloneCommandProperties(lSource, false, false);
+
+			Assert.Equal(eStatus.Open, lArgs[typeof(Event).GetProperty("Status")]);
+		}
+	}
+
 	/// <summary>
 	/// Editing through a contact list grid joined to its view controller as its page joins it: a
 	/// delete, a hide, a column sort and clearing the filters each reach the project or the view's
