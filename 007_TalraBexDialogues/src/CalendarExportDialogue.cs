@@ -251,7 +251,7 @@ namespace TalraBex.Dialogues
                             {
                                 uncheckedItems.Add(
                                     new ListItem(
-                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2043), keyEvent.DescriptionText, keyEvent.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), keyEvent.ResponsibleContact.Name ),
+                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2043), keyEvent.DescriptionText, keyEvent.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), keyEvent.ResponsibleContact != null ? keyEvent.ResponsibleContact.Name : "" ),
                                         keyEvent,
                                         false,
                                         keyEvent.DueDate,
@@ -265,7 +265,7 @@ namespace TalraBex.Dialogues
                             {
                                 uncheckedItems.Add(
                                     new ListItem(
-                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2046), keyEvent.DescriptionText, keyEvent.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), keyEvent.ResponsibleContact.Name ),
+                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2046), keyEvent.DescriptionText, keyEvent.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), keyEvent.ResponsibleContact != null ? keyEvent.ResponsibleContact.Name : "" ),
                                         keyEvent, 
                                         false, 
                                         keyEvent.DueDate,
@@ -371,7 +371,7 @@ namespace TalraBex.Dialogues
                                             {
                                                 uncheckedItems.Add(
                                                     new ListItem(
-                                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2049), ev.DescriptionText, ev.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), ev.ResponsibleContact.Name ),
+                                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2049), ev.DescriptionText, ev.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), ev.ResponsibleContact != null ? ev.ResponsibleContact.Name : "" ),
                                                         ev,
                                                         false,
                                                         ev.DueDate,
@@ -383,7 +383,7 @@ namespace TalraBex.Dialogues
                                             {
                                                 uncheckedItems.Add(
                                                     new ListItem(
-                                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2050), ev.DescriptionText, ev.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), ev.ResponsibleContact.Name ),
+                                                        string.Format( StringCache.Instance.GetString(2042), StringCache.Instance.GetString(2050), ev.DescriptionText, ev.DueDate.ToString(DateFormat.GetSystemDateFormat().Format), ev.ResponsibleContact != null ? ev.ResponsibleContact.Name : "" ),
                                                         ev,
                                                         false,
                                                         ev.DueDate,
@@ -494,7 +494,7 @@ namespace TalraBex.Dialogues
                                 }
 
                                 calendarSubject = string.Format( StringCache.Instance.GetString(2052), Interface.Instance.CurrentProject.Title, eventTypeString, itemDescriptionString );
-                                calendarBody = string.Format( StringCache.Instance.GetString(2055), System.DateTime.Now.ToShortTimeString() + StringCache.Instance.GetString(2056) + System.DateTime.Now.ToShortDateString(), keyEvent.ResponsibleContact.Name, keyEvent.Involved, keyEvent.Comment );
+                                calendarBody = string.Format( StringCache.Instance.GetString(2055), System.DateTime.Now.ToShortTimeString() + StringCache.Instance.GetString(2056) + System.DateTime.Now.ToShortDateString(), keyEvent.ResponsibleContact != null ? keyEvent.ResponsibleContact.Name : "", keyEvent.Involved, keyEvent.Comment );
                                 // Meetings are placed at 09:00 on the due date and last one hour.
                                 // For example, a due date of 3 March becomes 3 March 09:00 to
                                 // 10:00.
