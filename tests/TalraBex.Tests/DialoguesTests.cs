@@ -71,6 +71,53 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void RowsPageOpensWithMoreFirstPageRowsStoredThanRowsInAll()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			TalraBex.DataModel.UIState.TimelineControlState state = new TalraBex.DataModel.UIState.TimelineControlState(TalraBex.DataModel.UIState.eControlType.Timeline);
+			state.ActivityGroupRowsOnFirstPage = 10;
+			using (TalraBex.Dialogues.ControlFormat.ActivityGroupRows page = new TalraBex.Dialogues.ControlFormat.ActivityGroupRows())
+			{
+				// With no rows yet the page offers 6, so the stored 10 is capped to 6.
+				page.Initialise(state);
+				Assert.Equal(6m, ((NumericUpDown)Field(page, "nudNumberRowsFirstPage")).Value);
+			}
+		}
+
+		[Fact]
+		public void LegendPageSavesAStateThatHasNoLegendData()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			TalraBex.DataModel.UIState.TimelineControlState state = new TalraBex.DataModel.UIState.TimelineControlState(TalraBex.DataModel.UIState.eControlType.Timeline);
+			state.LegendData = null;
+			using (TalraBex.Dialogues.ControlFormat.TimelineFormatLegendPage page = new TalraBex.Dialogues.ControlFormat.TimelineFormatLegendPage())
+			{
+				page.Initialise(state);
+				Assert.NotNull(page.SaveChanges());
+			}
+		}
+
+		[Fact]
+		public void PageHeaderApplyToAllReachesTheOtherViews()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			Project project = (Project)Interface.Instance.CurrentProject;
+			// The group detail view's default states need the project's hidden member names, so it
+			// is given no states here; the status report view is made as a project makes it.
+			project.SetViewState(new TalraBex.DataModel.UIState.ActivityGroupDetailViewState(System.Guid.NewGuid(), TalraBex.DataModel.UIState.eViewType.ActivityGroupDetail, "Group detail"));
+			TalraBex.DataModel.UIState.ControlState header = project.ViewState(TalraBex.DataModel.UIState.eViewType.Timeline).GetControlState(TalraBex.DataModel.UIState.eControlType.PageHeader);
+			using (TalraBex.Dialogues.ControlFormat.PageHeaderFormatDialogue dialogue = new TalraBex.Dialogues.ControlFormat.PageHeaderFormatDialogue())
+			{
+				dialogue.Initialise(header);
+				dialogue.Show();
+				((CheckBox)Field(dialogue, "chkShowBrilanixs")).Checked = true;
+				((Button)Field(dialogue, "btnApplyToAll")).PerformClick();
+			}
+			TalraBex.DataModel.UIState.PageHeaderControlState other = (TalraBex.DataModel.UIState.PageHeaderControlState)project.ViewState(TalraBex.DataModel.UIState.eViewType.ActionList).GetControlState(TalraBex.DataModel.UIState.eControlType.PageHeader);
+			Assert.True(other.ShowBrilanixs);
+		}
+
+		[Fact]
 		public void ProjectDirectionFormatDialogueOpens()
 		{
 			using (TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue dialogue = new TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue())
