@@ -83,9 +83,8 @@ namespace TalraBex.ControlLib.Timeline
 						else if ( changesArgs.Action == ActivitiesAction.Created)
 						{
 							AddEventGetDetails(changesArgs, changes);
-							// A Created entry sets the out flag but leaves action as Changed, so
-							// the details still go out in a ControlChangedEventArgs.
 							xoNewEvent = true;
+							action = ActivitiesAction.Created;
 						}
 					}
 				}
@@ -93,8 +92,6 @@ namespace TalraBex.ControlLib.Timeline
 
 			switch (action)
 			{
-				// action is only ever Changed or Deleted here, so this branch is not reached from
-				// the code above.
 				case ActivitiesAction.Created:
 					// Call the newly created event.
 					argsArray.Add(new ControlItemCreatedEventArgs(mDataItem.GetType(), changes));
