@@ -1142,14 +1142,14 @@ namespace TalraBex.ControlLib
                 secondBulletChanges.Add(textProp, args.BulletTwoText);
             }
             
-            // Only the first bullet is changed. It takes the second bullet's sort order, and the
-            // bullet text goes with it when supplied. Any text given for the second bullet is
-            // gathered but never fired.
+            // Each bullet takes the other's sort order, and its text goes with it when supplied.
             firstBulletChanges.Add(sortProp, sortProp.GetValue(args.BulletTwo, null));
+            secondBulletChanges.Add(sortProp, sortProp.GetValue(args.BulletOne, null));
 
 			FireOnBatchStart( xiSender, new ControlBatchEventArgs());
 
 			FireOnControlChanged( args.BulletOne, new ControlChangedEventArgs( args.BulletOne, firstBulletChanges ));
+			FireOnControlChanged( args.BulletTwo, new ControlChangedEventArgs( args.BulletTwo, secondBulletChanges ));
 
 			FireOnBatchEnd( xiSender, new ControlBatchEventArgs());
 
