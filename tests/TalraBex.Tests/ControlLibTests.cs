@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using TalraBex.ControlLib;
 using TalraBex.ControlLib.BulletBox;
 using TalraBex.ControlLib.Events;
+using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
+using TalraBex.Pagination;
 using Xunit;
 
 namespace TalraBex.Tests
@@ -127,6 +129,28 @@ namespace TalraBex.Tests
 			{
 				Assert.Equal("Alpha" + Environment.NewLine + "\t\tBeta", lBox.BulletsAsTextString);
 			}
+		}
+	}
+
+	/// <summary>
+	/// The share of a status report page that each of its parts takes.
+	/// </summary>
+	[Collection("DataModel")]
+	public class StatusReportRatioTests : IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void PartsThatOverfillThePageLeaveTheIssuesBoxNoShareRatherThanANegativeOne()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			ProjectStatusReportRatioCIA lRatios = new ProjectStatusReportRatioCIA(null, 1, 0.25f, 0.25f, 0.5f, 0.25f, 0f);
+			Assert.Equal(0.25f, lRatios.SummaryRatio);
+			Assert.Equal(0.5f, lRatios.CurrentMilestonesGridRatio);
+			Assert.Equal(0f, lRatios.IssuesBoxRatio);
 		}
 	}
 }
