@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using ILOG.Views.Gantt.Data;
 using TalraBex.Common.Exceptions;
+using TalraBex.ControlLib.Events;
 using TalraBex.ControlLib.Timeline;
 using TalraBex.ControlLib.Timeline.Data;
 using TalraBex.DataModel.Objects;
@@ -212,6 +213,23 @@ namespace TalraBex.Tests
 			Assert.Equal(0, lCache.ItemsAffected.Count);
 
 			Assert.Throws<InvalidParameterException>(() => lCache.AddEventToCache(EventArgs.Empty));
+		}
+	}
+
+	/// <summary>
+	/// What the timeline asks of the data model for a batch of chart edits to an activity group.
+	/// </summary>
+	public class TimelineActivityGroupEventTests
+	{
+		[Fact]
+		public void AGroupAddedOnTheChartIsSentAsACreateRequest()
+		{
+			ArrayList lEvents = new ArrayList();
+			lEvents.Add(new ActivitiesChangeEventArgs(ActivitiesAction.Added, null));
+			bool lNew;
+			EventArgs[] lArgs = new ActivityGroupEventHelper(lEvents, new ActivityGroup(), null).ProcessEvents(out lNew);
+			Assert.True(lNew);
+			Assert.IsType<ControlItemCreatedEventArgs>(Assert.Single(lArgs));
 		}
 	}
 }
