@@ -5,6 +5,7 @@ using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
+using TalraBex.DataModel.UIState;
 using Xunit;
 
 namespace TalraBex.Tests
@@ -78,6 +79,64 @@ namespace TalraBex.Tests
 			}
 			Assert.Equal(before, Interface.Instance.CurrentProject.Contacts.Count);
 			Assert.True(ApplicationStateManager.Instance.UndoStackEmpty);
+		}
+
+		private class UnchangedView : IViewChangeManager
+		{
+			public void ChangeActiveView(eViewType xiViewType) { }
+			public void ChangeActiveMode(object xiViewData, eViewType xiViewType) { }
+			public eViewType GetCurrentViewType() { return eViewType.Timeline; }
+			public object GetCurrentData() { return null; }
+		}
+
+		private static Contact NewContact(string xiName)
+		{
+			Hashtable properties = new Hashtable();
+			properties.Add(NAME, xiName);
+			properties.Add(typeof(Contact).GetProperty(Contact.PROJECT_PROPERTY), Interface.Instance.CurrentProject);
+			Assert.True(CommandManager.Instance.ExecuteCommand(new CreateCommand(typeof(Contact), properties)));
+			return FindContact(xiName);
+		}
+
+		[Fact]
+		public void AnEditAfterTheSaveMakesTheProjectChanged()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			CommandManager manager = CommandManager.Instance;
+			Contact alice = NewContact("Alice");
+			manager.ClearUndoStacks();
+
+			// A view change and an edit, then the save.
+			Assert.True(manager.ExecuteCommand(new ViewChangeCommand(eViewType.Timeline, null, new UnchangedView())));
+			Assert.True(manager.ExecuteCommand(new UpdateCommand(alice, NAME, "Bob", eUndoBehaviour.Normal)));
+			manager.SetLastSaveData();
+			Assert.False(manager.ChangesMadeSinceSave());
+
+			Assert.True(manager.ExecuteCommand(new UpdateCommand(alice, NAME, "Carol", eUndoBehaviour.Normal)));
+			Assert.True(manager.ChangesMadeSinceSave());
+			Assert.True(manager.Undo());
+			Assert.False(manager.ChangesMadeSinceSave());
+			manager.ClearUndoStacks();
+		}
+
+		[Fact]
+		public void RevertWithNoMarkerInTheHistoryEnds()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			CommandManager manager = CommandManager.Instance;
+			manager.ClearUndoStacks();
+			NewContact("Alice");
+
+			// The revert runs on a thread of its own, so that a revert that never ends fails the test.
+			System.Threading.Thread revert = new System.Threading.Thread(delegate()
+			{
+				manager.ExecuteCommand(new ProjectStatusReportRevertCommand(eUndoBehaviour.NotApplicable));
+			});
+			revert.IsBackground = true;
+			revert.Start();
+			Assert.True(revert.Join(10000));
+			Assert.Null(FindContact("Alice"));
+			Assert.False(manager.UndoAvailable());
 		}
 	}
 	/// <summary>
