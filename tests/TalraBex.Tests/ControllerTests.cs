@@ -3,6 +3,8 @@ using System.Globalization;
 using Microsoft.Win32;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
+using TalraBex.DataModel;
+using TalraBex.DataModel.Objects;
 using Xunit;
 
 namespace TalraBex.Tests
@@ -82,6 +84,29 @@ namespace TalraBex.Tests
 
 			DeactivationException empty = Assert.Throws<DeactivationException>(() => LicenseManager.Instance.DeactivateManually(""));
 			Assert.Equal(LicenseManager.eDeactivationStatus.InvalidChallenge, empty.DeactivationStatus);
+		}
+	}
+
+	[Collection("DataModel")]
+	public class ClipboardTests : IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void AnAdvertisingUnitIsLeftOutAndTheItemsAfterItAreCopied()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			ActivityGroup lUnit = (ActivityGroup) Interface.Instance.CreateObjectFromType(typeof(ActivityGroup), Guid.NewGuid(), false);
+			lUnit.Type = eActivityGroupType.AdvertisingUnit;
+			ActivityGroup lGroup = (ActivityGroup) Interface.Instance.CreateObjectFromType(typeof(ActivityGroup), Guid.NewGuid(), false);
+
+			Assert.True(TalraBexClipboard.Instance.Put(new ProjectDataObjectBase[] { lUnit, lGroup }, "text", "html", TalraBex.DataModel.UIState.eViewType.Timeline));
+			TalraBexClipboardItem[] lItems = (TalraBexClipboardItem[]) TalraBexClipboard.Instance.Get(false);
+			Assert.Single(lItems);
+			Assert.Equal(lGroup.Guid, lItems[0].DataItem.Guid);
 		}
 	}
 }
