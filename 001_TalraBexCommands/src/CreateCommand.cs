@@ -448,7 +448,7 @@ namespace TalraBex.Commands
 					{
 						lRetVal += "    Property: " + p.Name + " = " + ((CreateCommand)(mProperties[p])).ToLongString() + "\n";
 					}
-					lRetVal += "    Property: " + p.Name + " = " + mProperties[p].ToString() + "\n";
+					lRetVal += "    Property: " + p.Name + " = " + (mProperties[p] == null ? "null" : mProperties[p].ToString()) + "\n";
 				}
 			}
 	
