@@ -198,8 +198,8 @@ namespace TalraBex.Common.MessageBox
 				// Same placement as SuppressibleMessageBox: horizontally centred and 53.4% down
 				// the free height of the owner's screen.
 				Screen lScreen = Screen.FromHandle(mOwnerHandle);
-				Location = new System.Drawing.Point((lScreen.WorkingArea.Width - this.Width) / 2,
-				(int)((lScreen.WorkingArea.Height - this.Height) * 0.534f));
+				Location = new System.Drawing.Point(lScreen.WorkingArea.X + (lScreen.WorkingArea.Width - this.Width) / 2,
+				lScreen.WorkingArea.Y + (int)((lScreen.WorkingArea.Height - this.Height) * 0.534f));
 			}
 		}
 
