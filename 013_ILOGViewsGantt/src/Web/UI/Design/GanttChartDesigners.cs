@@ -433,6 +433,8 @@ namespace ILOG.Views.Gantt.Web.UI.Design
       UpdateDesignTimeHtml();
     }
 
+    bool restoringTimeLine;
+
     // TimeLine data binding
     public string TimeLine
     {
@@ -468,7 +470,21 @@ namespace ILOG.Views.Gantt.Web.UI.Design
 	}
 	catch (Exception)
 	{
-	  TimeLine = oldValue;
+	  if (!restoringTimeLine)
+	  {
+	    restoringTimeLine = true;
+	    try
+	    {
+	      TimeLine = oldValue;
+	    }
+	    catch (Exception)
+	    {
+	    }
+	    finally
+	    {
+	      restoringTimeLine = false;
+	    }
+	  }
 	  throw;
 	}
       }
