@@ -116,6 +116,8 @@ namespace ILOG.Views.Gantt.Web.UI.Design
 			UpdateDesignTimeHtml();
 		}
 		
+		private bool restoringTimeLine;
+
 		public string TimeLine {
 			get {
 				// The property holds the time line's component name, stored as a data binding
@@ -150,7 +152,15 @@ namespace ILOG.Views.Gantt.Web.UI.Design
 					// Roll the binding back to its previous expression when validation or the
 					// change notification throws, so the markup never keeps a name the sheet
 					// rejected.
-					TimeLine = oldValue;
+					if (!restoringTimeLine) {
+						restoringTimeLine = true;
+						try {
+							TimeLine = oldValue;
+						} catch (Exception) {
+						} finally {
+							restoringTimeLine = false;
+						}
+					}
 					throw;
 				}
 			}
