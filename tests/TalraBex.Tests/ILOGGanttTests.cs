@@ -150,6 +150,22 @@ namespace TalraBex.Tests
             Assert.True(removed >= Day(16, 9) && removed < Day(18, 0));
             Assert.Equal(TimeSpan.FromHours(2), cal.WorkBetween(removed, Day(21, 12)));
         }
+
+        [Fact]
+        public void Remove_BeforeALaterExceptionPeriod_TakesTheWorkOfAnEarlierOne()
+        {
+            // No working weekday; 9-17 on the 16th-17th and again on the 28th-29th.
+            WorkCalendar cal = new WorkCalendar("Two periods", null);
+            foreach (DayOfWeek d in Enum.GetValues(typeof(DayOfWeek)))
+                cal.SetNonWorking(d);
+            WorkingTime[] times = new WorkingTime[] { new WorkingTime(TimeSpan.FromHours(9), TimeSpan.FromHours(17)) };
+            cal.SetWorkingTimes(Day(16, 0), Day(17, 0), times);
+            cal.SetWorkingTimes(Day(28, 0), Day(29, 0), times);
+
+            Assert.Equal(Day(17, 15), cal.Remove(Day(21, 12), TimeSpan.FromHours(2)));
+            Assert.Equal(Day(17, 15), cal.Remove(Day(28, 8), TimeSpan.FromHours(2)));
+            Assert.Equal(Day(17, 17), cal.PreviousWorkingTime(Day(28, 8)));
+        }
     }
 
     /// <summary>
@@ -288,6 +304,121 @@ namespace TalraBex.Tests
 
 namespace TalraBex.Tests
 {
+    using System.Xml;
+    using ILOG.Views.Gantt.Data;
+
+    /// <summary>
+    /// The Gantt data: a model with its reservations and calendars, its undo manager, its XML
+    /// form and the dataset that GanttModelAdapter fills from it.
+    /// </summary>
+    public class ILOGGanttDataTests
+    {
+        private static IActivity AddActivity(IGanttModel model, string id)
+        {
+            IActivity a = model.NewActivity();
+            a.ID = id;
+            model.Activities.Add(a);
+            return a;
+        }
+
+        [Fact]
+        public void Reservation_WithoutAResource_IsAdded()
+        {
+            SimpleGanttModel model = new SimpleGanttModel();
+            IReservation r = model.NewReservation(AddActivity(model, "A"), null);
+            model.Reservations.Add(r);
+            Assert.True(r.IsInModel);
+        }
+
+        [Fact]
+        public void ProjectCalendar_SetToAPredefinedOne_CanBeEdited()
+        {
+            ProjectSchedulingModel model = new ProjectSchedulingModel();
+            model.BaseCalendars.Add(WorkCalendar.TwentyFourHours);
+            model.Calendar = WorkCalendar.TwentyFourHours;
+            model.Calendar.SetNonWorking(DayOfWeek.Sunday);
+            Assert.True(model.BaseCalendars.Contains(model.Calendar));
+        }
+
+        [Fact]
+        public void Reset_InsideAMacro_KeepsTheMacroOpenUntilItEnds()
+        {
+            SimpleGanttModel model = new SimpleGanttModel();
+            GanttModelUndoManager undo = new GanttModelUndoManager(model);
+            IActivity a = AddActivity(model, "A");
+
+            // A model-wide reset (EndUpdate) inside a macro that the caller ends.
+            undo.BeginMacro();
+            a.Name = "1";
+            model.BeginUpdate();
+            model.EndUpdate();
+            undo.EndMacro();
+            a.Name = "2";
+            undo.Undo();
+            Assert.Equal("1", a.Name);
+
+            // The same inside the macro of a drag (Adjusting), which ends itself.
+            a.Adjusting = true;
+            a.Name = "3";
+            model.BeginUpdate();
+            model.EndUpdate();
+            a.Adjusting = false;
+            Assert.False(undo.IsInMacro);
+            a.Name = "4";
+            undo.Undo();
+            Assert.Equal("3", a.Name);
+        }
+
+        [Fact]
+        public void Xml_ACommentInTheRoot_IsSkippedOnLoad()
+        {
+            SimpleGanttModel model = new SimpleGanttModel();
+            AddActivity(model, "A");
+            GanttModelXmlSerializer serializer = new GanttModelXmlSerializer();
+            System.IO.StringWriter writer = new System.IO.StringWriter();
+            serializer.Serialize(writer, model);
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(writer.ToString());
+            doc.DocumentElement.PrependChild(doc.CreateComment("saved by hand"));
+
+            SimpleGanttModel loaded = new SimpleGanttModel();
+            serializer.Deserialize(new System.IO.StringReader(doc.OuterXml), loaded);
+            Assert.NotNull(loaded.FindActivity("A"));
+        }
+
+        [Fact]
+        public void Adapter_WritesTheResourceTree_AndFillsAgainAfterDeletions()
+        {
+            SimpleGanttModel model = new SimpleGanttModel();
+            IActivity a = AddActivity(model, "A");
+            AddActivity(model, "B");
+            IResource team = model.NewResource();
+            team.ID = "Team";
+            model.Resources.Add(team);
+            IResource worker = model.NewResource();
+            worker.ID = "Worker";
+            team.ChildResources.Add(worker);
+            GanttModelAdapter adapter = new GanttModelAdapter();
+            adapter.GanttModel = model;
+            GanttDataSet data = new GanttDataSet();
+            adapter.Fill(data);
+
+            GanttDataSet.ResourcesRow row = (GanttDataSet.ResourcesRow)data.Resources.Rows[1];
+            Assert.Equal("Worker", row.ID);
+            Assert.Equal("Team", row.ParentID);
+            Assert.Equal(0, row.IndexInParent);
+
+            // Rows of removed objects are marked deleted by a fill; the next fill skips them.
+            data.AcceptChanges();
+            model.Activities.Remove(a);
+            model.Resources.Remove(team);
+            adapter.Fill(data);
+            adapter.Fill(data);
+            Assert.Equal(1, data.Activities.Select().Length);
+            Assert.Empty(data.Resources.Select());
+        }
+    }
+
     /// <summary>
     /// The component licence check of the Gantt controls that the program's timelines derive
     /// from: with no key and no licence resource, a ScheduleChart built at run time is refused.
