@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using TalraBex.ConfigLibrary;
 using TalraBex.Controller;
 using TalraBex.DataModel;
+using TalraBex.DataModel.Comparers;
 using TalraBex.DataModel.Objects;
 using Xunit;
 
@@ -107,6 +108,68 @@ namespace TalraBex.Tests
 			TalraBexClipboardItem[] lItems = (TalraBexClipboardItem[]) TalraBexClipboard.Instance.Get(false);
 			Assert.Single(lItems);
 			Assert.Equal(lGroup.Guid, lItems[0].DataItem.Guid);
+		}
+	}
+
+	/// <summary>
+	/// Sort numbers and sorts of the project's items, on a new project.
+	/// </summary>
+	[Collection("DataModel")]
+	public class ProjectSortTests : IDisposable
+	{
+		public class Item
+		{
+			public string Name { get; set; }
+			public DateTime? Due { get; set; }
+			public Item Next { get; set; }
+		}
+
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void TheOnlyIssueKeepsTheSortNumberItIsGiven()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			Issue lIssue = lProject.IssuesRoot.CreateItem(Guid.NewGuid());
+			lIssue.Name = "Late delivery of bricks";
+			lProject.Issues.Add(lIssue);
+
+			lIssue.IssueLogCurrentUDSO = 1;
+
+			Assert.Equal(1, lIssue.IssueLogCurrentUDSO);
+		}
+
+		[Fact]
+		public void ItemsWithoutAValueSortFirst()
+		{
+			Item lUndated = new Item { Name = "Roof", Next = null };
+			Item lDated = new Item { Name = "Roof", Due = new DateTime(2024, 4, 8), Next = new Item { Name = "Floor" } };
+
+			// The name ties, so the due date decides.
+			GenericPropertyComparer lByNameThenDue = new GenericPropertyComparer(typeof(Item),
+				new[] { typeof(Item).GetProperty("Name"), typeof(Item).GetProperty("Due") }, true, true);
+			Assert.True(lByNameThenDue.Compare(lUndated, lDated) < 0);
+			Assert.True(lByNameThenDue.Compare(lDated, lUndated) > 0);
+
+			// The name of the next item, which the first one lacks.
+			GenericPropertyComparer lByNextName = new GenericPropertyComparer(typeof(Item),
+				new[] { typeof(Item).GetProperty("Next"), typeof(Item).GetProperty("Name") }, true);
+			Assert.True(lByNextName.Compare(lUndated, lDated) < 0);
+			Assert.True(lByNextName.Compare(lDated, lUndated) > 0);
+		}
+
+		[Fact]
+		public void ANewStatusReportIsUpdatedFromTheProject()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			StatusReport lReport = lProject.StatusReportsRoot.CreateItem(Guid.NewGuid());
+
+			lReport.UpdateReportFromProjectData();
+
+			Assert.Null(lReport.ActivityGroups);
 		}
 	}
 }
