@@ -845,7 +845,9 @@ namespace TalraBex.PageControlLib
                 pnlContents.Controls != null)
             {
                 //Destroy all the controls on the page
-                foreach (Control currentControl in pnlContents.Controls)
+                Control[] lChildren = new Control[pnlContents.Controls.Count];
+                pnlContents.Controls.CopyTo(lChildren, 0);
+                foreach (Control currentControl in lChildren)
                 {
                     // Each complex control is tidied before it is disposed.
                     TalraBexComplexControlBase pxcb = currentControl as TalraBexComplexControlBase;
