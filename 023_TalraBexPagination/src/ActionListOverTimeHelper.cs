@@ -124,7 +124,7 @@ namespace TalraBex.Pagination
 					if( !lEvent.SubActivityGroup.ActivityGroup.ActionListOverTimeHidden ||
 						lControlState.GroupBy != eColumn.ActivityGroup )
 					{
-						if( !lEvent.ResponsibleContact.ActionListOverTimeHidden ||
+						if( lEvent.ResponsibleContact == null || !lEvent.ResponsibleContact.ActionListOverTimeHidden ||
 							lControlState.GroupBy != eColumn.ResponsibleContact )
 						{
 								ActionListOverTimeControlItemAssignment lEventAssignment = new ActionListOverTimeControlItemAssignment( lEvent, eViewType.Page, mControlState, 1, DimensionsChangedHandler, RepaginationRequiredHandler, ControlRefreshRequiredHandler, ControlDeletedHandler, 0, 0 );
