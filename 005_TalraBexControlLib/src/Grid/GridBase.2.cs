@@ -87,121 +87,70 @@ namespace TalraBex.ControlLib.Grid
                     ArrayList itemEntryIDs = new ArrayList();
                     // Grid rows that are selected take precedence. Otherwise the objects come from
                     // CurrentSelection, which can hold items that are not selected grid rows.
+                    ArrayList lObjects = new ArrayList();
                     if (mGrid.Selected.Rows.Count > 0)
                     {
                         foreach (UltraGridRow uRow in mGrid.Selected.Rows)
                         {
-                            IProjectDataObjectBaseRO pdo = GetDataObjectFromRowIndex(uRow.Index);
-                            // An event counts only when it was exported. An activity group is
-                            // checked for its own start and end entries and for each exported
-                            // event it contains.
-                            if (pdo is IEventRO && ((IEventRO)pdo).ExportedToOutlook)
-                            {
-                                if (result == DialogResult.Yes)
-                                {
-                                    TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IEventRO)pdo).CurrentUserEntryID);
-                                }
-                                else
-                                {
-                                    itemEntryIDs.Add(((IEventRO)pdo).CurrentUserEntryID);
-                                }
-                            }
-                            else if (pdo is IActivityGroupRO)
-                            {
-                                if (result == DialogResult.Yes)
-                                {
-                                    if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
-                                    {
-                                        TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
-                                    }
-                                    if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
-                                    {
-                                        TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
-                                    }
-                                    foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
-                                    {
-                                        // Events in the collection may be null and are skipped.
-                                        if (ev != null && ev.ExportedToOutlook)
-                                        {
-                                            TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(ev.CurrentUserEntryID);
-                                        }
-                                    }
-                                }
-                                else
-                                {
-                                    if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
-                                    {
-                                        itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
-                                    }
-                                    if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
-                                    {
-                                        itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
-                                    }
-                                    foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
-                                    {
-                                        if (ev != null && ev.ExportedToOutlook)
-                                        {
-                                            itemEntryIDs.Add(ev.CurrentUserEntryID);
-                                        }
-                                    }
-                                }
-                            }
+                            lObjects.Add(GetDataObjectFromRowIndex(uRow.Index));
                         }
                     }
                     else
                     {
-                        foreach (IProjectDataObjectBaseRO ipdo in CurrentSelection(false))
+                        lObjects.AddRange(CurrentSelection(false));
+                    }
+                    foreach (IProjectDataObjectBaseRO pdo in lObjects)
+                    {
+                        // An event counts only when it was exported. An activity group is
+                        // checked for its own start and end entries and for each exported
+                        // event it contains.
+                        if (pdo is IEventRO && ((IEventRO)pdo).ExportedToOutlook)
                         {
-                            DataObjectBase pdo = ((DataObjectBase)ipdo);
-                            if (pdo is IEventRO && ((IEventRO)pdo).ExportedToOutlook)
+                            if (result == DialogResult.Yes)
                             {
-                                if (result == DialogResult.Yes)
-                                {
-                                    TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IEventRO)pdo).CurrentUserEntryID);
-                                }
-                                else
-                                {
-                                    itemEntryIDs.Add(((IEventRO)pdo).CurrentUserEntryID);
-                                }
+                                TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IEventRO)pdo).CurrentUserEntryID);
                             }
-                            else if (pdo is IActivityGroupRO)
+                            else
                             {
-                                // In this branch the start entry, the end entry and the group's
-                                // exported events are each handled, as in the selected-rows branch above.
+                                itemEntryIDs.Add(((IEventRO)pdo).CurrentUserEntryID);
+                            }
+                        }
+                        else if (pdo is IActivityGroupRO)
+                        {
+                            if (result == DialogResult.Yes)
+                            {
                                 if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
                                 {
-                                    if(result == DialogResult.Yes)
-                                    {
-                                        TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
-                                    }
-                                    else
-                                    {
-                                        itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
-                                    }
+                                    TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
                                 }
                                 if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
                                 {
-                                    if (result == DialogResult.Yes)
+                                    TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
+                                }
+                                foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
+                                {
+                                    // Events in the collection may be null and are skipped.
+                                    if (ev != null && ev.ExportedToOutlook)
                                     {
-                                        TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
+                                        TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(ev.CurrentUserEntryID);
                                     }
-                                    else
-                                    {
-                                        itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
-                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
+                                {
+                                    itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
+                                }
+                                if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
+                                {
+                                    itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
                                 }
                                 foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
                                 {
                                     if (ev != null && ev.ExportedToOutlook)
                                     {
-                                        if (result == DialogResult.Yes)
-                                        {
-                                            TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(ev.CurrentUserEntryID);
-                                        }
-                                        else
-                                        {
-                                            itemEntryIDs.Add(ev.CurrentUserEntryID);
-                                        }
+                                        itemEntryIDs.Add(ev.CurrentUserEntryID);
                                     }
                                 }
                             }
