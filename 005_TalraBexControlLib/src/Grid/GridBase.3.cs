@@ -508,10 +508,9 @@ namespace TalraBex.ControlLib.Grid
 
             if (mControlFont != null)
             {
-                Font font = (Font)mControlFont.Clone();
+                Font font = mControlFont;
                 AppearanceBase appearance = mGrid.DisplayLayout.Appearance;
                 AppearanceFromFont(ref appearance, font, mControlFontColour);
-                font.Dispose();
                 mGrid.DisplayLayout.Appearance = appearance;
             }
 
