@@ -4124,7 +4124,6 @@ namespace TalraBex.ControlLib.Timeline
 			DataUpdateStarted(this, new EventArgs());
 			bool executeDeletion = true;
 			bool userAskedWhetherToDeleteExported = false;
-			bool allowActivityGroupDelete = true;
 			bool performDelete = false;
 
 			foreach (ILOGTimelineEntry itemToDelete in mSelectedItems)
@@ -4132,6 +4131,7 @@ namespace TalraBex.ControlLib.Timeline
 				if (itemToDelete.Selected)
 				{
 					bool exported = false;
+					bool allowActivityGroupDelete = true;
 					if (itemToDelete.Activity is ILOGActivityGroup)
 					{
 						IActivityGroupRO group = ((ILOGActivityGroup)itemToDelete.Activity).DataItem;
@@ -4170,7 +4170,6 @@ namespace TalraBex.ControlLib.Timeline
 						{
 							exported = true;
 						}
-						allowActivityGroupDelete = false;
 					}
 					else if (itemToDelete.Activity is ILOGBullets)
 					{
@@ -4179,9 +4178,7 @@ namespace TalraBex.ControlLib.Timeline
 					}
 
 					// Events and activity groups other than project process groups are deleted.
-					ILOGActivityGroup agToDelete = itemToDelete.Activity as ILOGActivityGroup;
-					if (agToDelete == null || agToDelete.DataItem == null ||
-						agToDelete.DataItem.Type != eActivityGroupType.PPActivityGroup)
+					if (allowActivityGroupDelete)
 					{
 						String captionString = StringCache.Instance.GetString("MessageBoxConfirmDeleteTextTag");
 						String titleString = StringCache.Instance.GetString("MessageBoxConfirmDeleteCaptionTag");
