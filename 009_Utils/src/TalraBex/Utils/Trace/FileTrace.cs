@@ -15,6 +15,7 @@ namespace TalraBex.Utils.Trace
 		// Private variables
 		//
 		private StreamWriter mStreamWriter;
+		private string mFilePath;
 		/// <summary>
 		/// Starts true; it turns false for good once opening or writing the file fails.
 		/// </summary>
@@ -29,14 +30,14 @@ namespace TalraBex.Utils.Trace
 		{ 
 			// Get the name of the file used for Trace, from Config, with an 
 			// empty BaseName (inidcating no specific section)
-			string filePath = Config.Instance.ReadString("TraceFile","", @"C:\Program Files\TalraBex\TalraBexTrace.txt",false);
+			mFilePath = Config.Instance.ReadString("TraceFile","", @"C:\Program Files\TalraBex\TalraBexTrace.txt",false);
 			
 			try
 			{	// Only set up the file if we need to trace
 				// At level None no file is opened, and mStreamWriter stays null.
 				if (mInstanceTraceLevel > eTraceLevel.None)
 				{	
-					SetUpFile(filePath);
+					SetUpFile(mFilePath);
 				}
 			}
 			catch(Exception)
@@ -155,7 +156,7 @@ namespace TalraBex.Utils.Trace
 						// one.
 						if (mStreamWriter == null)
 						{
-							SetUpFile(Config.Instance.ReadString("TraceFile","", @"C:\Program Files\TalraBex\TalraBexTrace.txt",false));
+							SetUpFile(mFilePath);
 						}
 						mStreamWriter.Write(formattedText);
 						// SingleStepTrace is read from config on every message; when true, each
