@@ -58,8 +58,8 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 
             this.Text = db.Caption;
 
-            // PrimaryContext is assigned only here; Reset changes dateButton and Text but leaves
-            // PrimaryContext on the first DateButton.
+            // PrimaryContext is assigned here and again in Reset, together with dateButton and
+            // Text.
             this.PrimaryContext = db;
         }
 
@@ -93,6 +93,7 @@ namespace Infragistics.Win.UltraWinSchedule.CalendarCombo
 
             this.dateButton = db;
 			this.Text = db.Caption;
+			this.PrimaryContext = db;
         }
 
         #endregion Private Members
