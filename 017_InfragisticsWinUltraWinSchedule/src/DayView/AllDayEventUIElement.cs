@@ -185,7 +185,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                             sides |= Border3DSide.Left;
 
                         DateTime endDateOfDayView = dayView.VisibleDays[this.endDay].Date;
-                        if ( appt.EndDateTime.Date == endDateOfDayView )
+                        if ( appt.EndDateTime.Date == endDateOfDayView || ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == endDateOfDayView ) )
                             sides |= Border3DSide.Right;
                     }
 
