@@ -153,7 +153,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 
 			UltraDayView dayView = this.Control as UltraDayView;
 
-			if (dayView == null)
+			if (dayView == null || dayView.allDayEventResizeInfo == null)
 				return;
 
 			// Escape or any other outside abort puts the appointment back to the times it had when
