@@ -136,15 +136,17 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			{
 				Image image = (Image)appearance.Image;
 
-				// When an image was set to null, imageElement stays null and the null is still
-				// added and aligned.
+				// When an image was set to null, imageElement stays null and nothing is added or
+				// aligned.
 				if ( null != image )
+				{
 					imageElement = new ImageUIElement( this, image );
 						
               
 				this.ChildElements.Add( imageElement );
 
 				ctl.AlignImageUIElement( imageElement, ctl.ConvertHAlignVAlignToContentAlignment( appearance.ImageHAlign, appearance.ImageVAlign ) );
+				}
 			}
 
 			Font font = ctl.Font;
