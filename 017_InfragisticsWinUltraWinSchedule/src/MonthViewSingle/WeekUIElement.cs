@@ -1292,9 +1292,9 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 			/// </summary>
 			public override void DoDefaultAction()
 			{
-				// The default action only runs when the week is already selected. It then selects
-				// it again without extending the selection.
-				if ((this.State & AccessibleStates.Selected) != AccessibleStates.Selected)
+				// The default action only runs when the week is selectable. It then selects
+				// it without extending the selection.
+				if ((this.State & AccessibleStates.Selectable) != AccessibleStates.Selectable)
 					return;
 
 				ISelectionManager selectionManager = this.weekUIElement.Control as ISelectionManager;
