@@ -98,7 +98,8 @@ namespace Infragistics.Win.UltraWinSchedule
 					forceSelectAllInPivotRange = forceSelectAllInPivotRange || ( flags & AccessibleSelection.AddSelection ) == AccessibleSelection.AddSelection;
 				}
 
-				bool selectItem = ( flags & AccessibleSelection.TakeSelection ) == AccessibleSelection.TakeSelection;
+				bool selectItem = ( flags & AccessibleSelection.TakeSelection ) == AccessibleSelection.TakeSelection ||
+					( ! forceSelectAllInPivotRange && ( flags & ( AccessibleSelection.AddSelection | AccessibleSelection.RemoveSelection ) ) != 0 );
 				bool pivotItem = ( flags & AccessibleSelection.TakeFocus ) == AccessibleSelection.TakeFocus;
 				bool unselectItem = ( flags & AccessibleSelection.RemoveSelection ) == AccessibleSelection.RemoveSelection;
 
@@ -119,7 +120,7 @@ namespace Infragistics.Win.UltraWinSchedule
 					if ( unselectItem )
 						selectionManager.UnselectItem( selectableItem, true );
 					else
-						selectionManager.SelectItem( selectableItem, true );
+						selectionManager.SelectItem( selectableItem, ( flags & AccessibleSelection.TakeSelection ) == AccessibleSelection.TakeSelection );
 
 					// After a single-item select or unselect, no range work is done.
 					return;
@@ -129,8 +130,8 @@ namespace Infragistics.Win.UltraWinSchedule
 				//
 				if ( forceSelectAllInPivotRange )
 				{
-					// The false argument is passed through to the range call; single-item calls
-					// above pass true.
+					// The false argument is passed through to the range call; above, only a
+					// TakeSelection select clears the existing selection.
 					if ( unselectItem )
 						selectionManager.UnselectRange( selectableItem, false );
 					else
