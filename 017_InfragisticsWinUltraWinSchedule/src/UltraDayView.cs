@@ -332,7 +332,7 @@ namespace Infragistics.Win.UltraWinSchedule
 			if (workDayStartTime > workDayEndTime) // Meaning, if more than 12:00 am, day spans 2 dates
 				return time >= workDayEndTime && time < workDayStartTime ? false : true;
 			else
-                return time >= workDayStartTime && time <= workDayEndTime ? true : false;
+                return time >= workDayStartTime && time < workDayEndTime ? true : false;
 		}
 		#endregion IsTimeSlotInWorkingHour
 
@@ -963,15 +963,18 @@ namespace Infragistics.Win.UltraWinSchedule
                     virtualIndex -= 2;
                 }
 
-                // Each scroll bar check lowers virtualIndex first, so the second check only
-                // matches when the first one did not return.
-                if (virtualIndex == 0)
+                // A shown vertical scroll bar takes the first slot and lowers virtualIndex, so the
+                // second check only matches the slot after it.
+                if (this.dayView.NeedTimeSlotScrollBar)
                 {
+                    if (virtualIndex == 0)
+                    {
+                        ScrollBarUIElement vsb = this.VerticalScrollBarElement;
+                        if (null == vsb)
+                            return null;
+                        return vsb.AccessibilityInstance;
+                    }
                     virtualIndex--;
-                    ScrollBarUIElement vsb = this.VerticalScrollBarElement;
-                    if (null == vsb)
-                        return null;
-                    return vsb.AccessibilityInstance;
                 }
 
                 if (virtualIndex == 0)
