@@ -56,7 +56,7 @@ namespace Infragistics.Win.UltraWinSchedule
                 bool dateSelected = IsDateSelected( dateOfNote );	
 
                 Color backColor = colorScheme.DayBackColor;
-                Color backColor2 = dateSelected ? colorScheme.AlternateMonthDayBackColor : colorScheme.SelectedDayBackColorMonthViewSingle;
+                Color backColor2 = dateSelected ? colorScheme.SelectedDayBackColorMonthViewSingle : colorScheme.AlternateMonthDayBackColor;
                                     
                 // While editing, the note uses the window color with no gradient, so the editor
                 // sits on a plain background.
