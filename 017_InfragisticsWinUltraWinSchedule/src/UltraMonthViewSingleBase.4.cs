@@ -225,14 +225,12 @@ namespace Infragistics.Win.UltraWinSchedule {
 		}
 
 		/// <summary>
-		/// State is cleared first so it is reset even when the drag was for locked activities and
-		/// the method returns early.
+		/// Drag state is reset on every path, including the early return for locked activities.
 		/// </summary>
 		void ISelectionManager.OnDragEnd( bool cancelled )
 		{
 			this.isDraggingActivity = false;
 			this.activityDragInfo.DragInProgress = false;
-			this.activityDragInfo.Reset();
 
 			// Capture whether we're dragging locked activities, and then clear the flag
 			bool draggingLockedActivities = this.draggingLockedActivities;
@@ -245,7 +243,10 @@ namespace Infragistics.Win.UltraWinSchedule {
 
 			// If we were dragging locked activities, just cancel all further processing
 			if ( draggingLockedActivities )
+			{
+				this.activityDragInfo.Reset();
 				return;
+			}
 
 			if ( cancelled )
 			{
@@ -272,6 +273,8 @@ namespace Infragistics.Win.UltraWinSchedule {
 				// If one or more of the activities were dragged across owners, raise the active owner changed event
 				this.ActiveOwner = this.CalendarInfo.SelectedAppointments[0].Owner;
 			}
+
+			this.activityDragInfo.Reset();
 
 			// Give the user a chance to respond to the drag completion
 			this.OnActivitiesDragComplete( new ActivitiesDragCompleteEventArgs( cancelled ) );
@@ -749,7 +752,7 @@ namespace Infragistics.Win.UltraWinSchedule {
 						iter.Selected = !unselect;
 
 					// Once we've iterated past the end date we're looking for, just exit the loop
-					if ( this.RemoveTime( iter.StartDate ) > end )
+					if ( hasStarted && this.RemoveTime( iter.StartDate ) > end )
 						break;
 				}
 			}

@@ -117,8 +117,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 
 		/// <summary>
-		/// Ends a drag: copies not added are dropped. The start and last dates stay, as the end of a
-		/// cancelled drag still measures from them.
+		/// Ends a drag: copies not added are dropped. The start and last dates stay until the next
+		/// drag start sets them.
 		/// </summary>
 		internal void Reset()
 		{
