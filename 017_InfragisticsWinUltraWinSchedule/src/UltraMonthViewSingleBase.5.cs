@@ -46,6 +46,8 @@ public abstract partial class UltraMonthViewSingleBase : UltraScheduleControlBas
             Week _itemWeek = itemWeek;
             bool suppressNotification = false;
 
+            if (pivotWeek == null)
+                return false;
             DateTime pivotDate = pivotWeek.FirstDate;
             DateTime itemDate = _itemWeek.LastDate;
             // Keeps the range running forward whichever way the drag went. If the pivot week
@@ -221,9 +223,18 @@ public abstract partial class UltraMonthViewSingleBase : UltraScheduleControlBas
             Week _itemWeek = itemWeek;
             bool suppressNotification = false;
 
-            // Removes the dates from the pivot week's first day to the item week's last day.
+            if (pivotWeek == null)
+                return false;
+            // Removes the dates spanned by the pivot week and the item week, in forward order.
+            DateTime pivotDate = pivotWeek.FirstDate;
+            DateTime itemDate = _itemWeek.LastDate;
+            if (pivotDate > itemDate)
+            {
+                pivotDate = _itemWeek.FirstDate;
+                itemDate = pivotWeek.LastDate;
+            }
             return this.SelectedDateRanges.ApplySelectionChange(initialSelection,
-                pivotWeek.FirstDate, _itemWeek.LastDate, false, clearExistingSelection, ref suppressNotification);
+                pivotDate, itemDate, false, clearExistingSelection, ref suppressNotification);
         }
 
         if (itemDay != null)
