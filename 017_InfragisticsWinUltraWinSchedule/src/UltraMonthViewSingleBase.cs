@@ -676,9 +676,9 @@ namespace Infragistics.Win.UltraWinSchedule
 			this.ControlUIElement.DirtyChildElements( true );
 			this.ControlUIElement.Invalidate( true );
 
-			// UI rules are enforced, so under Office 2007 edit mode starts only if this
-			// appointment is the last activity to receive a mouse down.
-			this.EditActivity( appointment );
+			// UI rules are not enforced, so the new appointment enters edit mode even
+			// though it has not received a mouse down.
+			this.EditActivity( appointment, false );
 		}
 
 
@@ -1011,6 +1011,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			// Hook the editor events.
 			//
+			this.HookEditorEvents( editor, true );
 			this.HookEditorEvents( editor, false );
 
 			return true;
