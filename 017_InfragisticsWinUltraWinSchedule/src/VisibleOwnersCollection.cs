@@ -109,8 +109,8 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			get
 			{
-				// This indexer uses the base lookup directly and does not sync first.
-				return base.GetItem( key ) as Owner;
+				// This indexer syncs before the lookup.
+				return this.GetItem( key ) as Owner;
 			}
 		}
 
