@@ -230,7 +230,7 @@ namespace Infragistics.Win.UltraWinSpellChecker {
             Thread.Sleep(200); // 200ms = about 5fps
             this.spellCheckTargetImplementation.Control.FindForm().Invoke(new ScrolledEventHandler(this.spellCheckee_Scrolled), new object[] {
                 this,
-                new ScrolledEventArgs(Orientation.Vertical, false)
+                new ScrolledEventArgs(Orientation.Vertical, true)
             });
         }
         /// <summary>
