@@ -591,9 +591,9 @@ namespace Infragistics.Win.UltraWinSpellChecker
 		{
 			ReevaluateTempInfo d = new ReevaluateTempInfo();
 
-			// Requires a valid current error. Called with -1 or with an empty list, the indexer
-			// throws.
-			d.oldCharIndexOfCurrentError = this.Errors[ this.currentErrorIndex ].StartIndex;
+			// Without a valid current error, the old character position is taken as 0.
+			if ( this.currentErrorIndex >= 0 && this.currentErrorIndex < this.Errors.Count )
+				d.oldCharIndexOfCurrentError = this.Errors[ this.currentErrorIndex ].StartIndex;
 
 			return d;
 		}
