@@ -302,13 +302,16 @@ namespace Infragistics.Win.UltraWinSpellChecker
         /// </summary>
         private void HookValidatingEvent(Control control)
         {
+            control.CausesValidationChanged -= new EventHandler(this.spellCheckTarget_CausesValidationChanged);
             control.CausesValidationChanged += new EventHandler(this.spellCheckTarget_CausesValidationChanged);
             if (control.CausesValidation)
             {
+                control.Validating -= new CancelEventHandler(this.spellCheckTarget_Validating);
                 control.Validating += new CancelEventHandler(this.spellCheckTarget_Validating);
             }
             else
             {
+                control.Leave -= new EventHandler(this.spellCheckTarget_Leave);
                 control.Leave += new EventHandler(this.spellCheckTarget_Leave);
             }
         }
@@ -897,15 +900,19 @@ namespace Infragistics.Win.UltraWinSpellChecker
                 {
                     this.RemoveSpellCheckTargetImplementation(obj3);
                 }
-                // Only the first shared entry owned by this checker is removed; the loop breaks
+                // Shared entries owned by this checker are collected first and removed afterwards,
                 // because removing during enumeration would throw.
+                ArrayList ownedKeys = new ArrayList();
                 foreach (DictionaryEntry entry in enabledControls)
                 {
                     if (ReferenceEquals(entry.Value, this))
                     {
-                        enabledControls.Remove(entry.Key);
-                        break;
+                        ownedKeys.Add(entry.Key);
                     }
+                }
+                foreach (object ownedKey in ownedKeys)
+                {
+                    enabledControls.Remove(ownedKey);
                 }
             }
             base.Dispose(disposing);
