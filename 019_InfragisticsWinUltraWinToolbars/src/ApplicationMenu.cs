@@ -806,7 +806,8 @@ namespace Infragistics.Win.UltraWinToolbars
 						if (tool.IsToolInEditMode)
 							menuItem = MenuAgentBase.ExtractExistingMenuItem(tool, oldMenuItems);
 
-						menuItem = new ToolMenuItem(tool);
+						if (null == menuItem)
+							menuItem = new ToolMenuItem(tool);
 
 					}
 				}
