@@ -649,6 +649,9 @@ namespace Infragistics.Win.UltraWinToolbars
                 // Initialize.
                 UltraToolbarsManager manager = this.fileMenu.Ribbon.ToolbarsManager;
 
+                if ( manager == null )
+                    return null;
+
                 // While the manager is initializing, this returns null instead of the manager.
                 // Every caller of ToolbarsManager must therefore handle null.
                 if ( manager.Initializing )            
