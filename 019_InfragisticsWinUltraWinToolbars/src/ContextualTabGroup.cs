@@ -159,6 +159,9 @@ namespace Infragistics.Win.UltraWinToolbars
 					case "IsMdiMergeContextualTabGroup":
 						isMdiMergeContextualTabGroup = (bool)Utils.DeserializeProperty(entry, typeof(bool), isMdiMergeContextualTabGroup);
 						break;								
+					case "Tag":
+						this.DeserializeTag(entry);
+						break;
 					default:
 						break;
 					}
