@@ -1033,7 +1033,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			int width = this.WidthResolved;
 
 			// ----------------------------------------------------------------
-			int textSizeWidth = this.ToolForTextSize.CalculateLogicalSizeHelper( false, Size.Empty ).Width;
+			int textSizeWidth = this.ToolForTextSize.CalculateLogicalSizeHelper( false, new Size( MINIMUM_CONTROL_CONTAINER_WIDTH, 0 ) ).Width - MINIMUM_CONTROL_CONTAINER_WIDTH;
 			width -= textSizeWidth;
 			
 			Size ctlSize = control.Size;
