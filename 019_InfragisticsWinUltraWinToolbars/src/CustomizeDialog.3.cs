@@ -184,7 +184,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private void lstTools_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
 
-            if (e.KeyCode == Keys.Delete)
+            if (e.KeyCode == Keys.Delete && (this.SelectedTool == null || !this.SelectedTool.InheritedResolved))
                 this.DeleteTool();
         }
 
@@ -1032,9 +1032,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
                 UltraToolbar toolbar = subPropChange2.Source as UltraToolbar;
 
-                // The check box updated is the one on the currently selected row.
-                if (toolbar != null)
-                    this.lstToolbars.SetItemChecked(this.lstToolbars.SelectedIndex, toolbar.Visible);
+                // The check box updated is the one on the toolbar's own row.
+                int toolbarIndex = this.FindToolbarInToolbarList(toolbar);
+                if (toolbarIndex > -1)
+                    this.lstToolbars.SetItemChecked(toolbarIndex, toolbar.Visible);
                     
             }
 
