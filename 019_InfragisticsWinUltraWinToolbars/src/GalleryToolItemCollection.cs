@@ -391,7 +391,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		#region Initialize (internal)
 
 		/// <summary>
-		/// Items are added through the base list without hooking their property change handler, and
+		/// Items are added through the base list with their property change handler hooked, but
 		/// the deserialized list is not emptied, so calling this twice would add them again.
 		/// </summary>
 		internal void Initialize( PopupGalleryTool galleryTool )
@@ -402,6 +402,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			// 
 			foreach( GalleryToolItem item in this.DeserializedItems )
 			{
+				item.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+
 				base.InternalAdd( item );
 			}
 		}
