@@ -373,11 +373,14 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			this.owningGallery = galleryTool;
 
-			// Uses base.InternalAdd, which skips this class's ownership checks, event hookup and
-			// notification. The buffer is not cleared, so calling this twice adds the filters
-			// twice.
+			// Uses base.InternalAdd, which skips this class's ownership checks and notification,
+			// so the change handler is attached here. The buffer is not cleared, so calling this
+			// twice adds the filters twice.
 			foreach( GalleryToolItemGroupFilter filter in this.DeserializedFilters )
+			{
+				filter.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				base.InternalAdd( filter );
+			}
 		}
 
 		#endregion Initialize
