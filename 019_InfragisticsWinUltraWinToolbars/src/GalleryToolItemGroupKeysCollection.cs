@@ -95,8 +95,9 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			// Only the key strings are written, under index names. The group objects are found
 			// again when the collection is hooked up.
-			for ( int i=0; i<this.Count; i++ )
-				Utils.SerializeProperty( info, i.ToString(), this[i].Key );
+			this.VerifyContents( );
+			for ( int i=0; i<this.groupKeys.Count; i++ )
+				Utils.SerializeProperty( info, i.ToString(), (string)this.groupKeys[i] );
 		
 			base.SerializeTag( info );
 		}
