@@ -555,9 +555,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				Utils.SerializeProperty( info, "PressedAppearance", this.pressedAppearanceHolder );
 
 			
-			// ImageHighlightAppearance is written here a second time under the same name as above.
-			if ( this.ShouldSerializeImageHighlightAppearance() )
-				Utils.SerializeProperty( info, "ImageHighlightAppearance", this.imageHighlightAppearanceHolder );
+
 
 			
 			if ( this.ShouldSerializeSelectedAppearance() )
