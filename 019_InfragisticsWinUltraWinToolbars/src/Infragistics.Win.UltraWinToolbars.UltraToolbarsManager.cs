@@ -759,9 +759,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Added support for context menus
 			if ( 0 != requestedProps && popupMenu != null )
 			{
-				if ( popupMenu.OwnerIsMenuInternal ||
+				if ( !( popupMenu.OwnerIsMenuInternal ||
 					popupMenu.OwnerIsToolbarInternal ||
-					popupMenu.OwnerIsApplicationMenuArea )
+					popupMenu.OwnerIsApplicationMenuArea ) )
 				popupMenu.ResolveAppearance( ref appearance, ref requestedProps, false, false );
 			}
 		}
