@@ -263,6 +263,9 @@ namespace Infragistics.Win.UltraWinToolbars
 							{
 								// Popup was not found. Check one level down.
 								handle = ( (UltraToolbarsDockArea)popup.Controls[ 0 ] ).Handle;	
+
+								if ( handle != windowHandle )
+									continue;
 								
 								// The application menu's dock area holds toolbar tools, so toolbar
 								// visibility decides the drop there.
