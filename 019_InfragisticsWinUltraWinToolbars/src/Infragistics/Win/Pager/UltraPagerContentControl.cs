@@ -491,7 +491,7 @@ namespace Infragistics.Win.Pager
 
 			/// <summary>
 			/// Keeps the content control out of the designer selection, so clicking it selects its
-			/// child or the pager instead. It runs on SelectionChanging, before the new selection
+			/// child or the pager instead. It runs on SelectionChanged, after the new selection
 			/// takes effect.
 			/// </summary>
 			private void OnDesignerSelectionChanging( object sender, EventArgs e )
@@ -544,7 +544,7 @@ namespace Infragistics.Win.Pager
 				ISelectionService selectionService = this.GetService( typeof( ISelectionService ) ) as ISelectionService;
 
 				if ( null != selectionService )
-					selectionService.SelectionChanging += new EventHandler( this.OnDesignerSelectionChanging );
+					selectionService.SelectionChanged += new EventHandler( this.OnDesignerSelectionChanging );
 			}
 
 			private void UnhookSelectionService( )
@@ -552,7 +552,7 @@ namespace Infragistics.Win.Pager
 				ISelectionService selectionService = this.GetService( typeof( ISelectionService ) ) as ISelectionService;
 
 				if ( null != selectionService )
-					selectionService.SelectionChanging -= new EventHandler( this.OnDesignerSelectionChanging );
+					selectionService.SelectionChanged -= new EventHandler( this.OnDesignerSelectionChanging );
 			}
 			#endregion //Selection service
 
