@@ -713,6 +713,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			// Value is copied by reference, so both items share the same object.
 			clone.itemValue			= this.itemValue;
 			clone.descriptionOnMenu = this.descriptionOnMenu;
+			clone.formattedDescriptionOnMenu = ToolbarsManagerUtilities.ParseFormattedText( this.descriptionOnMenu, false );
+			clone.keyTip			= this.keyTip;
 
 			// Sub objects need to be cloned
 			//
