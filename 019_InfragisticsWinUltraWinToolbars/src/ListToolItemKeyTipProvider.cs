@@ -67,9 +67,11 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		bool IKeyTipProvider.Equals(IKeyTipProvider provider)
 		{
-			// Only the same provider instance counts as equal. Two providers for the same item are
-			// treated as distinct.
-			return object.ReferenceEquals(provider, this);
+			// Providers are equal when they refer to the same item of the same list tool instance.
+			ListToolItemKeyTipProvider other = provider as ListToolItemKeyTipProvider;
+			return other != null &&
+				object.ReferenceEquals(other.listToolItem, this.listToolItem) &&
+				object.ReferenceEquals(other.listToolInstance, this.listToolInstance);
 		}
 
         /// <summary>
