@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// </summary>
 		/// <param name="info">The <see cref="SerializationInfo"/> that contains the serialized data.</param>
 		/// <param name="context">The <see cref="StreamingContext"/> that contains the contextual information of the source or destination.</param>
-		protected MiniToolbar( SerializationInfo info, StreamingContext context )
+		protected MiniToolbar( SerializationInfo info, StreamingContext context ) : base( info, context )
 		{
 			// Entries are matched by name, and unknown names are ignored. Any value that is absent
 			// keeps its field initializer.
