@@ -671,7 +671,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // configured delays apply; the first activation uses the resolved initial
                         // delay.
                         if (itemLocation == GalleryArea.Preview && this.owningTool.ToolbarsManager != null && this.owningTool.ToolbarsManager.EnforceOffice2007Resolution)
-                            activationDelay = this.initialItemActivationFired ? 0 : 250;
+                            activationDelay = this.initialItemActivationFired ? 250 : 0;
                         else
                             activationDelay = this.initialItemActivationFired ? this.ActivationActionDelay : this.ActivationInitialActionDelayResolved;
 
@@ -1740,7 +1740,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // Out-of-range preferred counts throw once the manager is initialized.
                         // While loading they are silently dropped, because min and max may not be
                         // loaded yet.
-                        if (value < this.minDropDownColumns || (this.maxDropDownColumns != 0 && value > this.maxDropDownColumns))
+                        if (value != PopupGalleryTool.DEFAULT_PREFERREDDROPDOWNCOLUMNS && (value < this.minDropDownColumns || (this.maxDropDownColumns != 0 && value > this.maxDropDownColumns)))
                         {
                             // Don't throw exceptions when we're loading something into the manager.
                             UltraToolbarsManager tm = this.owningTool.ToolbarsManager;
