@@ -1091,7 +1091,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get { return this.SettingsOwner.ExtraSharedProps.SelectedGroupFilterKey; }
             set
             {
-                bool filterChanged = null != this.SelectedGroupFilter || null != value;
+                bool filterChanged = null == this.SelectedGroupFilter ? null != value : this.SelectedGroupFilter.Key != value;
 
                 this.SettingsOwner.ExtraSharedProps.SelectedGroupFilterKey = value;
 
