@@ -703,10 +703,10 @@ namespace Infragistics.Win.UltraWinToolbars
 				// A null holder in the source leaves this tool's holder unchanged rather than
 				// clearing it.
 				if ( null != progressBarTool.ExtraSharedProps.progressFillAppearanceHolder )
-					this.ExtraSharedProps.progressFillAppearanceHolder = progressBarTool.ExtraSharedProps.progressFillAppearanceHolder.Clone();
+					this.ExtraSharedProps.ProgressFillAppearanceHolder = progressBarTool.ExtraSharedProps.progressFillAppearanceHolder.Clone();
 
 				if ( null != progressBarTool.ExtraSharedProps.progressAppearanceHolder )
-					this.ExtraSharedProps.progressAppearanceHolder = progressBarTool.ExtraSharedProps.progressAppearanceHolder.Clone();
+					this.ExtraSharedProps.ProgressAppearanceHolder = progressBarTool.ExtraSharedProps.progressAppearanceHolder.Clone();
 			}
 		}
 
