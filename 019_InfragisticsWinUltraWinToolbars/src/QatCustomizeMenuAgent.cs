@@ -251,6 +251,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			}
 		}
 
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static QatCustomizeMenuControl CreateTrusted(QatCustomizeMenuAgent agent)
 		{
 			return new QatCustomizeMenuControlTrusted(agent);
