@@ -575,7 +575,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// manager.
 			get 
 			{
-				UltraToolbarsManager manager = ribbon.ToolbarsManager;
+				UltraToolbarsManager manager = ribbon != null ? ribbon.ToolbarsManager : null;
 				return manager != null && manager.Initializing == false ? manager : null; 
 			}
 		}
