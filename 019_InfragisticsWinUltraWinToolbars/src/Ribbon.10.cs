@@ -754,12 +754,15 @@ namespace Infragistics.Win.UltraWinToolbars
                 switch (navdir)
                 {
                     case AccessibleNavigation.FirstChild:
-                        // With no contextual tab groups, FirstChild and LastChild index an empty
-                        // collection.
+                        // With no contextual tab groups, FirstChild and LastChild return null.
+                        if (this.ribbon.ContextualTabGroups.Count == 0)
+                            return null;
                         return this.ribbon.ContextualTabGroups[0].ContextualTabGroupAccessibilityObject;
 
                     case AccessibleNavigation.LastChild:
                         childIndex = this.ribbon.ContextualTabGroups.Count - 1;
+                        if (childIndex < 0)
+                            return null;
                         return this.ribbon.ContextualTabGroups[childIndex].ContextualTabGroupAccessibilityObject;
 
                     case AccessibleNavigation.Left:
