@@ -358,11 +358,10 @@ namespace Infragistics.Win.UltraWinToolbars
             // again after the role and control passes.
             AppearancePropFlags resolvedFormattingProps = requestedProps & formattingProps;
 
-            // XOR clears these flags only because they were found set; a flag not requested would
-            // be turned on by XOR. Here it turns on any formatting flag the caller did not ask for
-            // while on glass.
+            // On glass the formatting flags are cleared from the request, whether or not the
+            // caller asked for them.
             if (resolveAsGlass)
-                requestedProps ^= formattingProps;
+                requestedProps &= ~formattingProps;
 
             #region Resolve From Roles And Control
 
@@ -730,10 +729,9 @@ namespace Infragistics.Win.UltraWinToolbars
                     ribbonSettings.Appearance.MergeData( ref appearance, ref requestedProps );
 			}
 
-			// The after-style pass uses the Expanded state while the before-style pass uses
-			// Normal, so the two can resolve differently.
+			// The after-style pass uses the same Normal state as the before-style pass.
 			if ( resolutionOrder.UseStyleAfter && uiRole != null )
-				uiRole.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Expanded );
+				uiRole.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
 
 			#endregion
 
