@@ -286,7 +286,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private RibbonItem CreateQatItem(bool first, ToolBase startingTool, bool canBeOnTop, bool canBeOnBottom)
 		{
-			if (canBeOnTop == this.IsQatAboveRibbon || canBeOnBottom == this.IsQatBelowRibbon)
+			if ((canBeOnTop && this.IsQatAboveRibbon) || (canBeOnBottom && this.IsQatBelowRibbon))
 			{
 				ToolBase tool = first
 					? this.QuickAccessToolbar.GetNextTool(startingTool, true, true)
