@@ -837,7 +837,7 @@ using Infragistics.Win.AppStyling;
 			UIRole uiRole = group != null ? group.UIRoleCollapsed : StyleUtils.GetRole(this.ToolbarsManager, StyleUtils.Role.RibbonGroupCollapsed);
 
 			bool isPressed = Utilities.IsPressed(state);
-			if (!isPressed)
+			if (!isPressed && group != null)
 				isPressed = group.IsGroupPopupOpen || group.IsGroupPopupOpening;
 			// Hot tracking also depends on the manager allowing it, not only on the button state.
 			bool isHotTracked = Utilities.IsHotTracked(state) && this.CanHotTrack( null );
