@@ -57,11 +57,11 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( hotTrack )
 			{
 				ids = new RibbonGroupSettings.AppearanceIds[] 
-                { RibbonGroupSettings.AppearanceIds.HotTrackCaption  };
+                { RibbonGroupSettings.AppearanceIds.HotTrackCaption, RibbonGroupSettings.AppearanceIds.Caption  };
 				
-				// Hot-tracked resolution pairs the single hot-track caption id with two role
-				// states. The helper loop indexes states by ids.Length, so the Normal entry is
-				// never reached.
+				// Hot-tracked resolution pairs the hot-track caption id and the normal caption id
+				// with two role states. The helper loop indexes states by ids.Length, so both
+				// entries are reached.
 				roleStates = new RoleState[] 
                 { RoleState.HotTracked, RoleState.Normal };
 			}
