@@ -1016,7 +1016,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // because of say tabs addition or removal then we don't have to bother about it.
                         //
                         if (flags != RibbonMetricsFlags.RibbonContainerResized || this.qatWidthActual < 0
-                            || this.qatWidthPreferred < 0 || this.qatWidthActual < this.qatWidthPreferred || this.qatWidthPreferred < this.QatBottomToolWidthAvailable)
+                            || this.qatWidthPreferred < 0 || this.qatWidthActual < this.qatWidthPreferred || this.qatWidthPreferred > this.QatBottomToolWidthAvailable)
                         {
                             // Since we need to set the QAT tool width to zero when we switch
                             // from QAT on top, we can set this flag here.
