@@ -392,14 +392,14 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                // Only the fallback object is cached; when a toolbars manager exists, its instance
-                // is returned on every call and accessibleObject stays null.
+                // The object is created once, by the toolbars manager when one exists or as a
+                // fallback otherwise, and cached in accessibleObject.
                 if (null == accessibleObject)
                 {
                     if (null != this.ToolbarsManager)
-                        return this.ToolbarsManager.CreateAccessibilityInstance(this);
-
-                    this.accessibleObject = new RibbonAccessibleObject(this).AccessibleObject;
+                        this.accessibleObject = this.ToolbarsManager.CreateAccessibilityInstance(this);
+                    else
+                        this.accessibleObject = new RibbonAccessibleObject(this).AccessibleObject;
                 }
 
                 return this.accessibleObject;
