@@ -1529,8 +1529,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				throw new InvalidOperationException( SR.GetString( "CannotAddPopupRibbonGroupToQat" ) );
 			}
 
-			// Each group owns at most one root popup tool, so a second add is refused.
-			if ( null != this.rootPopupGroupTool )
+			// Each group owns at most one root popup tool, so an add while it is in the QAT is refused.
+			if ( null != this.rootPopupGroupTool && this.IsRootPopupGroupToolInQat )
 				throw new System.InvalidOperationException( SR.GetString( "RibbonGroupAlreadyInQat" ) );
 
 			if ( null == this.Tab || null == this.Ribbon )
@@ -1996,10 +1996,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void HookUnderlyingGroup( )
 		{
-			if ( null == this.underlyingGroup )
+			if ( null == this.underlyingMdiGroup )
 				return;
 
-			this.underlyingGroup.SubObjectPropChanged += this.SubObjectPropChangeHandler;
+			this.underlyingMdiGroup.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 		}
 
 		#endregion // HookUnderlyingGroup
@@ -2138,7 +2138,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			if ( null != this.OwningPopupTool && !this.OwningPopupTool.IsOpen )
 				return false;
 
-			if (this.Layout.IsCollapsed && this.GroupMenuAgent.IsOpen)
+			if (this.Layout.IsCollapsed && !this.GroupMenuAgent.IsOpen)
 				return false;
 
 			return true;
@@ -2202,7 +2202,8 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.AddToQuickAccessToolbar( );
 				// The new QAT entry takes the child's merge order, so it is placed where the
 				// child's entry would have been.
-				this.rootPopupGroupTool.SharedProps.MergeOrder = childGroup.rootPopupGroupTool.SharedProps.MergeOrder;
+				if ( null != childGroup.rootPopupGroupTool )
+					this.rootPopupGroupTool.SharedProps.MergeOrder = childGroup.rootPopupGroupTool.SharedProps.MergeOrder;
 			}
 		}
 
@@ -2481,13 +2482,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		private void UnhookUnderlyingGroup( )
 		{
-			if ( null == this.underlyingGroup )
+			if ( null == this.underlyingMdiGroup )
 				return;
 
-			// UnhookUnderlyingGroup and HookUnderlyingGroup use underlyingGroup, while
-			// InternalSetUnderlyingGroup assigns underlyingMdiGroup.
-			this.underlyingGroup.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
-			this.underlyingGroup = null;
+			// UnhookUnderlyingGroup and HookUnderlyingGroup use underlyingMdiGroup, which
+			// InternalSetUnderlyingGroup assigns.
+			this.underlyingMdiGroup.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+			this.underlyingMdiGroup = null;
 		}
 
 		#endregion // UnhookUnderlyingGroup
