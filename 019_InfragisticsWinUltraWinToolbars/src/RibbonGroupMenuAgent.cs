@@ -473,15 +473,15 @@ namespace Infragistics.Win.UltraWinToolbars
             
             if (ribbonItem.ItemType == RibbonItemType.RibbonGroupDialogBoxLauncher)
             {
-                // From the launcher, only Default (tab order) moves on, to the first tool; any
+                // From the launcher, Default (tab order) and Above move on to a tool; any
                 // other direction keeps the launcher focused.
-                if (direction == RibbonLayoutItemDirection.Default)
+                if (direction == RibbonLayoutItemDirection.Default || direction == RibbonLayoutItemDirection.Above)
                 {
                     RibbonToolLayoutItem nextToolLayoutItemDown = ribbonGroupLayoutItem.FindClosestToolLayoutItem(null, direction, requireSelectable, false );
                     
                     if (null != nextToolLayoutItemDown )
                         ribbonItem = new RibbonItem(RibbonItemType.RibbonTool, nextToolLayoutItemDown.Tool );
-                    else
+                    else if (direction == RibbonLayoutItemDirection.Default)
                         ribbonItem = null;
                 }
 
