@@ -293,7 +293,8 @@ namespace Infragistics.Win.UltraWinToolbars
 						// Notify the accessibility about the change to the selected/active tool or
 						// the selected tab.
 						//
-						manager.NotifyAccessibilityFocusChange( );
+						if ( null != manager )
+							manager.NotifyAccessibilityFocusChange( );
 					}
 				}
 
