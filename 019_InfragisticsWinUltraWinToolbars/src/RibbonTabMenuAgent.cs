@@ -204,7 +204,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             // Wanted to differentiate between when our shift-tab has wrapped
                             // to the beginning - Previously we were setting the ItemWithFocus to null, which 
                             // was the cause of TFS7853
-                            if (newItemWithFocus == null && direction == RibbonLayoutItemDirection.Default)
+                            if (newItemWithFocus == null && (Control.ModifierKeys & Keys.Shift) == Keys.Shift)
                                 newItemWithFocus = itemWithFocus;
                         }
                         else
