@@ -1549,9 +1549,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
             this.toolTipTextFormatted = sourceProps.toolTipTextFormatted;
             this.toolTipTitle = sourceProps.toolTipTitle;
-            // Only the raw text is copied; formattedDescriptionOnMenu is not re-parsed here, so
-            // FormattedDescriptionOnMenu keeps whatever this object held before.
+            // The raw text and its parsed value are both copied, so FormattedDescriptionOnMenu
+            // matches the source.
             this.descriptionOnMenu = sourceProps.descriptionOnMenu;
+            this.formattedDescriptionOnMenu = sourceProps.formattedDescriptionOnMenu;
 
             this.statusText = sourceProps.statusText;
 		}
