@@ -1143,7 +1143,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					UltraToolbarsManager manager = this.ToolbarsManager;
 
-					if ( manager.Customizing )
+					if ( null != manager && manager.Customizing )
 					{
 						// If the customize dialog is open and ExpandToolbarsToDisplayAllTools
 						// is not true then use the actual value of _Hidden, otherwise return false.
