@@ -787,11 +787,11 @@ namespace Infragistics.Win.UltraWinToolbars
 							}
 							
 
-                            // This reads toolbarPositions[i + 1] even for the last toolbar in the
+                            // The advance is zero for the last toolbar in the
                             // row. The row advance is the Y difference between this toolbar's
                             // cached position and the next one, and it is zero when both sit on
                             // the same line.
-                            int diff = ( toolbarPositions[i + 1].Y - toolbarPositions[i].Y ) != 0 ? toolbarPositions[i + 1].Y - toolbarPositions[i].Y : 0;
+                            int diff = i < row.Toolbars.Count - 1 && ( toolbarPositions[i + 1].Y - toolbarPositions[i].Y ) != 0 ? toolbarPositions[i + 1].Y - toolbarPositions[i].Y : 0;
 							switch ( this.ultraToolbarsDockArea.DockedPosition )
 							{
 								case DockedPosition.Right:

@@ -473,7 +473,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal int CachedLogicalHeight { get { return this.cachedLogicalHeight; } }
 
 		/// <summary>Where each toolbar of the row sits, in row coordinates, from the last CalculateMetrics; one entry more
-		/// than the toolbars, on the last one's line, since the dock area's layout reads the entry after each toolbar.</summary>
+		/// than the toolbars, on the last one's line, as the manager walks all entries but the last.</summary>
 		internal Rectangle[] CachedToolbarPositions { get { return this.cachedToolbarPositions; } }
 
 		/// <summary>Places the visible toolbars one after another along the row, each at its own size; the row is as
