@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 					// Ensure dockrow metrics are calculated before performing positioning operations.
 					//
-					DockRow row = newRow < toolbarDockArea.DockRows.Count ? toolbarDockArea.DockRows[newRow] as DockRow : null;
+					DockRow row = newRow >= 0 && newRow < toolbarDockArea.DockRows.Count ? toolbarDockArea.DockRows[newRow] as DockRow : null;
 
 					if( row != null ) 
 						row.CalculateMetrics(); 
@@ -590,7 +590,7 @@ namespace Infragistics.Win.UltraWinToolbars
 					toolbar = enumerator.Current;
 					if (enforcingOffice2007 && !toolbar.VisibleResolved)
 						this.RemoveToolbarFromDockArea(toolbar);
-					else if (!enforcingOffice2007 && toolbar.VisibleResolved)
+					else if (!enforcingOffice2007 && !toolbar.VisibleResolved)
 						this.AddToolbarToDockArea(toolbar);
 				}
 
@@ -827,7 +827,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				else if( this.toolResizeInitialEdge == ToolResizeEdges.Top )
 					rectToDraw = new Rectangle( tmpBounds.X + 1, tmpBounds.Y + 1, tmpBounds.Width - 1, tmpBounds.Height - 1 );								
 				else					
-					rectToDraw = new Rectangle( tmpBounds.X + 1, tmpBounds.Y + 1, tmpBounds.Width - 1, tmpBounds.Height - 1 );								
+					rectToDraw = new Rectangle( tmpBounds.X + 1, tmpBounds.Y, tmpBounds.Width - 1, tmpBounds.Height );								
 				ControlPaint.DrawReversibleFrame( rectToDraw, SystemColors.Control , FrameStyle.Thick );
 
 
