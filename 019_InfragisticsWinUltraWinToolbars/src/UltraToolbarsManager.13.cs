@@ -843,7 +843,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 else
                     form = (null != this.formDisplayStyleForm ? this.formDisplayStyleForm.Target as Form : null);
 
-                if ( !form.IsHandleCreated )
+                if ( null == form || !form.IsHandleCreated )
                    return; 
 
                 // The form is only resized back when neither the old nor the new
@@ -963,9 +963,9 @@ namespace Infragistics.Win.UltraWinToolbars
                         else
                             form.Size = clientSize;
                     }
-
-                    form.ResumeLayout(true);
                 }
+
+                form.ResumeLayout(true);
 
                 this.SynchronizeToolbarFormBorderStyle();
 
