@@ -332,7 +332,7 @@ namespace Infragistics.Win.UltraWinToolbars
 								}
 								break;
 							}
-							return;
+							break;
 						}
 						case WM_NCLBUTTONDBLCLK:
 							// Treat a double click on the caption of a fixed form as a single click.
