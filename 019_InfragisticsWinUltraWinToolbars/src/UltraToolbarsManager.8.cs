@@ -704,7 +704,7 @@ namespace Infragistics.Win.UltraWinToolbars
 						if (ancestor != null)
 						{
                             exclusionRect = control.RectangleToScreen(ancestor.Rect);
-							point = control.PointToScreen(new Point(elem.Rect.Left, exclusionRect.Bottom + 5));
+							point = control.PointToScreen(new Point(elem.Rect.Left, ancestor.Rect.Bottom + 5));
 						}
 						else
 						{
@@ -812,9 +812,9 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// "Save" gets a right margin of 1. "Save file" or "Save " get 5 with ClearType on,
 				// else 0. Formatted text always gets 0.
-				string temp = toolTipText.Trim();
+				string temp = (toolTipText ?? String.Empty).Trim();
 
-				if (temp.IndexOf(" ") < 0 && toolTipText.EndsWith(" ") == false)
+				if (temp.IndexOf(" ") < 0 && (toolTipText == null || toolTipText.EndsWith(" ") == false))
 				{
 					// always set the tooltips right margin to 1 unless the tooltip
 					// has more than 1 word or ends with a ' ', if so then set it
