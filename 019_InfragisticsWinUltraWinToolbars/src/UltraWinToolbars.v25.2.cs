@@ -1187,8 +1187,10 @@ namespace Infragistics.Win.UltraWinToolbars
 
 				// When the name cannot be resolved, for example because the manager is not yet
 				// initialized, the control is cleared and false is returned. The name is kept
-				// because GetName of null is assigned afterward by the setter.
+				// by restoring it after the setter assigns GetName of null.
+				string name = this.controlName;
 				this.Control = null;
+				this.controlName = name;
 
 				return false;
 			}
