@@ -330,13 +330,14 @@ namespace TalraBex.Language
 			object lHiddenKeyValue = lResourceSet.GetObjectSafe(xiTokenKey + "_HIDDEN");
 			string lRelatesToKeyValue = lResourceSet.GetStringSafe(xiTokenKey + TokenDictionary.RELATES_TO_SUFFIX);
 
-			// All three entries must exist; the hidden entry's content is never read, only its
-			// presence, and a found item is always reported as not hidden.
+			// All three entries must exist; a found item is reported as hidden when its hidden
+			// entry holds true.
 			if (lKeyValue is string && lHiddenKeyValue != null && lRelatesToKeyValue != null)
 			{
 				// The related key goes through the indexer, so in Translation mode RelatesTo holds
 				// that key rather than resolved text.
-				lItem = new VarLanguageItem(xiTokenKey, (string)lKeyValue, false, this[lRelatesToKeyValue]);
+				bool lHidden = lHiddenKeyValue is bool ? (bool)lHiddenKeyValue : String.Equals(lHiddenKeyValue.ToString().Trim(), "true", StringComparison.OrdinalIgnoreCase);
+				lItem = new VarLanguageItem(xiTokenKey, (string)lKeyValue, lHidden, this[lRelatesToKeyValue]);
 			}
 			Trace.Write(eTraceLevel.Verbose, "Out: StringCache.GetLanguageItem");
 			return lItem;
