@@ -302,9 +302,9 @@ namespace TalraBex.Pagination
 				}
 			}
 			
-			 // The filtered result is not assigned, so mTimelineData still holds the unfiltered
-			 // rows after this call.
-			 mTimelineData.Filter(lTimelineControlState.AGFilter);
+			 // Filter returns a new collection, so the result is assigned back to hold only the
+			 // rows of this activity group.
+			 mTimelineData = (ITimelineRowCollectionRO)mTimelineData.Filter(lTimelineControlState.AGFilter);
 
 			// Set button height and event width We'll move this back into this routine
 			// when we start supporting button creation in Timeline tiles.
