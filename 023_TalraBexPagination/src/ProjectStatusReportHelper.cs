@@ -121,7 +121,10 @@ namespace TalraBex.Pagination
 			// Without a next report date the future milestone grid is left out and takes no space
 			// on any page.
 			if (StatusReport.ExpectedNextReportDate <= DateFormat.GlobalMinDate)
+			{
 				lFutureMilestonesCIARatios = new ArrayList();
+				lFutureMilestoneCIAs = new FilterableCollection();
+			}
 			else
 			{
 				lFutureMilestoneCIAs = PaginateMilestoneGrid(ref lBulletStartPage, ref lBulletStartHeight, lPageHeight, lFutureMilestoneCIAs, ProjectStatusReportControlItemAssignment.eSubControlType.FutureMilestones);
@@ -230,9 +233,8 @@ namespace TalraBex.Pagination
 				//Determine column widths for grid defined above
 				lGrid.RefreshColumnWidths();
 
-				// Header height uses the current slide size, while the empty branch measures with
-				// the fixed slide size.
-				int lHeaderHeight = (int)((mControlState as ProjectStatusReportControlState).HeaderRatio * ResizeManager.SlideSize.Height);
+				// Header height uses the fixed slide size, as the empty branch does.
+				int lHeaderHeight = (int)((mControlState as ProjectStatusReportControlState).HeaderRatio * ResizeManager.FixedSlideSize.Height);
 
 				//2nd step: we paginate the CIA for this object.
 				FilterableCollection lPaginatedItems = GridHelper.Paginate(
