@@ -345,6 +345,7 @@ namespace OBTAFEN.Integration
     public class RDOQuickStepActionCreateAppointmentWithTextOfMessageClass : IRDOQuickStepActionCreateAppointmentWithTextOfMessage, RDOQuickStepActionCreateAppointmentWithTextOfMessage
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(1610743821)]
         public virtual extern void Delete();
     }
     
@@ -434,6 +435,7 @@ namespace OBTAFEN.Integration
     public class RDOQuickStepActionMarkAsUnreadClass : IRDOQuickStepActionMarkAsUnread, RDOQuickStepActionMarkAsUnread
     {
         [MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(1610743821)]
         public virtual extern void Delete();
     }
     
