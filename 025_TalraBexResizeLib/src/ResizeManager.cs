@@ -176,6 +176,8 @@ namespace TalraBex.ResizeLib
 		{
 			Trace.Write(eTraceLevel.TL3, "ResizeManager.UpdateSize(int) - Get");
 			mDataScreenSize = xiSize;
+			mTopMarginSize = (int) (mDataScreenSize.Height * 0.015f);
+			mBottomMarginSize = (int) (mDataScreenSize.Height * 0.035f);
 			
 			mLeftMarginSize = (int) (mDataScreenSize.Width * 0.015f);
 			mRightMarginSize = (int) (mDataScreenSize.Width * 0.015f);
@@ -189,8 +191,8 @@ namespace TalraBex.ResizeLib
 			
 			// Ensure we're at least as large as our fixed size
 			{
-				// SlideSize is read while the top and bottom margins still hold their values from
-				// the previous call (zero on the first call). It also pins to FixedSlideSize
+				// SlideSize is read with the top and bottom margins taken from the new size.
+				// It also pins to FixedSlideSize
 				// whenever the available space is smaller.
 				vHeight = (int) Math.Round((double) SlideSize.Width / Math.Sqrt(2), 0);
 				vWidth = (int) Math.Round((double) SlideSize.Height * Math.Sqrt(2), 0);
