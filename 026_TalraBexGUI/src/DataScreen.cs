@@ -1107,7 +1107,7 @@ namespace TalraBex.GUI
 					}
 						
 					//Also remove any PictureBox within the panel.
-					if (control is PictureBox)
+					if (control is PictureBox && pnlContainer.Controls.Contains(control))
 					{
 						if (control.ContainsFocus)
 						{
@@ -1369,7 +1369,7 @@ namespace TalraBex.GUI
 			if (e.Page != null)
 			{
 				int lTop, lBottom, lLeft, lRight;
-				lTop = e.VisibleRectangle.Top;
+				lTop = e.VisibleRectangle != Rectangle.Empty ? e.VisibleRectangle.Top : e.Page.Top;
 				lBottom = e.Page.Bottom;
 				lLeft = e.Page.Left;
 				lRight = e.Page.Right;
@@ -2008,14 +2008,13 @@ namespace TalraBex.GUI
 					break;
 				case Keys.Home:
 					UIControlHandler.CommitActiveControl();
-					// int.MaxValue is reduced by MoveScrollBar to the bar's range, jumping to the
-					// top or bottom. The addition in PerformScroll can overflow when the current
-					// value is positive.
+					// A large amount is reduced by MoveScrollBar to the bar's range, jumping to
+					// the top or bottom.
 					this.PerformScroll(eScrollDirection.Up, int.MaxValue);
 					break;
 				case Keys.End:
 					UIControlHandler.CommitActiveControl();
-					this.PerformScroll(eScrollDirection.Down, int.MaxValue);
+					this.PerformScroll(eScrollDirection.Down, scrVertical.Maximum);
 					break;
 				case (Keys.Control | Keys.Up):
 					// Ctrl with the arrow keys scrolls only in Action List Over Time. Other views
