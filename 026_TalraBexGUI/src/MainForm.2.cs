@@ -205,6 +205,7 @@ namespace TalraBex.GUI
                             lNumCommands = int.Parse(args[2]);
                         }
 
+                        lMainForm.mShowLandingPage = false;
                         lMainForm.LoadScript(args[1], lNumCommands);
 
                         // Scripting is switched off again in script mode so no script output is
@@ -236,7 +237,7 @@ namespace TalraBex.GUI
 
                                     // The extension check is case-insensitive, so "Run.PXS" is
                                     // kept as it is.
-                                    if (ScriptCommand.Filename.Substring(ScriptCommand.Filename.Length - 4).ToLower() != ".pxs")
+                                    if (!ScriptCommand.Filename.ToLower().EndsWith(".pxs"))
                                     {
                                         ScriptCommand.Filename += ".pxs";
                                     }
@@ -293,7 +294,7 @@ namespace TalraBex.GUI
                                     // The file name is quoted so that paths containing spaces stay
                                     // as one argument in the new process.
                                     ProcessStartInfo lProcessStartInfo = new ProcessStartInfo
-                                        (Application.ExecutablePath, string.Format("/savescript:{0} \"{1}\"", lTempFilename, lList[i]));
+                                        (Application.ExecutablePath, string.Format("/savescript:\"{0}\" \"{1}\"", lTempFilename, lList[i]));
 
                                     Process.Start(lProcessStartInfo);
                                 }
