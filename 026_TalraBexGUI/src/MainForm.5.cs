@@ -563,7 +563,7 @@ namespace TalraBex.GUI
 			// timAutoSaveTimer
 			// 
 			this.timAutoSaveTimer.Enabled = true;
-			this.timAutoSaveTimer.Interval = 10000;
+			this.timAutoSaveTimer.Interval = TalraBex.ConfigLibrary.Config.Instance.AutoSaveIntervalMilliseconds;
 			this.timAutoSaveTimer.Tick += new System.EventHandler(this.timAutoSaveTimer_tick);
 			// 
 			// MainForm
