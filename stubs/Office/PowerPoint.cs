@@ -30,6 +30,11 @@ namespace Microsoft.Office.Interop.PowerPoint
         public string Version { get { return "14.0"; } }
         public MsoTriState ShowWindowsInTaskbar = MsoTriState.msoTrue;
         public Presentations Presentations { get { return mPresentations; } }
+
+        /// <summary>No PowerPoint process runs behind the stand-in, so there is nothing to end.</summary>
+        public void Quit()
+        {
+        }
     }
 
     public class Presentations : ArrayList

@@ -321,6 +321,10 @@ namespace TalraBex.GUI.Printing
 						mPresentation=null;
 					}
 
+					if (mPowerPointApp.Presentations.Count == 0)
+					{
+						mPowerPointApp.Quit();
+					}
 					System.Runtime.InteropServices.Marshal.ReleaseComObject(mPowerPointApp);
 					mPowerPointApp=null;
 				}
