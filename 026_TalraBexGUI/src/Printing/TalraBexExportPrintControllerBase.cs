@@ -110,11 +110,12 @@ namespace TalraBex.GUI.Printing
 
 			catch 
             { 
-                // Any other exception is swallowed without a message: the loop ends after CleanUp.
+                // Any other exception ends the loop after CleanUp and is passed on to the caller.
                 CleanUp(xiDocument, e);
 				ok = false; 
                 
                 e.Dispose();
+                throw;
 			}
 		}
         Trace.Write(eTraceLevel.FLOW,"Exit : TalraBexPrintControllerBase.ExportLoop()");
