@@ -198,6 +198,9 @@ namespace TalraBex.GUI.Printing
                         new Point((int)e.Graphics.VisibleClipBounds.Right - 1, (int)e.Graphics.VisibleClipBounds.Bottom - lFooterHeight));
                 }
 
+                tmpGraphics.Dispose();
+                lBitmap.Dispose();
+
                 // Add footer
                 int lLeft = (int)(e.Graphics.VisibleClipBounds.X + lBounds.Left - 1.0f);
                 int lTop = (int)(e.Graphics.VisibleClipBounds.Height - lFooterHeight);
