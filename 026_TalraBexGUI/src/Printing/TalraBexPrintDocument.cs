@@ -162,6 +162,8 @@ namespace TalraBex.GUI.Printing
             // the same step.
             e.Graphics.DrawImage(bitmap, destRectangle, 0, 0, bitmap.Width, bitmap.Height, GraphicsUnit.Pixel,
                 CurrentImageAttribute);
+            graphics.Dispose();
+            bitmap.Dispose();
 
 
             Font footerTextFont = new Font(CustomSettings.Font.PageFooterTextFont,
