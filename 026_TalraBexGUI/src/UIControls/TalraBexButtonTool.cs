@@ -46,6 +46,12 @@ namespace TalraBex.GUI.UIControls
         protected TalraBexButtonTool( SerializationInfo info, StreamingContext context ) : base(info, context)
         {
             Trace.Trace.Write( TalraBex.Utils.Trace.eTraceLevel.FLOW, "Entry: TalraBexButtonTool.TalraBexButtonTool()" );
+
+            mInfoStore = new Hashtable();
+            mApplicationStateValues = new Hashtable();
+
+            this.ToolClick += new ToolClickEventHandler( ButtonClicked );
+
             Trace.Trace.Write( TalraBex.Utils.Trace.eTraceLevel.FLOW, "Exit : TalraBexButtonTool.TalraBexButtonTool()" );
         }
 
