@@ -110,7 +110,7 @@ namespace TalraBex.GUI.UIControls
             bool containsProperty;
 
             // And needs the current value to be one of the listed values. Not needs it to be none
-            // of them. A failing And or Not stops the loop and disables the control.
+            // of them. A failing And, Not or Or stops the loop and disables the control.
             foreach (PropertyInfo iteration in mApplicationStateValues.Keys)
             {
                 valueInfo = mApplicationStateValues[iteration] as Pair;
@@ -148,6 +148,11 @@ namespace TalraBex.GUI.UIControls
                             break;
                         }
                     }
+
+                    if (!controlEnabled)
+                    {
+                        break;
+                    }
                 }
             }
 
@@ -180,9 +185,9 @@ namespace TalraBex.GUI.UIControls
         {
             Utils.Trace.Trace.Write(Utils.Trace.eTraceLevel.VERBOSE, "Entry: TalraBexFontSizeTool.TalraBexFontSizeTool_BeforeToolEnterEditMode()");
 
-            // The size at edit start is the baseline for the change test on exit. Text must parse
-            // as an integer here, since int.Parse throws otherwise.
-            mOriginalValue = int.Parse(Text);
+            // The size at edit start is the baseline for the change test on exit. Text that does
+            // not parse as an integer gives a baseline of 0.
+            int.TryParse(Text, out mOriginalValue);
 
             // Save the original selection.
             mOriginalSelection = ViewControllerManager.Instance.ActiveViewController.CurrentSelection(false);
