@@ -78,6 +78,12 @@ namespace TalraBex.GUI.UIControls
             : base(info, context)
         {
             Trace.Trace.Write( TalraBex.Utils.Trace.eTraceLevel.FLOW, "Entry: TalraBexStateButton.TalraBexStateButton()" );
+
+            mInfoStore = new Hashtable();
+            mApplicationStateValues = new Hashtable();
+
+            this.ToolClick += new ToolClickEventHandler( ButtonClicked );
+
             Trace.Trace.Write( TalraBex.Utils.Trace.eTraceLevel.FLOW, "Exit : TalraBexStateButton.TalraBexStateButton()" );
         }
 
@@ -181,6 +187,11 @@ namespace TalraBex.GUI.UIControls
                             lValid = true;
                             break;
                         }
+                    }
+
+                    if ( !lValid )
+                    {
+                        break;
                     }
                 }
             }
