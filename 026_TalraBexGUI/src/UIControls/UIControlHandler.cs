@@ -639,9 +639,13 @@ namespace TalraBex.GUI.UIControls
 
 			if(sender is TalraBexFontSizeTool)
 			{
-				// int.Parse throws on text that is not a number. The selection saved by the tool
+				// Text that is not a whole number is ignored. The selection saved by the tool
 				// when it took focus is used, not the current one.
-				int fs = int.Parse(((TalraBexFontSizeTool) sender).Text);
+				int fs;
+				if(!int.TryParse(((TalraBexFontSizeTool) sender).Text, out fs))
+				{
+					return;
+				}
 				
 				IProjectDataObjectBaseRO[] dataObjects = ((TalraBexFontSizeTool) sender).OriginalSelection;
 
@@ -1194,8 +1198,9 @@ namespace TalraBex.GUI.UIControls
 
 		private static bool SaveFileInner()
 		{
-			// Only an empty string leads to Save As here.
-			if(DataModel.Interface.Instance.CurrentFilePath == "")
+			// An empty string, or a file in the autosave folder, leads to Save As here.
+			if(DataModel.Interface.Instance.CurrentFilePath == "" ||
+				Interface.Instance.IsInAutoSaveDirectory(new FileInfo(DataModel.Interface.Instance.CurrentFilePath).Directory.ToString()))
 			{
 				return SaveFileAsInner();
 			}
@@ -3526,6 +3531,7 @@ namespace TalraBex.GUI.UIControls
 				// The standard font dialogue is used here. Its result goes to the bullet box under
 				// the right-click, and the final false means "apply to all" is off.
 				FontDialog d = new FontDialog();
+				d.ShowColor = true;
 				if(d.ShowDialog() == DialogResult.OK)
 				{
 					Font font = d.Font;
