@@ -267,7 +267,10 @@ namespace TalraBex.ViewController
 			// InvalidCastException.
 			foreach (PageControlWrapper lWrapper in mPages)
 			{
-				((ActionListOverTimePageControl)lWrapper.Page).RefreshControlFromExistingData(eControlType.ActionListOverTime);
+				if (lWrapper.Page != null)
+				{
+					((ActionListOverTimePageControl)lWrapper.Page).RefreshControlFromExistingData(eControlType.ActionListOverTime);
+				}
 			}
 		}
 
@@ -621,8 +624,8 @@ namespace TalraBex.ViewController
 
 		private void ActionListOverTimeControlStateChanged(object sender, ControlStateUpdatedInDataModelArgs e)
 		{
-			// Only real changes cause a repagination. OldValue must not be null, or Equals throws.
-			if (e.OldValue.Equals(e.NewValue) == false)
+			// Only real changes cause a repagination. A null OldValue or NewValue is compared safely.
+			if (object.Equals(e.OldValue, e.NewValue) == false)
 			{
 				foreach (PageControlWrapper lWrapper in mPages)
 				{
