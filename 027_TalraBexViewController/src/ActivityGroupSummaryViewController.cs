@@ -94,7 +94,8 @@ namespace TalraBex.ViewController
 		{
 			Trace.Write(eTraceLevel.METHOD_ENTRY, _garrovel_EncryptedStringManager.GetString(405));
 			ActivityGroupSummaryPageControl initial = new ActivityGroupSummaryPageControl(this.mState);
-			ActivityGroup.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(this.ObjectCreated);
+			ActivityGroup.OnObjectCreated -= new DataObjectBase.ObjectCreatedEventHandler(mWeakContainer.ObjectCreated);
+			ActivityGroup.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(mWeakContainer.ObjectCreated);
 			Trace.Write(eTraceLevel.METHOD_EXIT, _garrovel_EncryptedStringManager.GetString(406));
 			return initial;
 		}
@@ -763,6 +764,19 @@ namespace TalraBex.ViewController
 				Trace.Write(eTraceLevel.METHOD_ENTRY, _garrovel_EncryptedStringManager.GetString(397));
 
 				Trace.Write(eTraceLevel.METHOD_EXIT, _garrovel_EncryptedStringManager.GetString(398));
+			}
+
+			public void ObjectCreated(object xiSender, DataObjectCreatedEventArgs xiArgs)
+			{
+				ActivityGroupSummaryViewController theActivityGroupSummaryViewController = Target as ActivityGroupSummaryViewController;
+				if (theActivityGroupSummaryViewController != null)
+				{
+					theActivityGroupSummaryViewController.ObjectCreated(xiSender, xiArgs);
+				}
+				else
+				{
+					ActivityGroup.OnObjectCreated -= new DataObjectBase.ObjectCreatedEventHandler(this.ObjectCreated);
+				}
 			}
 
 			/// <summary>
