@@ -36,7 +36,7 @@ namespace TalraBex.ViewController
 		public ContactListViewController() : base(UIState.eViewType.Contacts)
 		{
 			Trace.Write(eTraceLevel.Low, "ContactListViewController::ContactListViewController() - entered");
-			Contact.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(OnContactCreated);
+			Contact.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(new WeakContactListViewControllerContainer(this).OnContactCreated);
 			Trace.Write(eTraceLevel.Low, "ContactListViewController::ContactListViewController() - exited");
 		}
 
@@ -587,6 +587,16 @@ namespace TalraBex.ViewController
 			{
 				Trace.Write(eTraceLevel.Low, "ContactListViewController.cs  - WeakContactListViewControllerContainer constructor - Entering");
 				Trace.Write(eTraceLevel.Low, "ContactListViewController.cs  - WeakContactListViewControllerContainer constructor - Exiting");
+			}
+
+			public void OnContactCreated(object xiSender, DataObjectCreatedEventArgs xiArgs)
+			{
+				ContactListViewController cj = this.Target as ContactListViewController;
+
+				if(cj != null)
+					cj.OnContactCreated(xiSender, xiArgs);
+				else
+					Contact.OnObjectCreated -= new DataObjectBase.ObjectCreatedEventHandler(OnContactCreated);
 			}
 
 			public void ContactListControlStateChanged(object sender, ControlStateUpdatedInDataModelArgs e)
