@@ -38,7 +38,7 @@ namespace TalraBex.ViewController
 		/// <summary>
 		/// Holds the controller only weakly, so that data model events do not keep a disposed view
 		/// controller alive. Every data model handler registered by the controller goes through
-		/// this one object.
+		/// an object of this class.
 		/// </summary>
 		private class WeakIssueLogViewControllerContainer : WeakReference
 		{
@@ -95,6 +95,20 @@ namespace TalraBex.ViewController
 				}
 				Trace.Trace.Write(eTraceLevel.DEBUG_ENTER, "Leaving WeakIssueLogViewControllerContainer.ProjectChanged");
 			}
+
+			public void ObjectCreated(object xiSender, DataObjectCreatedEventArgs xiArgs)
+			{
+				IssueLogViewController tg = this.Target as IssueLogViewController;
+				if (tg != null)
+				{
+					tg.ObjectCreated(xiSender, xiArgs);
+				}
+				else
+				{
+					Issue.OnObjectCreated -= new DataObjectBase.ObjectCreatedEventHandler(ObjectCreated);
+					ActionPoint.OnObjectCreated -= new DataObjectBase.ObjectCreatedEventHandler(ObjectCreated);
+				}
+			}
 			#endregion Event handler
 			#region Constructor
 			public WeakIssueLogViewControllerContainer(ViewControllerBase xiTarget) : base(xiTarget)
@@ -107,7 +121,8 @@ namespace TalraBex.ViewController
 		/// Created in RegisterDataModelHandlers and shared by the grid state and project
 		/// subscriptions.
 		/// </summary>
-		private WeakIssueLogViewControllerContainer mWeakContainer = null;		// common wrapper object for all events
+		private WeakIssueLogViewControllerContainer mWeakContainer = null;		// common wrapper object for grid state and project events
+		private WeakIssueLogViewControllerContainer mWeakCreationContainer = null;	// wrapper object for the creation events
 
 		#region IViewController Interface
 		#region Constructor
@@ -186,13 +201,17 @@ namespace TalraBex.ViewController
 		{
 			Trace.Trace.Write(eTraceLevel.DEBUG_ENTER, "Entering IssueLogViewController.CreatePageControl");
 
-			// Each page created here also adds another subscription to the static Issue and
+			// The first page created here subscribes the controller, once, to the static Issue and
 			// ActionPoint creation events.
 			IssueLogPageControl pc = new IssueLogPageControl(mState);
 
 			// Hook the Issue and Action Point creation events
-			Issue.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(this.ObjectCreated);
-			ActionPoint.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(this.ObjectCreated);
+			if (mWeakCreationContainer == null)
+			{
+				mWeakCreationContainer = new WeakIssueLogViewControllerContainer(this);
+				Issue.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(mWeakCreationContainer.ObjectCreated);
+				ActionPoint.OnObjectCreated += new DataObjectBase.ObjectCreatedEventHandler(mWeakCreationContainer.ObjectCreated);
+			}
 
 			Trace.Trace.Write(eTraceLevel.DEBUG_ENTER, "Leaving IssueLogViewController.CreatePageControl");
 			return pc;
@@ -912,7 +931,10 @@ namespace TalraBex.ViewController
 
 			// The grid's user-defined sort order is reset after the issue values have been
 			// rewritten.
-			cs.ResetCurrentUserDefinedSortOrder();
+			if (cs != null)
+			{
+				cs.ResetCurrentUserDefinedSortOrder();
+			}
 			Trace.Trace.Write(eTraceLevel.DEBUG_ENTER, "Leaving IssueLogViewController.BeforeDisplay");
 		}
 		#endregion BeforeDisplay
