@@ -235,13 +235,13 @@ namespace TalraBex.ViewController
                             else
                             {
                                 ViewControllerManager.Instance.LockViewControllerManager();
-                                // Leaving through break here keeps the manager locked and leaves
-                                // processPages true, so the outer loop runs again for the same
-                                // controller and page. The lock is therefore taken a second time
-                                // without being released.
+                                // Leaving through break here releases the manager lock first and
+                                // leaves processPages true, so the outer loop runs again for the
+                                // same controller and page.
                                 if (ViewControllerManager.Instance.ActiveViewController == vc)
                                 {
                                    //Lets just work through the VC as a whole for the moment
+                                   ViewControllerManager.Instance.UnlockViewControllerManager();
                                    break;
                                 }
                                 if (mDoWork)
