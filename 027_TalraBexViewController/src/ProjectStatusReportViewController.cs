@@ -321,15 +321,14 @@ namespace TalraBex.ViewController
                 // Each date invalidates only the cached CIAs that depend on it: StartDate the
                 // activities, EndDate the milestones. StatusDate passes the None sub-type. This
                 // runs for any StatusReport, not just the active one.
-                if (e.OriginatingObject is DMO.StatusReport)
+                if (e.OriginatingObject is DMO.StatusReport && mProjectStatusReportHelper != null)
                 {
                     switch (e.PropertyName)
                     {
                         case "StartDate":
                         {
                             // mProjectStatusReportHelper is only created in GetPaginationHelper,
-                            // so this line assumes pagination has already run before any report
-                            // date changes.
+                            // so it stays null until pagination has run.
                             mProjectStatusReportHelper.ClearStoredCIAs(PT.ProjectStatusReportControlItemAssignment.eSubControlType.ActivityGroup);
                             break;
                         }
