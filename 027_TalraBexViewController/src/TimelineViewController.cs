@@ -482,8 +482,8 @@ namespace TalraBex.ViewController
 						ListDictionary cprops = new ListDictionary();
 						cprops.Add( typeof(ActivityGroup).GetProperty( DataObjectProperties.ActivityGroup.c_TimelineRow ), tlrs[i] );
 						toadd.Add( GetChangeCommand( iag as DataObjectBase, cprops ) );
-						// When the timeline row is itself a create command it stays in toadd for
-						// the change command to refer to.
+						// When the timeline row is itself a create command it is taken out of
+						// toadd; the change command runs it before setting the row.
 						if (toadd.Contains(tlrs[i]))
 						{
 							//
@@ -718,10 +718,10 @@ namespace TalraBex.ViewController
 					}
 					if (!overlaps && (iag.BaselineStartDate > DateFormat.GlobalMinDate ))
 					{
-						// This loop includes the baseline end date, unlike the loop in the direct
+						// This loop excludes the baseline end date, like the loop in the direct
 						// placement pass and the check in CheckRowForClash; a baseline from day 1
-						// to day 3 marks days 1, 2 and 3 here.
-						for (dt = iag.BaselineStartDate.Date; dt <= iag.BaselineEndDate.Date; dt = dt.AddDays( 1 ))
+						// to day 3 marks days 1 and 2 here.
+						for (dt = iag.BaselineStartDate.Date; dt < iag.BaselineEndDate.Date; dt = dt.AddDays( 1 ))
 						{
 							((Hashtable)baselinedates[foundtlrow]).Add( dt, 0 );
 						}
