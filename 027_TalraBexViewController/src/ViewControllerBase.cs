@@ -589,11 +589,12 @@ namespace TalraBex.ViewController
                 mHelperCache.Clear();
                 mPageAssignments.Clear();
                 mState = null;
+                DisableEvents();
                 mUpdateDoneHandler = null;
                 mWeakContainer = null;
             }
 
-            // The update-complete handler is detached last. The field may already be null by then.
+            // The update-complete handler is also detached here, for a controller whose page list is null.
             DisableEvents();
         }
 
@@ -2285,6 +2286,7 @@ namespace TalraBex.ViewController
 
                 foreach (PageControlWrapper wrapper in mPages)
                 {
+                    if (wrapper.Page == null) continue;
                     lScreen = new Rectangle(wrapper.Page.PointToScreen(new Point(0, 0)), wrapper.Page.Size);
 
                     if (lScreen.Contains(xiPoint))
