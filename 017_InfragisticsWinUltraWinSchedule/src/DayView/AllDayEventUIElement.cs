@@ -197,12 +197,13 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                         if ( null != owner )
                         {
                             // Only the group's first column date matters; a border side is removed
-                            // when the start or end date differs from it, even if the logical day
-                            // checks above added it.
+                            // when the start or end date differs from it (an end at the following
+                            // midnight counts as that date), even if the logical day checks above
+                            // added it.
                             DateTime startDate = owner.FirstColumnDate;
                             if ( appt.StartDateTime.Date != startDate )
                                 sides &= ~Border3DSide.Left;
-                            if ( appt.EndDateTime.Date != startDate )
+                            if ( appt.EndDateTime.Date != startDate && ! ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == startDate ) )
                                 sides &= ~Border3DSide.Right;
                         }
                     }
@@ -447,7 +448,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 							DateTime startDate = owner.FirstColumnDate;
 							if ( appt.StartDateTime.Date != startDate )
 								hasSymbols = showClockAtStart = false;
-							if ( appt.EndDateTime.Date != startDate )
+							if ( appt.EndDateTime.Date != startDate && ! ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == startDate ) )
 								showClockAtEnd = false;
 						}
 					}
