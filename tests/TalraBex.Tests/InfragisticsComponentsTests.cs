@@ -260,3 +260,144 @@ namespace TalraBex.Tests
 		}
 	}
 }
+
+namespace TalraBex.Tests
+{
+	using System;
+	using System.Reflection;
+	using Infragistics.Win.UltraWinSchedule;
+	using Infragistics.Win.UltraWinSchedule.DayView;
+
+	/// <summary>
+	/// The schedule component's day view and month view: the borders and resizing of all-day events,
+	/// working hours, and selection by accessibility clients and by ranges of weeks and holidays.
+	/// </summary>
+	public class ScheduleTests
+	{
+		[Fact]
+		public void AnAllDayEventEndingAtTheNextMidnightHasItsRightBorder()
+		{
+			using (UltraDayView dayView = new UltraDayView())
+			{
+				int last = dayView.VisibleDays.Count - 1;
+				DateTime date = dayView.VisibleDays[last].Date;
+				Appointment appointment = dayView.CalendarInfo.Appointments.Add(date, date.AddDays(1), "Workshop");
+				appointment.AllDayEvent = true;
+
+				AllDayEventUIElement element = new AllDayEventUIElement(dayView.UIElement, appointment, last, last);
+
+				Assert.Equal(Border3DSide.Right, element.BorderSides & Border3DSide.Right);
+			}
+		}
+
+		[Fact]
+		public void EscapeBeforeAnAllDayResizeStartedChangesNothing()
+		{
+			using (UltraDayView dayView = new UltraDayView())
+			{
+				DateTime date = dayView.VisibleDays[0].Date;
+				Appointment appointment = dayView.CalendarInfo.Appointments.Add(date, date.AddDays(1), "Workshop");
+				appointment.AllDayEvent = true;
+				ResizableAllDayEventUIElement edge = new ResizableAllDayEventUIElement(dayView.UIElement, appointment);
+
+				// The edge took the capture on a mouse down with no day under the pointer, so no
+				// resize began; Escape then aborts the capture.
+				typeof(ResizableAllDayEventUIElement).GetMethod("OnCaptureAborted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(edge, null);
+
+				Assert.Equal(date, appointment.StartDateTime);
+				Assert.Equal(date.AddDays(1), appointment.EndDateTime);
+			}
+		}
+
+		[Fact]
+		public void TheSlotAtTheEndOfTheWorkDayIsNotAWorkingHour()
+		{
+			using (UltraDayView dayView = new UltraDayView())
+			{
+				MethodInfo isWorking = typeof(UltraDayView).GetMethod("IsTimeSlotInWorkingHour", BindingFlags.Instance | BindingFlags.NonPublic);
+				DateTime monday = DateTime.Today.AddDays(((int)System.DayOfWeek.Monday - (int)DateTime.Today.DayOfWeek + 7) % 7);
+				Func<int, bool> working = hour =>
+				{
+					foreach (TimeSlot slot in dayView.TimeSlots)
+						if (slot.StartTime.Hour == hour && slot.StartTime.Minute == 0)
+							return (bool)isWorking.Invoke(dayView, new object[] { slot, null, monday });
+					throw new InvalidOperationException("no slot at " + hour);
+				};
+
+				Assert.True(working(8));
+				Assert.True(working(16));
+				Assert.False(working(17));
+			}
+		}
+
+		[Fact]
+		public void AnAccessibleAddOrRemoveChangesOnlyThatAppointment()
+		{
+			using (UltraDayView dayView = new UltraDayView())
+			{
+				DateTime date = dayView.VisibleDays[0].Date;
+				Appointment first = dayView.CalendarInfo.Appointments.Add(date.AddHours(9), date.AddHours(10), "First");
+				Appointment second = dayView.CalendarInfo.Appointments.Add(date.AddHours(11), date.AddHours(12), "Second");
+				MethodInfo process = typeof(UltraDayView).GetNestedType("DayViewAccessibleObject", BindingFlags.NonPublic)
+					.GetMethod("ProcessSelection", BindingFlags.Static | BindingFlags.NonPublic);
+				Action<Appointment, AccessibleSelection> select = (appointment, flags) => process.Invoke(null, new object[] { dayView, appointment, flags });
+
+				select(first, AccessibleSelection.TakeSelection);
+				select(second, AccessibleSelection.AddSelection);
+				Assert.True(dayView.CalendarInfo.SelectedAppointments.Contains(first));
+				Assert.True(dayView.CalendarInfo.SelectedAppointments.Contains(second));
+
+				select(first, AccessibleSelection.RemoveSelection);
+				Assert.False(dayView.CalendarInfo.SelectedAppointments.Contains(first));
+				Assert.True(dayView.CalendarInfo.SelectedAppointments.Contains(second));
+			}
+		}
+
+		[Fact]
+		public void WeekRangesSelectAndUnselectFromEitherEnd()
+		{
+			using (UltraMonthViewSingle monthView = new UltraMonthViewSingle())
+			{
+				ISelectionManager selection = monthView;
+				UltraCalendarInfo calendar = monthView.CalendarInfo;
+				DateTime start = new DateTime(2024, 3, 4);
+				Week first = calendar.GetWeek(start);
+				Week second = calendar.GetWeek(start.AddDays(7));
+
+				selection.SetPivotItem(first, false);
+				selection.SelectRange(second, false);
+				Assert.Equal(14, calendar.SelectedDateRanges.SelectedDaysCount);
+
+				selection.SetPivotItem(second, false);
+				selection.UnselectRange(first, false);
+				Assert.Equal(0, calendar.SelectedDateRanges.SelectedDaysCount);
+
+				selection.SetPivotItem(calendar.GetDay(start, true), false);
+				Assert.False(selection.SelectRange(second, false));
+				Assert.False(selection.UnselectRange(second, false));
+			}
+		}
+
+		[Fact]
+		public void AHolidayRangeIsSelectedWhateverOrderTheHolidaysWereAddedIn()
+		{
+			using (UltraMonthViewSingle monthView = new UltraMonthViewSingle())
+			{
+				ISelectionManager selection = monthView;
+				HolidaysCollection holidays = monthView.CalendarInfo.Holidays;
+				Holiday later = holidays.Add(new DateTime(2024, 3, 20), "Later");
+				Holiday pivot = holidays.Add(new DateTime(2024, 3, 4), "Pivot");
+				Holiday between = holidays.Add(new DateTime(2024, 3, 6), "Between");
+				Holiday end = holidays.Add(new DateTime(2024, 3, 8), "End");
+
+				selection.SetPivotItem(pivot, false);
+				selection.SelectRange(end, false);
+
+				Assert.True(pivot.Selected);
+				Assert.True(between.Selected);
+				Assert.True(end.Selected);
+				Assert.False(later.Selected);
+			}
+		}
+	}
+}
