@@ -48,13 +48,12 @@ namespace OBTAFEN.Integration
 		void Delete();
 	}
 	/// <summary>
-	/// This interface uses a different TypeLibType flag value than its siblings, and its Delete
-	/// carries no DispId, so dispatch for it relies on the vtable slot rather than a fixed ID.
+	/// This interface uses a different TypeLibType flag value than its siblings.
 	/// </summary>
 	[ComImport, TypeLibType((short) 0x1080), Guid("0CBA7529-325F-4C3C-84D0-F58891C3B48D")]
 	public interface IRDOQuickStepActionCreateAppointmentWithTextOfMessage : IRDOQuickStepAction
 	{
-		[MethodImpl(MethodImplOptions.InternalCall)]
+		[MethodImpl(MethodImplOptions.InternalCall), DispId(0x6002000D)]
 		void Delete();
 	}
 	/// <summary>
@@ -148,13 +147,12 @@ namespace OBTAFEN.Integration
 		void Delete();
 	}
 	/// <summary>
-	/// Like the appointment-with-text action, this one has a different TypeLibType value and no
-	/// DispId on Delete.
+	/// Like the appointment-with-text action, this one has a different TypeLibType value.
 	/// </summary>
 	[ComImport, TypeLibType((short) 0x1100), Guid("8E975BD1-F2D9-4197-A519-F8A1A4243AFC")]
 	public interface IRDOQuickStepActionMarkAsUnread : IRDOQuickStepAction
 	{
-		[MethodImpl(MethodImplOptions.InternalCall)]
+		[MethodImpl(MethodImplOptions.InternalCall), DispId(0x6002000D)]
 		void Delete();
 	}
 	[ComImport, Guid("5BBBB4DD-BD5B-49C6-9337-CF638B329B76"), TypeLibType((short) 0x1040)]
