@@ -1,14 +1,18 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using TalraBex.Common.MessageBox;
 using TalraBex.Common;
 using TalraBex.Common.Email;
+using TalraBex.Language;
+using TalraBex.ResizeLib;
 using Xunit;
 
 namespace TalraBex.Tests
@@ -250,6 +254,52 @@ namespace TalraBex.Tests
 				using (RegistryKey lKey = Registry.CurrentUser.OpenSubKey(@"Software\BrisaNo\UserData\" + TalraBex.Language.Strings.CFG_SUPPRESS_RESULT_KEY, true))
 				{
 					lKey?.DeleteValue(NAME, false);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The variable string table's tokens, as the terminology options page lists them: one whose hidden
+	/// entry holds true is reported hidden.
+	/// </summary>
+	public class VarLanguageItemTests
+	{
+		[Fact]
+		public void ATokenWhoseHiddenEntryHoldsTrueIsReportedHidden()
+		{
+			StringCache.VarLanguageItem lItem = StringCache.Instance.GetVarLanguageItem("APPLICATION");
+			Assert.Equal("Project Planner", lItem.Value);
+			Assert.True(lItem.Hidden);
+		}
+	}
+
+	/// <summary>
+	/// The data screen size that the pages are laid out in, worked out from the size of the data screen's
+	/// panel each time it is resized.
+	/// </summary>
+	public class ResizeManagerTests
+	{
+		[Fact]
+		public void ThePanelsHeightIsKeptWhenItGrowsFromASmallScreen()
+		{
+			FieldInfo[] lFields = typeof(ResizeManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static);
+			object[] lSaved = Array.ConvertAll(lFields, xiField => xiField.GetValue(null));
+			ResizeManager.Instance.StartResize();
+			try
+			{
+				using (Panel lPanel = new Panel())
+				{
+					ResizeManager.DataScreen_Resize(lPanel, new SlideSizeChangedEventArgs(new Size(800, 600)));
+					ResizeManager.DataScreen_Resize(lPanel, new SlideSizeChangedEventArgs(new Size(1200, 800)));
+					Assert.Equal(new Size(1127, 800), ResizeManager.DataScreenSize);
+				}
+			}
+			finally
+			{
+				for (int i = 0; i < lFields.Length; i++)
+				{
+					lFields[i].SetValue(null, lSaved[i]);
 				}
 			}
 		}
