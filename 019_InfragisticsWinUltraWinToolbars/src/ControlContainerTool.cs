@@ -610,8 +610,11 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				// A name that cannot be resolved clears the control and returns false, which
-				// callers use to skip resetting the manager's tool with control.
+				// callers use to skip resetting the manager's tool with control. The name is kept
+				// by restoring it after the setter assigns GetName of null.
+				string name = this.controlName;
 				this.Control = null;
+				this.controlName = name;
 				return false;
 			}
 		}
