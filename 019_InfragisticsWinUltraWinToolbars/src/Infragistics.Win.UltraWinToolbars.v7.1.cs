@@ -187,12 +187,15 @@ namespace Infragistics.Win.UltraWinToolbars {
 
 		/// <summary>
 		/// Groups are added through the base class, so they are not verified, hooked up or
-		/// announced one by one here. The pending list is kept after the groups are added.
+		/// announced one by one here, but their change handler is attached. The pending list is
+		/// kept after the groups are added.
 		/// </summary>
 		internal void Initialize(PopupGalleryTool galleryTool) {
 			this.owningGallery = galleryTool;
-			foreach (GalleryToolItemGroup group in this.DeserializedGroups)
+			foreach (GalleryToolItemGroup group in this.DeserializedGroups) {
+				group.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 				base.InternalAdd(group);
+			}
 		}
 
 		/// <summary>
