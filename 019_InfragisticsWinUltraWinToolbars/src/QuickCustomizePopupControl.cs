@@ -128,6 +128,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		/// Kept in its own method so that a SecurityException raised for the derived type surfaces
 		/// at this call, where Create can catch it.
 		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl( System.Runtime.CompilerServices.MethodImplOptions.NoInlining )]
 		private static QuickCustomizePopupControl CreateTrusted( QuickCustomizeAgentBase quickCustomizeAgent )
 		{
 			return new QuickCustomizePopupControlTrusted( quickCustomizeAgent );		
