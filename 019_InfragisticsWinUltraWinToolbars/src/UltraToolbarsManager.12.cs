@@ -639,8 +639,10 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			if( this.toolResizeInitialEdge == ToolResizeEdges.Left || this.toolResizeInitialEdge == ToolResizeEdges.Right )
 				initialRect				= new Rectangle( this.toolResizeInitialRect.X + 1, this.toolResizeInitialRect.Y + 1, this.toolResizeInitialRect.Width - 1, this.toolResizeInitialRect.Height - 1 );						
-			else
+			else if( this.toolResizeInitialEdge == ToolResizeEdges.Top )
 				initialRect				= new Rectangle( this.toolResizeInitialRect.X + 1, this.toolResizeInitialRect.Y + 1, this.toolResizeInitialRect.Width - 1, this.toolResizeInitialRect.Height - 1 );	
+			else
+				initialRect				= new Rectangle( this.toolResizeInitialRect.X + 1, this.toolResizeInitialRect.Y, this.toolResizeInitialRect.Width - 1, this.toolResizeInitialRect.Height );	
 			// A reversible frame inverts the screen pixels. Drawing the same rectangle again
 			// erases it, so every frame drawn here must later be redrawn with the identical
 			// rectangle.
