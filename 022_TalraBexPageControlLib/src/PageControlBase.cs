@@ -1373,7 +1373,7 @@ namespace TalraBex.PageControlLib
                         }
                         else
                         {
-                            xiButton.Top = splHeader.Bottom;
+                            xiButton.Top = runningHeight + ctrlFormatBtnInfo.First(lInfo => lInfo.Index == (int)xiButton.Tag).PositionFromTop + splHeader.Top;
                         }
                     }
                 }
