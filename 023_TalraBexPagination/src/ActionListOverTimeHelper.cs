@@ -98,7 +98,7 @@ namespace TalraBex.Pagination
 				{
 					IActivityGroupCollectionRO lActivityGroups = Interface.Instance.CurrentProject.ActivityGroups;
 					lGroups = StableSort.Sort( lActivityGroups,
-						new GenericPropertyComparer( typeof( ActivityGroup ), new System.Reflection.PropertyInfo[] { typeof( ActivityGroup ).GetProperty( "ActionListOverTimeCurrentUDSO" ) }, true, true ) );
+						new ALoTSortOrderComparer( lControlState.SortOrderType, lControlState.GroupBy ) );
 				}
 				foreach( IActivityGroupRO lThisGroup in lGroups )
 				{
@@ -169,7 +169,8 @@ namespace TalraBex.Pagination
 									// examined, so the group closes here; a non-null next element
 									// is assumed to be an event.
 									if( ( lNextEvent == null && lNext == null ) ||
-										( lNextEvent.SubActivityGroup.ActivityGroup != lEvent.SubActivityGroup.ActivityGroup ) )
+										( lNextEvent.SubActivityGroup == null ||
+										lNextEvent.SubActivityGroup.ActivityGroup != lEvent.SubActivityGroup.ActivityGroup ) )
 									{
 										bool lPassedProcess = false;
 										foreach( IActivityGroupRO lThisActivityGroup in lGroups )
