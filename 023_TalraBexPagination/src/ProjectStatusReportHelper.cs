@@ -326,13 +326,13 @@ namespace TalraBex.Pagination
 
 			if (xiCIAs.Count == 0)
 			{
-				// Unlike the milestone grid, the empty activity group grid is measured against the
-				// current slide size.
-				xbHeightUsedOnPage += 2 * (int)((mControlState as ProjectStatusReportControlState).HeaderRatio * ResizeManager.SlideSize.Height);
+				// Like the milestone grid, the empty activity group grid is measured against the
+				// fixed slide size.
+				xbHeightUsedOnPage += 2 * (int)((mControlState as ProjectStatusReportControlState).HeaderRatio * ResizeManager.FixedSlideSize.Height);
 				//If the grid + empty message will not fit on this page, increment the page and increase the height accordingly
 				if (xbHeightUsedOnPage > xiPageHeight)
 				{
-					xbHeightUsedOnPage = 2 * (int)((mControlState as ProjectStatusReportControlState).HeaderRatio * ResizeManager.SlideSize.Height);
+					xbHeightUsedOnPage = 2 * (int)((mControlState as ProjectStatusReportControlState).HeaderRatio * ResizeManager.FixedSlideSize.Height);
 					xbPageNumber++;
 				}
 
