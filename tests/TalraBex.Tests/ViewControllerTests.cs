@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -15,6 +16,7 @@ using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
 using TalraBex.PageControlLib;
+using TalraBex.Pagination;
 using TalraBex.ViewController;
 using Xunit;
 
@@ -188,6 +190,103 @@ namespace TalraBex.Tests
 			{
 				lViews.Remove(eViewType.Timeline);
 			}
+		}
+	}
+
+	/// <summary>
+	/// The action list over time grouped by activity group: the events and the groups with no event
+	/// in the timescale take their rows in the sort order the user chose.
+	/// </summary>
+	[Collection("DataModel")]
+	public class ActionListOverTimePaginationTests : IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		private static ActivityGroup NewGroup(Project xiProject, string xiTitle, ITimelineRowRO xiRow)
+		{
+			ActivityGroup lGroup = xiProject.ActivityGroupsRoot.CreateItem(Guid.NewGuid());
+			lGroup.Title = xiTitle;
+			lGroup.Type = eActivityGroupType.Normal;
+			lGroup.ResponsibleContact = xiProject.Contacts[0];
+			lGroup.TimelineRow = (TimelineRow) xiRow;
+			SubActivityGroup lSub = xiProject.SubActivityGroupsRoot.CreateItem(Guid.NewGuid());
+			lSub.Title = xiTitle + " activities";
+			lGroup.SubActivityGroups.Add(lSub);
+			xiProject.ActivityGroups.Add(lGroup);
+			return lGroup;
+		}
+
+		[Fact]
+		public void InTimelineOrderAGroupWithNoEventsFollowsTheGroupAboveItOnTheTimeline()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			// Made first, so first in the custom order, but on the lower timeline row.
+			ActivityGroup lLower = NewGroup(lProject, "Fit out", lProject.TimelineRows[2]);
+			ActivityGroup lUpper = NewGroup(lProject, "Build", lProject.TimelineRows[1]);
+			Event lAction = (Event) Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid(), false);
+			lAction.EventType = eEventType.Action;
+			lAction.Comment = "Pour the slab";
+			// Dated as a saved project dates it on loading: the DueDate setter reaches for the
+			// project's own activity group by a hidden string.
+			lAction.DueDateString = DateTime.Today.AddDays(3).ToString("yyyyMMdd");
+			lAction.ResponsibleContact = lProject.Contacts[0];
+			((SubActivityGroup) lUpper.SubActivityGroups[0]).Events.Add(lAction);
+
+			ActionListOverTimeControlState lState = (ActionListOverTimeControlState) lProject.ViewState(eViewType.ActionListOverTime).GetControlState(eControlType.ActionListOverTime);
+			lState.GroupBy = eColumn.ActivityGroup;
+			lState.SortOrderType = eALoTSortOrder.Timeline;
+			ActionListOverTimeHelper lHelper = new ActionListOverTimeHelper(lState, eViewType.ActionListOverTime);
+			lHelper.AddViewData(lProject.Events.Filter(lState.Filter));
+			List<object> lRows = lHelper.Paginate().Cast<ControlItemAssignment>().Select(xiItem => (object) xiItem.DataItem).ToList();
+
+			Assert.InRange(lRows.IndexOf(lAction), 0, lRows.IndexOf(lLower) - 1);
+		}
+	}
+
+	/// <summary>
+	/// The project status report of a report made with no next report date: its future milestones
+	/// section is left out of the pages.
+	/// </summary>
+	[Collection("DataModel")]
+	public class StatusReportPaginationTests : IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		[Fact]
+		public void WithoutANextReportDateNoFutureMilestoneIsLaidOut()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			IActivityGroupRO lGroup = lProject.ActivityGroups.Cast<IActivityGroupRO>().First();
+			Event lMilestone = (Event) Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid(), false);
+			lMilestone.EventType = eEventType.Milestone;
+			lMilestone.Comment = "Handover";
+			lMilestone.ResponsibleContact = lProject.Contacts[0];
+			((SubActivityGroup) lGroup.SubActivityGroups[0]).Events.Add(lMilestone);
+			// As the new report wizard makes it when no next report date is given.
+			EventCollection lFuture = new EventCollection();
+			lFuture.Add(lMilestone);
+			ProjectStatusReportTemplate lTemplate = new ProjectStatusReportTemplate
+			{
+				ReportDate = DateTime.Today, PreviousReportDate = DateTime.Today.AddDays(-7), ExpectedNextReportDate = DateFormat.GlobalMinDate,
+				TeamLeaders = "", Sponsors = "", Summary = new BulletCollection(), Issues = new BulletCollection(),
+				ActivityGroups = new ActivityGroupCollection(), DueMilestones = new EventCollection(), FutureMilestones = lFuture
+			};
+			StatusReport lReport = (StatusReport) CommandManager.Instance.CreateReport(lTemplate);
+			Assert.NotEmpty(lReport.FutureMilestones);
+
+			ProjectStatusReportControlState lState = (ProjectStatusReportControlState) lProject.ViewState(eViewType.ProjectStatusReport).GetControlState(eControlType.ProjectStatusReport);
+			lState.StatusReport = lReport;
+			ProjectStatusReportHelper lHelper = new ProjectStatusReportHelper(lState, eViewType.ProjectStatusReport);
+			FilterableCollection lItems = lHelper.Paginate();
+
+			Assert.DoesNotContain(lItems.OfType<ProjectStatusReportControlItemAssignment>(), xiItem => xiItem.SubControlType == ProjectStatusReportControlItemAssignment.eSubControlType.FutureMilestones);
+			Assert.Equal(1, lHelper.ViewHeight);
 		}
 	}
 }
