@@ -154,6 +154,11 @@ namespace TalraBex.GUI.UIControls
                             break;
                         }
                     }
+
+                    if ( !lValid )
+                    {
+                        break;
+                    }
                 }
             }
             

@@ -90,8 +90,8 @@ namespace TalraBex.GUI.UIControls
 		#region Delegate event handlers
 
         /// <summary>
-        /// Enabled only when every stored condition holds; the first failing IsIn or IsNotIn stops
-        /// the check. With no conditions the tool stays enabled, subject to the license.
+        /// Enabled only when every stored condition holds; the first failing condition stops the
+        /// check. With no conditions the tool stays enabled, subject to the license.
         /// </summary>
         public void ApplicationStateChanged(object sender, EventArgs e)
         {
@@ -136,6 +136,11 @@ namespace TalraBex.GUI.UIControls
                             lEnabled = true;
                             break;
                         }
+                    }
+
+                    if (!lEnabled)
+                    {
+                        break;
                     }
                 }
             }

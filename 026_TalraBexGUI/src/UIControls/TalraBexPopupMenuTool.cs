@@ -105,6 +105,11 @@ namespace TalraBex.GUI.UIControls
                             break;
                         }
                     }
+
+                    if ( !lValid )
+                    {
+                        break;
+                    }
                 }
             }
 
