@@ -63,6 +63,14 @@ namespace TalraBex.GUI.UIControls
             : base(info, context)
         {
             Utils.Trace.Trace.Write(Utils.Trace.eTraceLevel.VERBOSE, "Entry: TalraBexFontSizeTool.TalraBexFontSizeTool()");
+
+            mInfoStore = new Hashtable();
+            mApplicationStateValues = new Hashtable();
+
+            ToolKeyPress += new ToolKeyPressEventHandler(TalraBexComboBoxTool_ToolKeyPress);
+            BeforeToolEnterEditMode += new BeforeToolEnterEditModeEventHandler(TalraBexFontSizeTool_BeforeToolEnterEditMode);
+            AfterToolExitEditMode += new AfterToolExitEditModeEventHandler(TalraBexFontSizeTool_AfterToolExitEditMode);
+
             Utils.Trace.Trace.Write(Utils.Trace.eTraceLevel.VERBOSE, "Exit : TalraBexFontSizeTool.TalraBexFontSizeTool()");
         }
 

@@ -42,12 +42,16 @@ namespace TalraBex.GUI.UIControls
 		}
 
 		/// <summary>
-		/// Deserialization leaves the stores, license flag and dropdown handlers unset, so this
-		/// instance throws if the attribute or application-state methods are called.
+		/// Deserialization leaves the license flag unset.
 		/// </summary>
 		protected TalraBexPopupColourPicker(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context):base(info, context)
 		{
             Trace.Write(eTraceLevel.DEBUG, "Entry: TalraBexPopupColourPicker.TalraBexPopupColourPicker()");
+			mInfoStore = new Hashtable();
+            mApplicationStateValues = new Hashtable();
+
+			this.BeforeToolDropdown += new BeforeToolDropdownEventHandler(TalraBexPopupColourPicker_BeforeToolDropdown);
+			this.AfterToolCloseup += new ToolDropdownEventHandler(TalraBexPopupColourPicker_AfterToolCloseup);
             Trace.Write(eTraceLevel.DEBUG, "Exit : TalraBexPopupColourPicker.TalraBexPopupColourPicker()");
 		}
 
