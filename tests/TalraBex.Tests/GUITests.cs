@@ -62,6 +62,14 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void SaveScriptNameShorterThanTheExtensionGetsThePxsExtension()
+		{
+			mForm.HandleArguments(new string[] { "/savescript:run" });
+
+			Assert.Equal("run.pxs", ScriptCommand.Filename);
+		}
+
+		[Fact]
 		public void SaveScriptNameWithTheExtensionInAnyCaseIsKept()
 		{
 			mForm.HandleArguments(new string[] { "/savescript:Run.PXS", "plan.pxp" });
@@ -137,6 +145,50 @@ namespace TalraBex.Tests
 
 			Assert.Equal("RecentFiles", tools.Recent.RetrieveAttributeValue(ContextRegistryKeyAttribute.LookupNameCategory));
 			Assert.Equal("RecentFile2", tools.Recent.RetrieveAttributeValue(ContextRegistryKeyAttribute.LookupNameKey));
+		}
+	}
+
+	/// <summary>
+	/// A tool's ApplicationState rules: every rule must pass for the tool to be enabled.
+	/// </summary>
+	[Collection("DataModel")]
+	public class ToolStateRuleTests
+	{
+		[Fact]
+		public void AFailingFlagsRuleIsNotUndoneByALaterPassingOne()
+		{
+			ApplicationStateManager state = ApplicationStateManager.Instance;
+			eASMProperties oldOverride = state.Override;
+			TalraBex.DataModel.UIState.eControlType oldControl = state.ActiveControl;
+			System.Reflection.PropertyInfo overrideProperty = typeof(ApplicationStateManager).GetProperty("Override");
+			System.Reflection.PropertyInfo controlProperty = typeof(ApplicationStateManager).GetProperty("ActiveControl");
+			try
+			{
+				state.Override = eASMProperties.BulletTools;
+				state.ActiveControl = TalraBex.DataModel.UIState.eControlType.TimelineViewTimeline;
+				// Each kind of tool twice, with the failing rule on either property, so that one
+				// of the two meets the failing rule before the passing one.
+				foreach (bool overrideFails in new bool[] { true, false })
+				{
+					foreach (ToolBase tool in new ToolBase[] { new TalraBexButtonTool("TestRuleButton"), new TalraBexStateButton("TestRuleState"),
+						new TalraBexFontSizeTool("TestRuleSize"), new TalraBexPopupMenuTool("TestRuleMenu"), new TalraBexPopupColourPicker("TestRuleColour") })
+					{
+						ITalraBexUIControl control = (ITalraBexUIControl)tool;
+						control.ValidLicense = true;
+						control.StoreApplicationStateValue(overrideProperty, new object[] { overrideFails ? eASMProperties.EntireRowSelected : eASMProperties.BulletTools }, ApplicationStateManager.Operator.HasFlags);
+						control.StoreApplicationStateValue(controlProperty, new object[] { overrideFails ? TalraBex.DataModel.UIState.eControlType.TimelineViewTimeline : TalraBex.DataModel.UIState.eControlType.Table }, ApplicationStateManager.Operator.HasFlags);
+
+						control.ApplicationStateChanged(null, EventArgs.Empty);
+
+						Assert.False(tool.SharedProps.Enabled, tool.GetType().Name);
+					}
+				}
+			}
+			finally
+			{
+				state.Override = oldOverride;
+				state.ActiveControl = oldControl;
+			}
 		}
 	}
 
@@ -218,6 +270,48 @@ namespace TalraBex.Tests
 {
 	public class PowerPointExportTests
 	{
+		/// <summary>Draws each page into a bitmap; the pages' output is not kept.</summary>
+		private class BitmapExportController : TalraBex.GUI.Printing.TalraBexExportPrintControllerBase
+		{
+			public bool Ended;
+
+			public override System.Drawing.Graphics OnStartPage(TalraBex.GUI.Printing.TalraBexExportPrintDocument xiDocument, TalraBex.GUI.Printing.ExportPageEventArgs e)
+			{
+				return System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(200, 100));
+			}
+
+			public override void OnEndPrint(TalraBex.GUI.Printing.TalraBexExportPrintDocument xiDocument, TalraBex.GUI.Printing.ExportPageEventArgs e)
+			{
+				Ended = true;
+			}
+		}
+
+		[Fact]
+		public void AnExportThatFailsOnAPageReachesTheCaller()
+		{
+			BitmapExportController controller = new BitmapExportController();
+			// A document without the page it is asked for.
+			TalraBex.GUI.Printing.TalraBexExportPrintDocument document = new TalraBex.GUI.Printing.TalraBexExportPrintDocument(new TalraBex.GUI.Printing.PageToPrint[0], false);
+			document.ExportController = controller;
+			Form mainForm = ApplicationStateManager.Instance.MainForm;
+			using (Form form = new Form())
+			{
+				ApplicationStateManager.Instance.MainForm = form;
+				try
+				{
+					Assert.Throws<IndexOutOfRangeException>(() => document.Export());
+				}
+				finally
+				{
+					ApplicationStateManager.Instance.MainForm = mainForm;
+				}
+			}
+
+			// The export is still ended, and the program is no longer printing.
+			Assert.True(controller.Ended);
+			Assert.False(ApplicationStateManager.Instance.IsPrinting);
+		}
+
 		[Fact]
 		public void ExportStartsFromTheShippedTemplate()
 		{
@@ -465,6 +559,28 @@ namespace TalraBex.Tests
 			Assert.Null(Interface.Instance.CurrentProject);
 			Assert.False(ApplicationStateManager.Instance.ProjectLoaded);
 			Assert.True(Field<Control>("mLandingPage").Visible);
+		}
+
+		[Fact]
+		public void AutoSaveRunsAtTheConfiguredInterval()
+		{
+			Assert.Equal(TalraBex.ConfigLibrary.Config.Instance.AutoSaveIntervalMilliseconds, Field<Timer>("timAutoSaveTimer").Interval);
+		}
+
+		[Fact]
+		public void EndScrollsFromPartWayDownToTheBottom()
+		{
+			DataScreen lScreen = mForm.DataScreen;
+			VScrollBar lBar = (VScrollBar)typeof(DataScreen).GetField("scrVertical", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(lScreen);
+			lBar.Maximum = 2000;
+			lBar.LargeChange = 600;
+			lBar.Value = 300;
+
+			typeof(DataScreen).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { typeof(object), typeof(KeyEventArgs) }, null)
+				.Invoke(lScreen, new object[] { lScreen, new KeyEventArgs(Keys.End) });
+
+			// The bar cannot pass Maximum less one page.
+			Assert.Equal(1400, lBar.Value);
 		}
 
 		[Fact]
