@@ -321,7 +321,7 @@ namespace TalraBex.ViewController
 				this.SetupBaselineDates();
 				this.AssignTimelineReviewRows();
 			}
-			if (!xiArgs.OldValue.Equals(xiArgs.NewValue))
+			if (!object.Equals(xiArgs.OldValue, xiArgs.NewValue))
 			{
 				// The stack overflow note below says the legend colours must be set up by this
 				// event before repagination.
@@ -1008,7 +1008,10 @@ namespace TalraBex.ViewController
             {
                 foreach (PageControlWrapper pcw in mPages)
                 {
-                    ((TimelinePageControl)pcw.Page).RefreshControlFromExistingData(eControlType.Timeline);
+                    if (pcw.Page != null)
+                    {
+                        ((TimelinePageControl)pcw.Page).RefreshControlFromExistingData(eControlType.Timeline);
+                    }
                 }
             }
         }
