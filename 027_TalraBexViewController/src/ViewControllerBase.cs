@@ -647,6 +647,7 @@ namespace TalraBex.ViewController
 
             foreach (PageControlWrapper pageWrapper in mPages)
             {
+                if (pageWrapper.Page == null) continue;
                 Point lPage = pageWrapper.Page.PointToClient(xiMousePosition);
                 // The mouse point is tested in each page's client coordinates. If no page contains
                 // it, the focused page is asked instead.
