@@ -442,7 +442,10 @@ namespace TalraBex.ViewController
 
             // Resets the current user defined sort order after the positions are copied, so the
             // reset starts from the copied values.
-            lControlState.ResetCurrentUserDefinedSortOrder();
+            if (lControlState != null)
+            {
+                lControlState.ResetCurrentUserDefinedSortOrder();
+            }
 
             Trace.Write(eTraceLevel.DETAIL, "EXIT ActivityGroupDetailViewController.BeforeDisplay()");
         }
