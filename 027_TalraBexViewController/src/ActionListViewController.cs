@@ -45,8 +45,8 @@ namespace TalraBex.ViewController
 			{
 				ActionListOverTimeEditorGrid.State = this.mState.GetControlState(UIState.eControlType.Grid) as GridControlState;
 			}
-			// This is a static event, so the subscription holds this controller.
-			DataModel.Objects.Event.OnObjectCreated += new DataModel.DataObjectBase.ObjectCreatedEventHandler(this.OnEventCreated);
+			// This is a static event, so the subscription goes through the weak container.
+			DataModel.Objects.Event.OnObjectCreated += new DataModel.DataObjectBase.ObjectCreatedEventHandler(this.mWeakContainer.OnEventCreated);
 			Trace.Write(eTraceLevel.TraceAllMethodBoundaries, "ActionListViewController::ActionListViewController End");
 		}
 
@@ -680,6 +680,19 @@ namespace TalraBex.ViewController
 			public WeakActionListViewControllerContainer(ViewControllerBase xiTarget)
 				: base(xiTarget)
 			{
+			}
+
+			public void OnEventCreated(object xiSender, DataObjectCreatedEventArgs xiArgs)
+			{
+				ActionListViewController target = this.Target as ActionListViewController;
+				if (target != null)
+				{
+					target.OnEventCreated(xiSender, xiArgs);
+				}
+				else
+				{
+					DataModel.Objects.Event.OnObjectCreated -= new DataModel.DataObjectBase.ObjectCreatedEventHandler(this.OnEventCreated);
+				}
 			}
 
 			public void ActionListControlStateChanged(object sender, ControlStateUpdatedInDataModelArgs e)

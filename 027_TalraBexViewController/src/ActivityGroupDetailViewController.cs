@@ -47,6 +47,19 @@ namespace TalraBex.ViewController
             {
             }
 
+            public void OnEventCreated(object xiSender, DataObjectCreatedEventArgs xiArgs)
+            {
+                ActivityGroupDetailViewController agdvc = Target as ActivityGroupDetailViewController;
+                if (agdvc != null)
+                {
+                    agdvc.OnEventCreated(xiSender, xiArgs);
+                }
+                else
+                {
+                    Event.OnObjectCreated -= OnEventCreated;
+                }
+            }
+
             /// <summary>
             /// Handles the ControlStateUpdatedInDataModelHandler event from the UIState
             /// </summary>
@@ -129,8 +142,8 @@ namespace TalraBex.ViewController
             Trace.Write(eTraceLevel.DETAIL, "ActivityGroupDetailViewController.ActivityGroupDetailViewController()");
 
             // Subscribes to a static event on Event, so every controller instance is notified of
-            // every new Event.
-            Event.OnObjectCreated += OnEventCreated;
+            // every new Event; the weak container keeps the event from holding the controller.
+            Event.OnObjectCreated += mWeakContainer.OnEventCreated;
 
             Trace.Write(eTraceLevel.DETAIL, "EXIT ActivityGroupDetailViewController.ActivityGroupDetailViewController()");
         }
