@@ -12,6 +12,7 @@ using TalraBex.Controller;
 using TalraBex.DataModel;
 using TalraBex.DataModel.Collections;
 using TalraBex.DataModel.Collections.ReadOnly;
+using TalraBex.DataModel.Filters;
 using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.DataModel.UIState;
@@ -133,6 +134,69 @@ namespace TalraBex.Tests
 			TargetInvocationException lRefused = Assert.Throws<TargetInvocationException>(() =>
 				typeof(TimelinePageControl).GetConstructor(new[] { typeof(IViewState) }).Invoke(lPage, new object[] { lTimeline.State }));
 			Assert.IsType<System.ComponentModel.LicenseException>(lRefused.InnerException);
+		}
+
+		[Fact]
+		public void AFilterSetForTheFirstTimeOnTheActionListOverTimeOrTimelineStateRepaginatesTheView()
+		{
+			NoBackgroundPaginationAttribute.StopBackgroundPagination();
+			// The action list over time also follows the timeline's state (ActionListOverTimeViewController.RegisterDataModelHandlers).
+			Hashtable lViews = (Hashtable) typeof(ViewControllerManager).GetField("mViewControllers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ViewControllerManager.Instance);
+			lViews[eViewType.Timeline] = ViewControllerFactory.Instance.CreateController(eViewType.Timeline);
+			try
+			{
+				foreach (eViewType lView in new[] { eViewType.ActionListOverTime, eViewType.Timeline })
+				{
+					ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(lView);
+					lController.Repaginate(true);
+					ControlState lState = lController.GetBodyControlState();
+					Assert.Null(lState.Filter);
+					Assert.False(lController.RepaginationRequired);
+
+					lState.AddFilter(new TalraBexCollectionFilter(new TalraBexPropertyFilter(eEventType.Action, "EventType", typeof(Event))));
+
+					// The view is not shown, so its repagination waits for the data update to end.
+					Assert.True(lController.RepaginationRequired);
+				}
+			}
+			finally
+			{
+				lViews.Remove(eViewType.Timeline);
+			}
+		}
+
+		[Fact]
+		public void NothingIsFoundAtAPointWhileTheViewsPagesAreNotBuiltYet()
+		{
+			NoBackgroundPaginationAttribute.StopBackgroundPagination();
+			ViewControllerBase lController = ViewControllerFactory.Instance.CreateController(eViewType.ProjectDirection);
+			lController.Repaginate(true);
+			Assert.True(lController.PageCount > 0);
+			Assert.Null(lController.Pages[0]);
+
+			System.Drawing.Point lPoint = new System.Drawing.Point(20, 20);
+			Assert.Null(lController.GetDataObjectFromPosition(lPoint));
+			Assert.Null(lController.GetControlFromPosition(lPoint));
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static WeakReference DiscardedController(eViewType xiView)
+		{
+			return new WeakReference(ViewControllerFactory.Instance.CreateController(xiView));
+		}
+
+		[Fact]
+		public void ADiscardedControllerIsNotKeptByTheStaticCreationEvents()
+		{
+			foreach (eViewType lView in new[] { eViewType.ContactList, eViewType.ActionList })
+			{
+				WeakReference lController = DiscardedController(lView);
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
+				GC.Collect();
+
+				Assert.False(lController.IsAlive, lView.ToString());
+			}
 		}
 
 		[Fact]
