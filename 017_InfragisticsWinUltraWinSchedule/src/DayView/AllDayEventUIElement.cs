@@ -185,7 +185,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                             sides |= Border3DSide.Left;
 
                         DateTime endDateOfDayView = dayView.VisibleDays[this.endDay].Date;
-                        if ( appt.EndDateTime.Date == endDateOfDayView || ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == endDateOfDayView ) )
+                        if ( EndsOnDate( appt, endDateOfDayView ) )
                             sides |= Border3DSide.Right;
                     }
 
@@ -203,7 +203,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
                             DateTime startDate = owner.FirstColumnDate;
                             if ( appt.StartDateTime.Date != startDate )
                                 sides &= ~Border3DSide.Left;
-                            if ( appt.EndDateTime.Date != startDate && ! ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == startDate ) )
+                            if ( ! EndsOnDate( appt, startDate ) )
                                 sides &= ~Border3DSide.Right;
                         }
                     }
@@ -433,7 +433,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 						// An appointment ending exactly at midnight still counts as ending on the
 						// last visible day; e.g. an end of the 6th at 00:00 with the 5th as last
 						// day shows the end clock.
-						showClockAtEnd = appt.EndDateTime.Date == endDateOfDayView || ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == endDateOfDayView );
+						showClockAtEnd = EndsOnDate( appt, endDateOfDayView );
 					}
 
 					// When we are grouped by owner within date, the owner area unit we display the all-day events in is based
@@ -448,7 +448,7 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
 							DateTime startDate = owner.FirstColumnDate;
 							if ( appt.StartDateTime.Date != startDate )
 								hasSymbols = showClockAtStart = false;
-							if ( appt.EndDateTime.Date != startDate && ! ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == startDate ) )
+							if ( ! EndsOnDate( appt, startDate ) )
 								showClockAtEnd = false;
 						}
 					}
@@ -1020,6 +1020,13 @@ namespace Infragistics.Win.UltraWinSchedule.DayView
         #endregion // PositionChildElements 
 		
         #endregion Base Class Overrides
+
+        // True when the appointment ends on the date; an end exactly at the following midnight
+        // counts as ending on it.
+        private static bool EndsOnDate( Appointment appt, DateTime date )
+        {
+            return appt.EndDateTime.Date == date || ( appt.EndDateTime == appt.EndDateTime.Date && appt.EndDateTime.AddDays( -1 ) == date );
+        }
 
         #region Properties
 
