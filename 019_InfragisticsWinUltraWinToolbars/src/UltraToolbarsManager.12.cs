@@ -633,16 +633,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			//
 			this.toolBeingResized.UIElement.Invalidate(true);
 
-			Rectangle initialRect = Rectangle.Empty;
-            
-			// We need to set the rects to be one pixel smaller than the painted rect for accurate measurement
-			//
-			if( this.toolResizeInitialEdge == ToolResizeEdges.Left || this.toolResizeInitialEdge == ToolResizeEdges.Right )
-				initialRect				= new Rectangle( this.toolResizeInitialRect.X + 1, this.toolResizeInitialRect.Y + 1, this.toolResizeInitialRect.Width - 1, this.toolResizeInitialRect.Height - 1 );						
-			else if( this.toolResizeInitialEdge == ToolResizeEdges.Top )
-				initialRect				= new Rectangle( this.toolResizeInitialRect.X + 1, this.toolResizeInitialRect.Y + 1, this.toolResizeInitialRect.Width - 1, this.toolResizeInitialRect.Height - 1 );	
-			else
-				initialRect				= new Rectangle( this.toolResizeInitialRect.X + 1, this.toolResizeInitialRect.Y, this.toolResizeInitialRect.Width - 1, this.toolResizeInitialRect.Height );	
+			Rectangle initialRect = this.GetToolResizeFrame( this.toolResizeInitialRect );
 			// A reversible frame inverts the screen pixels. Drawing the same rectangle again
 			// erases it, so every frame drawn here must later be redrawn with the identical
 			// rectangle.
@@ -806,30 +797,12 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				// Erase the old rect
 				//
-				Rectangle rectToDraw = Rectangle.Empty;			
-
-				// We need to set the rects to be one pixel smaller than the painted rect for accurate measurement
-				//
-				if( this.toolResizeInitialEdge == ToolResizeEdges.Left )				
-					rectToDraw = new Rectangle( previousDeltaRect.X + 1, previousDeltaRect.Y + 1, previousDeltaRect.Width - 1, previousDeltaRect.Height - 1 );												
-				else if( this.toolResizeInitialEdge == ToolResizeEdges.Right )				
-					rectToDraw = new Rectangle( previousDeltaRect.X, previousDeltaRect.Y + 1, previousDeltaRect.Width, previousDeltaRect.Height - 1 );												
-				else if( this.toolResizeInitialEdge == ToolResizeEdges.Top )
-					rectToDraw = new Rectangle( previousDeltaRect.X + 1, previousDeltaRect.Y + 1, previousDeltaRect.Width - 1, previousDeltaRect.Height - 1 );												
-				else					
-					rectToDraw = new Rectangle( previousDeltaRect.X + 1, previousDeltaRect.Y, previousDeltaRect.Width - 1, previousDeltaRect.Height );												
+				Rectangle rectToDraw = this.GetToolResizeFrame( previousDeltaRect );
 				ControlPaint.DrawReversibleFrame( rectToDraw, SystemColors.Control , FrameStyle.Thick );
 
 				// Draw the new resized rect
 				//
-				if( this.toolResizeInitialEdge == ToolResizeEdges.Left )				
-					rectToDraw = new Rectangle( tmpBounds.X + 1, tmpBounds.Y + 1, tmpBounds.Width - 1, tmpBounds.Height - 1 );								
-				else if( this.toolResizeInitialEdge == ToolResizeEdges.Right )				
-					rectToDraw = new Rectangle( tmpBounds.X, tmpBounds.Y + 1, tmpBounds.Width, tmpBounds.Height - 1 );								
-				else if( this.toolResizeInitialEdge == ToolResizeEdges.Top )
-					rectToDraw = new Rectangle( tmpBounds.X + 1, tmpBounds.Y + 1, tmpBounds.Width - 1, tmpBounds.Height - 1 );								
-				else					
-					rectToDraw = new Rectangle( tmpBounds.X + 1, tmpBounds.Y, tmpBounds.Width - 1, tmpBounds.Height );								
+				rectToDraw = this.GetToolResizeFrame( tmpBounds );
 				ControlPaint.DrawReversibleFrame( rectToDraw, SystemColors.Control , FrameStyle.Thick );
 
 
@@ -839,6 +812,18 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 
 
+        // The frame of a resize rectangle: one pixel smaller than the painted rect for accurate
+        // measurement, except along the edge being dragged. The start, every move and the end all
+        // draw it through here, so each frame is erased with the rectangle that drew it.
+        private Rectangle GetToolResizeFrame( Rectangle bounds )
+		{
+			if( this.toolResizeInitialEdge == ToolResizeEdges.Left || this.toolResizeInitialEdge == ToolResizeEdges.Top )
+				return new Rectangle( bounds.X + 1, bounds.Y + 1, bounds.Width - 1, bounds.Height - 1 );
+			if( this.toolResizeInitialEdge == ToolResizeEdges.Right )
+				return new Rectangle( bounds.X, bounds.Y + 1, bounds.Width, bounds.Height - 1 );
+			return new Rectangle( bounds.X + 1, bounds.Y, bounds.Width - 1, bounds.Height );
+		}
+
         internal void OnResizeToolEnd()
 		{
 			// Restore the original cursor.
@@ -847,18 +832,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// Take down the graphical display of the resizer.
 			//
-			Rectangle rectToDraw = Rectangle.Empty;			
-
-			// We need to set the rects to be one pixel smaller than the painted rect for accurate measurement
-			//
-			if( this.toolResizeInitialEdge == ToolResizeEdges.Left )				
-				rectToDraw = new Rectangle( this.toolResizeLastRect.X + 1, this.toolResizeLastRect.Y + 1, this.toolResizeLastRect.Width - 1, this.toolResizeLastRect.Height - 1 );												
-			else if( this.toolResizeInitialEdge == ToolResizeEdges.Right )				
-				rectToDraw = new Rectangle( this.toolResizeLastRect.X, this.toolResizeLastRect.Y + 1, this.toolResizeLastRect.Width, this.toolResizeLastRect.Height - 1 );												
-			else if( this.toolResizeInitialEdge == ToolResizeEdges.Top )
-				rectToDraw = new Rectangle( this.toolResizeLastRect.X + 1, this.toolResizeLastRect.Y + 1, this.toolResizeLastRect.Width - 1, this.toolResizeLastRect.Height - 1 );												
-			else					
-				rectToDraw = new Rectangle( this.toolResizeLastRect.X + 1, this.toolResizeLastRect.Y, this.toolResizeLastRect.Width - 1, this.toolResizeLastRect.Height );												
+			Rectangle rectToDraw = this.GetToolResizeFrame( this.toolResizeLastRect );
 			// This erases the last frame drawn during the move.
 			ControlPaint.DrawReversibleFrame( rectToDraw, SystemColors.Control , FrameStyle.Thick );
 
