@@ -90,16 +90,7 @@ namespace TalraBex.Pagination
 			}
 			else
 			{
-				if(lControlState.SortOrderType!=eALoTSortOrder.Timeline)
-				{
-					lGroups = StableSort.Sort( Interface.Instance.CurrentProject.ActivityGroups, new ALoTSortOrderComparer( lControlState.SortOrderType, lControlState.GroupBy ) );
-				}
-				else
-				{
-					IActivityGroupCollectionRO lActivityGroups = Interface.Instance.CurrentProject.ActivityGroups;
-					lGroups = StableSort.Sort( lActivityGroups,
-						new ALoTSortOrderComparer( lControlState.SortOrderType, lControlState.GroupBy ) );
-				}
+				lGroups = StableSort.Sort( Interface.Instance.CurrentProject.ActivityGroups, new ALoTSortOrderComparer( lControlState.SortOrderType, lControlState.GroupBy ) );
 				foreach( IActivityGroupRO lThisGroup in lGroups )
 				{
 					if(!lThisGroup.ActionListOverTimeHidden)
