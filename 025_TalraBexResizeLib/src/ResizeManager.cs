@@ -191,9 +191,8 @@ namespace TalraBex.ResizeLib
 			
 			// Ensure we're at least as large as our fixed size
 			{
-				// SlideSize is read with the top and bottom margins taken from the new size.
-				// It also pins to FixedSlideSize
-				// whenever the available space is smaller.
+				// SlideSize is read with the top and bottom margins taken from the new size. It also
+				// pins to FixedSlideSize whenever the available space is smaller.
 				vHeight = (int) Math.Round((double) SlideSize.Width / Math.Sqrt(2), 0);
 				vWidth = (int) Math.Round((double) SlideSize.Height * Math.Sqrt(2), 0);
 				
