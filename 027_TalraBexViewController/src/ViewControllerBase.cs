@@ -568,6 +568,10 @@ namespace TalraBex.ViewController
 
             mHelperCache.Clear();
 
+            // The update-complete handler is detached while its field still holds it; the block
+            // below drops the field.
+            DisableEvents();
+
             if (mPages != null)
             {
                 // Each page is disposed and destroyed before the wrappers are dropped.
@@ -589,13 +593,9 @@ namespace TalraBex.ViewController
                 mHelperCache.Clear();
                 mPageAssignments.Clear();
                 mState = null;
-                DisableEvents();
                 mUpdateDoneHandler = null;
                 mWeakContainer = null;
             }
-
-            // The update-complete handler is also detached here, for a controller whose page list is null.
-            DisableEvents();
         }
 
         /// <summary>
