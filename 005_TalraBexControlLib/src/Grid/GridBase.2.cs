@@ -106,58 +106,39 @@ namespace TalraBex.ControlLib.Grid
                         // event it contains.
                         if (pdo is IEventRO && ((IEventRO)pdo).ExportedToOutlook)
                         {
-                            if (result == DialogResult.Yes)
-                            {
-                                TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IEventRO)pdo).CurrentUserEntryID);
-                            }
-                            else
-                            {
-                                itemEntryIDs.Add(((IEventRO)pdo).CurrentUserEntryID);
-                            }
+                            itemEntryIDs.Add(((IEventRO)pdo).CurrentUserEntryID);
                         }
                         else if (pdo is IActivityGroupRO)
                         {
-                            if (result == DialogResult.Yes)
+                            if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
                             {
-                                if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
-                                {
-                                    TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
-                                }
-                                if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
-                                {
-                                    TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
-                                }
-                                foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
-                                {
-                                    // Events in the collection may be null and are skipped.
-                                    if (ev != null && ev.ExportedToOutlook)
-                                    {
-                                        TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(ev.CurrentUserEntryID);
-                                    }
-                                }
+                                itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
                             }
-                            else
+                            if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
                             {
-                                if (((IActivityGroupRO)pdo).ExportedStartToOutlook)
+                                itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
+                            }
+                            foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
+                            {
+                                // Events in the collection may be null and are skipped.
+                                if (ev != null && ev.ExportedToOutlook)
                                 {
-                                    itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserStartEntryID);
-                                }
-                                if (((IActivityGroupRO)pdo).ExportedEndToOutlook)
-                                {
-                                    itemEntryIDs.Add(((IActivityGroupRO)pdo).CurrentUserEndEntryID);
-                                }
-                                foreach (IEventRO ev in ((IActivityGroupRO)pdo).Events)
-                                {
-                                    if (ev != null && ev.ExportedToOutlook)
-                                    {
-                                        itemEntryIDs.Add(ev.CurrentUserEntryID);
-                                    }
+                                    itemEntryIDs.Add(ev.CurrentUserEntryID);
                                 }
                             }
                         }
                     }
 
-                    if (itemEntryIDs.Count > 0)
+                    // Yes removes the email-client entries now; No keeps their IDs with the
+                    // project.
+                    if (result == DialogResult.Yes)
+                    {
+                        foreach (string itemID in itemEntryIDs)
+                        {
+                            TalraBex.Common.Email.EmailIntegrationManager.Instance.DeleteItemByID(itemID);
+                        }
+                    }
+                    else if (itemEntryIDs.Count > 0)
                     {
                         string[] itemArray = TalraBex.DataModel.Interface.Instance.CurrentProject.DeletedItemEntryIDs;
                         int index = 0;
