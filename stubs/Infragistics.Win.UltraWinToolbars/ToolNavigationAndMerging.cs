@@ -1,6 +1,6 @@
 // Stand-in: more members of the toolbars component's classes that its partial source calls but no
 // file declares, generated from the callers and given the plain behaviour their names and callers
-// ask for (see Generated1.cs). Properties keep the value they are given. Left with nothing to do:
+// ask for (see CalledMembers.cs). Properties keep the value they are given. Left with nothing to do:
 // RibbonTabPageLayoutItem's CalculateItemPositions and InvalidateLayout (the stand-in has no ribbon
 // layout engine; the program shows no ribbon).
 using System;
