@@ -39,11 +39,11 @@ namespace Infragistics.Win.Pager
 		internal Infragistics.Win.UIElementBorderStyle BorderStyleResolved { get; set; }
 		internal int ButtonExtentResolved { get; set; }
 		internal Infragistics.Win.UIElementButtonStyle ButtonStyleResolved { get; set; }
-		internal Infragistics.Win.AppStyling.UIRole GetRoleFromScrollButtonType(object a0) { return default; }
-		internal bool IsScrollButtonVisible(bool a0, System.Drawing.Size a1, bool a2) { return default; }
+		internal Infragistics.Win.AppStyling.UIRole GetRoleFromScrollButtonType(object scrollButtonType) { return default; }
+		internal bool IsScrollButtonVisible(bool leftTop, System.Drawing.Size sizeAvailable, bool isFlatMode) { return default; }
 		internal System.Windows.Forms.Orientation Orientation { get; set; }
-		internal void ProcessScrollButtonClick(Infragistics.Win.Pager.PagerScrollButtonUIElement a0) {  }
-		internal void ResolveScrollButtonAppearance(object a0, Infragistics.Win.UIElementButtonState a1, ref Infragistics.Win.AppearanceData a2, ref Infragistics.Win.AppearancePropFlags a3) {  }
+		internal void ProcessScrollButtonClick(Infragistics.Win.Pager.PagerScrollButtonUIElement scrollButtonElement) {  }
+		internal void ResolveScrollButtonAppearance(object scrollButtonType, Infragistics.Win.UIElementButtonState buttonState, ref Infragistics.Win.AppearanceData appearance, ref Infragistics.Win.AppearancePropFlags requestedProps) {  }
 	}
 }
 
@@ -317,7 +317,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial class GalleryToolItem
 	{
 		internal string AccessibleNameResolved { get; set; }
-		internal void BringIntoView(Infragistics.Win.UltraWinToolbars.PopupGalleryTool a0, Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup a1, Infragistics.Win.UltraWinToolbars.GalleryArea a2) {  }
+		internal void BringIntoView(Infragistics.Win.UltraWinToolbars.PopupGalleryTool galleryTool, Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup group, Infragistics.Win.UltraWinToolbars.GalleryArea area) {  }
 		/// <summary>The cell the item needs in the group's drop-down: the gallery's item size, widened and
 		/// heightened for the title when titles are shown.</summary>
 		internal System.Drawing.Size CalculateCellSizeRequired(Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup group, bool showText)
@@ -522,31 +522,31 @@ namespace Infragistics.Win.UltraWinToolbars
 	partial interface IToolbarCustomizer
 	{
 		void CloseToolContextMenus();
-		void DisplayNewToolContextMenu(Infragistics.Win.UltraWinToolbars.Design.NewToolPlaceHolderTool a0, System.Drawing.Point a1);
-		void DisplayToolbarList(System.Drawing.Point a0);
-		void DisplayToolContextMenu(Infragistics.Win.UltraWinToolbars.ToolBase a0, System.Drawing.Point a1);
-		void DragItemEnd(Infragistics.Win.UltraWinToolbars.DragItemType a0);
-		void DragItemStart(Infragistics.Win.UltraWinToolbars.DragItemType a0);
+		void DisplayNewToolContextMenu(Infragistics.Win.UltraWinToolbars.Design.NewToolPlaceHolderTool placeHolderTool, System.Drawing.Point point);
+		void DisplayToolbarList(System.Drawing.Point point);
+		void DisplayToolContextMenu(Infragistics.Win.UltraWinToolbars.ToolBase tool, System.Drawing.Point point);
+		void DragItemEnd(Infragistics.Win.UltraWinToolbars.DragItemType itemType);
+		void DragItemStart(Infragistics.Win.UltraWinToolbars.DragItemType itemType);
 		bool ExpandToolbarsToDisplayAllTools { get; set; }
-		bool IsCustomizeDialogHandle(System.IntPtr a0);
+		bool IsCustomizeDialogHandle(System.IntPtr handle);
 		bool IsEnabled { get; set; }
-		bool IsPointInCurrentOpenSubForm(System.Drawing.Point a0);
-		bool IsPointOverCustomizer(System.Drawing.Point a0);
-		bool IsPointOverPopupMenu(System.Drawing.Point a0);
+		bool IsPointInCurrentOpenSubForm(System.Drawing.Point pt);
+		bool IsPointOverCustomizer(System.Drawing.Point screenPt);
+		bool IsPointOverPopupMenu(System.Drawing.Point screenPt);
 		void OnApplicationMenuButtonClicked();
-		void OnContextualTabGroupClicked(object a0);
-		void OnEnterCustomizeMode(Infragistics.Win.UltraWinToolbars.UltraToolbarsManager a0);
+		void OnContextualTabGroupClicked(object contextualTabGroup);
+		void OnEnterCustomizeMode(Infragistics.Win.UltraWinToolbars.UltraToolbarsManager manager);
 		void OnExitCustomizeMode();
-		void OnGalleryGroupClicked(Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup a0);
-		void OnGalleryItemClicked(Infragistics.Win.UltraWinToolbars.GalleryToolItem a0);
-		void OnNewCustomizeToolSelected(object a0, System.Drawing.Point a1);
-		void OnRibbonGroupClicked(Infragistics.Win.UltraWinToolbars.RibbonGroup a0);
-		void OnTabClicked(Infragistics.Win.UltraWinToolbars.RibbonTab a0);
-		void OnToolbarClicked(Infragistics.Win.UltraWinToolbars.UltraToolbarBase a0);
+		void OnGalleryGroupClicked(Infragistics.Win.UltraWinToolbars.GalleryToolItemGroup group);
+		void OnGalleryItemClicked(Infragistics.Win.UltraWinToolbars.GalleryToolItem item);
+		void OnNewCustomizeToolSelected(object tool, System.Drawing.Point mousePoint);
+		void OnRibbonGroupClicked(Infragistics.Win.UltraWinToolbars.RibbonGroup group);
+		void OnTabClicked(Infragistics.Win.UltraWinToolbars.RibbonTab tab);
+		void OnToolbarClicked(Infragistics.Win.UltraWinToolbars.UltraToolbarBase toolbar);
 		object SelectedObject { get; set; }
-		void SetCapture(object a0);
-		bool ShouldDisplayInsertionPoint(Infragistics.Win.UltraWinToolbars.ToolBase a0, Infragistics.Win.UIElement a1);
-		bool ShouldDisplayNewToolPlaceHolder(object a0);
+		void SetCapture(object setOn);
+		bool ShouldDisplayInsertionPoint(Infragistics.Win.UltraWinToolbars.ToolBase tool, Infragistics.Win.UIElement element);
+		bool ShouldDisplayNewToolPlaceHolder(object toolsOwner);
 		bool ShouldDisplayRibbonAddButtons { get; set; }
 		bool ShouldDisplayToolbarList { get; set; }
 	}
@@ -597,7 +597,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 	partial class ListTool
 	{
-		internal void AddListItemsToAgent(Infragistics.Win.UltraWinToolbars.MenuItemsCollection a0, Infragistics.Win.UltraWinToolbars.ToolBase a1, bool a2) {  }
+		internal void AddListItemsToAgent(Infragistics.Win.UltraWinToolbars.MenuItemsCollection menuItems, Infragistics.Win.UltraWinToolbars.ToolBase tool, bool tabbedMdi) {  }
 		internal bool DisplayCheckmark { get; set; }
 		/// <summary>Where an item's key tip is shown: at the list tool's element (the items have no elements of
 		/// their own in the stand-in); the origin when the tool is not shown.</summary>
@@ -609,7 +609,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		}
 		/// <summary>Whether the item is one of this list tool's items (and so shown with it).</summary>
 		internal bool IsDisplayed(Infragistics.Win.UltraWinToolbars.ListToolItem item) { return null != item && item.ListTool == this; }
-		internal void SetSelectedItem(Infragistics.Win.UltraWinToolbars.ListToolItem a0) {  }
+		internal void SetSelectedItem(Infragistics.Win.UltraWinToolbars.ListToolItem item) {  }
 		internal Infragistics.Win.UltraWinToolbars.ToolBase ToolBeingDisplayed { get; set; }
 	}
 
@@ -1518,7 +1518,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void InvalidateLayoutItems() {  }
 		internal Infragistics.Win.UltraWinToolbars.GalleryToolItemCollection Items { get; set; }
 		internal Infragistics.Win.UltraWinToolbars.RibbonLayoutPhase LayoutPhase { get; set; }
-		internal void SetCurrentExtent(int a0) {  }
+		internal void SetCurrentExtent(int extent) {  }
 	}
 
 	partial class RibbonTabPageUIElement
@@ -2201,7 +2201,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal void CheckFormSystemMenu() {  }
 		internal void CheckIfFormSubclasserNeeded() {  }
 		internal void CheckIfFormSubclasserNeeded(bool a0) {  }
-		internal void CheckIfMdiClientSubclasserNeeded(System.Windows.Forms.Form a0) {  }
+		internal void CheckIfMdiClientSubclasserNeeded(System.Windows.Forms.Form form) {  }
 		internal void CheckMdiChildWindowState() {  }
 		private Infragistics.Shared.SubObjectPropChangeEventHandler childToolbarPropChangeHandler;
 		/// <summary>Drops the cached bitmaps (disposing them when asked) so they are loaded again when next needed.</summary>
@@ -2790,8 +2790,8 @@ namespace Infragistics.Win.UltraWinToolbars.Design
 
 	partial class PopupMenuDesignerControl
 	{
-		internal void OnNewToolCreated(Infragistics.Win.UltraWinToolbars.ToolBase a0) {  }
-		internal void OnToolDeleted(Infragistics.Win.UltraWinToolbars.ToolBase a0) {  }
+		internal void OnNewToolCreated(Infragistics.Win.UltraWinToolbars.ToolBase tool) {  }
+		internal void OnToolDeleted(Infragistics.Win.UltraWinToolbars.ToolBase tool) {  }
 		internal void RefreshLists() {  }
 		internal void Reset() {  }
 	}

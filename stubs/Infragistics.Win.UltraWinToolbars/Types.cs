@@ -1,6 +1,6 @@
 // Stand-in: further classes of the toolbars component that its partial source uses in method bodies
 // but does not hold: the tool kinds, menu items, UI elements, dock rows, wrappers of the customize
-// dialog and its sub-dialogs. Written from the callers in 019: each keeps what it is given. A tool's menu
+// dialog and its sub-dialogs. Written from the callers in the toolbars source: each keeps what it is given. A tool's menu
 // item (ToolMenuItem) shows its tool's caption, shortcut and check, is enabled and takes the highlight as its
 // tool does, and runs the tool when clicked.
 using System;
@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		private Rectangle exclusionRect;
 		private DropDownPosition position;
 		internal MenuAgentBase Agent { get { return this.agent; } }
-		internal DropDownRequest(MenuAgentBase agent, Control owner, Point point, Rectangle exclusionRect, DropDownPosition position, bool a5, bool a6, bool a7, SplitMonitorAction splitMonitorAction, bool a9)
+		internal DropDownRequest(MenuAgentBase agent, Control owner, Point point, Rectangle exclusionRect, DropDownPosition position, bool closeIfAlreadyOpen, bool alignRight, bool autocloseDropdown, SplitMonitorAction splitMonitorAction, bool showMiniToolbar)
 		{
 			this.agent = agent; this.owner = owner; this.point = point; this.exclusionRect = exclusionRect; this.position = position;
 		}
@@ -199,7 +199,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>Stand-in: a dialog of the customize dialog.</summary>
 	internal partial class CustomizeDialogKeyboard : Form
 	{
-		internal CustomizeDialogKeyboard(UltraToolbarsManager manager, bool a1) { }
+		internal CustomizeDialogKeyboard(UltraToolbarsManager manager, bool designMode) { }
 	}
 
 	/// <summary>Stand-in: a dialog of the customize dialog.</summary>
@@ -229,7 +229,7 @@ namespace Infragistics.Win.UltraWinToolbars
 	/// <summary>Stand-in: the dialog showing a tool's description.</summary>
 	internal partial class DescriptionToolTipDialog : Form
 	{
-		internal DescriptionToolTipDialog(string text, object a1) { this.Text = text; }
+		internal DescriptionToolTipDialog(string text, object description) { this.Text = text; }
 	}
 
 	/// <summary>Stand-in: the design-time dialog that imports a form's main menu.</summary>
