@@ -214,8 +214,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// The footer is inset 2 pixels on the left, right and bottom, with its height taken
 			// from the footer toolbar. For a 300 by 400 control and a 30 pixel footer the bounds
 			// are X 2, Y 368, Width 292, Height 30.
-			Rectangle bounds = new Rectangle( 2, owningControlSize.Height - footerDockAreaHeight - 2, owningControlSize.Width - 4, footerDockAreaHeight );
-			return bounds;
+			return new Rectangle( 2, owningControlSize.Height - footerDockAreaHeight - 2, owningControlSize.Width - 4, footerDockAreaHeight );
 		}
 
 		#endregion // GetFooterDockAreaBounds

@@ -47,7 +47,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				}
 
 				// JDN 6/29/04 Increase size of spin button at the scale it will most likely be used
-				if (currentValue + 100 > (int)9999999)
+				if (currentValue + 100 > 9999999)
 					this.spinFloatingToolbarFadeDelay.MaskInput = "nnnnnnnnn";
 
 				// The mask is widened before this assignment, so a value above 9999999 (for

@@ -437,7 +437,7 @@ namespace Infragistics.Win.UltraWinToolbars
 				// remove the event handler applied to the selected sub objects
 				if ( this.pgToolbars.SelectedObject != null )
 				{
-					((SubObjectBase)(UltraToolbar)this.pgToolbars.SelectedObject).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
+					((UltraToolbar)this.pgToolbars.SelectedObject).SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 					// The SubObjectPropChanged handler is removed before the grid drops its
 					// reference, so the toolbar keeps no link back to this dialog. The cast above
 					// assumes the selected object is an UltraToolbar; any other type throws

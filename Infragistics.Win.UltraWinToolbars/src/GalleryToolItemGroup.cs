@@ -899,7 +899,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			PopupGalleryTool galleryTool = this.GalleryTool;
 
 			Size itemSize = new Size( galleryTool.ItemSizeInDropDownResolved.Width + galleryTool.ItemPadding.Width, galleryTool.ItemSizeInDropDownResolved.Height + galleryTool.ItemPadding.Height );
-			int width2 = width - galleryTool.GroupItemAreaPadding.Width;
+			int itemAreaWidth = width - galleryTool.GroupItemAreaPadding.Width;
 
 			// Guards the division below when the resolved item size and padding are both zero.
 			if ( itemSize.Width == 0 )
@@ -908,8 +908,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			// At least one column is always returned, even when the width is smaller than one item
 			// or smaller than the padding. Example: width 200, GroupItemAreaPadding.Width 10, item
 			// width 40 plus ItemPadding.Width 5 gives (200 - 10) / 45 = 4 columns.
-			int columns = Math.Max( width2 / itemSize.Width, 1 );
-			return columns;
+			return Math.Max( itemAreaWidth / itemSize.Width, 1 );
 		}
 
 		/// <summary>

@@ -855,8 +855,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 get
                 {
-                    RibbonCaptionAreaUIElement element = this.ribbon.GetRibbonElement(typeof(RibbonCaptionAreaUIElement)) as RibbonCaptionAreaUIElement;
-                    return element;
+                    return this.ribbon.GetRibbonElement(typeof(RibbonCaptionAreaUIElement)) as RibbonCaptionAreaUIElement;
                 }
             }
             #endregion // Private Properties
@@ -1127,8 +1126,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     // The element lookup uses the current ButtonId, so after a state change it
                     // finds the button that now shows Restore.
-                    RibbonCaptionButtonUIElement element = this.ribbon.GetRibbonElement(typeof(RibbonCaptionButtonUIElement), this.ButtonId) as RibbonCaptionButtonUIElement;
-                    return element;
+                    return this.ribbon.GetRibbonElement(typeof(RibbonCaptionButtonUIElement), this.ButtonId) as RibbonCaptionButtonUIElement;
                 }
             }
             #endregion //RibbonCaptionButtonUIElement
@@ -1404,8 +1402,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 get
                 {
-                    RibbonTabItemAreaUIElement element = this.ribbon.GetRibbonElement(typeof(RibbonTabItemAreaUIElement)) as RibbonTabItemAreaUIElement;
-                    return element;
+                    return this.ribbon.GetRibbonElement(typeof(RibbonTabItemAreaUIElement)) as RibbonTabItemAreaUIElement;
                 }
             }
             #endregion // Private Properties

@@ -316,8 +316,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 if (editorArea == null)
                     return null;
 
-                ToolBase tool = editorArea.Tool;
-                return tool;
+                return editorArea.Tool;
             }
         }
 

@@ -734,8 +734,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			try
 			{
-				IntPtr handle = NativeWindowMethods.WindowFromPointApi( point );
-				return handle;
+				return NativeWindowMethods.WindowFromPointApi( point );
 			}
 			catch ( System.Exception )
 			{
