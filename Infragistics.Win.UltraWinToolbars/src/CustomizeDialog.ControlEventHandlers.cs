@@ -184,11 +184,9 @@ namespace Infragistics.Win.UltraWinToolbars
 				this.cmdKeyboard.Refresh();
 			this.cmdClose.Refresh();
 
-            // MD 10/27/08 - TFS9439
             // There is no reason to start out with a previously selected command in the runtime Customization Dialog
             if (this.designMode)
             {
-                // AS 9/27/05 BR06210
                 // Show the selection when toolbar is initially loaded.
                 //
                 this.toolbarsManager.ToolBeingCustomized = this.designMode ? this.selectedCustomizeTool : null;

@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 			// if the request is comming from a new resize operation
 			// clamp the resulting tool width to the current preffered 
-			// size if necessary (Bug Fix #3643, 3605)
+			// size if necessary
 			//
 			if ( context == RibbonTabResizeHistory.NewOperationContextId )
 			{

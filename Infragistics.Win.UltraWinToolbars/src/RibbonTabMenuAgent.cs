@@ -105,7 +105,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             base.PerformCleanup();
 
-			// Similar to BR27961, we are now setting the ToolOwnerWithCapture to the 
+			// We are now setting the ToolOwnerWithCapture to the 
 			// popup tool when its primary tool is activated but leaving it set to 
 			// the tab. If the ribbon tab wasn't still in view when the popup was
 			// dismissed, we're getting it cleaned up but not resetting the owner
@@ -202,8 +202,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             newItemWithFocus = this.ribbon.ProcessTabKey( itemWithFocus, this.Tab );
 
                             // Wanted to differentiate between when our shift-tab has wrapped
-                            // to the beginning - Previously we were setting the ItemWithFocus to null, which 
-                            // was the cause of TFS7853
+                            // to the beginning - Previously we were setting the ItemWithFocus to null, which was a bug
                             if (newItemWithFocus == null && (Control.ModifierKeys & Keys.Shift) == Keys.Shift)
                                 newItemWithFocus = itemWithFocus;
                         }

@@ -168,12 +168,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region CustomizedImage
 
-		// SSP 9/11/07 BR26371
-        // 
         /// <summary>
         /// Customized Image.
         /// </summary>
-        // SSP 9/11/07 BR26371
         // Added AutotMergeTools feature. We serialize SerializableTool when serializing the ribbon and the
         // SerializableTool has an image, we should create a new property just for the serialization since
         // we don't want to publicize the image.
@@ -208,7 +205,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				{
 					this.customizedImage = value;
 
-					// SSP 9/17/07 BR26371
 					// We need to bump the metrics version.
 					// 
 					this.SharedProps.BumpMetricsVersion();
@@ -363,7 +359,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     this.customizedVisible = value;
                     this.SharedProps.BumpMetricsVersion( );
 
-					// SSP 10/17/06 - NAS 6.3 - Preview, BR16465
+					// SSP 10/17/06 - NAS 6.3 - Preview
 					// 
 					// ----------------------------------------------------------------------------------------------
 					bool autoClose = DropDownManager.AutoCloseUpSuspended;
@@ -383,7 +379,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					}
 					// ----------------------------------------------------------------------------------------------
 
-					// SSP 8/1/07 BR25505
 					// We need to fire OnVisibleChanged as well when the visibility aspect
 					// of a tool changes.
 					//
@@ -426,7 +421,6 @@ namespace Infragistics.Win.UltraWinToolbars
 					ToolBase activeTool = tm.ActiveTool;
 					if ( null != activeTool )
 					{
-						// MRS 3/17/2005 - BR02904
 						// To support MDI merging, we need to compare against the UnderlyingTool
 						// as well as the tool instance.
 						//
@@ -600,8 +594,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region KeyTipResolved
 
-		// SSP 8/9/07 BR25424
-		// 
         /// <summary>
         /// Resolves the key tip.
         /// </summary>
@@ -709,7 +701,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region Owner
 
-		// SSP 6/26/05 BR04734 NAS 5.3 MDI Toolbars
+		// SSP 6/26/05 NAS 5.3 MDI Toolbars
 		// Added Owner property.
 		// 
 		/// <summary>
@@ -725,7 +717,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
 			get
 			{
-				// SSP 4/4/05 BR03280 - MDI Merging Support
+				// SSP 4/4/05 - MDI Merging Support
 				// Resolve the attached parent.
 				//
 				if ( null != this.attachedParentTool )
@@ -808,8 +800,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region OwnerIsRibbonGroup
 
-		// SSP 3/29/07 BR21601
-		// 
         /// <summary>
         /// Retruns true if the owner of this tool is a RibbonGroup.
         /// </summary>
@@ -913,8 +903,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region OwningRibbonGroup
 
-		// SSP 3/29/07 BR21601
-		// 
         /// <summary>
         /// Returns the owning ribbon group if the owner of this tool is a RibbonGroup.
         /// </summary>
@@ -1130,7 +1118,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				// 
 				#region Customize Mode
 				
-				// SSP 7/5/07 BR24537
 				// Added a check for the owning toobar being a task pane toolbar becuse we want the
 				// task pane toolbars to behave the same when not in customize mdoe as well. This
 				// change was made for the button tool on task pane toolbars to show.
@@ -1256,8 +1243,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 // default text is used.
                 if ( null != this.UnderlyingTool && this.UnderlyingTool.SharedProps.ShouldSerializeToolTipText() )
                     return this.UnderlyingTool.SharedProps.ToolTipText;
-				// SSP 5/5/05 BR03643
-				// 
                 return DefaultToolTipText;
             }
         }
@@ -1299,7 +1284,6 @@ namespace Infragistics.Win.UltraWinToolbars
                 if ( null == manager )
                     return null;
 
-				// SSP 1/21/05 BR01918
 				// Added an internal version of OwnerIsNull.
 				//
 				object owner = this.Owner;
@@ -1323,7 +1307,6 @@ namespace Infragistics.Win.UltraWinToolbars
 						else
 							return manager.GetUIElement( this.GetToolbarUIElementType( ), this );
 					}
-					// SSP 3/29/07 BR21601
 					// Added support for ribbon group.
 					// 
 					else if ( owner is RibbonGroup )
@@ -1370,7 +1353,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				//
 				
 				// Popup menus.
-				// SSP 10/30/06 BR17280
 				// Added MDI merge support for popup menus to use their clone from tools which are in the manager
 				// as oppose to using the child form event handlers.
 				// 
@@ -1429,13 +1411,12 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// SSP 3/25/05 BR03008 BR03034 NAS 5.3 MDI Merging Support
+				// SSP 3/25/05 NAS 5.3 MDI Merging Support
 				// Changed the code to use IsVisible instead of VisibleResolved. IsVisible is
 				// overridden in MdiMergePlaceholderTool and ChildMenuToolPlaceholderTool so
 				// we can associate them with other tools.
                 //
 				
-				// SSP 8/1/07 BR25505
 				// Added internal IsVisible method which takes in onToolbar as a parameter.
 				// When the visible state of a tool changes the only way to detect that is to
 				// bump the sync tag of the tool when it's visibility changes. Since this is a
@@ -1498,7 +1479,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region AlwaysHiddenByMdiMerge
 
-		// SSP 9/14/05 BR06328
 		// Added an internal property.
 		//
 		internal bool AlwaysHiddenByMdiMerge
@@ -1521,7 +1501,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region AreTransitionsEnabled
 
-		// MRS 3/16/2005 - BR03143
 		/// <summary>
 		/// Returns true if transitions are enabled.
 		/// </summary>
@@ -1587,8 +1566,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region BumpedFromToolbar
 
-		// SSP 2/20/06 BR09788
-		// 
 		internal bool BumpedFromToolbar
 		{
 			get
@@ -1655,7 +1632,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region CaptionAsToolTip
 
-		// MRS 1/24/05 - BR01829
 		internal string CaptionAsToolTip
 		{
 			get
@@ -1699,7 +1675,6 @@ namespace Infragistics.Win.UltraWinToolbars
 		{
 			get
 			{
-				// AS - 3/7/05 BR02416
 				// Since we discard the underlying tool of a placeholder tool
 				// when its set to visible false, we cannot use the default 
 				// mechanism to get the underlying tool, we need to explictly
@@ -1708,7 +1683,6 @@ namespace Infragistics.Win.UltraWinToolbars
 				if ( this is MdiMergePlaceholderTool )
 					return null != this.underlyingTool ? this.underlyingTool.SharedProps.Category : string.Empty;
 
-				// SSP 3/28/05 BR03139 BR03242
 				// Since popup menus are MDI merged, return the category from the underlying tool.
 				// 
 				if ( this is PopupMenuTool && this.IsMdiMergeTool && null != this.underlyingTool )
@@ -1742,8 +1716,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		#region ClickCount
 
-		// SSP 3/10/07 BR20884
-		// 
 		internal int ClickCount
 		{
 			get { return this.clickCount; }
