@@ -1,6 +1,6 @@
 // Stand-in: base classes of the toolbars component that its partial source derives from but does
 // not hold (toolbars, menu items, menu agents, settings, shared tool properties, popup controls,
-// ribbon layout items, dock areas). Written from the subclasses and callers in 019: plain bases that
+// ribbon layout items, dock areas). Written from the subclasses and callers in the toolbars source: plain bases that
 // keep what they are given and offer the members that the subclasses override or call. PopupMenuMetrics holds
 // the pixel sizes that the menu agents add around menu borders, items, separators and strips.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in: the enums of the toolbars component that its partial source uses but does not hold.
-// Each holds the members that its callers in 019/026 name, nothing more.
+// Each holds the members that its callers in the toolbars source and TalraBex.GUI name, nothing more.
 using System;
 
 namespace Infragistics.Win.UltraWinToolbars

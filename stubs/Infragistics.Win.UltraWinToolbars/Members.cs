@@ -1,5 +1,5 @@
 // Stand-in: further members of the toolbars component's classes that its partial source uses but no
-// file declares, written by hand from the callers in 019 (handlers the manager hooks to form and
+// file declares, written by hand from the callers in the toolbars source (handlers the manager hooks to form and
 // designer events, the size records of toolbar rows, the nested records that the source names). The shared props
 // report changes of the caption, display style, width and appearances (an image), so that the toolbars showing the
 // tool are measured and laid out again. Left empty: the manager's designer-host and component-change handlers

@@ -1,5 +1,5 @@
 // Stand-in: the toolbars component's own native-methods helper (each component assembly carries one;
-// 011's copy lacks most of what 019 calls). Written from 019's callers: plain user32/dwmapi
+// Infragistics.Win.UltraWinStatusBar's copy lacks most of what the toolbars source calls). Written from the toolbars source's callers: plain user32/dwmapi
 // declarations, the structures passed with window messages, and small bit helpers.
 using System;
 using System.Drawing;

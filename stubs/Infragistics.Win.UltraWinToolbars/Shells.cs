@@ -1,5 +1,5 @@
 // Stand-in: classes of the toolbars component that its partial source uses but does not hold.
-// Written from their callers in 019: each keeps what it is given and offers the members that the
+// Written from their callers in the toolbars source: each keeps what it is given and offers the members that the
 // callers use, nothing more.
 using System;
 using System.Collections;

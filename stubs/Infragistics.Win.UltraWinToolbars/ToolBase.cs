@@ -1,6 +1,6 @@
 // Stand-in: the part of the toolbars component's ToolBase that its partial source uses but does not
 // hold: the constructors, the shared and instance properties, the serialization and comparison
-// interfaces, the key tip members and the size records. Written from the callers in 019 and 026.
+// interfaces, the key tip members and the size records. Written from the callers in the toolbars source and TalraBex.GUI.
 using System;
 using System.Drawing;
 using System.Runtime.Serialization;

@@ -1,5 +1,5 @@
 // Stand-in: the tool classes of the toolbars component that its partial source and the program
-// (026 TalraBexButtonTool, TalraBexStateButton, TalraBexFontSizeTool, TalraBexPopupColourPicker)
+// (TalraBex.GUI's TalraBexButtonTool, TalraBexStateButton, TalraBexFontSizeTool, TalraBexPopupColourPicker)
 // use but that the source does not hold. Written from their callers: plain tools over ToolBase. A popup
 // menu tool is told nothing when tools are added to or taken from its menu: its drop-down lists its tools
 // afresh each time it opens.

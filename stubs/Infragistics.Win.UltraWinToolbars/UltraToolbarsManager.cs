@@ -1,6 +1,6 @@
 // Stand-in: the part of the toolbars component's UltraToolbarsManager that its partial source uses
 // but does not hold: the initialization and message filter interfaces and the mouse hook's event data.
-// Written from the callers in 019 and the program's designer code in 026. A new manager starts with its popup
+// Written from the callers in the toolbars source and the program's designer code in TalraBex.GUI. A new manager starts with its popup
 // menu metrics (Metrics), which the menu agents read.
 using System;
 using System.Collections;
