@@ -975,7 +975,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                 // maximize slot.
                                 switch (buttonType)
                                 {
-                                    case 0xF020: // SC_MINIMIZE
+                                    case (int)WM.SYSCOMMAND.SC_MINIMIZE:
                                         {
                                             name = SR.GetString("AccessibleName_RibbonCaptionButtonRestoreUp");
                                             break;
@@ -1039,7 +1039,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         // navigates from its minimize or maximize position.
                         switch (this.buttonType)
                         {
-                            case 0xF020: // SC_MINIMIZE
+                            case (int)WM.SYSCOMMAND.SC_MINIMIZE:
                                 {
                                     return this.ribbon.Navigate(RibbonAccessibleChildItem.MinimizeButton, navdir);
                                 }
@@ -1047,7 +1047,7 @@ namespace Infragistics.Win.UltraWinToolbars
                                 {
                                     return this.ribbon.Navigate(RibbonAccessibleChildItem.MaximizeButton, navdir);
                                 }
-                            case 0xF060: // SC_CLOSE
+                            case (int)WM.SYSCOMMAND.SC_CLOSE:
                                 {
                                     return this.ribbon.Navigate(RibbonAccessibleChildItem.CloseButton, navdir);
                                 }
@@ -1137,7 +1137,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 {
                     switch (buttonType)
                     {
-                        case 0xF020: // SC_MINIMIZE
+                        case (int)WM.SYSCOMMAND.SC_MINIMIZE:
                             // The minimize slot shows Restore while the form is minimized.
                             return (this.FormWindowState != FormWindowState.Minimized) ?
                                 SystemButtonId.Minimize : SystemButtonId.Restore;
@@ -1145,7 +1145,7 @@ namespace Infragistics.Win.UltraWinToolbars
                             // The maximize slot shows Restore while the form is maximized.
                             return (this.FormWindowState != FormWindowState.Maximized) ?
                                 SystemButtonId.Maximize : SystemButtonId.Restore;
-                        case 0xF060: // SC_CLOSE
+                        case (int)WM.SYSCOMMAND.SC_CLOSE:
                             return SystemButtonId.Close;
                         default:
                             // An unknown command id yields the enum's zero value.

@@ -851,7 +851,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (this.ribbonCaptionMinimizeButtonAccessibilityObject == null)
 					this.ribbonCaptionMinimizeButtonAccessibilityObject =
-						this.toolbarsManager.CreateAccessibilityInstance(new Object[] { RibbonAccessibleObjectContext.CaptionButton, this, 0xF020 });					// SC_MINIMIZE
+						this.toolbarsManager.CreateAccessibilityInstance(new Object[] { RibbonAccessibleObjectContext.CaptionButton, this, (int)WM.SYSCOMMAND.SC_MINIMIZE });
 
 				return this.ribbonCaptionMinimizeButtonAccessibilityObject;
 			}
@@ -893,7 +893,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			{
 				if (this.ribbonCaptionCloseButtonAccessibilityObject == null)
 					this.ribbonCaptionCloseButtonAccessibilityObject =
-						this.toolbarsManager.CreateAccessibilityInstance(new Object[] { RibbonAccessibleObjectContext.CaptionButton, this, 0xF060 });					// SC_CLOSE
+						this.toolbarsManager.CreateAccessibilityInstance(new Object[] { RibbonAccessibleObjectContext.CaptionButton, this, (int)WM.SYSCOMMAND.SC_CLOSE });
 
 				return this.ribbonCaptionCloseButtonAccessibilityObject;
 			}
