@@ -195,9 +195,9 @@ namespace TalraBex.ViewController
 					commands.Add(new UpdateCommand(ot, assignments, eUndoBehaviour.NoUndo));
 				}
 
-				foreach(UpdateCommand overvar in commands)
+				foreach(UpdateCommand command in commands)
 				{
-					CommandManager.Instance.ExecuteCommand(overvar);
+					CommandManager.Instance.ExecuteCommand(command);
 				}
 			}
 

@@ -1401,7 +1401,7 @@ namespace TalraBex.ViewController
                 repaginateStage = 12;
 
                 //Create new PageWrappers, reusing/destroying pages as required
-                int mlocalIndex = 1;
+                int lPageNumber = 1;
 
                 //Change if our collection is too small/large for the number of pages required
                 if (mPageAssignments.Count >= 0)
@@ -1420,26 +1420,26 @@ namespace TalraBex.ViewController
                         {
                             repaginateStage = 13;
 
-                            mlocalIndex = mPages.Count + 1;
-                            for (; mlocalIndex <= newPageCount; mlocalIndex++)
+                            lPageNumber = mPages.Count + 1;
+                            for (; lPageNumber <= newPageCount; lPageNumber++)
                             {
-                                mPages.Add(new PageControlWrapper(null, mlocalIndex, this));
+                                mPages.Add(new PageControlWrapper(null, lPageNumber, this));
                             }
                         }
                         else if (newPageCount <= mPages.Count - 1)
                         {
                             repaginateStage = 14;
 
-                            mlocalIndex = mPages.Count;
+                            lPageNumber = mPages.Count;
 
                             //Destroy the pages first
-                            for (; mlocalIndex > newPageCount; mlocalIndex--)
+                            for (; lPageNumber > newPageCount; lPageNumber--)
                             {
-                                if (((PageControlWrapper)mPages[mlocalIndex - 1]).Page != null)
+                                if (((PageControlWrapper)mPages[lPageNumber - 1]).Page != null)
                                 {
-                                    ((PageControlWrapper)mPages[mlocalIndex - 1]).Page.DestroyPage();
+                                    ((PageControlWrapper)mPages[lPageNumber - 1]).Page.DestroyPage();
                                 }
-                                mPages.RemoveAt(mlocalIndex - 1);
+                                mPages.RemoveAt(lPageNumber - 1);
                             }
                         }
                     }
@@ -1448,10 +1448,10 @@ namespace TalraBex.ViewController
                         repaginateStage = 15;
 
                         mPages.Clear();
-                        mlocalIndex = 1;
-                        for (; mlocalIndex <= newPageCount; mlocalIndex++)
+                        lPageNumber = 1;
+                        for (; lPageNumber <= newPageCount; lPageNumber++)
                         {
-                            mPages.Add(new PageControlWrapper(null, mlocalIndex, this));
+                            mPages.Add(new PageControlWrapper(null, lPageNumber, this));
                         }
                     }
 
