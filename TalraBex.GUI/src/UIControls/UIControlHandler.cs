@@ -1478,9 +1478,9 @@ namespace TalraBex.GUI.UIControls
 						// shows pages in print order. This relies on the conversion mapping
 						// 0..PageCount-1 onto the same range one-to-one; otherwise a slot is out
 						// of range or left null.
-						int trueENquiccketPage = ((ActionListOverTimeViewController) currentVC).ConvertALOTPageNumber(i);
+						int truePageNumber = ((ActionListOverTimeViewController) currentVC).ConvertALOTPageNumber(i);
 	
-						pagesToPrint[trueENquiccketPage] = new PageToPrint(currentVC, i);
+						pagesToPrint[truePageNumber] = new PageToPrint(currentVC, i);
 					}
 				}
 				else
@@ -1566,15 +1566,15 @@ namespace TalraBex.GUI.UIControls
 						Hashtable order = new Hashtable();
 						for(int i = 0; i < currentVC.PageCount; i++)
 						{
-							int trueENquiccketPage = ((ActionListOverTimeViewController) currentVC).ConvertALOTPageNumber(i);
+							int truePageNumber = ((ActionListOverTimeViewController) currentVC).ConvertALOTPageNumber(i);
 
 							// Keeps only pages whose converted, zero-based number falls in
 							// [fromPage-1, toPage). The page then lands in slot j-(fromPage-1).
 							// For pages 3 to 5, converted numbers 2, 3 and 4 fill slots 0, 1 and
 							// 2. Hashtable.Add throws if two pages convert to the same number.
-							if(trueENquiccketPage >= fromPage-1 && trueENquiccketPage < toPage)
+							if(truePageNumber >= fromPage-1 && truePageNumber < toPage)
 							{
-								order.Add(trueENquiccketPage, i);
+								order.Add(truePageNumber, i);
 							}
 						}
 
