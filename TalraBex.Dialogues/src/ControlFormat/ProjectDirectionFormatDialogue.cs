@@ -118,7 +118,7 @@ namespace TalraBex.Dialogues.ControlFormat
         {
             get
             {
-                Trace.Write(eTraceLevel.Donkey, "ProjectDirectionFormatDialogue::PageNumber.get() start");
+                Trace.Write(eTraceLevel.Detailed, "ProjectDirectionFormatDialogue::PageNumber.get() start");
 
                 return mPageNumber;
             }

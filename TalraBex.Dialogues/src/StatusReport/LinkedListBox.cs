@@ -162,7 +162,7 @@ namespace TalraBex.Dialogues.StatusReport
 		/// </summary>
 		public void AddItem( IProjectDataObjectBaseRO xiItem, bool xiAddToIncluded )
 		{
-			LinkedListBoxSortComparer silly = new LinkedListBoxSortComparer();
+			LinkedListBoxSortComparer comparer = new LinkedListBoxSortComparer();
 			mChangingListContents = true;
 			int i = 0;
 
@@ -186,7 +186,7 @@ namespace TalraBex.Dialogues.StatusReport
 						// The item goes in before the first entry with the same or a later date.
 						// For example, with dates 1, 5 and 9 and a new date of 6, it is inserted
 						// at index 2.
-						if ( silly.Compare( xiItem, obj ) <= 0 )
+						if ( comparer.Compare( xiItem, obj ) <= 0 )
 						{
 							listExcluded.Items.Insert( i, xiItem );
 							// The flag has to be cleared before this early return, or later
@@ -231,11 +231,11 @@ namespace TalraBex.Dialogues.StatusReport
 			ArrayList exc = new ArrayList( xiDeselectedItems );
 			ArrayList inc = new ArrayList( xiSelectedItems );
 
-			LinkedListBoxSortComparer silly = new LinkedListBoxSortComparer();
+			LinkedListBoxSortComparer comparer = new LinkedListBoxSortComparer();
 
 			// Sort the items from the report dates!
-			exc.Sort( silly );
-			inc.Sort( silly );
+			exc.Sort( comparer );
+			inc.Sort( comparer );
 
 			listExcluded.Items.AddRange( exc.ToArray() );
 			listIncluded.Items.AddRange( inc.ToArray() );
