@@ -137,7 +137,7 @@ namespace TalraBex.Dialogues.ControlFormat
                 if (mState != null)
                 {
                     Font displayedFont = mState.FontToDisplay(mPageNumber);
-                    Font displayedTitleFont = (Font)mState.TitleFontToDisplay(mPageNumber);
+                    Font displayedTitleFont = mState.TitleFontToDisplay(mPageNumber);
                     // A null font from the state leaves the chooser's current selection as it is.
                     if (displayedFont != null)
                         this.usrFontChooser.SelectedFont = displayedFont;
@@ -178,7 +178,7 @@ namespace TalraBex.Dialogues.ControlFormat
 
                 // The page type comes from mPageNumber. If PageNumber was never set, the field's
                 // default of 0 is used.
-                eBulletType pageType = (eBulletType)mState.PageType(mPageNumber);
+                eBulletType pageType = mState.PageType(mPageNumber);
                 // Hashtable.Add throws on an existing key, so the current page type's entry is
                 // removed first to let line 187 add its replacement.
                 if (newFonts.ContainsKey(pageType) && !this.usrFontChooser.ApplyToAllPages)
@@ -311,8 +311,8 @@ namespace TalraBex.Dialogues.ControlFormat
             {
                 // Fonts are chosen for mPageNumber, so PageNumber should be set before this call
                 // for a page other than 0 to be shown.
-                Font displayedFont = (Font)mState.FontToDisplay(mPageNumber);
-                Font displayedTitleFont = (Font)mState.TitleFontToDisplay(mPageNumber);
+                Font displayedFont = mState.FontToDisplay(mPageNumber);
+                Font displayedTitleFont = mState.TitleFontToDisplay(mPageNumber);
                 // A null result keeps the chooser's existing font rather than clearing it.
                 if (displayedFont != null)
                     this.usrFontChooser.SelectedFont = displayedFont;

@@ -80,16 +80,16 @@ namespace TalraBex.Dialogues.ControlFormat
 
 			// The literals are single-precision values widened to double; rounding to one decimal
 			// place gives clean limits, so event width runs 2.0 to 10.0 percent of page width.
-			this.sldEventWidth.Minimum = (decimal)Math.Round((decimal)1.9999999552965164, 1); 
-			this.sldEventWidth.Maximum = (decimal)Math.Round((decimal)10.000000149011612, 1); 
+			this.sldEventWidth.Minimum = Math.Round((decimal)1.9999999552965164, 1); 
+			this.sldEventWidth.Maximum = Math.Round((decimal)10.000000149011612, 1); 
 
 			// Same rounding gives 2.5 to 8.0 percent of page height for meeting rows, overriding
 			// the 0 to 100 range set by the designer.
-			this.sldMeetingRowHeight.Minimum = (decimal)Math.Round((decimal)2.500000037252903, 1); 
-			this.sldMeetingRowHeight.Maximum = (decimal)Math.Round((decimal)7.999999821186066, 1); 
+			this.sldMeetingRowHeight.Minimum = Math.Round((decimal)2.500000037252903, 1); 
+			this.sldMeetingRowHeight.Maximum = Math.Round((decimal)7.999999821186066, 1); 
 
-			this.sldMilestoneRowHeight.Minimum = (decimal)Math.Round((decimal)2.500000037252903, 1); 
-			this.sldMilestoneRowHeight.Maximum = (decimal)Math.Round((decimal)7.999999821186066, 1); 
+			this.sldMilestoneRowHeight.Minimum = Math.Round((decimal)2.500000037252903, 1); 
+			this.sldMilestoneRowHeight.Maximum = Math.Round((decimal)7.999999821186066, 1); 
 
 			// All three sliders share one handler, since any slider movement only needs to report
 			// that the page changed.
@@ -173,17 +173,17 @@ namespace TalraBex.Dialogues.ControlFormat
 				// The state holds a page fraction and the slider shows a percentage, so a ratio of
 				// 0.05 appears as 5. Rounding to two places removes float noise from the
 				// multiplication before the decimal conversion.
-				this.sldEventWidth.Value = (decimal)Math.Round((Decimal)(mState.EventWidthRatio*100), 2); 
+				this.sldEventWidth.Value = Math.Round((Decimal)(mState.EventWidthRatio*100), 2); 
 				// Steps of 0.1 percent match the one decimal place the designer sets on the
 				// slider.
 				this.sldEventWidth.Increment = (decimal)( 1.0 / 10); 
 				this.sldEventWidth.TickFrequency = (decimal)( 1 ); 
 
-				this.sldMeetingRowHeight.Value = (decimal)Math.Round((Decimal)(mState.MeetingRowHeight*100), 2); 
+				this.sldMeetingRowHeight.Value = Math.Round((Decimal)(mState.MeetingRowHeight*100), 2); 
 				this.sldMeetingRowHeight.Increment = (decimal)( 1.0 / 10); 
 				this.sldMeetingRowHeight.TickFrequency = (decimal)( 1 ); 
 
-				this.sldMilestoneRowHeight.Value = (decimal) Math.Round((Decimal)(mState.MilestoneRowHeight*100), 2); 
+				this.sldMilestoneRowHeight.Value = Math.Round((Decimal)(mState.MilestoneRowHeight*100), 2); 
 				this.sldMilestoneRowHeight.Increment = (decimal)( 1.0 / 10); 
 				this.sldMilestoneRowHeight.TickFrequency = (decimal)( 1 ); 
 			}

@@ -278,12 +278,12 @@ namespace TalraBex.Dialogues.ControlFormat
 
 								// First checks whether the group's current row is still free for
 								// it; only if not is a new placement worked out.
-								ITimelineRowRO lAvailableRow = TimelineRow.FirstAvailableRow((IActivityGroupRO)lActivityGroupToDisplay,
+								ITimelineRowRO lAvailableRow = TimelineRow.FirstAvailableRow(lActivityGroupToDisplay,
 																								lAddedActivityGroups,
 																								eTimelineRowType.Collapsed);
 						
 								// Add the activity group to prevent later checking overwriting this value.
-								lAddedActivityGroups.Add((IActivityGroupRO)lActivityGroupToDisplay);
+								lAddedActivityGroups.Add(lActivityGroupToDisplay);
 
 								ArrayList lTimelineDependentCommands = new ArrayList();
 
