@@ -683,7 +683,7 @@ namespace TalraBex.ViewController
         /// </summary>
         private bool Save(DMO.eStatusReportSaveState xiSaveState, bool xiUndoable)
         {
-            DMO.StatusReport currentReport = ((UIS.ProjectStatusReportViewState)mState).StatusReport as DMO.StatusReport;
+            DMO.StatusReport currentReport = ((UIS.ProjectStatusReportViewState)mState).StatusReport;
             if (currentReport == null)
             {
                 return false;

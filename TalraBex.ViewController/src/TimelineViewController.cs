@@ -896,7 +896,7 @@ namespace TalraBex.ViewController
                 case ePasteContext.Parent:
 					if(xiObjectType == typeof(Event))
 					{
-						ctrl = this.ActivePage() as PageControlBase;
+						ctrl = this.ActivePage();
 						if(ctrl != null)
 						{
 							ag = ctrl.GetPasteContextItem() as IActivityGroupRO;

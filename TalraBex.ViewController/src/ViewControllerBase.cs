@@ -3145,7 +3145,7 @@ namespace TalraBex.ViewController
                     if (lControl is GridBase)
                     {
                         lControl.RefreshUIFromExistingData();
-                        IBulletRO lNewObject = (IBulletRO)lSelection[0] as IBulletRO;
+                        IBulletRO lNewObject = (IBulletRO)lSelection[0];
                         GridBase lBase = (GridBase)lControl;
                         lBase.ActivateBulletEditor(lNewObject);
                     }

@@ -243,7 +243,7 @@ namespace TalraBex.ViewController
 						// Allow state to update itself if required
 						if (((ViewControllerBase) mViewControllers[xiViewType]).State == null)
 						{
-							((ViewControllerBase) mViewControllers[xiViewType]).State = Interface.Instance.CurrentProject.ViewState((DL.UIState.eViewType) xiViewType);
+							((ViewControllerBase) mViewControllers[xiViewType]).State = Interface.Instance.CurrentProject.ViewState(xiViewType);
 						}
 
 						//Deactivate the old controller
