@@ -82,7 +82,7 @@ namespace TalraBex.GUI.FindAndReplace
 		private List<TextBoxBase> SearchFields()
 		{
 			List<TextBoxBase> fields = new List<TextBoxBase>();
-			Form main = ApplicationStateManager.Instance.MainForm as Form;
+			Form main = ApplicationStateManager.Instance.MainForm;
 			if (main != null)
 			{
 				AddFields(main, fields);
