@@ -53,8 +53,7 @@ namespace TalraBex.GUI
             // results exist before the form is built.
             mMonitor.RunOnce();
             
-            ThreadStart lThreadStart = new ThreadStart(mMonitor.RunLoop);
-            Thread lThread = new Thread(lThreadStart);
+            Thread lThread = new Thread(new ThreadStart(mMonitor.RunLoop));
             // A background thread does not keep the process alive after the main form closes.
             lThread.IsBackground = true;
             lThread.Name = "MonitorThread";
