@@ -109,7 +109,6 @@ namespace TalraBex.ControlLib.Grid
 						activityGroupColumn.SortComparer = new Editors.ActivityGroup.AGSortComparer();
 					}
 
-					/// fix for IT171
 					UltraGridColumn statusColumn = mGrid.DisplayLayout.Bands[ 0 ].Columns[ GridControlState.eColumnName.sta.ToString() ];
 					if ( statusColumn != null && !( statusColumn.SortComparer is Grid.Editors.EventStatusSortComparer ) )
 					{
@@ -178,7 +177,7 @@ namespace TalraBex.ControlLib.Grid
 			lMenuItems.Add( new ContextMenuItem( "ContextMenuSortAZIdentifier", eMenuEnabledType.True ) );
 			lMenuItems.Add( new ContextMenuItem( "ContextMenuSortZAIdentifier", eMenuEnabledType.True ) );
 			lMenuItems.Add( new ContextMenuItem( "ContextMenuMoveItem", eMenuEnabledType.DependsOnState ) );
-			lMenuItems.Add( new ContextMenuItem( "ContextMenuFormatTextIdentifier", eMenuEnabledType.DependsOnState ) ); //#2832
+			lMenuItems.Add( new ContextMenuItem( "ContextMenuFormatTextIdentifier", eMenuEnabledType.DependsOnState ) );
 
 			// Go To option - only for the date ranges
 			if ( lDataObject != null )
@@ -701,7 +700,7 @@ namespace TalraBex.ControlLib.Grid
 					else if ( cell.Value is Objects.ReadOnly.ISubActivityGroupRO )
 					{
 						// Ignore generic sub AGs (i.e. the text we are editing in this context refers to the 
-						// parent activity group - which is what we want to edit here). #855
+						// parent activity group - which is what we want to edit here).
 						if ( ( (Objects.ReadOnly.ISubActivityGroupRO)cell.Value ).ActivityGroup.Type != Objects.eActivityGroupType.Generic )
 						{
 							EditableText lAG = new EditableText( ( (Objects.ReadOnly.ISubActivityGroupRO)cell.Value ).ActivityGroup.Title, cell );

@@ -103,7 +103,7 @@ namespace TalraBex.ControlLib.Grid
 			mGrid.BeforeEnterEditMode+=new CancelEventHandler(mGrid_BeforeEnterEditMode);
 
 			// Only non-pagination grids join the static selection event.
-			if (!xiPaginationGrid)	// Bug Fix 1177/778
+			if (!xiPaginationGrid)
 			{
 				mOnSelectionChanged += UpdateSelection;
 			}
@@ -155,7 +155,7 @@ namespace TalraBex.ControlLib.Grid
 				} 
 			}
 
-			//Bug Fix 677.  Now, create an array of status changes.
+			//Now, create an array of status changes.
 			ArrayList changesToMake=new ArrayList();
 			// One change set per item, each setting only Status to Completed. With nothing to
 			// mark, the list stays empty and the commit below still runs.
@@ -164,7 +164,6 @@ namespace TalraBex.ControlLib.Grid
 				//Dictionary containing all changes to be made.
 				Hashtable changesDictionary = new Hashtable();
 
-				//PCN066 / Bug Fix 700
 				//Change the Activity's Complete attribute instead of setting a flag in UDSO.
 				changesDictionary.Add(typeof(ActivityGroup).GetProperty("Status"), eStatus.Completed);
 				
@@ -624,7 +623,6 @@ namespace TalraBex.ControlLib.Grid
 		{
 			Trace.Write(eTraceLevel.FUNCTION,"Entry: ActivityGroupSummaryGrid.DeleteSelection()");
 
-			//SPO-291 PPN01398
 			if(SelectionContainsProjectProcess())
 			{
 				string captionString = StringCache.Instance.GetString("MessageBoxDeleteProjectProcessCaptionTag");

@@ -504,7 +504,6 @@ namespace TalraBex.ControlLib.Grid
                     }
                     else if (xiCutCopyPaste.Equals(Controller.eCutCopyPaste.Paste))
                     {
-                        // Utilise Jira UX-8320 for background info on this change.
                         if (mGrid.ActiveCell != null
                             && mGrid.ActiveCell.EditorResolved is BulletEditor
                             && mGrid.ActiveCell.IsInEditMode
@@ -768,9 +767,9 @@ namespace TalraBex.ControlLib.Grid
                 }
                 else
                 {
-                    // Mega hax fix for OP-6838: Gross. Gross. Gross. The Activity Group One Step Edit should never be done on an
+                    // The Activity Group One Step Edit should never be done on an
                     // ActivityPlan(Group)Summary grid. ActivitySummaryGrid makes sense but unfortunately we're going with the
-                    // group grid because it's easier to tell the two apart. (See OP-6838 comments).
+                    // group grid because it's easier to tell the two apart.
                     // When we update the date use a complex event instead of a change event (One Step Edit).
                     if ((lColumn == GridControlState.eColumnName.StartDate || lColumn == GridControlState.eColumnName.EndDate) && this is ActivityGroupSummaryGrid)
                     {

@@ -652,7 +652,7 @@ namespace TalraBex.ControlLib.Grid
 									}
 								}
 
-                                //CPS-1077: Do not further course the grid if not able to enter edit mode.
+                                //Do not further course the grid if not able to enter edit mode.
                                 if (this.mGrid.ActiveCell != null)
                                 {
                                     this.mGrid.PerformAction(UltraGridAction.EnterEditMode);

@@ -3927,7 +3927,7 @@ namespace TalraBex.ControlLib.Timeline
 			}
 			
 			// Remember data bound events are given events, before AG's and bullets,
-			// however during drag and drop, we only want to drag AG's (UAT 10.a023)
+			// however during drag and drop, we only want to drag AG's
 			if (bulSelected.Count > 0)
 			{
 				retVal = new IProjectDataObjectBaseRO[bulSelected.Count];

@@ -434,7 +434,6 @@ namespace TalraBex.ControlLib.Timeline.Data
 
 			#region Place ILOGEvent(s) on appropriate timeline row.
 
-			//Bug Fix:3258
 			bool bHideBaselineTextForOverlapingEvents=true;
 			ArrayList lBaseEvenList= new ArrayList();
 			// Walks the parent's child rows in order. It stops at the first row of the matching
@@ -491,7 +490,6 @@ namespace TalraBex.ControlLib.Timeline.Data
 					}
 				}
 
-					//Bug Fix:3258
 					if(!bAllowBaselineOverlaps && lBaseEvent != null)
 					{
 						if(bHideBaselineTextForOverlapingEvents)
@@ -586,7 +584,6 @@ namespace TalraBex.ControlLib.Timeline.Data
 				if(bHideBaselineTextForOverlapingEvents)
 				{
 					// Add the second instance of the reservation.
-					//Bug Fix:3258
 					ILOGTimelineEntry lTimeEntryBase = (ILOGTimelineEntry)NewReservation(lBaseEvent, lRow);
 					lTimeEntryBase.TextBackgroundColour = Settings.Colours.MilestoneTextBack;
 					lTimeEntryBase.TextColour = Settings.Colours.MilestoneText;

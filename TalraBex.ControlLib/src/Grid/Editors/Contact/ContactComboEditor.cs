@@ -55,7 +55,7 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
         /// <summary>
         /// Flag to monitor the first time EnterEditMode() is called
         /// </summary>
-        /// <remarks>Fix for PDR 5980 (combobox requires 2 clicks before it can be typed into)</remarks>
+        /// <remarks>Without it the combobox requires 2 clicks before it can be typed into</remarks>
         protected bool mFirstTimeFlag;
 		#endregion
 		
@@ -134,7 +134,7 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
         /// <remarks>This method needs to override the base implementation
         /// in order to coerce the combobox from a contact selection mode into
         /// a text input mode. This works fine for slower users, but was not
-        /// fast enough for experienced users. Fix for PDR 5920.</remarks>
+        /// fast enough for experienced users.</remarks>
         /// <param name="args"></param>
         protected override void OnAfterCloseUp(EventArgs args)
         {
@@ -157,8 +157,6 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
                 this.DropDownButtonDisplayStyle = ButtonDisplayStyle.Always;
                 this.AllowDrop = false;
 
-                // PDR5980 ...
-                // PDR6093 Start ...
                 // Briefly add and focus a TextBox so that the combobox accepts typing straight away.
                 if (mFirstTimeFlag == true)
                 {
@@ -174,8 +172,6 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
                     mFirstTimeFlag = false;
                 }
 
-                // PDR6093 End ...
-                // ... PDR5980
             }
 
             Trace.Write(eTraceLevel.INFORMATION, "Entry: ContactComboEditor.OnAfterCloseUp()");
@@ -244,9 +240,7 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
                         if (lContact != null)
 						    Items.Add(lContact, lContact.Name);
 					}
-            // PDR4857 Start
 			Items.Add(mReplaceContact);
-            // PDR4857 End
             }
 
             Trace.Write(eTraceLevel.INFORMATION, "Exit: ContactComboEditor.PopulateComboBox()");
@@ -414,7 +408,7 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
         /// <param name="keyData"></param>
         /// <remarks>This method is overridden in order to enable the
         /// use of the Tab key as a data entry key. It should Abort the editing 
-        /// and select the next cell in the row. PDR4713 is an example.</remarks>
+        /// and select the next cell in the row.</remarks>
         protected override bool IsInputKey(Keys keyData)
         {
             // Any key combination containing the Tab bits counts as an input key, so Tab and
