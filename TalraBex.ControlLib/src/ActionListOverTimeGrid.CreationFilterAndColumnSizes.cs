@@ -227,9 +227,9 @@ namespace TalraBex.ControlLib
                                 eventCellText = eventRO.ResponsibleContact != null ? String.Format("({0})", eventRO.ResponsibleContact.Name) : "";
                             }
 
-                            TextUIElement telp = new TextUIElement(parent, eventCellText);
-                            telp.WrapText = false;
-                            telp.Rect = bottomRect;
+                            TextUIElement captionElement = new TextUIElement(parent, eventCellText);
+                            captionElement.WrapText = false;
+                            captionElement.Rect = bottomRect;
                             // An item is overdue when its due date is before today and its status
                             // is not completed, cancelled or waiting for a decision. Only then
                             // does the caption get a padding equal to its own size, and that
@@ -237,10 +237,10 @@ namespace TalraBex.ControlLib
                             if (eventRO.DueDate < DateTime.Now.Date && 
                                 eventRO.Status != eStatus.COMPLETED && eventRO.Status != eStatus.CANCELLED && eventRO.Status != eStatus.WAITING_DECISION)
                             {
-                                telp.Padding = bottomRect.Size;
+                                captionElement.Padding = bottomRect.Size;
                             }
 
-                            parent.ChildElements.Add(telp);
+                            parent.ChildElements.Add(captionElement);
                         }
                     }
                 }

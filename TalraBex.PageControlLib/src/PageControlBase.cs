@@ -1231,13 +1231,13 @@ namespace TalraBex.PageControlLib
                 //Resize all other controls using view
                 foreach (Control item in pnlContents.Controls)
                 {
-                    TalraBexComplexControlBase pooh = item as TalraBexComplexControlBase;
+                    TalraBexComplexControlBase complexControl = item as TalraBexComplexControlBase;
 
-                    if (pooh != null)
+                    if (complexControl != null)
                     {
-                        pooh.UpdateControlState(xiViewState.GetControlState(
-                            pooh.ControlType));
-                        pooh.SizeControlFromState();
+                        complexControl.UpdateControlState(xiViewState.GetControlState(
+                            complexControl.ControlType));
+                        complexControl.SizeControlFromState();
                     }
                 }
                     
@@ -1785,14 +1785,14 @@ namespace TalraBex.PageControlLib
 				{
 					foreach (Control item in pnlContents.Controls)
 					{
-						var pcxb = item as TalraBexComplexControlBase;
-						if (pcxb != null)
+						var pxcb = item as TalraBexComplexControlBase;
+						if (pxcb != null)
 						{
 							// Unlike GetControlFromPosition, this lookup does not skip hidden
 							// controls in the contents panel.
 							if (item.Bounds.Contains(pnlContents.PointToClient(xiMousePosition)))
 							{
-								retVal = pcxb.DataObjectAtPosition(xiMousePosition);
+								retVal = pxcb.DataObjectAtPosition(xiMousePosition);
 							}
 						}   
 					}
@@ -2035,7 +2035,7 @@ namespace TalraBex.PageControlLib
         }
         #region Appearance and Printing
 
-        #region Format Buttonsc
+        #region Format Buttons
 
         protected static Image mFormatButtonImage = null;
 

@@ -721,9 +721,9 @@ namespace TalraBex.ControlLib.Grid
             // filtering. Otherwise nothing is shown.
             if (mGrid != null && mGrid.ActiveCell != null && mGrid.ActiveCell.Column.AllowRowFiltering == DefaultableBoolean.True)
             {
-                CustomRowFiltersDialog careeo = new CustomRowFiltersDialog(mGrid);
+                CustomRowFiltersDialog filterDialog = new CustomRowFiltersDialog(mGrid);
                 ColumnFilter cf = new ColumnFilter(mGrid.ActiveCell.Column, FilterLogicalOperator.And);
-                careeo.ShowDialog(cf, mGrid.Rows);
+                filterDialog.ShowDialog(cf, mGrid.Rows);
             }
             Trace.Write(eTraceLevel.VERBOSE, "Exit: GridBase.ShowFilterDialogue()");
         }

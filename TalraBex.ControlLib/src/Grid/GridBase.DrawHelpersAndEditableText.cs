@@ -604,12 +604,12 @@ namespace TalraBex.ControlLib.Grid
         public virtual Rectangle GetRectangleToClear(EditableText xiTextToClear, int xiCursorPosition, int xiSelectionLength)
         {
             UltraGridCell lCell = xiTextToClear.Identifier as UltraGridCell;
-            Pair lLolo = xiTextToClear.Identifier as Pair;
+            Pair lPair = xiTextToClear.Identifier as Pair;
             // The cell is taken from the Pair only when the identifier is not a cell already.
             // Rectangle.Empty is returned when the cell is not currently on screen.
-            if (lCell == null && lLolo != null)
+            if (lCell == null && lPair != null)
             {
-                lCell = lLolo.First as UltraGridCell;
+                lCell = lPair.First as UltraGridCell;
             }
             Rectangle lReturnVal = Rectangle.Empty;
             if (lCell != null && lCell.GetUIElement() != null)
