@@ -429,7 +429,7 @@ namespace TalraBex.ControlLib
 				{
 					// Indenting is allowed if any selected bullet is below level 5, and outdenting
 					// if any is above level 0. Both are false when no bullets are selected.
-					lcIndentAllowed |= (((IBulletRO)lcDataBase).IndentLevel < 5);
+					lcIndentAllowed |= (((IBulletRO)lcDataBase).IndentLevel < BulletBoxControl.MaxIndentLevel);
 					lcOutdentAllowed |= (((IBulletRO)lcDataBase).IndentLevel > 0);
 				}
 			}
@@ -1258,7 +1258,7 @@ namespace TalraBex.ControlLib
 						// Indent levels run from 0 to 5. The same bounds are used in
 						// SetIndentChanged, so the enabled state of the indent and outdent buttons
 						// matches what this method will do.
-						if (lcIndentLevel < 5)
+						if (lcIndentLevel < BulletBoxControl.MaxIndentLevel)
 						{
 							lcIndentLevel ++;
 							lcFireChanged = true;
