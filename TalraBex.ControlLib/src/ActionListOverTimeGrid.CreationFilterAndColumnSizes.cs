@@ -107,7 +107,7 @@ namespace TalraBex.ControlLib
                     else if (!mPaginationMode)
                     {
                         Rectangle eventImageRectangle = GetEventImageRectangleFromCell(cellUIElement);
-                        float offset = CustomSettings.Font.DefaultFontSize * 0.25f;
+                        float offset = CustomSettings.Font.DefaultFontSize * TalraBex.Constants.Settings.ActionListOverTime.EVENT_SYMBOL_PADDING_FONT_MULTIPLE;
                         // This assumes the cell's first child is the editor text element that the
                         // grid built before this filter ran.
                         Rectangle r = (parent.ChildElements[0] as EditorWithTextUIElement).RectInsideBorders;
@@ -271,10 +271,10 @@ namespace TalraBex.ControlLib
             // different size from the screen.
             float defaultFontSize = ResizeManager.GetSize(CustomSettings.Font.DefaultFontSize, mPaginationMode);
 
-            r.Width = (int) Math.Ceiling((double) (defaultFontSize * 1.25f));
+            r.Width = (int) Math.Ceiling(defaultFontSize * TalraBex.Constants.Settings.ActionListOverTime.EVENT_SYMBOL_SIZE_FONT_MULTIPLE);
             r.Height = r.Width;
-            r.Y += (int) Math.Ceiling((double) (defaultFontSize * 0.25f));
-            r.X += (int) Math.Ceiling((double) (defaultFontSize * 0.25f));
+            r.Y += (int) Math.Ceiling(defaultFontSize * TalraBex.Constants.Settings.ActionListOverTime.EVENT_SYMBOL_PADDING_FONT_MULTIPLE);
+            r.X += (int) Math.Ceiling(defaultFontSize * TalraBex.Constants.Settings.ActionListOverTime.EVENT_SYMBOL_PADDING_FONT_MULTIPLE);
             Trace.Write(eTraceLevel.DBG, "Exit : ActionListOverTimeGrid.GetEventImageRectangleFromCell()");
             return r;
         }
@@ -336,7 +336,7 @@ namespace TalraBex.ControlLib
                 // refreshed.
                 if (numberOfColumns > 1)
                 {
-                    usrGrid.DisplayLayout.Bands[0].Columns[0].Width = (int) (Width * 0.18f);
+                    usrGrid.DisplayLayout.Bands[0].Columns[0].Width = (int) (Width * TalraBex.Constants.Settings.ActionListOverTime.ROWHEADERRATIO);
                     int width = 0;
                     float defaultColumnWidth = ResizeManager.GetSize(CustomSettings.Font.DefaultFontSize, mPaginationMode);
                     int partitionCount;

@@ -334,7 +334,7 @@ namespace TalraBex.ControlLib
                         {
                             // Rows with no cells still take the minimum 36-unit height at the
                             // fixed print scale.
-                            lActGroupRow.Height = (int)Math.Round(36 * ResizeManager.FixedScaleFactor);
+                            lActGroupRow.Height = (int)Math.Round(TalraBex.Constants.Settings.ActionListOverTime.DEFAULTEMPTYROWHEIGHT * ResizeManager.FixedScaleFactor);
                         }
 
                         if (fActivityFont != null)
@@ -389,9 +389,9 @@ namespace TalraBex.ControlLib
                 fScaleFactor = ResizeManager.ScaleFactor;
             }
 
-            if ( xiRow.Height < (int)Math.Round(36 * fScaleFactor ))
+            if ( xiRow.Height < (int)Math.Round(TalraBex.Constants.Settings.ActionListOverTime.DEFAULTEMPTYROWHEIGHT * fScaleFactor ))
             {
-                xiRow.Height = (int)Math.Round(36 * fScaleFactor);
+                xiRow.Height = (int)Math.Round(TalraBex.Constants.Settings.ActionListOverTime.DEFAULTEMPTYROWHEIGHT * fScaleFactor);
             }
         }
 
@@ -628,7 +628,7 @@ namespace TalraBex.ControlLib
 						fScaleFactor = ResizeManager.ScaleFactor;
 					}
 
-                    float lHeight = (36f * fScaleFactor) / usrGrid.Height;
+                    float lHeight = (TalraBex.Constants.Settings.ActionListOverTime.DEFAULTEMPTYROWHEIGHT * fScaleFactor) / usrGrid.Height;
                     ((ArrayList)xoSubGroupHeights[lGroup]).Add(lHeight);
 
 				}

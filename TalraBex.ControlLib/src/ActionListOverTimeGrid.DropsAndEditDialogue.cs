@@ -538,7 +538,7 @@ namespace TalraBex.ControlLib
 					// The edit bar is 20 pixels narrower than the parent and starts at the row's
 					// top-left. It shifts a quarter of the control height up when the row is in
 					// the lower half of the grid, and down otherwise.
-					lForm = new ActionListOverTimeEditor(lValue as IEventRO, this.Parent.Width - 20, EditBarCallBack);
+					lForm = new ActionListOverTimeEditor(lValue as IEventRO, this.Parent.Width - TalraBex.Constants.Settings.ActionListOverTime.EDITBARWIDTHDECREMENT, EditBarCallBack);
 					lForm.Location = usrGrid.PointToScreen(lLocation);
 					Point lScreenLoc = lForm.Location;
 					if (lScreenLoc.Y > usrGrid.PointToScreen(new Point(0, Top + Height / 2)).Y)

@@ -609,7 +609,7 @@ namespace TalraBex.ControlLib
 					return usrGrid.DisplayLayout.Bands[0].Header.Height;
 				}
 				// 30 is the fallback height when the grid has no single band.
-				return 30;
+				return TalraBex.Constants.Settings.ActionListOverTime.COLUMNHEADERHEIGHT;
 			}
 		}
 
