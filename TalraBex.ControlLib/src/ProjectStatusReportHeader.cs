@@ -233,13 +233,13 @@ namespace TalraBex.ControlLib
                 // Each cell's Left is taken from the Right of the cell before it. Within a row, a
                 // Width must therefore be set before the next cell's Left reads it, so this order
                 // matters.
-                lblLastReportDateLabel.Width = (int)(Width * (float)mLastReportDateLabelRatio);;
+                lblLastReportDateLabel.Width = (int)(Width * mLastReportDateLabelRatio);;
                 lblLastReportDate.Left = lblLastReportDateLabel.Right;
-                lblLastReportDate.Width = (int)(Width * (float)mLastReportDateRatio);
+                lblLastReportDate.Width = (int)(Width * mLastReportDateRatio);
                 lblSponsorLabel.Left = lblLastReportDate.Right;
-                lblSponsorLabel.Width = (int)(Width * (float)mSponsorsLabelRatio);
+                lblSponsorLabel.Width = (int)(Width * mSponsorsLabelRatio);
                 lblSponsors.Left = lblSponsorLabel.Right;
-                lblSponsors.Width = (int)(Width * (float)mSponsorsRatio);
+                lblSponsors.Width = (int)(Width * mSponsorsRatio);
                 // Each width is truncated to an int, so the row can fall a few pixels short of the
                 // control. The last cell is widened to close the gap. For example, at Width 645
                 // the cells come out as 112, 96, 112 and then 322 wide (645 × 0.5 = 322.5). The
@@ -247,13 +247,13 @@ namespace TalraBex.ControlLib
                 // not shrunk.
                 if (lblSponsors.Left + lblSponsors.Width < Width)
                     lblSponsors.Width = Width - lblSponsors.Left;
-                lblExpectedReportDateLabel.Width = (int)(Width * (float)mExpectedReportDateLabelRatio);;
+                lblExpectedReportDateLabel.Width = (int)(Width * mExpectedReportDateLabelRatio);;
                 lblExpectedReportDate.Left = lblExpectedReportDateLabel.Right;
-                lblExpectedReportDate.Width = (int)(Width * (float)mExpectedReportDateRatio);
+                lblExpectedReportDate.Width = (int)(Width * mExpectedReportDateRatio);
                 lblTeamLeaderLabel.Left = lblExpectedReportDate.Right;
-                lblTeamLeaderLabel.Width = (int)(Width * (float)mTeamLeaderLabelRatio);
+                lblTeamLeaderLabel.Width = (int)(Width * mTeamLeaderLabelRatio);
                 lblTeamLeader.Left = lblTeamLeaderLabel.Right;
-                lblTeamLeader.Width = (int)(Width * (float)mTeamLeaderRatio);
+                lblTeamLeader.Width = (int)(Width * mTeamLeaderRatio);
                 if (lblTeamLeader.Left + lblTeamLeader.Width < Width)
                     lblTeamLeader.Width = Width - lblTeamLeader.Left;
             }

@@ -211,7 +211,7 @@ namespace TalraBex.PageControlLib
             // The property is looked up by the name of the CONTROL_SPLIT key on the runtime type
             // of the control state, so that state type must expose a property with exactly that
             // name or the lookup returns null.
-            PropertyInfo lSplitterPosProperty = usrProjectStatusReport.ControlState.GetType().GetProperty(((ViewLogKey)ViewLogKeyEnum.CONTROL_SPLIT).ToString());
+            PropertyInfo lSplitterPosProperty = usrProjectStatusReport.ControlState.GetType().GetProperty(ViewLogKeyEnum.CONTROL_SPLIT.ToString());
             // The stored value is the share left for the control, not the header: a header ratio
             // of 0.3 stores 0.7.
             lCSPropertyValues.Add(lSplitterPosProperty, 1 - xiHeaderHeightRatio);

@@ -245,7 +245,7 @@ namespace TalraBex.PageControlLib
             ListDictionary lCSPropertyValues = new ListDictionary();
             // The property is found by the name of the CONTROL_SPLIT key on the timeline state's
             // runtime type; a missing property gives a null key.
-            PropertyInfo lSplitterPosProperty = usrTimeline.ControlState.GetType().GetProperty(((ViewLogKey)ViewLogKeyEnum.CONTROL_SPLIT).ToString());
+            PropertyInfo lSplitterPosProperty = usrTimeline.ControlState.GetType().GetProperty(ViewLogKeyEnum.CONTROL_SPLIT.ToString());
             // The control keeps the complement of the header ratio: 0.25 for the header stores
             // 0.75.
             lCSPropertyValues.Add(lSplitterPosProperty, 1 - xiHeaderHeightRatio);

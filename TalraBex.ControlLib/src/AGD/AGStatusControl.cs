@@ -212,13 +212,13 @@ namespace TalraBex.ControlLib.AGD
 			ComboBoxStatusItem statusItemDeferred = new ComboBoxStatusItem(eStatus.eDeferred);
 			ComboBoxStatusItem statusItemInfoOnly = new ComboBoxStatusItem(eStatus.eInfoOnly);
 
-			mStatusComboBox.Items.Add(statusItemNotStarted, ((ComboBoxStatusItem)statusItemNotStarted).StatusText);
-			mStatusComboBox.Items.Add(statusItemInProgress, ((ComboBoxStatusItem)statusItemInProgress).StatusText);
-			mStatusComboBox.Items.Add(statusItemCompleted, ((ComboBoxStatusItem)statusItemCompleted).StatusText);
+			mStatusComboBox.Items.Add(statusItemNotStarted, statusItemNotStarted.StatusText);
+			mStatusComboBox.Items.Add(statusItemInProgress, statusItemInProgress.StatusText);
+			mStatusComboBox.Items.Add(statusItemCompleted, statusItemCompleted.StatusText);
 			// InfoOnly is listed before Deferred, so the list order differs from the order the
 			// items are built in.
-			mStatusComboBox.Items.Add(statusItemInfoOnly, ((ComboBoxStatusItem)statusItemInfoOnly).StatusText);
-			mStatusComboBox.Items.Add(statusItemDeferred, ((ComboBoxStatusItem)statusItemDeferred).StatusText);
+			mStatusComboBox.Items.Add(statusItemInfoOnly, statusItemInfoOnly.StatusText);
+			mStatusComboBox.Items.Add(statusItemDeferred, statusItemDeferred.StatusText);
 
 			// If not a valid status, then whatever item was selected will be displayed
 			// When updates are committed, this text will be saved as the status, which might

@@ -42,7 +42,7 @@ namespace TalraBex.ControlLib.Grid
 			bool lResult = false;
 			// convert row values to enumerator
 
-			eEventType lRowType = Event.EventTypeFromString(((object)(xiRow.GetCellValue(Column))).ToString());
+			eEventType lRowType = Event.EventTypeFromString(xiRow.GetCellValue(Column).ToString());
 			eEventType lFilterType = Event.EventTypeFromString((CompareValue).ToString());
 
 			// A row whose type is NOT_SET never meets the filter, not even under NotEquals.

@@ -438,7 +438,7 @@ namespace TalraBex.ControlLib.Grid
                 lStartPoint = new Point(lElement.Rect.Left, lElement.Rect.Top + 1);
                 lEndPoint = new Point(lElement.Rect.Right, lElement.Rect.Top + 1);
             }
-            else if (mHighlightRow != null && lElement.Row == (UltraGridRow)mHighlightRow)
+            else if (mHighlightRow != null && lElement.Row == mHighlightRow)
             {
                 lStartPoint = new Point(lElement.Rect.Left, lElement.Rect.Bottom - 1);
                 lEndPoint = new Point(lElement.Rect.Right, lElement.Rect.Bottom - 1);

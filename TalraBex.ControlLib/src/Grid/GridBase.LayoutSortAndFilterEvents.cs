@@ -504,7 +504,7 @@ namespace TalraBex.ControlLib.Grid
                     }
                     else if (e.SortedColumns.Count == 1)
                     {
-                        string currentSortColumn = ((UltraGridColumn)e.SortedColumns[0]).Key;
+                        string currentSortColumn = e.SortedColumns[0].Key;
 
                         string descriptionColKey = GridControlState.eColumnName.Description.ToString();
                         string actionListColKey = GridControlState.eColumnName.ActionListDescription.ToString();
@@ -554,7 +554,7 @@ namespace TalraBex.ControlLib.Grid
                             mIDToActivate = (int)id.GetValue(row, null);
 							
 							mColToActivate = ColumnHelper.ColumnEnumFromString(
-								((UltraGridColumn)mGrid.ActiveCell.Column).Key);
+								mGrid.ActiveCell.Column.Key);
                         }
                     }
                 }

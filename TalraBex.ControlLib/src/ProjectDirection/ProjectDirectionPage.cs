@@ -501,7 +501,7 @@ namespace TalraBex.ControlLib.ProjectDirection
             System.Drawing.Point position = this.PointToClient(xiPosition);
 
             // Controls[0] is taken to be mBackPanel, the first control added in the constructor.
-            foreach(Control ctrl in (System.Windows.Forms.Control.ControlCollection)(this.Controls[0].Controls))
+            foreach(Control ctrl in this.Controls[0].Controls)
             {
                 if(ctrl is BulletBoxControl)
                 {
@@ -1076,7 +1076,7 @@ namespace TalraBex.ControlLib.ProjectDirection
                 }
                 else
                 {
-                    newStatus = (eBrilanixStatus)bullet.BrilanixStatus + 1;
+                    newStatus = bullet.BrilanixStatus + 1;
                 }
 
 				changes.Add(typeof(Bullet).GetProperty("BrilanixStatus"), newStatus);

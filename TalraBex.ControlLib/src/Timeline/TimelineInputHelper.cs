@@ -1308,8 +1308,8 @@ namespace TalraBex.ControlLib.Timeline
 			{
 				aGRow = dropRow;
 			}
-			else if (((ILOGTimelineRow)dropRow).Parent != null &&
-					((ILOGTimelineRow)dropRow).Parent is ILOGTimelineRow)
+			else if (dropRow.Parent != null &&
+					dropRow.Parent is ILOGTimelineRow)
 			{
 				aGRow = (ILOGTimelineRow)dropRow.Parent;
 				if (aGRow.RowType != eILOGTimelineRowType.ActivityGroupRow)
@@ -3144,9 +3144,9 @@ namespace TalraBex.ControlLib.Timeline
 					{
 						retVal = xiSheet.GetRowIndex(row);
 					}
-					else if ((((ILOGTimelineRow)row).Parent != null))
+					else if ((row.Parent != null))
 					{
-						ILOGTimelineRow parent = ((ILOGTimelineRow)row).Parent as ILOGTimelineRow;
+						ILOGTimelineRow parent = row.Parent as ILOGTimelineRow;
 						if (parent != null && parent.RowType == eILOGTimelineRowType.ActivityGroupRow)
 						{
 							// A sub row reports the index of its parent galaxy row so events and

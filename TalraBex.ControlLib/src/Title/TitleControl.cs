@@ -417,7 +417,7 @@ namespace TalraBex.ControlLib.Title
                 {
                     // TEXT_SELECTED is added to the current selection flags so selection-dependent
                     // menu items enable while text in the title is highlighted.
-                    ApplicationStateManager.Instance.SetCurrentSelection(ApplicationStateManager.Instance.CurrentSelection | (eDataModelItemType) eDataModelItemType.TEXT_SELECTED, Guid.Empty);
+                    ApplicationStateManager.Instance.SetCurrentSelection(ApplicationStateManager.Instance.CurrentSelection | eDataModelItemType.TEXT_SELECTED, Guid.Empty);
                 }
                 else
                 {
@@ -537,7 +537,7 @@ namespace TalraBex.ControlLib.Title
         {
             if (mTitleTextBox.SelectionLength > 0)
             {
-                ApplicationStateManager.Instance.SetCurrentSelection(ApplicationStateManager.Instance.CurrentSelection | (eDataModelItemType)eDataModelItemType.TEXT_SELECTED, Guid.Empty);
+                ApplicationStateManager.Instance.SetCurrentSelection(ApplicationStateManager.Instance.CurrentSelection | eDataModelItemType.TEXT_SELECTED, Guid.Empty);
             }
             else
             {
@@ -567,7 +567,7 @@ namespace TalraBex.ControlLib.Title
             //
             if (mTitleTextBox.SelectionLength > 0)
             {
-                ApplicationStateManager.Instance.SetCurrentSelection(ApplicationStateManager.Instance.CurrentSelection | (eDataModelItemType)eDataModelItemType.TEXT_SELECTED, Guid.Empty);
+                ApplicationStateManager.Instance.SetCurrentSelection(ApplicationStateManager.Instance.CurrentSelection | eDataModelItemType.TEXT_SELECTED, Guid.Empty);
             }
             else
             {

@@ -390,8 +390,8 @@ namespace TalraBex.ControlLib.Grid.Editors
 				throw new ArgumentException("Object passed to StatusSortComparer which was not an UltraGridCell");
 			}
 
-			object objectX = (object)((UltraGridCell)x).Value;
-			object objectY = (object)((UltraGridCell)y).Value;
+			object objectX = ((UltraGridCell)x).Value;
+			object objectY = ((UltraGridCell)y).Value;
 
 			// Defaults to status zero. Each value is then either read below or the compare
 			// throws.

@@ -53,7 +53,7 @@ namespace TalraBex.ControlLib.Timeline.Data
                 return eTimelineItemArea.OutsideBounds;
             }
 
-            rectText = (RectangleF)this.LayoutInformation.TextRectangle;
+            rectText = this.LayoutInformation.TextRectangle;
             rectSymbol = this.LayoutInformation.SymbolBounds();
             rectDate = this.LayoutInformation.DateRectangle;
 

@@ -81,12 +81,12 @@ namespace TalraBex.ControlLib.Timeline.Styles
 			// the row above.
 			if(nRow > 0)
 			{
-				Rectangle rowAbove = (Rectangle)mSheet.GetRowBounds(nRow-1);
+				Rectangle rowAbove = mSheet.GetRowBounds(nRow-1);
 				bounds.Y = Math.Max(bounds.Top, rowAbove.Bottom);
 			}
 			if(nRow + 1 < mSheet.RowController.RowCount)
 			{
-				Rectangle rowBelow = (Rectangle)mSheet.GetRowBounds(nRow+1);
+				Rectangle rowBelow = mSheet.GetRowBounds(nRow+1);
 				// Negative when the arrow runs past the top of the next row, so adding it shrinks
 				// the height to stop at that row.
 				float moveDown = rowBelow.Top - bounds.Bottom;

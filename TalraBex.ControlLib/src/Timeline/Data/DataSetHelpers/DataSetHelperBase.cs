@@ -227,7 +227,7 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 				xiNoOfMeetingRows = xiDataRow.Meetings.EventOverlaps(mEventDuration, 
 					mControlState.StartDate,
 					mControlState.EndDate,
-					(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != (int)0),
+					(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != 0),
 					false,
 					mControlState.ControlType
 					);
@@ -284,7 +284,7 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 				xiNoOfMilestoneRows = xiDataRow.Milestones.EventOverlaps(mEventDuration, 
 					mControlState.StartDate,
 					mControlState.EndDate,
-					(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != (int)0),
+					(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != 0),
 					mControlState.ShowBaselineEventText,
 					mControlState.ControlType);
 
@@ -316,7 +316,7 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 					{
 						// In baseline-with-actual mode, milestones are created as baseline events
 						// and carry the baseline text flag. Meetings in this section never are.
-						if ((((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != (int)0))
+						if ((((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != 0))
 						{
 						// Pass through the show baseline event text flag so that the iLOG events know whether to show baseline text for move events
 						mDataSet.CreateEvent(xiEvent, xiActivityGroup.SubActivityGroups[0], xiMilestoneLabelRow, 
@@ -348,11 +348,11 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 			{
 				// Create Label Row and Interlaced rows
 				string headerLabel = "";
-				if (((int)mControlState.TimelineMode & (int)eTimelineViewMode.Interlaced) != (int)0)
+				if (((int)mControlState.TimelineMode & (int)eTimelineViewMode.Interlaced) != 0)
 				{
 					string displayMode = "";
 					eTimelineViewMode aViewMode = mControlState.TimelineMode & eTimelineViewMode.Mask;
-					if ((aViewMode == eTimelineViewMode.Programme) && (((int)mControlState.TimelineMode & (int)eTimelineViewMode.Stacked) != (int)0))
+					if ((aViewMode == eTimelineViewMode.Programme) && (((int)mControlState.TimelineMode & (int)eTimelineViewMode.Stacked) != 0))
 						displayMode = StringCache.Instance["TimelineDialogueBudgetRadio"];
 					if (aViewMode == eTimelineViewMode.Resourcing)
 						displayMode = StringCache.Instance["TimelineDialogueDeliverablesRadio"];
@@ -439,7 +439,7 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 			Trace.Write(eTraceLevel.DEBUG, "Entry: DataSetHelperBase.CreateActivityGroup()");
 
 			// In baseline-with-actual mode, the baseline copy is created before the actual one.
-			if (((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != (int)0)
+			if (((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != 0)
 				mDataSet.CreateActivityGroup(xiActivityGroup, xiRow, true);
 			
 			mDataSet.CreateActivityGroup(xiActivityGroup, xiRow, false);

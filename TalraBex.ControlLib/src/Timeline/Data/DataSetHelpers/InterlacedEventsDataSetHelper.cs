@@ -65,7 +65,7 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 			{
 				xiRequiredMeetingRowCt = xiTimelineRow.DataItem.Meetings.EventOverlaps
 									(mEventDuration, mControlState.StartDate, mControlState.EndDate, 
-									(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != (int)0),
+									(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != 0),
 									mControlState.ShowBaselineEventText,
 									mControlState.ControlType);
 
@@ -85,7 +85,7 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 			{
 				xiRequiredMilestoneRowCt = xiTimelineRow.DataItem.Milestones.EventOverlaps(mEventDuration,
 					mControlState.StartDate, mControlState.EndDate, 
-					(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != (int)0),
+					(((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != 0),
 					mControlState.ShowBaselineEventText,
 					mControlState.ControlType);
 
@@ -146,7 +146,7 @@ namespace TalraBex.ControlLib.Timeline.Data.DataSetHelpers
 					if (((xiEvent.DueDate >= mControlState.StartDate)) &&
 						((xiEvent.DueDate <= mControlState.EndDate)))
 					{
-						if ((((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != (int)0))
+						if ((((int)mControlState.TimelineMode & (int)eTimelineViewMode.BaselineWithActual) != 0))
 						{
 							// Please note that this needs the data items to be read only or it will not work!
 							mDataSet.CreateEvent(xiEvent, xiEvent.SubActivityGroup, xiTimelineRow, xiEvent.DueDate, xiOffsetStart, true, mControlState.ShowBaselineEventText);
