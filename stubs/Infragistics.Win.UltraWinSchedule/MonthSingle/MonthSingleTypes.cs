@@ -80,7 +80,7 @@ namespace Infragistics.Win.UltraWinSchedule
 	}
 
 	// The week view control UltraWeekView is declared in UltraWeekView.cs, in this namespace (as
-	// UltraWeekViewRole.cs, UltraWinScheduleAssemblyStyleInfo.cs and UltraMonthViewSingleBase.6.cs name it),
+	// UltraWeekViewRole.cs, UltraWinScheduleAssemblyStyleInfo.cs and UltraMonthViewSingleBase.AccessibilityAndToolTips.cs name it),
 	// not in the WeekView namespace.
 }
 

@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing MoreActivityIndicator): the small arrow image the month view draws in
-// a day that holds more activities than fit; written from its callers (WeekUIElement, UltraMonthViewSingleBase.6).
+// a day that holds more activities than fit; written from its callers (WeekUIElement, UltraMonthViewSingleBase.AccessibilityAndToolTips.cs).
 using System.Drawing;
 using Infragistics.Win.AppStyling;
 
