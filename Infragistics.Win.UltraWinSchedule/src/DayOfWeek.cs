@@ -772,14 +772,14 @@ namespace Infragistics.Win.UltraWinSchedule
                 // ExpandableObjectConverter.
                 if ( destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor) && value is DayOfWeek )
                 {
-                    DayOfWeek song = (DayOfWeek)value;
+                    DayOfWeek dayOfWeek = (DayOfWeek)value;
                     System.Reflection.ConstructorInfo constructorInfo;
 
                     // Looking for constructor: public DayOfWeek( System.DayOfWeek dayOfWeek )
                     constructorInfo = typeof(DayOfWeek).GetConstructor( new Type[] { typeof( System.DayOfWeek ) } );
 
                     if ( constructorInfo != null )
-                        return new InstanceDescriptor( constructorInfo, new object[] { (System.DayOfWeek)song.dayOfWeek }, false );
+                        return new InstanceDescriptor( constructorInfo, new object[] { (System.DayOfWeek)dayOfWeek.dayOfWeek }, false );
                 }
 
                 return base.ConvertTo( context, culture, value, destinationType );            

@@ -461,13 +461,13 @@ namespace Infragistics.Win.UltraWinSchedule
                 // ExpandableObjectConverter.
                 if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor) && value is DayOfWeekSettings)
                 {
-                    DayOfWeekSettings song = (DayOfWeekSettings)value;
+                    DayOfWeekSettings settings = (DayOfWeekSettings)value;
                     System.Reflection.ConstructorInfo constructorInfo;
                     // This looks up the public constructor taking System.DayOfWeek. If it changes,
                     // the lookup returns null and the base converter is used.
                     constructorInfo = typeof(DayOfWeekSettings).GetConstructor(new Type[] { typeof(System.DayOfWeek) });
                     if (constructorInfo != null)
-                        return new System.ComponentModel.Design.Serialization.InstanceDescriptor(constructorInfo, new object[] { song.dayOfTheWeek }, false);
+                        return new System.ComponentModel.Design.Serialization.InstanceDescriptor(constructorInfo, new object[] { settings.dayOfTheWeek }, false);
                 }
 
                 return base.ConvertTo(context, culture, value, destinationType);

@@ -1186,7 +1186,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		{
 			// Defaults are built into a separate appearance and handed to the calendar look. The
 			// look then merges them with appData and the requested flags.
-			UltraCalendarLook movaLook = this.CalendarLook;
+			UltraCalendarLook look = this.CalendarLook;
 
 			ViewStyle viewStyle = this.ViewStyleResolved;
 
@@ -1245,7 +1245,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 			if ( isOffice2007 )
 			{
-				Outlook2007ColorSchemeCollection schemeCollection = movaLook.Outlook2007ColorSchemes;
+				Outlook2007ColorSchemeCollection schemeCollection = look.Outlook2007ColorSchemes;
 				// Each owner's own color scheme is used only when owners are displayed separately.
 				// Otherwise the default scheme applies.
 				bool separateOwners = this.OwnerDisplayStyle == OwnerDisplayStyle.Separate;
@@ -1340,7 +1340,7 @@ namespace Infragistics.Win.UltraWinSchedule
 				appointmentAppearance.BorderColor = Color.Transparent;
 			}
 			
-			movaLook.ResolveAppointmentAppearance( rolesToUse, appointment, ref appData, ref requestedProps, 
+			look.ResolveAppointmentAppearance( rolesToUse, appointment, ref appData, ref requestedProps, 
 				appointment.Selected, ref appointmentAppearance );
 
 			// All rendering-related flags are cleared, so callers treat the appearance as fully
