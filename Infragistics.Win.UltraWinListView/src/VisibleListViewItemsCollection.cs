@@ -57,7 +57,7 @@ namespace Infragistics.Win.UltraWinListView
             {
                 // An empty collection yields null rather than throwing.
                 if ( this.Count != 0 )
-                    return this[ 0 ] as UltraListViewItem;
+                    return this[ 0 ];
 
                 return null;
             }
@@ -74,7 +74,7 @@ namespace Infragistics.Win.UltraWinListView
             get
             {
                 if ( this.Count != 0 )
-                    return this[ this.Count - 1 ] as UltraListViewItem;
+                    return this[ this.Count - 1 ];
 
                 return null;
             }

@@ -827,7 +827,7 @@ public abstract partial class UltraMonthViewSingleBase : UltraScheduleControlBas
 		// is VisibleOwners.Count minus this count.
 		for (int i = scrollPos; i < ownersInView + scrollPos; i++)
 		{
-			retVal[i - scrollPos] = (Owner)this.CalendarInfo.VisibleOwners[i];
+			retVal[i - scrollPos] = this.CalendarInfo.VisibleOwners[i];
 		}
 
 		return retVal;

@@ -167,11 +167,11 @@ namespace Infragistics.Win.UltraWinStatusBar
 
             // This reads richText.Handle without checking IsHandleCreated, so it can create the
             // handle.
-            return ((IntPtr)SendMessage(
+            return SendMessage(
                 richText.Handle,
                 EM_LINEINDEX,
                 new IntPtr(lineNumber),
-                IntPtr.Zero)).ToInt32();
+                IntPtr.Zero).ToInt32();
         }
 
         #endregion GetLineIndex
@@ -314,11 +314,11 @@ namespace Infragistics.Win.UltraWinStatusBar
             pos.y = position.Y;
 
             //Sends the message to the control requesting the EM_CHARFROMPOS message.
-            int index = (int)((IntPtr)SendMessage(
+            int index = (int)SendMessage(
                 rtf.Handle, 
                 EM_CHARFROMPOS, 
                 IntPtr.Zero, 
-                ref pos)).ToInt64();
+                ref pos).ToInt64();
 
 			// It appears that the EM_CHARFROMPOS returns +1 the actual length
 			// of the string if the point is after the last char. This seems to happen
@@ -451,9 +451,7 @@ namespace Infragistics.Win.UltraWinStatusBar
             // use CP_WINUNICODE.
             gtl.codepage = Marshal.SystemDefaultCharSize == 1 ? NativeWindowMethods.CP_ACP : NativeWindowMethods.CP_WINUNICODE;
 
-            int ret = (int)((IntPtr)NativeWindowMethods.SendMessage(rtf.Handle, NativeWindowMethods.EM_GETTEXTLENGTHEX, ref gtl, IntPtr.Zero)).ToInt64();
-
-            return ret;
+            return (int)NativeWindowMethods.SendMessage(rtf.Handle, NativeWindowMethods.EM_GETTEXTLENGTHEX, ref gtl, IntPtr.Zero).ToInt64();
         }
 
 
@@ -490,7 +488,7 @@ namespace Infragistics.Win.UltraWinStatusBar
 
             // The return value is not checked; the result always comes from the StringBuilder,
             // which ends at the first terminator written.
-            int ret = (int)((IntPtr)NativeWindowMethods.SendMessage(rtf.Handle, NativeWindowMethods.EM_GETTEXTEX, ref gt, sb)).ToInt64();
+            int ret = (int)NativeWindowMethods.SendMessage(rtf.Handle, NativeWindowMethods.EM_GETTEXTEX, ref gt, sb).ToInt64();
 
             return sb.ToString();
         }

@@ -82,7 +82,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 				if (position == control.VisibleOwnerCountResolved)
 					return;
 
-				Owner owner = calendarInfo.VisibleOwners[index] as Owner;
+				Owner owner = calendarInfo.VisibleOwners[index];
 				// Any existing OwnerUIElement is reused whatever owner it held before, because
 				// Initialize reassigns it.
 				OwnerUIElement ownerUIElement = UIElement.ExtractExistingElement( oldElements, typeof( OwnerUIElement ), true ) as OwnerUIElement;

@@ -167,7 +167,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
 
 			for ( int i = 0; i < owners.Count; i++ )
 			{
-				Owner owner = owners[i] as Owner;
+				Owner owner = owners[i];
 				if ( owner == null )
 					continue;
 

@@ -121,7 +121,7 @@ namespace Infragistics.Win.UltraWinTree
 			ComponentRole componentRole = treeControl.ComponentRole;
 			// A missing style property is passed as null so CachePropertyValue falls through to
 			// the actual value and defaults.
-			object appStylingValue = componentRole.HasProperty(this.Name) ? (object)componentRole.GetProperty(this.Name) : null;
+			object appStylingValue = componentRole.HasProperty(this.Name) ? componentRole.GetProperty(this.Name) : null;
 
 			// The identifier's integer value is the cache slot, the same key GetCachedProperty
 			// reads.
