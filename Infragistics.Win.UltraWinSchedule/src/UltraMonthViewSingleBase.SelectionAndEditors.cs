@@ -109,7 +109,7 @@ namespace Infragistics.Win.UltraWinSchedule {
 			this.activityDragInfo.DragInProgress = true;
 			this.activityDragInfo.AddDuplicatedItems();
 
-			// SCR #39419 - If the user holds down the ctrl key when beginning a drag, they want to copy
+			// If the user holds down the ctrl key when beginning a drag, they want to copy
 			// This must be done under the protection of the DragActivities method so that we don't modify live data
 			if ( ( Control.ModifierKeys & Keys.Control ) == Keys.Control )
 				this.activityDragInfo.ImmediateAdditionPending = true;

@@ -22,7 +22,6 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
         private UltraMonthViewMultiBase monthViewMulti = null;
 		#endregion // CDS Added code
 
-		// AS 1/2/07 BR18688/BR19168
 		// We now cache the month from the calendar info so we can check to see if it changed.
 		//
 		private Month month = null;
@@ -31,7 +30,6 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 		// later on.
 		private MonthDayAreaUIElement monthDayAreaUIElement = null;
 
-		// AS 1/3/07 BR18688/BR19168
 		// Used to track if we need to recreate the dependent elements.
 		//
 		private bool displaysLeadingDays = false;
@@ -103,7 +101,6 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 			this.metricsVersion = this.monthViewMulti.MetricsVersion;
 			this.month = this.visibleMonth.Month;
 
-			// AS 1/11/07 BR14180
 			// We need to adjust the scroll button state as well since theoretically
 			// it could have changed as well.
 			//
@@ -111,14 +108,12 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 				this.monthViewMulti.ScrollButtonsVisibleResolved &&
                     ((this.visibleMonth.Index == 0) ||
                     (this.VisibleMonth.Row == 0 && this.visibleMonth.Col == this.monthViewMulti.MonthDimensionsResolved.Width - 1));
-			// AS 1/4/07 BR18688/BR19168
 			// Added the following members for additional metrics checking.
 			//
 			this.displaysPlaceHolders = this.monthViewMulti.PlaceHoldersVisible;
 			this.hasDayOfWeekHeader = this.visibleMonth.HasDayOfWeekHeader;
 		}
 
-		// AS 1/2/07 BR18688/BR19168
 		internal Month Month
 		{
 			get { return this.month; }
@@ -132,7 +127,6 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 		/// <returns>True if the child elements have to be recreated.</returns>
 		internal bool HasStateChanged(VisibleMonth newVisibleMonth)
 		{
-			// AS 1/16/07 BR19508
 			// Check if the eliminated ranges have changed.
 			UltraCalendarInfo calInfo = this.monthViewMulti != null ? this.monthViewMulti.CalendarInfo : null;
 			// When there is no calendar info, the cached version stands in, so this check never
@@ -265,7 +259,6 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
                     // cached instance.
                     return (this.month == (Month)contexts[i]);
                 }
-				// SSP 9/20/05 BR06470
 				// Added support for VisibleMonth context.
 				// 
 				else if ( contexts[ i ] is VisibleMonth )

@@ -246,7 +246,7 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
             // week can be cached for the resulting array list
             ActivitiesArrayList sortedWeekActivities = this.GetActivitiesArrayList(control, startDate, endDate, dayElements);
 
-            // IE#34490 - if no child elements, we don't want to unnecessarily generate UIElements
+            // If no child elements, we don't want to unnecessarily generate UIElements
             // because we'll try to access the first one below which would be null.
             int dayUIHeight = this.ChildElements.Count > 0 && this.ChildElements[0] is DayUIElement
                               ? this.ChildElements[0].Rect.Width : 0;
@@ -796,7 +796,6 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewSingle
             // column gets 103.
             int dayWidth = weekWidth / visibleDayColumns;
 
-            // AS 6/15/07 BR23462
             int remainder = weekWidth - (dayWidth * visibleDayColumns);
             remainder /= visibleDayColumns;
             dayWidth += remainder;
