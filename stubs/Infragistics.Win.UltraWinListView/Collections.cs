@@ -1,6 +1,6 @@
 // Stand-in for the list view component's collections (Infragistics.Win.UltraWinListView): items, sub-items,
 // sub-item columns, groups, the items of a group, and the selected and checked items. The partial source and the
-// program (007 dialogues, 005 UltraCheckedListView) use them but the source does not hold them. They hold their
+// program (TalraBex.Dialogues dialogues, TalraBex.ControlLib UltraCheckedListView) use them but the source does not hold them. They hold their
 // objects, keep keys unique, tell their members when they join or leave, and notify the list view of changes.
 using System;
 using System.Collections;

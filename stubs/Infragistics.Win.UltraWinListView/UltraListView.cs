@@ -1,6 +1,6 @@
 // Stand-in for the list view control of the list view component, UltraListView (Infragistics.Win.UltraWinListView),
 // which the partial source (its items, columns, settings, metrics, scroll and selection managers) and the program
-// (005 UltraCheckedListView, 007 CalendarExportDialogue and UnhideObjectFormatDialogue) use but the source does not
+// (TalraBex.ControlLib UltraCheckedListView, TalraBex.Dialogues CalendarExportDialogue and UnhideObjectFormatDialogue) use but the source does not
 // hold. It owns the items, groups, columns and settings, keeps the active, selected and checked items, raises the
 // events that its parts fire, and paints plainly: one row an item, with its check box and text; a click on a check
 // box toggles it. No licence check is written here: the partial source holds none for this control.

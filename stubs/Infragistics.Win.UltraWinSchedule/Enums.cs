@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the enums of the schedule assembly that the built part
-// of 017 (UltraCalendarLook.cs) and the program (005 CalendarAndDate) use, whose declarations are
-// absent from 017. Only the members that those callers and 017's own files name.
+// of the UltraWinSchedule source (UltraCalendarLook.cs) and the program (TalraBex.ControlLib CalendarAndDate) use, whose declarations are
+// absent from the UltraWinSchedule source. Only the members that those callers and UltraWinSchedule's own files name.
 namespace Infragistics.Win.UltraWinSchedule
 {
 	/// <summary>Stand-in: the drawing style of a calendar look.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the calendar information component (UltraCalendarInfo),
-// its Day objects and selected date ranges, absent from 017. Written from the callers (005
-// CalendarAndDate and the stand-in UltraMonthViewMulti, and 017's views): the active day, the date limits and the
+// its Day objects and selected date ranges, absent from the UltraWinSchedule source. Written from the callers (TalraBex.ControlLib
+// CalendarAndDate and the stand-in UltraMonthViewMulti, and UltraWinSchedule's views): the active day, the date limits and the
 // selection keep their values, and AfterActiveDayChanged fires when the active day changes.
 using System;
 using System.Collections;

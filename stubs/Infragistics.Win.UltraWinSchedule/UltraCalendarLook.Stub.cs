@@ -1,8 +1,8 @@
-// Stand-in for Infragistics' UltraWinSchedule: the half of UltraCalendarLook that 017 lacks (its
-// constructors, the appearance store behind the Get/Set/Has/Reset helpers that 017's
+// Stand-in for Infragistics' UltraWinSchedule: the half of UltraCalendarLook that UltraWinSchedule lacks (its
+// constructors, the appearance store behind the Get/Set/Has/Reset helpers that UltraWinSchedule's
 // UltraCalendarLook.cs calls, ViewStyle, the Today and WeekHeader appearances and the
-// CalendarLookChanged event) plus the types these name. Written from the callers (017's
-// UltraCalendarLook.cs and 005 CalendarAndDate / StartEndDateCalendar): appearances keep their values
+// CalendarLookChanged event) plus the types these name. Written from the callers (UltraWinSchedule's
+// UltraCalendarLook.cs and TalraBex.ControlLib CalendarAndDate / StartEndDateCalendar): appearances keep their values
 // and a change of any of them is reported through CalendarLookChanged.
 using System;
 using System.ComponentModel;
@@ -20,7 +20,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		private ViewStyle viewStyle = ViewStyle.Standard;
 		private SubObjectPropChangeEventHandler subObjectPropChangeHandler;
 
-		// No licence is held: no code of this class validates one (017's half has no constructor), and
+		// No licence is held: no code of this class validates one (UltraWinSchedule's half has no constructor), and
 		// UltraLicenseProvider grants none.
 		private UltraLicense license = null;
 

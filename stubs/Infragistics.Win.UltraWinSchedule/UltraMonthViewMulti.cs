@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the month calendar control UltraMonthViewMulti, absent
-// from 017. Written from the callers (005 InputKeyCalendar and CalendarAndDate): a plain Windows Forms
+// from the UltraWinSchedule source. Written from the callers (TalraBex.ControlLib InputKeyCalendar and CalendarAndDate): a plain Windows Forms
 // control that paints one month as a grid of days in the colours of its UltraCalendarLook. A click on
 // a day (or an arrow key) makes it the calendar's active day and selects it, within the calendar's
 // MinDate and MaxDate; the arrows in the month header (or PageUp / PageDown) show the other months.

@@ -1,6 +1,6 @@
 // Stand-in for the event argument classes of the spell checker component (Infragistics.Win.UltraWinSpellChecker),
 // which its partial source raises (UltraSpellChecker, AsYouTypeManager, SpellCheckDialogBase) and the program
-// handles (005 SpellCheckManager) but does not hold. Each carries what its raisers pass and its handlers read.
+// handles (TalraBex.ControlLib SpellCheckManager) but does not hold. Each carries what its raisers pass and its handlers read.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

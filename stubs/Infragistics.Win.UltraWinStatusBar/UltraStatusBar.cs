@@ -1,5 +1,5 @@
-// Stand-in for the status bar control of Infragistics.Win.UltraWinStatusBar, absent from part 011
-// (which holds only NativeWindowMethods). Its one caller (019's menu agent) only tests whether a
+// Stand-in for the status bar control of Infragistics.Win.UltraWinStatusBar, absent from the UltraWinStatusBar part
+// (which holds only NativeWindowMethods). Its one caller (UltraWinToolbars' menu agent) only tests whether a
 // control is a status bar; a plain Windows Forms status bar showing its text serves.
 using System.Windows.Forms;
 

@@ -1,5 +1,5 @@
 // Stand-in for the tree assembly's string lookup (Infragistics.Shared.SR, one per component
-// assembly); part 020 carries no copy. The tree ships no string table here, so a string is taken
+// assembly); the UltraWinTree part carries no copy. The tree ships no string table here, so a string is taken
 // from the customised strings, else from the assembly's resources when present, else it is null.
 using System;
 using System.Globalization;

@@ -1,5 +1,5 @@
 // Stand-in for the tree control of Infragistics.Win.UltraWinTree, whose main classes are absent
-// from part 020. Written from the callers (007 TabbedDialogueBase and 020's styling role): a plain
+// from the UltraWinTree part. Written from the callers (TalraBex.Dialogues TabbedDialogueBase and UltraWinTree's styling role): a plain
 // Windows Forms tree view whose nodes carry keys, with the settings those callers make kept as
 // values and AfterSelect raised with the selected node.
 using System;

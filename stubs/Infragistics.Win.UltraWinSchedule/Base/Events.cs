@@ -1,7 +1,7 @@
 // Stand-in for Infragistics' UltraWinSchedule: the event arguments and handlers that the schedule
 // controls share (scrolling, in-place editing, deleting, active owner, drag, more-activity indicator,
 // appointment resize/validation/recurrence). Plain holders of the values their raisers give them,
-// written from 017's callers.
+// written from UltraWinSchedule's callers.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: IEmbeddableEditorOwner, what a schedule control offers to
 // the in-place editing of its activities, and UltraScheduleControlBaseEmbeddableEditorOwner, the editor
-// owner that hands an activity's text to the editors and back. Written from 017's callers
+// owner that hands an activity's text to the editors and back. Written from UltraWinSchedule's callers
 // (UltraMonthViewSingleBase implements the interface explicitly, the UI elements call it).
 using System;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Stand-in for Infragistics' UltraWinSchedule: the namespaces that 017's files import (using directives)
+// Stand-in for Infragistics' UltraWinSchedule: the namespaces that UltraWinSchedule's files import (using directives)
 // without taking a type from them. They hold nothing here; declaring them lets those imports resolve.
 namespace Infragistics.Design { }
 namespace Infragistics.Win.UltraWinSchedule.AppStyling { }

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the declarations of the shared base of the schedule
 // controls (the base control, its editor owner, the styling role ids, the shared enums and events)
-// that 017 names but does not hold. Written from 017's callers; the members are in the other files
+// that UltraWinSchedule names but does not hold. Written from UltraWinSchedule's callers; the members are in the other files
 // of this folder.
 using System;
 using System.ComponentModel;

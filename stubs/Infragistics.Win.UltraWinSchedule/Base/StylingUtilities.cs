@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the role names and role states that the schedule's
-// styling role collections (017's *RoleInfoCollection.cs, ApplicationStylingUtilities.cs) name but
+// styling role collections (UltraWinSchedule's *RoleInfoCollection.cs, ApplicationStylingUtilities.cs) name but
 // that no file declares. Written from those callers.
 using Infragistics.Win.AppStyling;
 

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the members of UltraScheduleControlBase, the base control
-// of the schedule views, that the views and their UI elements call. Written from 017's callers: the
+// of the schedule views, that the views and their UI elements call. Written from UltraWinSchedule's callers: the
 // calendar info and look it shows (changes are passed on to the views), its styling role, the
 // click-to-add prompt shared by all views, tool tips, in-place editing state, and the plain string
 // helpers the views format dates and times with.

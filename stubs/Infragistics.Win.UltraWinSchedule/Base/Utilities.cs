@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the schedule's Utilities class, which its callers name as
 // Infragistics.Win.UltraWinSchedule.Utilities (and, inside the schedule's namespaces, as Utilities). It
-// hands on to the core's Infragistics.Win.Utilities, which does the work. Written from 017's callers.
+// hands on to the core's Infragistics.Win.Utilities, which does the work. Written from UltraWinSchedule's callers.
 using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinSchedule

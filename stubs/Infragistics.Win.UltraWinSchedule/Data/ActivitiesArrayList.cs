@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: ActivitiesArrayList, the appointments, holidays and notes
-// of a range of days (a week of the month view) in display order, written from 017's callers
+// of a range of days (a week of the month view) in display order, written from UltraWinSchedule's callers
 // (MonthViewSingle/WeekUIElement.cs, UltraMonthViewSingleBase.DefaultsAndAccessibleObjects.cs). Plain work: it holds the
 // activities, sorts them (earlier first, longer first), answers which fall on a date and how many of
 // the range's days they span, and knows when the data it was built from has changed.

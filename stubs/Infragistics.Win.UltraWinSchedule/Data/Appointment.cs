@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: Appointment, the activity type ActivityTypeEnum and the
-// editable-activity interface, with the members 017's views and data binding call. Written from the
+// editable-activity interface, with the members UltraWinSchedule's views and data binding call. Written from the
 // callers: the appointment keeps its times, texts, owner and flags; selection goes through the calendar
 // info's selected appointments; a bound appointment reads its values from its list object.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the calendar's years, months, months of the year and
-// days of the week, as 017's callers use them. Written from the callers: each object is made once per
+// days of the week, as UltraWinSchedule's callers use them. Written from the callers: each object is made once per
 // calendar and kept; lookups find them by number.
 using System;
 using System.Collections;

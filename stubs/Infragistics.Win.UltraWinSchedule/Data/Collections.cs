@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the collections of appointments, notes and holidays, their
-// date-range subsets and the selected-activity collections, as 017's callers use them. Written from the
+// date-range subsets and the selected-activity collections, as UltraWinSchedule's callers use them. Written from the
 // callers: the collections hold their items, a version number is bumped on every change so that the
 // subsets rebuild, and the subsets really filter by date range and owner.
 using System;

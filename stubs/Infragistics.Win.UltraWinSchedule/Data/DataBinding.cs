@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the base of the appointments/notes data bindings
 // (DataBindingsBase), the adapter and item contracts it works through and the conversion helpers of
-// Infragistics.Win.UltraWinDataBinding, written from 017's DataBindingsBase.cs. Plain work: a data
+// Infragistics.Win.UltraWinDataBinding, written from UltraWinSchedule's DataBindingsBase.cs. Plain work: a data
 // source and member are resolved to a list; its items are turned into activities through
 // DataBoundItemCreator, and bound values are read with the property descriptors of the named members.
 using System;

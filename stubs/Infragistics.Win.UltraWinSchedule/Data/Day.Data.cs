@@ -1,6 +1,6 @@
-// Stand-in for Infragistics' UltraWinSchedule: the members of Day that 017's views call (its
+// Stand-in for Infragistics' UltraWinSchedule: the members of Day that UltraWinSchedule's views call (its
 // activities, its enabled/active state, its day of the week and its selectable-item face). Written
-// from 017's callers: the activity lists are looked up in the calendar info's collections.
+// from UltraWinSchedule's callers: the activity lists are looked up in the calendar info's collections.
 using System;
 using Infragistics.Shared;
 

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the event arguments of the calendar info and look, the
 // Office 2007 colour schemes, the owner-header and activity appearances of UltraCalendarLook and the
-// design-time time editor/converter, as 017's callers use them.
+// design-time time editor/converter, as UltraWinSchedule's callers use them.
 // Written from the callers: values are kept and handed back, appearances are merged in order.
 using System;
 using System.Collections;

@@ -1,5 +1,5 @@
 // Stand-in: the schedule component's own native-methods helper (each component assembly carries one;
-// 017's copy is absent). Written from 017's callers (ScheduleUtilities, UltraMonthViewSingleBase):
+// UltraWinSchedule's copy is absent). Written from UltraWinSchedule's callers (ScheduleUtilities, UltraMonthViewSingleBase):
 // thin managed entries to the user32 calls they name.
 using System;
 using System.Runtime.InteropServices;

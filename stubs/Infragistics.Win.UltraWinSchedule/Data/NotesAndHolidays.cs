@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: Note and Holiday, the activities other than
-// appointments, with the members 017's views and data binding call. Written from the callers: they keep
+// appointments, with the members UltraWinSchedule's views and data binding call. Written from the callers: they keep
 // their dates, texts, owner and flags; selection goes through the calendar info's selected collections;
 // a bound note reads its values from its list object.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: Owner (a person or resource that activities belong to)
-// and OwnersCollection, with the members 017's callers use. Written from the callers: owners keep their
+// and OwnersCollection, with the members UltraWinSchedule's callers use. Written from the callers: owners keep their
 // values, the collection holds them by index and key (first the unassigned owner, whose column shows
 // every activity), and the visibility/position versions are bumped when an owner is shown,
 // hidden, added, removed or moved.

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: small members of Appointment, UltraCalendarInfo and
-// UltraCalendarLook that 017's views call (the reminder flag, the most days that may be selected, the
+// UltraCalendarLook that UltraWinSchedule's views call (the reminder flag, the most days that may be selected, the
 // look's scroll bar look and week appearance). Written from the callers.
 using System;
 using Infragistics.Win.UltraWinScrollBar;

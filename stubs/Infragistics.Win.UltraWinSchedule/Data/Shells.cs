@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the declarations of the data-side types of the schedule
-// assembly (activities, owners, notes, holidays, months/years, selection, data binding, events) that 017
-// names but does not hold. Written from 017's callers; the members are in the other files of this folder.
+// assembly (activities, owners, notes, holidays, months/years, selection, data binding, events) that UltraWinSchedule
+// names but does not hold. Written from UltraWinSchedule's callers; the members are in the other files of this folder.
 using System;
 using System.Collections;
 using System.ComponentModel;

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the data side of UltraCalendarInfo (its appointments,
 // owners, notes, holidays, days of the week, months, weeks, the logical day, the work-day times and
-// the lookups over them) that 017 calls. Written from 017's callers: collections hold their items,
+// the lookups over them) that UltraWinSchedule calls. Written from UltraWinSchedule's callers: collections hold their items,
 // lookups search them, versions are bumped when what they stand for changes, events fire.
 using System;
 using System.Collections;

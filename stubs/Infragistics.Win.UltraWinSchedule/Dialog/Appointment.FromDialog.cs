@@ -1,4 +1,4 @@
-// Stand-in for Infragistics' UltraWinSchedule: the members of Appointment that 017's AppointmentDialog
+// Stand-in for Infragistics' UltraWinSchedule: the members of Appointment that UltraWinSchedule's AppointmentDialog
 // calls and the data-side stand-in does not hold: the reminder and action, the dialogs showing the
 // appointment, moving an all-day appointment into the calendar's logical day, and setting its dates.
 // Written from AppointmentDialog's calls.

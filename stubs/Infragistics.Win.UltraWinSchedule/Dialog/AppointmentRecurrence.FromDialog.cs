@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the members of AppointmentRecurrence, the repeat pattern of
-// an appointment, that 017's AppointmentDialog (and the data side) call. A plain pattern: every so many
+// an appointment, that UltraWinSchedule's AppointmentDialog (and the data side) call. A plain pattern: every so many
 // days, weeks, months or years from a start date, at a time of day for a duration, with no end, an end
 // date or a number of occurrences; the occurrences changed one by one are kept as its variances.
 // Written from the callers.

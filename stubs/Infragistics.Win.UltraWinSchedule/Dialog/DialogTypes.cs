@@ -1,4 +1,4 @@
-// Stand-in for Infragistics' UltraWinSchedule: the types 017's AppointmentDialog uses that 017 does not
+// Stand-in for Infragistics' UltraWinSchedule: the types UltraWinSchedule's AppointmentDialog uses that UltraWinSchedule does not
 // hold: the reminder's interval units and snooze times, an appointment's reminder and action, the
 // result of the recurrence dialog, and the reminder dialog's list. Written from AppointmentDialog's calls.
 using System;

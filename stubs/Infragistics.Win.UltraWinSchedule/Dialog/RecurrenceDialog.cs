@@ -1,4 +1,4 @@
-// Stand-in for Infragistics' UltraWinSchedule: RecurrenceDialog, the form in which 017's AppointmentDialog
+// Stand-in for Infragistics' UltraWinSchedule: RecurrenceDialog, the form in which UltraWinSchedule's AppointmentDialog
 // lets the user set how an appointment repeats. A plain form on the plain pattern of AppointmentRecurrence:
 // the time and length of each occurrence, every so many days/weeks/months/years, from a start date with no
 // end (where allowed), an end date or a number of occurrences; OK, Cancel and Remove Recurrence.

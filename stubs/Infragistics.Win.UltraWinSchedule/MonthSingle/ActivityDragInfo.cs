@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the drag state of UltraMonthViewSingleBase (the class is
-// named by its field activityDragInfo; no file of 017 declares it). Written from the callers in
+// named by its field activityDragInfo; no file of the UltraWinSchedule source declares it). Written from the callers in
 // UltraMonthViewSingleBase.SelectionAndEditors.cs and .AccessibilityAndToolTips.cs: where a drag started and has got to, the copies a Ctrl-drag
 // leaves behind, and the times of the dragged appointments so a cancelled drag can put them back.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the month view and week view controls and the enums and
-// helper types of UltraMonthViewSingleBase that 017's files name but no file declares. Written from
+// helper types of UltraMonthViewSingleBase that UltraWinSchedule's files name but no file declares. Written from
 // those callers only (UltraMonthViewSingleBase*.cs, MonthViewSingle/*.cs, AppointmentTimeTextUIElement.cs).
 using System;
 using System.Windows.Forms;

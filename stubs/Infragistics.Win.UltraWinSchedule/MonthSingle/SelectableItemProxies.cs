@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the proxies that stand for a Day or a Month in the
-// calendar info's alternate selected date ranges, as 017's WeekSelectableItemProxy (Week.cs) does for
+// calendar info's alternate selected date ranges, as UltraWinSchedule's WeekSelectableItemProxy (Week.cs) does for
 // a Week. Written from the callers (UltraMonthViewSingleBase.SelectionAndEditors.cs and .OwnersAndScrolling.cs unwrap them; Day hands out one).
 using System;
 using Infragistics.Shared;

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: members of UltraMonthViewSingleBase that its files and
-// its UI elements call but no file of 017 holds (date selection test, day header and day-of-week header
+// its UI elements call but no file of the UltraWinSchedule source holds (date selection test, day header and day-of-week header
 // appearances from the calendar look, resolved day border style, measuring with a StringFormat, the
 // initialization state, and moving the active day with the arrow keys). Written from those callers.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for Infragistics' UltraWinSchedule: the part of UltraMonthViewSingleBase that no file of 017
+// Stand-in for Infragistics' UltraWinSchedule: the part of UltraMonthViewSingleBase that no file of the UltraWinSchedule source
 // holds: its private state (the fields its eight files read and write), the event backing delegates,
 // the properties whose ShouldSerialize/Reset methods are there, and the few members the views derived
 // from it provide. Written from those callers only.

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the week view control UltraWeekView and the elements of
-// its week area (WeekView.WeekAreaUIElement, WeekView.DayUIElement), absent from 017. Written from the
+// its week area (WeekView.WeekAreaUIElement, WeekView.DayUIElement), absent from the UltraWinSchedule source. Written from the
 // callers (UltraMonthViewSingleBase*.cs, MonthViewSingle/OwnerUIElement.cs, UltraWeekViewRole.cs): the
 // control shows the week holding FirstScrollDate; its week area lays the visible days out in two
 // columns, each day a header with its date over one line per holiday, appointment (time and subject) and note.

@@ -1,6 +1,6 @@
 // Stand-in (part of the schedule's missing MonthViewSingle elements): the accessible object shared by the
 // elements that show one activity's text in a day of the month view (notes, single-day holidays); written
-// from the callers of their accessible objects in 017 (UltraMonthViewSingleBase.CreateAccessibilityInstance).
+// from the callers of their accessible objects in the UltraWinSchedule source (UltraMonthViewSingleBase.CreateAccessibilityInstance).
 using System;
 using System.Windows.Forms;
 using Infragistics.Win;

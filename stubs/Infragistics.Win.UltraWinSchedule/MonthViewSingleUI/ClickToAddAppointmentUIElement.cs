@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing ClickToAddAppointmentUIElement): the "click to add" prompt that the
-// month view and day view place in an empty day or time slot; written from its callers in 017.
+// month view and day view place in an empty day or time slot; written from its callers in the UltraWinSchedule source.
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;

@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing MonthViewSingle.DayOfWeekHeaderAreaUIElement): the row of day-of-week
-// headers above the month view's weeks; written from its callers in 017 (OwnerUIElement, WeekUIElement).
+// headers above the month view's weeks; written from its callers in the UltraWinSchedule source (OwnerUIElement, WeekUIElement).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

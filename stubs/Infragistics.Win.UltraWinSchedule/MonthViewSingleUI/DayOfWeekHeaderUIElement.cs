@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing MonthViewSingle.DayOfWeekHeaderUIElement): one day-of-week header of
-// the month view; written from its callers in 017 (UltraMonthViewSingleBase.EventsAndMeasuring.cs).
+// the month view; written from its callers in the UltraWinSchedule source (UltraMonthViewSingleBase.EventsAndMeasuring.cs).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

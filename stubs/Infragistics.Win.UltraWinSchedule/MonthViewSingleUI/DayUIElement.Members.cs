@@ -1,4 +1,4 @@
-// Stand-in for the missing part of 017's MonthViewSingle.DayUIElement (src/MonthViewSingle/DayUIElement.cs):
+// Stand-in for the missing part of UltraWinSchedule's MonthViewSingle.DayUIElement (src/MonthViewSingle/DayUIElement.cs):
 // the constructor and the note-rect check that its callers use but no file declares.
 using System;
 using System.Drawing;

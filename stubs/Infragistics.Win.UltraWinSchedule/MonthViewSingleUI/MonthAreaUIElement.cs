@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing MonthViewSingle.MonthAreaUIElement): the area of an owner column that
-// holds the month view's visible weeks; written from its callers in 017.
+// holds the month view's visible weeks; written from its callers in the UltraWinSchedule source.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

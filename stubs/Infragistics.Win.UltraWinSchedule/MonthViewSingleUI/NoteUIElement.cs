@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing MonthViewSingle.NoteUIElement): a note shown in a day of the month
-// view; written from its callers in 017 (DayUIElement, UltraMonthViewSingleBase).
+// view; written from its callers in the UltraWinSchedule source (DayUIElement, UltraMonthViewSingleBase).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

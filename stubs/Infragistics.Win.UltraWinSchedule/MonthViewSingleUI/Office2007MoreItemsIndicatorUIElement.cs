@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing DayView.Office2007MoreItemsIndicatorUIElement): the Office 2007 arrow
-// shown when a day holds more items than are in view; written from its callers in 017 (day view, month view).
+// shown when a day holds more items than are in view; written from its callers in the UltraWinSchedule source (day view, month view).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

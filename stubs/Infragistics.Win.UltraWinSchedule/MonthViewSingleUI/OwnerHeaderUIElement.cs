@@ -1,6 +1,6 @@
 // Stand-in (the schedule's missing OwnerHeaderUIElement): the header that names an owner above its column
 // (month/week view: MonthViewSingle.OwnerHeaderUIElement) or group (day view looks for the base type);
-// written from its callers in 017.
+// written from its callers in the UltraWinSchedule source.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing ScheduleDrawUtility): the Office 2007 drawing metrics and helpers
-// that the month view and day view elements of 017 name; written from those callers, plain values.
+// that the month view and day view elements of the UltraWinSchedule source name; written from those callers, plain values.
 using System.Drawing;
 using Infragistics.Win;
 

@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing MonthViewSingle.SingleDayHolidayUIElement): a holiday shown inside one
-// day of the month view; written from its callers in 017 (DayUIElement, UltraMonthViewSingleBase).
+// day of the month view; written from its callers in the UltraWinSchedule source (DayUIElement, UltraMonthViewSingleBase).
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in (the schedule's missing MonthViewSingle.UltraMonthViewSingleUIElement): the main element of the
-// month and week views; written from its callers in 017 (it holds the owner area).
+// month and week views; written from its callers in the UltraWinSchedule source (it holds the owner area).
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;

@@ -1,4 +1,4 @@
-// Stand-in for the missing part of 017's MonthViewSingle.WeekUIElement (src/MonthViewSingle/WeekUIElement.cs):
+// Stand-in for the missing part of UltraWinSchedule's MonthViewSingle.WeekUIElement (src/MonthViewSingle/WeekUIElement.cs):
 // the members its own code uses but no file declares.
 using System;
 using System.Drawing;

@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: the UI elements of the months of an UltraMonthViewMultiBase
 // (the control's main element, a month's header and day area, the days of a week row, a day, a week
-// number), absent from 017. Written from the callers in MonthViewMulti/*: each derives from the core's
+// number), absent from the UltraWinSchedule source. Written from the callers in MonthViewMulti/*: each derives from the core's
 // UIElement, positions its children in plain rows and columns and draws plain text.
 using System;
 using System.Drawing;

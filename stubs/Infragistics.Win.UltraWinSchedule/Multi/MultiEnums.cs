@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: the enums of the month calendar controls
-// (UltraMonthViewMulti, UltraCalendarCombo), absent from 017. Values are those their callers name.
+// (UltraMonthViewMulti, UltraCalendarCombo), absent from the UltraWinSchedule source. Values are those their callers name.
 using System;
 
 namespace Infragistics.Win.UltraWinSchedule

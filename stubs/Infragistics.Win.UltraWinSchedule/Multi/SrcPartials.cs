@@ -1,4 +1,4 @@
-// Stand-in for Infragistics' UltraWinSchedule: members of first-commit classes of 017's MonthViewMulti
+// Stand-in for Infragistics' UltraWinSchedule: members of first-commit classes of UltraWinSchedule's MonthViewMulti
 // folder that no file declares (the month popup's start, the year scroll button's glyph, the pressed
 // state a scroll button's click tests). Written from their callers in the same classes.
 using System;

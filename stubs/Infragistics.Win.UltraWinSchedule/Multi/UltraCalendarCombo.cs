@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: UltraCalendarCombo, a date editor with a drop-down
-// month calendar, absent from 017. Written from its callers (AppointmentDialog.cs, CalendarCombo/*,
+// month calendar, absent from the UltraWinSchedule source. Written from its callers (AppointmentDialog.cs, CalendarCombo/*,
 // MonthViewMulti/EditUIElement.cs, CalendarDropDownButtonUIElement.cs): a text box showing the value in
 // its Format, with a drop-down button beside it that shows an UltraMonthViewMulti; a click on a day
 // there (or on a date button) sets the value's date. Value is the DateTime the text reads as, the text

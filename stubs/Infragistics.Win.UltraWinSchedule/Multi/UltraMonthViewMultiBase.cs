@@ -1,6 +1,6 @@
 // Stand-in for Infragistics' UltraWinSchedule: UltraMonthViewMultiBase, the shared base of the month
-// calendar controls (UltraMonthViewMulti, UltraCalendarCombo), absent from 017. Written from its callers
-// in 017 (MonthViewMulti/*, CalendarCombo/*, EventDelegates.cs, the application-styling roles): the
+// calendar controls (UltraMonthViewMulti, UltraCalendarCombo), absent from the UltraWinSchedule source. Written from its callers
+// in the UltraWinSchedule source (MonthViewMulti/*, CalendarCombo/*, EventDelegates.cs, the application-styling roles): the
 // months it shows (a grid of MonthDimensions months from FirstMonth on), scrolling them by months and
 // years within the calendar's MinDate and MaxDate, the sizes its month elements are laid out with,
 // selection of days, weeks and months, the month popup, and plain appearance defaults.

@@ -1,5 +1,5 @@
 // Stand-in for Infragistics' UltraWinSchedule: VisibleMonth / VisibleMonths, the months an
-// UltraMonthViewMultiBase shows, absent from 017. Written from the callers in MonthViewMulti/* and
+// UltraMonthViewMultiBase shows, absent from the UltraWinSchedule source. Written from the callers in MonthViewMulti/* and
 // CalendarCombo/*: the months of the grid row by row, each with its place in the grid, its calendar
 // Month, the weeks it shows and whether it shows the days of the months before and after it.
 using System;

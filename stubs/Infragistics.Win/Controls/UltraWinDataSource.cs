@@ -1,5 +1,5 @@
 // Stand-in for the absent Infragistics.Win.UltraWinDataSource (UltraDataSource, its band, columns
-// and rows), written from the callers in 005's grids. Rows hold one value per column and a tag;
+// and rows), written from the callers in TalraBex.ControlLib's grids. Rows hold one value per column and a tag;
 // a value changed through a row raises CellDataUpdating (which can cancel it) and CellDataUpdated.
 // The rows list describes its columns as properties (ITypedList) so that a grid can bind to it.
 using System;

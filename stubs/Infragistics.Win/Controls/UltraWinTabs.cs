@@ -1,5 +1,5 @@
 // Stand-in for the absent Infragistics.Win.UltraWinTabs tab engine (ITabItem, ITabProvider,
-// TabManager, TabGroupUIElement), written from its callers (019's ribbon tab manager and provider).
+// TabManager, TabGroupUIElement), written from its callers (UltraWinToolbars' ribbon tab manager and provider).
 // The manager lays the provider's visible tabs out in a row, tracks the selected and hot-tracked
 // tab, raises its selection and scroll events, and draws each tab plainly with its text.
 using System;

@@ -1,6 +1,5 @@
 // Stand-in core pieces that the UltraWinGrid stand-in (stubs/Infragistics.Win.UltraWinGrid) needs and that
-// the core stand-in did not yet hold, written from the grid's and the program's callers. The core's owner
-// may move or merge these.
+// the core stand-in did not yet hold, written from the grid's and the program's callers.
 using System.Runtime.CompilerServices;
 
 // The grid's elements run the control's draw filter in each drawing phase, which needs the phase setter
@@ -15,7 +14,7 @@ using System.Runtime.CompilerServices;
 
 namespace Infragistics.Win
 {
-	/// <summary>Stand-in: the drop-down button part of a combo editor's element (005 GridBase.8.cs looks for it among the element's children).</summary>
+	/// <summary>Stand-in: the drop-down button part of a combo editor's element (TalraBex.ControlLib GridBase.8.cs looks for it among the element's children).</summary>
 	public class EditorWithComboDropDownButtonUIElement : UIElement
 	{
 		public EditorWithComboDropDownButtonUIElement(UIElement parent) : base(parent) { }

@@ -1,5 +1,5 @@
-// Stand-in core types that the ListView (016) and SpellChecker (018) parts need and that the core
-// stand-in did not yet hold, written from their callers. The core's owner may move or merge these.
+// Stand-in core types that the ListView and SpellChecker parts need and that the core
+// stand-in did not yet hold, written from their callers.
 using System;
 using System.Drawing;
 

@@ -1,5 +1,5 @@
-// Stand-in: core pieces that the schedule part (017) names and the core stand-in did not yet hold,
-// added by the schedule's BASE helper. Plain shapes written from 017's callers.
+// Stand-in: core pieces that the schedule part names and the core stand-in did not yet hold,
+// in plain shapes written from UltraWinSchedule's callers.
 namespace Infragistics.Win
 {
 	/// <summary>Stand-in: the border style of a tool tip, under the name the schedule views set it by.

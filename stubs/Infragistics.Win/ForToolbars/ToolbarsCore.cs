@@ -1,5 +1,5 @@
-// Stand-in: core types (Infragistics.Win, Infragistics.Shared, UltraWinDock) that the toolbars part (019) uses and
-// the core stand-in did not yet hold, written by the toolbars helper from 019's callers. Plain shapes: colours come
+// Stand-in: core types (Infragistics.Win, Infragistics.Shared, UltraWinDock) that the toolbars part uses and
+// the core stand-in did not yet hold, written from UltraWinToolbars' callers. Plain shapes: colours come
 // from the system colours, sizes are measured with the framework's text and image measures.
 using System;
 using System.Collections;

@@ -1,10 +1,10 @@
-// Stand-in: core types that the toolbars part (019) uses and the core stand-in did not yet hold,
-// added by the toolbars helper for the core helper to merge or move. Plain shapes from 019's callers.
-// Notes from the core's owner (merged and kept here; the core's own files hold the rest):
-// - SubObjectBase.ShouldSerialize() is public virtual (016 overrides it as public). 019's
+// Stand-in: core types that the toolbars part uses and the core stand-in did not yet hold,
+// in plain shapes from UltraWinToolbars' callers.
+// Notes (the core's own files hold the rest):
+// - SubObjectBase.ShouldSerialize() is public virtual (UltraWinListView overrides it as public). UltraWinToolbars'
 //   'protected internal override bool ShouldSerialize()' (SettingsBase subclasses, SharedProps) needs the
-//   019 bases SettingsBase / ToolPropsBase to declare 'protected internal new virtual bool ShouldSerialize()'.
-// - KeyedSubObjectBase.OnAddedToCollection/OnRemovedFromCollection are protected virtual (019 overrides them
+//   UltraWinToolbars bases SettingsBase / ToolPropsBase to declare 'protected internal new virtual bool ShouldSerialize()'.
+// - KeyedSubObjectBase.OnAddedToCollection/OnRemovedFromCollection are protected virtual (UltraWinToolbars overrides them
 //   as protected); IKeyedSubObject is implemented explicitly.
 // - Core now holds DropDownManager (+ DropDownManagerParameters, DropDownRepositionInfo), TabManager/ITabItem/
 //   ITabProvider (UltraWinTabs), ProgressBarEditor (namespace Infragistics.Win.UltraWinProgressBar),

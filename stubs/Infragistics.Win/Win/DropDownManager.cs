@@ -1,4 +1,4 @@
-// Stand-in for the absent Infragistics.Win drop-down manager, written from its callers (019's menu
+// Stand-in for the absent Infragistics.Win drop-down manager, written from its callers (UltraWinToolbars' menu
 // agents). A drop-down is a control shown in a borderless top-level window placed beside an
 // exclusion rectangle (below it by default, kept on the screen); it closes when CloseDropDown is
 // called or, with AutoCloseUp, when the user clicks outside it or presses Escape, and then its

@@ -1,6 +1,6 @@
 // Stand-in for the absent Infragistics.Win core: the event manager base that components derive
 // their event managers from, and the drop-down button elements of editors, written from their
-// callers (017's event manager and calendar drop-down button). Each event id can be disabled, and
+// callers (UltraWinSchedule's event manager and calendar drop-down button). Each event id can be disabled, and
 // an event counts as in progress between IncrementInProgress and DecrementInProgress.
 using System;
 using System.Drawing;
