@@ -14,7 +14,7 @@ using System.Runtime.CompilerServices;
 
 namespace Infragistics.Win
 {
-	/// <summary>Stand-in: the drop-down button part of a combo editor's element (TalraBex.ControlLib GridBase.8.cs looks for it among the element's children).</summary>
+	/// <summary>Stand-in: the drop-down button part of a combo editor's element (TalraBex.ControlLib GridBase.DrawHelpersAndEditableText.cs looks for it among the element's children).</summary>
 	public class EditorWithComboDropDownButtonUIElement : UIElement
 	{
 		public EditorWithComboDropDownButtonUIElement(UIElement parent) : base(parent) { }
