@@ -1,7 +1,7 @@
 // Stand-in for the missing part of ILOG's TreeTable (ILOG.Views.Windows.Forms): the constructors,
 // the private fields, flags and event keys, the row model (rows, heights, positions), the tree
 // navigation over the TreeModelView and the IRowController/ISupportInitialize members that
-// TreeTable.cs and TreeTable.2.cs to TreeTable.5.cs use and that no file declares. Written from
+// TreeTable.cs and the other TreeTable.*.cs pieces use and that no file declares. Written from
 // those callers; the licence check of the other halves (PaintGrid, ValidateLicense) stays in force.
 using System;
 using System.Collections;
