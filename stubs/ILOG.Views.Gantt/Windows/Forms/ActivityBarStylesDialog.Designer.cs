@@ -1,7 +1,7 @@
 // Stand-in for the designer part of the ILOG Gantt ActivityBarStylesDialog (the partial source
 // holds the dialog's fields and handlers but not its InitializeComponent). Written from the two
 // files of the class: it creates every control they declare, lays them out plainly on the three
-// tabs (appearance grid, text, advanced fill), and wires the handlers that ActivityBarStylesDialog.2.cs
+// tabs (appearance grid, text, advanced fill), and wires the handlers that ActivityBarStylesDialog.StyleEditing.cs
 // holds. OK and Cancel close the dialog with their result.
 using System;
 using System.Drawing;
