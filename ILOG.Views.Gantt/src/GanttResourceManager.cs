@@ -76,7 +76,7 @@ namespace ILOG.Views.Gantt
 			if (val == null || !(val is char))
 			{
 				// Missing or mistyped char resources yield a space instead of the null character.
-				return (char)' ';
+				return ' ';
 			}
 
 			return (char)val;

@@ -631,7 +631,7 @@ namespace ILOG.Views.Gantt
         // Whole weeks are counted in one step: every run of 7 consecutive days contains each
         // weekday once. Example: 17 full days after the first day gives 2 weeks plus 3 remaining
         // days walked individually.
-        int daysinbetween = (int) (t2.Date - t.Date).Days;
+        int daysinbetween = (t2.Date - t.Date).Days;
         int weeks = daysinbetween / 7;
         between += weeks * WorkInOneWeek;
         t = t.AddDays(weeks * 7);
@@ -1824,7 +1824,7 @@ namespace ILOG.Views.Gantt
     public bool Equals(WorkCalendar obj) {
       if (obj == this) return true;
       if (obj == null) return false;
-      WorkCalendar o = (WorkCalendar)obj;
+      WorkCalendar o = obj;
       return o._baseCalendar == _baseCalendar &&
              o._name == _name &&
              SameWorkingDays(o._workingDays, _workingDays) &&

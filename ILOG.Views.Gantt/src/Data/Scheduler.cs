@@ -959,7 +959,7 @@ namespace ILOG.Views.Gantt.Data
             int n = children.Count;
             for (int i = 0; i < n; i++)
             {
-                ClearLeveling((IActivity)children[i]);
+                ClearLeveling(children[i]);
             }
         }
 
@@ -970,7 +970,7 @@ namespace ILOG.Views.Gantt.Data
             int n = children.Count;
             for (int i = 0; i < n; i++)
             {
-                ClearLeveling((IActivity)children[i]);
+                ClearLeveling(children[i]);
             }
         }
 

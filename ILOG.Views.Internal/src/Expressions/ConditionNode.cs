@@ -49,7 +49,7 @@ namespace ILOG.Views.Internal.Expressions {
         // If the conversion to a Boolean fail, we just evaluate ifFalse.
         return ifFalse.Eval(context, out resultNode);
       }
-      return test ? (object)ifTrue.Eval(context, out resultNode) : (object)ifFalse.Eval(context, out resultNode);
+      return test ? ifTrue.Eval(context, out resultNode) : ifFalse.Eval(context, out resultNode);
     }
 
     public override string ToString() 

@@ -64,9 +64,9 @@ namespace ILOG.Views.Gantt.Windows.Forms
     private void SetFlag(ushort flag, bool value)
     {
       if(value)
-        _flags |= (ushort)flag;
+        _flags |= flag;
       else
-        _flags = (ushort) (_flags & ~(ushort)flag);
+        _flags = (ushort) (_flags & ~flag);
     }
 
     /// <summary>

@@ -313,7 +313,7 @@ namespace ILOG.Views.Gantt.Windows.Forms
 				// vertical offset, so the pattern scrolls with the chart instead of staying fixed
 				// on screen.
 				int originX = (int)(Math.Floor(TimeControl.GetLocation(TimeControl.ReferenceDate)) % 8);
-				int originY = (-(int)TimeControl.VerticalOffset % 8);
+				int originY = (-TimeControl.VerticalOffset % 8);
 				g.RenderingOrigin = new Point(originX, originY);
 			}
 

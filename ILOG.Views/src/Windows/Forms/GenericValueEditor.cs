@@ -2006,7 +2006,7 @@ namespace ILOG.Views.Windows.Forms
         {
             // Escape and Backspace do not count as typing, so they never trigger completion.
             _editingText = (ke.KeyChar != (char)27 &&
-                ke.KeyChar != (char)'\x8'
+                ke.KeyChar != '\x8'
                 );
             OnKeyPress(ke);
         }

@@ -43,7 +43,7 @@ namespace ILOG.Views.Gantt.Web.UI.Design
                 component.InnerControl, typeof(CalendarView));
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                DataRow dataRow = dlg.SelectedData as DataRow;
+                DataRow dataRow = dlg.SelectedData;
 
                 // The user selected an auto format in the dialog box.
                 if (dataRow != null)
