@@ -712,13 +712,13 @@ namespace ILOG.Views.Gantt.Data
             {
                 // E.g. a milestone whose interval grows from 0 to 1h loses its milestone flag; one
                 // shrunk to 0 gains it.
-                bool flag = (Duration.Ticks == 0);
-                if (flag != GetMilestone()) //if the value really changed
+                bool isMilestone = (Duration.Ticks == 0);
+                if (isMilestone != GetMilestone()) //if the value really changed
                 {
                     // The value is stored before the events are raised, so the Changing event
                     // cannot cancel this synthetic change.
-                    this.SetMilestone(flag);
-                    ActivitiesChangeEventArgs changeMilestone = new ActivitiesChangeEventArgs(this, "Milestone", flag, !flag);
+                    this.SetMilestone(isMilestone);
+                    ActivitiesChangeEventArgs changeMilestone = new ActivitiesChangeEventArgs(this, "Milestone", isMilestone, !isMilestone);
                     changeMilestone.Synthetic = true;
                     OnActivityChanging(changeMilestone);
                     OnActivityChanged(changeMilestone);

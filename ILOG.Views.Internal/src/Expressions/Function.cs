@@ -85,13 +85,13 @@ namespace ILOG.Views.Internal.Expressions
     /// </summary>
     public static Function Find(string fun)
     {
-      int num = functionNodes.Count;
+      int count = functionNodes.Count;
 
-      for (int index = 0; index < num; ++index)
+      for (int index = 0; index < count; ++index)
       {
-        string obj = ((Function) functionNodes[index]).name;
+        string functionName = ((Function) functionNodes[index]).name;
       
-        if (obj.Equals(fun))
+        if (functionName.Equals(fun))
           return (Function) functionNodes[index];
       }
 
@@ -490,25 +490,25 @@ namespace ILOG.Views.Internal.Expressions
         }
 
         string str = args[0].ToString();
-        double num1 = Convert.ToDouble(args[1], CultureInfo.InvariantCulture);
-        double num2 = Convert.ToDouble(args[2], CultureInfo.InvariantCulture);
+        double startIndex = Convert.ToDouble(args[1], CultureInfo.InvariantCulture);
+        double length = Convert.ToDouble(args[2], CultureInfo.InvariantCulture);
 
-        if (num1 < 0.0 || num2 < 0.0)
+        if (startIndex < 0.0 || length < 0.0)
         {
           return -1;
         }
 
-        if (num1 >= (double) str.Length)
+        if (startIndex >= (double) str.Length)
         {
           return -1;
         }
 
         // Clamps count to what remains: MID("hello", 3, 10) takes min(10, 5 - 3) = 2 characters
         // and gives "lo".
-        num2 = Math.Min(num2, (double) str.Length - num1);
+        length = Math.Min(length, (double) str.Length - startIndex);
 
         // Both positions are truncated, so MID("hello", 1.7, 2) reads from index 1.
-        return str.Substring((int) num1, (int) num2);
+        return str.Substring((int) startIndex, (int) length);
       }
     }
 
@@ -736,19 +736,19 @@ namespace ILOG.Views.Internal.Expressions
           return null;
         }
 
-        object obj1 = args[0];
+        object max = args[0];
       
         for (int index = 1; index < args.Length; ++index)
         {
           // Arguments must be mutually comparable with IComparable; mixing types such as double
           // and string makes CompareTo throw. For equal values the first one is kept.
-          if (((IComparable) obj1).CompareTo((IComparable) args[index]) < 0)
+          if (((IComparable) max).CompareTo((IComparable) args[index]) < 0)
           {
-            obj1 = args[index];
+            max = args[index];
           }
         }
 
-        return obj1;
+        return max;
       }
     }
 
@@ -768,18 +768,18 @@ namespace ILOG.Views.Internal.Expressions
           return null;
         }
 
-        object obj1 = args[0];
+        object min = args[0];
       
         for (int index = 1; index < args.Length; ++index)
         {
           // Same comparability rule as MAX; the first of equal minima is kept.
-          if (((IComparable) obj1).CompareTo(args[index]) > 0)
+          if (((IComparable) min).CompareTo(args[index]) > 0)
           {
-            obj1 = args[index];
+            min = args[index];
           }
         }
 
-        return obj1;
+        return min;
       }
     }
 

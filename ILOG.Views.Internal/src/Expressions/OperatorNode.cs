@@ -26,13 +26,13 @@ namespace ILOG.Views.Internal.Expressions
 
     public static OperatorFunction Find(string fun)
     {
-      int num = operatorFunctions.Count;
+      int count = operatorFunctions.Count;
 
-      for (int index = 0; index < num; ++index)
+      for (int index = 0; index < count; ++index)
       {
-        OperatorFunction obj = (OperatorFunction) operatorFunctions[index];
+        OperatorFunction operatorFunction = (OperatorFunction) operatorFunctions[index];
       
-        if (obj.name.Equals(fun))
+        if (operatorFunction.name.Equals(fun))
         {
           return (OperatorFunction) operatorFunctions[index];
         }

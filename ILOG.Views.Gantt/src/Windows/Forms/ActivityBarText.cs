@@ -200,28 +200,28 @@ namespace ILOG.Views.Gantt.Windows.Forms
             // activity.
             if (obj is IActivity)
             {
-                IActivity obj2 = (IActivity) obj;
+                IActivity activity = (IActivity) obj;
                 // One context is reused across calls and rebuilt only when the object kind
                 // changes. Calls on one instance must not overlap.
                 if (_context == null || !(_context is ActivityEvaluationContext))
                 {
-                    _context = new ActivityEvaluationContext(obj2);
+                    _context = new ActivityEvaluationContext(activity);
                 }
                 else 
                 {
-                    _context.Object = obj2;
+                    _context.Object = activity;
                 }
             } 
             else if (obj is IReservation)
             {
-                IReservation obj2 = (IReservation) obj;
+                IReservation reservation = (IReservation) obj;
                 if (_context == null || !(_context is ReservationEvaluationContext))
                 {
-                    _context = new ReservationEvaluationContext(obj2);
+                    _context = new ReservationEvaluationContext(reservation);
                 }
                 else 
                 {
-                    _context.Object = obj2;
+                    _context.Object = reservation;
                 }
             }
             else

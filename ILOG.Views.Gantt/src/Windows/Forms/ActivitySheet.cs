@@ -1385,10 +1385,10 @@ namespace ILOG.Views.Gantt.Windows.Forms
                     RowController.SetSelectionInterval(this._selectionAnchor, row);
                     // FirstVisibleRowAdjusting is raised while the row is scrolled into view, then
                     // set back to its earlier value.
-                    bool flag = RowController.FirstVisibleRowAdjusting;
+                    bool wasAdjusting = RowController.FirstVisibleRowAdjusting;
                     RowController.FirstVisibleRowAdjusting = true;
                     EnsureRowVisible(row);
-                    RowController.FirstVisibleRowAdjusting = flag;
+                    RowController.FirstVisibleRowAdjusting = wasAdjusting;
                     if (CanInvalidate)
                         Update();
                 }
@@ -2101,24 +2101,24 @@ namespace ILOG.Views.Gantt.Windows.Forms
               && y >= miny && y <= miny + maxy))
                 return false;
 
-            double num1 =
+            double dotFromStart =
                 (x - x1) * (x2 - x1) + (y - y1) * (y2 - y1);
-            if (num1 < 0)
+            if (dotFromStart < 0)
             {
                 distance = (x - x1) * (x - x1) + (y - y1) * (y - y1);
             }
             else
             {
-                double num2 =
+                double dotFromEnd =
                     (x2 - x) * (x2 - x1) + (y2 - y) * (y2 - y1);
-                if (num2 < 0)
+                if (dotFromEnd < 0)
                 {
                     distance = (x - x2) * (x - x2) + (y - y2) * (y - y2);
                 }
                 else
                 {
-                    double num3 = (y - y1) * (x2 - x1) - (x - x1) * (y2 - y1);
-                    distance = (num3 * num3) / ((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
+                    double cross = (y - y1) * (x2 - x1) - (x - x1) * (y2 - y1);
+                    distance = (cross * cross) / ((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
                 }
             }
             return distance <= hitTestLineDelta * hitTestLineDelta;

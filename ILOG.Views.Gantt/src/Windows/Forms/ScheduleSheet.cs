@@ -821,8 +821,8 @@ namespace ILOG.Views.Gantt.Windows.Forms
     {
       BaseSet r = new HashSet(2, 1.0f);
 
-      int num = reservations.Length;
-      for (int i = 0; i < num; i++)
+      int count = reservations.Length;
+      for (int i = 0; i < count; i++)
       {
         IReservation reservation = reservations[i];
         ResetActivityBarStyleCache(reservation);

@@ -1330,18 +1330,18 @@ namespace ILOG.Views.Gantt.Windows.Forms {
       if (SamePeriod(fromdate, todate))
       {
         DateTime d = fromdate.Date;
-        bool flag = Calendar.IsWorkingDay(d);
+        bool isWorkingDay = Calendar.IsWorkingDay(d);
         _settingValues = true;
         try
         {
           bool f = Calendar.IsDefaultWorkingDay(d);
           rbDefault.Checked = f;
-          rbWorking.Checked = f ? false : flag;
-          rbNonWorking.Checked = !f && !flag;
+          rbWorking.Checked = f ? false : isWorkingDay;
+          rbNonWorking.Checked = !f && !isWorkingDay;
           // Hack to get the date on which the working times should be updated
           d = calendar.GetSelectionAnchor();
-          flag = Calendar.IsWorkingDay(d);
-          UpdateWorkingTimeTextBoxes(flag ? Calendar.GetWorkingTimes(d) : null, flag);
+          isWorkingDay = Calendar.IsWorkingDay(d);
+          UpdateWorkingTimeTextBoxes(isWorkingDay ? Calendar.GetWorkingTimes(d) : null, isWorkingDay);
         }
         finally
         {
@@ -1416,15 +1416,15 @@ namespace ILOG.Views.Gantt.Windows.Forms {
       rbWorking.Enabled = true;
       rbNonWorking.Enabled = true;
 
-      bool flag = Calendar.IsWorkingDay(dow);
+      bool isWorkingDay = Calendar.IsWorkingDay(dow);
       _settingValues = true;
       try
       {
         bool f = Calendar.IsDefaultWorkingDay(dow);
         rbDefault.Checked = f;
-        rbWorking.Checked = f ? false : flag;
-        rbNonWorking.Checked = !f && !flag;
-        UpdateWorkingTimeTextBoxes(flag ? Calendar.GetWorkingTimes(dow) : null, flag);
+        rbWorking.Checked = f ? false : isWorkingDay;
+        rbNonWorking.Checked = !f && !isWorkingDay;
+        UpdateWorkingTimeTextBoxes(isWorkingDay ? Calendar.GetWorkingTimes(dow) : null, isWorkingDay);
       }
       finally
       {
