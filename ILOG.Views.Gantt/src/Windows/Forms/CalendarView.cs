@@ -3140,10 +3140,9 @@ namespace ILOG.Views.Gantt.Windows.Forms {
             DateTime end = i.End;
             if (start == end)
             {
-                // Fix bug #41064
                 start = start.Date;
-                // 24*60*60*1000*10000 ticks is one day, so this is the last tick of the start day.
-                end = start.AddTicks(24 * 60 * 60 * 1000 * (long)10000 - 1);
+                // One day of ticks less one is the last tick of the start day.
+                end = start.AddTicks(OneDay - 1);
                 return new DateTimeInterval(start, end);
             }
             else if (rounding)
@@ -3152,7 +3151,7 @@ namespace ILOG.Views.Gantt.Windows.Forms {
                 {
                     end = new DateTime(end.Ticks - 1);
                 }
-                return new DateTimeInterval(start.Date, end.Date.AddTicks(24 * 60 * 60 * 1000 * (long)10000 - 1));
+                return new DateTimeInterval(start.Date, end.Date.AddTicks(OneDay - 1));
             }
             if (end.Date == end)
             {
