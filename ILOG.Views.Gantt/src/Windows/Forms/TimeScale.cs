@@ -554,23 +554,23 @@ namespace ILOG.Views.Gantt.Windows.Forms
             break;
           case 'd':
           case 'D':
-            value = (int)((time - ReferenceDate).Ticks / /* 1 day */ 864000000000L);
+            value = (int)((time - ReferenceDate).Ticks / TimeSpan.TicksPerDay);
             break;
           case 't':
           case 'T':
             value = (int)((time - ReferenceDate).Ticks / /* 12 hours */ 432000000000L);
             break;
           case 'h':
-            value = (int)((time - ReferenceDate).Ticks / /* 1 hour */ 36000000000L);
+            value = (int)((time - ReferenceDate).Ticks / TimeSpan.TicksPerHour);
             break;
           case 'm':
-            value = (int)((time - ReferenceDate).Ticks / /* 1 minute */ 600000000L);
+            value = (int)((time - ReferenceDate).Ticks / TimeSpan.TicksPerMinute);
             break;
           case 's':
-            value = (int)((time - ReferenceDate).Ticks / /* 1 second */ 10000000L);
+            value = (int)((time - ReferenceDate).Ticks / TimeSpan.TicksPerSecond);
             break;
           case 'l':
-            value = (int)((time - ReferenceDate).Ticks / /* 1 millisecond */ 10000L);
+            value = (int)((time - ReferenceDate).Ticks / TimeSpan.TicksPerMillisecond);
             break;
           default:
             // An unknown token letter yields null, which the caller skips, so nothing is emitted
