@@ -1,6 +1,6 @@
 // Stand-in for the ILOG Gantt LinearTimeLine (missing from the partial source of
 // ILOG.Views.Gantt), written from its callers: TimeControl, ScrollGanttSheet, HierarchyChart and
-// TimePrintContext create it as their default ITimeLine, and 005's TimelineManager derives from
+// TimePrintContext create it as their default ITimeLine, and TalraBex.ControlLib's TimelineManager derives from
 // it. A fixed number of display units per tick, counted from FirstVisibleTime; changes are
 // announced through TimeLineChanging (whose handlers may adjust the new first visible time or
 // cancel) and TimeLineChanged.

@@ -1,6 +1,6 @@
 // Stand-in for the ILOG.Views.Gantt assembly's own ViewsResourceManager helper (each ILOG
 // assembly carries one; the partial source of this one is missing, and its string resources are
-// not in the first commit). It holds the resource keys that 013's callers name (durations in
+// not in the first commit). It holds the resource keys that this assembly's callers name (durations in
 // WorkDurationConverter and the expression context, lags in Lag and SchedulingConstraint) and a
 // short plain English text for each. An unknown key gives the key itself.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the missing half of ILOG's ScrollBarWrapper (014 Drawing/ScrollBarWrapper.cs):
+// Stand-in for the missing half of ILOG's ScrollBarWrapper (ILOG.Views.Internal/src/Drawing/ScrollBarWrapper.cs):
 // ComputeBBox, which Paint and HitTest call to lay out the wrapped scroll bar's two arrow
 // buttons, its track and its thumb, in the scroll bar's own coordinates.
 using System;

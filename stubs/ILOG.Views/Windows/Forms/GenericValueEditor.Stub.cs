@@ -1,4 +1,4 @@
-// Stand-in for the missing part of ILOG's GenericValueEditor (012 GenericValueEditor.cs): the
+// Stand-in for the missing part of ILOG's GenericValueEditor (ILOG.Views/src/Windows/Forms/GenericValueEditor.cs): the
 // constructor that takes the edited type, which the parameterless constructor calls. It builds the
 // editor's parts (text box, spin buttons, drop-down button, paint box, editor service) that the
 // other half lays out and handles, wires their events to its handlers, and sets the edited type.
