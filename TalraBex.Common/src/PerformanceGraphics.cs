@@ -62,7 +62,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mEmptyImage, PerformanceGraphics0.Resource5);
+				UpdatePerformanceImage(ref mEmptyImage, PerformanceImageNames.EmptyFile);
 				return mEmptyImage;
 			}
 		}
@@ -71,7 +71,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mNoneImageThumbs, PerformanceGraphics0.Resource6);
+				UpdatePerformanceImage(ref mNoneImageThumbs, PerformanceImageNames.NoneThumbsFile);
 				return mNoneImageThumbs;
 			}
 		}
@@ -80,7 +80,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mNoneImageSmileys, PerformanceGraphics0.Resource7);
+				UpdatePerformanceImage(ref mNoneImageSmileys, PerformanceImageNames.NoneSmileysFile);
 				return mNoneImageSmileys;
 			}
 		}
@@ -89,7 +89,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mGoodImageThumbs, PerformanceGraphics0.Resource8);
+				UpdatePerformanceImage(ref mGoodImageThumbs, PerformanceImageNames.GoodThumbsFile);
 				return mGoodImageThumbs;
 			}
 		}
@@ -98,7 +98,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mGoodImageSmileys, PerformanceGraphics0.Resource9);
+				UpdatePerformanceImage(ref mGoodImageSmileys, PerformanceImageNames.GoodSmileysFile);
 				return mGoodImageSmileys;
 			}
 		}
@@ -107,7 +107,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mBadImageThumbs, PerformanceGraphics0.Resource10);
+				UpdatePerformanceImage(ref mBadImageThumbs, PerformanceImageNames.BadThumbsFile);
 				return mBadImageThumbs;
 			}
 		}
@@ -116,7 +116,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mBadImageSmileys, PerformanceGraphics0.Resource11);
+				UpdatePerformanceImage(ref mBadImageSmileys, PerformanceImageNames.BadSmileysFile);
 				return mBadImageSmileys;
 			}
 		}
@@ -125,7 +125,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mNeutralImageThumbs, PerformanceGraphics0.Resource12);
+				UpdatePerformanceImage(ref mNeutralImageThumbs, PerformanceImageNames.NeutralThumbsFile);
 				return mNeutralImageThumbs;
 			}
 		}
@@ -134,7 +134,7 @@ namespace TalraBex.Common
 		{
 			get
 			{
-				UpdatePerformanceImage(ref mNeutralImageSmileys, PerformanceGraphics0.Resource13);
+				UpdatePerformanceImage(ref mNeutralImageSmileys, PerformanceImageNames.NeutralSmileysFile);
 				return mNeutralImageSmileys;
 			}
 		}
@@ -175,7 +175,7 @@ namespace TalraBex.Common
 		{
 			if (xiImage == null)
 			{
-				xiImage = Image.FromStream(ExecutingAssembly.GetManifestResourceStream(String.Format(PerformanceGraphics0.Resource14, xiFileName))) ;
+				xiImage = Image.FromStream(ExecutingAssembly.GetManifestResourceStream(String.Format(PerformanceImageNames.ManifestResourceNamePattern, xiFileName))) ;
 			}
 		}
 

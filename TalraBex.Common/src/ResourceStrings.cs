@@ -25,17 +25,17 @@ namespace TalraBex.Common
 	/// Performance image file names, and the pattern that turns one into its manifest resource
 	/// name (the images are embedded from Resources/).
 	/// </summary>
-	internal sealed class PerformanceGraphics0
+	internal sealed class PerformanceImageNames
 	{
-		internal const string Resource5 = "Empty.png";
-		internal const string Resource6 = "NoneThumbs.png";
-		internal const string Resource7 = "NoneSmileys.png";
-		internal const string Resource8 = "GoodThumbs.png";
-		internal const string Resource9 = "GoodSmileys.png";
-		internal const string Resource10 = "BadThumbs.png";
-		internal const string Resource11 = "BadSmileys.png";
-		internal const string Resource12 = "NeutralThumbs.png";
-		internal const string Resource13 = "NeutralSmileys.png";
-		internal const string Resource14 = "TalraBex.Common.Resources.{0}";
+		internal const string EmptyFile = "Empty.png";
+		internal const string NoneThumbsFile = "NoneThumbs.png";
+		internal const string NoneSmileysFile = "NoneSmileys.png";
+		internal const string GoodThumbsFile = "GoodThumbs.png";
+		internal const string GoodSmileysFile = "GoodSmileys.png";
+		internal const string BadThumbsFile = "BadThumbs.png";
+		internal const string BadSmileysFile = "BadSmileys.png";
+		internal const string NeutralThumbsFile = "NeutralThumbs.png";
+		internal const string NeutralSmileysFile = "NeutralSmileys.png";
+		internal const string ManifestResourceNamePattern = "TalraBex.Common.Resources.{0}";
 	}
 }
