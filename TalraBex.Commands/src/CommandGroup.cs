@@ -4,7 +4,7 @@ using System.Collections;
 using TalraBex.Common;
 using TalraBex.Utils.Trace;
 
-using dxa = TalraBex.Utils.Trace;
+using UtilsTrace = TalraBex.Utils.Trace;
 namespace TalraBex.Commands 
 {
 
@@ -36,7 +36,7 @@ namespace TalraBex.Commands
 		/// </summary>
 		public CommandGroup (IList xiCommands, eUndoBehaviour xiUndoBehaviour) : base(xiUndoBehaviour)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.CG");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.CG");
 
 			if (xiCommands == null)
 				throw new ArgumentNullException ("xiCommands", "Argument null."); 
@@ -52,7 +52,7 @@ namespace TalraBex.Commands
 				if (mCommands[i] == null) 
 					throw new ArgumentException ("Array must contain only Commands.", "xiCommands"); 
 			}
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.CG.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.CG.end");
 		}
 
 		#endregion Constructors + Fields
@@ -68,7 +68,7 @@ namespace TalraBex.Commands
 		/// </summary>
 		protected internal override bool Execute ()
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.E");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.E");
 
 			int  len      = mCommands.Length;
 			bool executed = false;
@@ -113,7 +113,7 @@ namespace TalraBex.Commands
 			// Set even when nothing ran, so a second Execute stays a no-op.
 			mExecuted = true;
 			
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.E.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.E.end");
 			return executed;
 		}
 
@@ -125,7 +125,7 @@ namespace TalraBex.Commands
 		/// </summary>
 		protected internal override bool Undo ()
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.U");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.U");
 
 			int     len      = mCommands.Length;
 			bool    undone   = false;
@@ -164,7 +164,7 @@ namespace TalraBex.Commands
 				undone = true;
 			}
 
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.U.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.U.end");
 			return undone;
 		}
 
@@ -195,8 +195,8 @@ namespace TalraBex.Commands
 
 		public override string ToString()
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.ToString");
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CG.ToString.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.ToString");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CG.ToString.end");
 			// A non-empty UndoDescription overrides the default text, which names the first
 			// subcommand.
 			return this.UndoDescription != "" ? this.UndoDescription : "group command: " + mCommands[0].ToString ();

@@ -10,7 +10,7 @@ using TalraBex.DataModel.Objects;
 using TalraBex.DataModel.Objects.ReadOnly;
 using TalraBex.Language;
 
-using dxa = TalraBex.Utils.Trace;
+using UtilsTrace = TalraBex.Utils.Trace;
 namespace TalraBex.Commands 
 {
 
@@ -38,9 +38,9 @@ namespace TalraBex.Commands
 		/// </summary>
 		private CommandBase () 
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CB.CB.inner");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CB.CB.inner");
 			mExecuted = false;
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CB.CB.inner.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CB.CB.inner.end");
 		}
 
 		
@@ -193,29 +193,29 @@ namespace TalraBex.Commands
 
 		public CommandExecutionException (CommandBase xiCommand, eExceptionSeverity xiSeverity) : base (xiSeverity)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE");
 			mCommand = xiCommand;
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE.end");
 		}
 
 		public CommandExecutionException (CommandBase xiCommand, eExceptionSeverity xiSeverity, string s) : base (xiSeverity, s)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE");
 			mCommand = xiCommand;
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE.end");
 		}
 
 		public CommandExecutionException (CommandBase xiCommand, eExceptionSeverity xiSeverity, string s, Exception e) : base (xiSeverity, s, e)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE");
 			mCommand = xiCommand;
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE.end");
 		}
             
 		public CommandExecutionException(SerializationInfo info, StreamingContext cxt) : base (info, cxt)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE");
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CEE.CEE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CEE.CEE.end");
 		}
 
 		#endregion Constructors + Fields
@@ -271,29 +271,29 @@ namespace TalraBex.Commands
 
 		public CommandFailureException (CommandBase xiCommand, eExceptionSeverity xiSeverity) : base (xiSeverity)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE");
 			mCommand = xiCommand;
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE.end");
 		}
 
 		public CommandFailureException (CommandBase xiCommand, eExceptionSeverity xiSeverity, string s) : base (xiSeverity, s)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE");
 			mCommand = xiCommand;
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE.end");
 		}
 
 		public CommandFailureException (CommandBase xiCommand, eExceptionSeverity xiSeverity, string s, Exception e) : base (xiSeverity, s, e)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE");
 			mCommand = xiCommand;
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE.end");
 		}
             
 		public CommandFailureException(SerializationInfo info, StreamingContext cxt) : base (info, cxt)
 		{
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE");
-			dxa.Trace.Write (dxa.eTraceLevel.Low, "CFE.CFE.end");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE");
+			UtilsTrace.Trace.Write (UtilsTrace.eTraceLevel.Low, "CFE.CFE.end");
 		}
 
 		#endregion Constructors + Fields

@@ -178,25 +178,25 @@ namespace TalraBex.Commands.Helpers
 									(activityGroupToAdd.StartDate >= ag.StartDate && activityGroupToAdd.StartDate < ag.EndDate) ||
 									(activityGroupToAdd.EndDate > ag.StartDate && activityGroupToAdd.EndDate <= ag.EndDate))
 								{			
-									object rrr = addedTimelineItems[ag];
-									if (rrr is ITimelineRowRO)
+									object overlappingRowOrCommand = addedTimelineItems[ag];
+									if (overlappingRowOrCommand is ITimelineRowRO)
 									{
-										rowsAdded.Add(rrr);
+										rowsAdded.Add(overlappingRowOrCommand);
 									}
-									else if (rrr is CreateCommand)
+									else if (overlappingRowOrCommand is CreateCommand)
 									{
-										timelineRowCommands.Remove(rrr);
-										timelineRowCommandsAdded.Add(rrr);
+										timelineRowCommands.Remove(overlappingRowOrCommand);
+										timelineRowCommandsAdded.Add(overlappingRowOrCommand);
 									}
 								}
 								else
 								{
-									object ttt = addedTimelineItems[ag];
+									object separateRowOrCommand = addedTimelineItems[ag];
 									// A row create from a group that does not overlap may be
 									// reused, unless it has already been marked as blocked.
-									if (ttt is CreateCommand && !rowsAdded.Contains(ttt) && !timelineRowCommandsAdded.Contains(ttt) && !timelineRowCommands.Contains(ttt))
+									if (separateRowOrCommand is CreateCommand && !rowsAdded.Contains(separateRowOrCommand) && !timelineRowCommandsAdded.Contains(separateRowOrCommand) && !timelineRowCommands.Contains(separateRowOrCommand))
 									{
-										timelineRowCommands.Add(ttt);
+										timelineRowCommands.Add(separateRowOrCommand);
 									}
 								}
 							}
@@ -209,27 +209,27 @@ namespace TalraBex.Commands.Helpers
 							}
 
 							//create a new timeline row (if necessary)
-							object rr = CommandHelpers.NextTimelineRow(((IActivityGroupRO)xiObjectToCopy).StartDate, ((IActivityGroupRO)xiObjectToCopy).EndDate, null,
+							object rowOrCommand = CommandHelpers.NextTimelineRow(((IActivityGroupRO)xiObjectToCopy).StartDate, ((IActivityGroupRO)xiObjectToCopy).EndDate, null,
 								type, (ITimelineRowRO[])rowsAdded.ToArray(typeof(ITimelineRowRO)), startSortOrder);
 
 
 							//if we are creating a time period row then check to see if any of the commands apply to it and if so reuse it
-							if (rr is CreateCommand)
+							if (rowOrCommand is CreateCommand)
 							{
 								// Instead of asking for yet another new row, a row already being
 								// created for a group that does not overlap is reused. This keeps
 								// groups that can share a row together.
 								foreach (object timelineRowCommand in timelineRowCommands)
 								{
-									if (timelineRowCommand is CreateCommand && rr != timelineRowCommand)
+									if (timelineRowCommand is CreateCommand && rowOrCommand != timelineRowCommand)
 									{										
-										rr = timelineRowCommand;
+										rowOrCommand = timelineRowCommand;
 										break;
 									}
 								}
 							}
 
-							properties.Add(info, rr);
+							properties.Add(info, rowOrCommand);
 
 							if (!mAddedAGs.Contains(activityGroupToAdd))
 							{
@@ -238,7 +238,7 @@ namespace TalraBex.Commands.Helpers
 
 							// This throws if the same activity group is pasted twice in one paste,
 							// because the Hashtable key would be a duplicate.
-							addedTimelineItems.Add(activityGroupToAdd, rr);
+							addedTimelineItems.Add(activityGroupToAdd, rowOrCommand);
 						}
 					}
 					else if (attr.Context == ePasteContext.EventReport) 
