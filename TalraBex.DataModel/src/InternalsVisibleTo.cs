@@ -1,2 +1,2 @@
-// The dialogues (007) read strings through this assembly's internal EncryptedStringManager.
+// The dialogues (TalraBex.Dialogues) read strings through this assembly's internal EncryptedStringManager.
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("TalraBex.Dialogues")]

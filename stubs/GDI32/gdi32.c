@@ -1,5 +1,5 @@
 /*
- * Stand-in for the gdi32 functions that ILOG's UnsafeUpdateHDC calls (014 UnsafeNativeMethods), for
+ * Stand-in for the gdi32 functions that ILOG's UnsafeUpdateHDC calls (ILOG.Views.Internal UnsafeNativeMethods), for
  * Mono off Windows. There a Graphics' HDC is libgdiplus's own handle and every drawing goes through
  * System.Drawing, so no device context exists whose clip and mapping these could set: each keeps
  * the values that it is given for its DC (save level, map mode, origins, extents) and hands back

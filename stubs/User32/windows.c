@@ -1,5 +1,5 @@
-/* Stand-in for the user32 window functions that the program's own code calls (008 TextDisplayBox
- * and SuppressibleMessageBox, 026 WindowMenuHelper), for Mono off Windows. Mono's windows are X11
+/* Stand-in for the user32 window functions that the program's own code calls (TalraBex.Common TextDisplayBox
+ * and SuppressibleMessageBox, TalraBex.GUI WindowMenuHelper), for Mono off Windows. Mono's windows are X11
  * windows that this library does not own, and none has a system menu: no handle is a window of
  * its, so each window function answers as user32 does where there is no such window or menu.
  * SystemParametersInfo gives the non-client metrics that Mono's System.Windows.Forms itself reports

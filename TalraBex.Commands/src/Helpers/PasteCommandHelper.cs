@@ -422,7 +422,7 @@ namespace TalraBex.Commands.Helpers
 			//If we are pasting in the timeline then we want to paste the objects in the timeline in ascending order so that
 			//they are pasted correctly into the timeline
 			
-			//Performance fix issue #3489 as this was kickinging everything off by forcing an array rebuild everytime we paste into the timeline
+			//Performance fix, as this was kickinging everything off by forcing an array rebuild everytime we paste into the timeline
 			TalraBexClipboardItem[] newItems = new TalraBexClipboardItem[xiItems.Length];
 			
 			// In timeline views items are handled in reverse clipboard order. For example, with

@@ -352,7 +352,7 @@ namespace TalraBex.DataModel.UIState
 
                 if (value <= DateFormat.GlobalMinDate)
                 {
-                    // Bug 809 - When keyboard entering a date and the date is less than
+                    // When keyboard entering a date and the date is less than
                     // the start of the calendars (1st Jan 1753) we get an exception
                     this.mTimescaleStartDate = DateFormat.GlobalMinDate;
                 }
@@ -410,7 +410,7 @@ namespace TalraBex.DataModel.UIState
 
                 if (value <= DateFormat.GlobalMinDate)
                 {
-                    // Bug 809 - When keyboard entering a date and the date is less than
+                    // When keyboard entering a date and the date is less than
                     // the start of the calendars (1st Jan 1753) we get an exception
                     this.mTimescaleEndDate = DateFormat.GlobalMinDate;
                 }
@@ -437,7 +437,7 @@ namespace TalraBex.DataModel.UIState
 
                 if (value <= DateFormat.GlobalMinDate)
                 {
-                    // Bug 809 - When keyboard entering a date and the date is less than
+                    // When keyboard entering a date and the date is less than
                     // the start of the calendars (1st Jan 1753) we get an exception
                     this.mTimescaleStartDate = DateFormat.GlobalMinDate;
                 }
@@ -464,7 +464,7 @@ namespace TalraBex.DataModel.UIState
 
                 if (value <= DateFormat.GlobalMinDate)
                 {
-                    // Bug 809 - When keyboard entering a date and the date is less than
+                    // When keyboard entering a date and the date is less than
                     // the start of the calendars (1st Jan 1753) we get an exception
                     this.mTimescaleEndDate = DateFormat.GlobalMinDate;
                 }
