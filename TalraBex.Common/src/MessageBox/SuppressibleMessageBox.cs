@@ -193,8 +193,8 @@ namespace TalraBex.Common.MessageBox
 			RepositionButtons(lButtons);
 
 			{
-				// 25 is the button height and 12 the bottom margin under the buttons.
-				int lnHeight = lTop + 25 + 12;
+				// The button height, and 12 for the bottom margin under the buttons.
+				int lnHeight = lTop + mButtonHeight + 12;
 
 				// The label shrinks by the excess and the buttons and checkboxes move up by the
 				// same amount, so the end of the text is cut off.
@@ -503,7 +503,7 @@ namespace TalraBex.Common.MessageBox
 			{
 				// Button width is the measured text plus 10 px, clamped to 75..200. Text measuring
 				// 42 px gives 52, raised to 75; text measuring 230 px is capped at 200.
-				int lnButtonMinWidth = 75;
+				int lnButtonMinWidth = mButtonWidth;
 				int lnButtonMaxWidth = 200;
 				int lnHorizontalSpace = 10;
 				int lnButtonWidth = 0;
