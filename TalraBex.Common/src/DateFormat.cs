@@ -390,7 +390,7 @@ namespace TalraBex.Common
 			// Dates before week one of their year are counted from week one of the previous
 			// year, so they fall in its last week.
 			if (xiCurrentDate < lWeek1First) lWeek1First = WeekOneStartDate(xiCurrentDate.Year - 1);
-			lWeekNumber = (int)(xiCurrentDate - lWeek1First).Days / 7 + 1;
+			lWeekNumber = (xiCurrentDate - lWeek1First).Days / 7 + 1;
 			// A week past 52 becomes week 1 when the date a week later is in week 2 of the
 			// next year.
 			if ((lWeekNumber>52) && (WeekNumber(xiCurrentDate.AddDays(7)) == 2)) lWeekNumber=1;

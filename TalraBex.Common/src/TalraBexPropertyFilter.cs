@@ -35,7 +35,7 @@ namespace TalraBex.Common
 				// other objects do not match. A null object throws.
 				if (xiObject.GetType() == mProperty.DeclaringType 
 					|| xiObject.GetType().IsSubclassOf(mProperty.DeclaringType) 
-					|| (Type)xiObject.GetType() == (Type)mProperty.DeclaringType)
+					|| xiObject.GetType() == mProperty.DeclaringType)
 				{
 					// A property value of null throws here rather than giving false. Boxed values
 					// compare by Equals, so an int 5 does not equal a long 5.

@@ -38,7 +38,7 @@ namespace TalraBex.Common
 			{
 				if (xiObject.GetType() == mProperty.DeclaringType 
 					|| xiObject.GetType().IsSubclassOf(mProperty.DeclaringType) 
-					|| (Type)xiObject.GetType() == (Type)mProperty.DeclaringType)
+					|| xiObject.GetType() == mProperty.DeclaringType)
 				{
 					// The property must return an int, because the unboxing cast throws for any
 					// other type, and also for null.

@@ -1362,7 +1362,7 @@ namespace TalraBex.ConfigLibrary
 				}
 		
 				// The stored integer is cast straight to HatchStyle without a range check.
-				oDefaultHatchStyle = (Int32) Config.Instance.ReadInt(oHatchStyleIdentifier, "", oDefaultHatchStyle);
+				oDefaultHatchStyle = Config.Instance.ReadInt(oHatchStyleIdentifier, "", oDefaultHatchStyle);
                 return (HatchStyle)oDefaultHatchStyle;
 			}
 

@@ -63,7 +63,7 @@ namespace TalraBex.DataModel.Collections
 
 		IActionPointRO IActionPointCollectionRO.this[int index]
 		{
-			get{return (ActionPoint) this[index];}
+			get{return this[index];}
 		}
 
 		/// <summary>

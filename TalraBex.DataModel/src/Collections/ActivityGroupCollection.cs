@@ -67,7 +67,7 @@ namespace TalraBex.DataModel.Collections
 
 		IActivityGroupRO IActivityGroupCollectionRO.this[int index]
 		{
-			get{return (ActivityGroup) this[index];}
+			get{return this[index];}
 		}
 
 		/// <summary>

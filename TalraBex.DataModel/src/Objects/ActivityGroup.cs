@@ -1091,7 +1091,7 @@ namespace TalraBex.DataModel.Objects
 				if ((this.mExportStartEntryIDs != null) &&
 					(this.mExportStartEntryIDs.ContainsKey(EmailIntegrationManager.Instance.UserIdentifier)))
 				{
-					aStartEntryID = (String)this.mExportStartEntryIDs[EmailIntegrationManager.Instance.UserIdentifier];
+					aStartEntryID = this.mExportStartEntryIDs[EmailIntegrationManager.Instance.UserIdentifier];
 				}
 				return aStartEntryID;
 			}
@@ -1108,7 +1108,7 @@ namespace TalraBex.DataModel.Objects
 				if ((this.mExportEndEntryIDs != null) &&
 					(this.mExportEndEntryIDs.ContainsKey(EmailIntegrationManager.Instance.UserIdentifier)))
 				{
-					aEndEntryID = (String)this.mExportEndEntryIDs[EmailIntegrationManager.Instance.UserIdentifier];
+					aEndEntryID = this.mExportEndEntryIDs[EmailIntegrationManager.Instance.UserIdentifier];
 				}
 				return aEndEntryID;
 			}

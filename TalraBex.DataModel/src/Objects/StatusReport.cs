@@ -82,7 +82,7 @@ namespace TalraBex.DataModel.Objects
 			// used in that case.
 			foreach(ReportActivityGroup lReportActivityGroup in this.ActivityGroups ?? new IReportActivityGroupRO[0])
 			{
-				int ActivityGroupId = (int)lReportActivityGroup.PrimaryId;
+				int ActivityGroupId = lReportActivityGroup.PrimaryId;
 				foreach(IActivityGroupRO lActivityGroup in  Interface.Instance.CurrentProject.ActivityGroups)
 				{
 					if (lActivityGroup.Id == ActivityGroupId)
@@ -112,7 +112,7 @@ namespace TalraBex.DataModel.Objects
 
 			foreach (ReportMilestone lReportMilestone in this.DueMilestones)
 			{
-				int MilestoneEventId = (int)lReportMilestone.PrimaryId;
+				int MilestoneEventId = lReportMilestone.PrimaryId;
 				foreach(TalraBex.DataModel.Objects.ReadOnly.IEventRO lEvent in Interface.Instance.CurrentProject.Events)
 				{
 					if (lEvent.Id == MilestoneEventId)
@@ -138,7 +138,7 @@ namespace TalraBex.DataModel.Objects
 
 			foreach (ReportMilestone lReportMilestone in this.FutureMilestones)
 			{
-				int MilestoneEventId = (int)lReportMilestone.PrimaryId;
+				int MilestoneEventId = lReportMilestone.PrimaryId;
 				foreach(TalraBex.DataModel.Objects.ReadOnly.IEventRO lEvent in Interface.Instance.CurrentProject.Events)
 				{
 					if (lEvent.Id == MilestoneEventId)
@@ -176,7 +176,7 @@ namespace TalraBex.DataModel.Objects
 			{
 				foreach(ReportActivityGroup lReportActivityGroup in this.ActivityGroups)
 				{
-					int ActivityGroupId = (int)lReportActivityGroup.PrimaryId;
+					int ActivityGroupId = lReportActivityGroup.PrimaryId;
 					foreach(IActivityGroupRO lActivityGroup in Interface.Instance.CurrentProject.ActivityGroups)
 					{
 						//We have found the acticity group that match.
@@ -214,7 +214,7 @@ namespace TalraBex.DataModel.Objects
 				{
 					foreach (ReportMilestone lReportMilestone in this.DueMilestones)
 					{
-						int MilestoneEventId = (int)lReportMilestone.PrimaryId;
+						int MilestoneEventId = lReportMilestone.PrimaryId;
 						foreach(TalraBex.DataModel.Objects.ReadOnly.IEventRO lEvent in Interface.Instance.CurrentProject.Events)
 						{
 							if (lEvent.Id == MilestoneEventId)
@@ -247,7 +247,7 @@ namespace TalraBex.DataModel.Objects
 				{
 					foreach (ReportMilestone lReportMilestone in this.FutureMilestones)
 					{
-						int MilestoneEventId = (int)lReportMilestone.PrimaryId;
+						int MilestoneEventId = lReportMilestone.PrimaryId;
 						foreach(TalraBex.DataModel.Objects.ReadOnly.IEventRO lEvent in Interface.Instance.CurrentProject.Events)
 						{
 							if (lEvent.Id == MilestoneEventId)

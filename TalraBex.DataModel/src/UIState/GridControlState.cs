@@ -453,7 +453,7 @@ namespace TalraBex.DataModel.UIState
 			{
                 ColumnSort[] oldColumnSortOrderValue = mColumnSortOrder;
                 mColumnSortOrder = value;
-				ChangeEventFire("ColumnSortOrder", oldColumnSortOrderValue, (ColumnSort[]) value);
+				ChangeEventFire("ColumnSortOrder", oldColumnSortOrderValue, value);
 			}
         }
 
@@ -537,7 +537,7 @@ namespace TalraBex.DataModel.UIState
 				Trace.Write(eTraceLevel.MEDIUM, "GridControlState.ColumnFilters - set: Entered");
                 GridBaseFilter[] oldColumnFilterValue = mColumnFilters;
                 mColumnFilters = value;
-                ChangeEventFire("ColumnFilters", oldColumnFilterValue, (GridBaseFilter[]) value);
+                ChangeEventFire("ColumnFilters", oldColumnFilterValue, value);
             }
         }
 
