@@ -223,7 +223,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         #region CustomizedIsFirstInGroup
 
-		// SSP 9/12/03 BUG# 20860
+		// SSP 9/12/03
 		// Added CustomizedIsFirstInGroup property.
 		//
 		/// <summary>

@@ -11,7 +11,7 @@ using Xunit;
 namespace TalraBex.Tests
 {
 	/// <summary>
-	/// The main window's menu bar and toolbars, built as MainForm_Designer builds them: root tools on the manager,
+	/// The main window's menu bar and toolbars, built as MainForm.CreateMenusAndToolbars builds them: root tools on the manager,
 	/// instances of them on the toolbars.
 	/// </summary>
 	internal static class ToolbarsFixture
@@ -60,7 +60,7 @@ namespace TalraBex.Tests
 	}
 
 	/// <summary>
-	/// The layout MainForm saves to ToolbarConfig.xml on closing (SaveAsXml) and MainForm_Designer reads back into
+	/// The layout MainForm saves to ToolbarConfig.xml on closing (SaveAsXml) and MainForm.CreateMenusAndToolbars reads back into
 	/// a second manager (LoadFromXml) to place the toolbars as the user left them.
 	/// </summary>
 	public class ToolbarLayoutXmlTests : IDisposable
@@ -257,7 +257,7 @@ namespace TalraBex.Tests
 		[Fact]
 		public void ShowPopupRaisesTheMenusOwnBeforeToolDropdown()
 		{
-			// MainForm_Designer hooks the File menu's own event to fill in the recent files.
+			// MainForm.CreateMenusAndToolbars hooks the File menu's own event to fill in the recent files.
 			string dropped = null;
 			PopupMenuTool file = (PopupMenuTool)mManager.Tools["File"];
 			file.BeforeToolDropdown += (sender, e) =>

@@ -12,7 +12,7 @@ namespace TalraBex.Controller
 	public enum eASMProperties
 	{
 		/// <summary>
-		/// No value. Used for bug fix 08511 for view-specific tool strips.
+		/// No value. Used for view-specific tool strips.
 		/// </summary>
 		Null = 0,
 
