@@ -209,7 +209,7 @@ namespace TalraBex.PageControlLib
 
 				switch (e.ViewPeriodChange)
 				{
-					case eViewPeriodChange.StepForwardTimePeriod:
+					case eViewPeriodChange.MoveForwardPeriod:
 						info = typeof(ActionListOverTimeControlState).GetProperty(ActionListOverTimeControlState.PROPERTY_TimescaleEndDate);
 						info2 = typeof(ActionListOverTimeControlState).GetProperty(ActionListOverTimeControlState.PROPERTY_TimescaleStartDate);
 
@@ -219,7 +219,7 @@ namespace TalraBex.PageControlLib
 						controlStateChanges.Add(info, ctrl.TimescaleEndDate.AddDays(7));
 
 						break;
-					case eViewPeriodChange.StepBackTimePeriod:
+					case eViewPeriodChange.MoveBackPeriod:
 						info = typeof(ActionListOverTimeControlState).GetProperty(ActionListOverTimeControlState.PROPERTY_TimescaleEndDate);
 						info2 = typeof(ActionListOverTimeControlState).GetProperty(ActionListOverTimeControlState.PROPERTY_TimescaleStartDate);
 

@@ -399,46 +399,46 @@ namespace TalraBex.PageControlLib
 
                 switch (e.ViewPeriodChange)
                 {
-                    case ControlLib.PeriodPanel.eViewPeriodChange.RESET: //Reset
-                        // Reset moves only the view end, to the end date plus one extension
-                        // period.
+                    case ControlLib.PeriodPanel.eViewPeriodChange.ExtendForwardPeriod:
+                        // Extending forward moves only the view end, to the end date plus one
+                        // extension period.
                         PropertyInfo prop = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_END.ToString());
                         lChanges.Add(prop, lTcs.EndDate + lTcs.ExtensionPeriod);
                         break;
-                    case ControlLib.PeriodPanel.eViewPeriodChange.ALL: //All
+                    case ControlLib.PeriodPanel.eViewPeriodChange.MoveForwardPeriod:
                         lViewEnd = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_END.ToString());
                         lViewStart = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_START.ToString());
 
-                        // All sets both view start and end forward by one extension period from
-                        // the current dates.
+                        // Moving forward sets both view start and end forward by one extension
+                        // period from the current dates.
                         lChanges.Add(lViewStart, lTcs.StartDate + lTcs.ExtensionPeriod);
                         lChanges.Add(lViewEnd, lTcs.EndDate + lTcs.ExtensionPeriod);
                         break;
-                    case ControlLib.PeriodPanel.eViewPeriodChange.BACK:
+                    case ControlLib.PeriodPanel.eViewPeriodChange.ExtendBackPeriod:
 
                         lViewStart = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_START.ToString());
-                        // Back moves only the view start earlier by one extension period, so the
+                        // Extending back moves only the view start earlier by one extension period, so the
                         // visible span grows at the start.
                         lChanges.Add(lViewStart, lTcs.StartDate - lTcs.ExtensionPeriod);
                         break;
-                    case ControlLib.PeriodPanel.eViewPeriodChange.CONTRACT:
+                    case ControlLib.PeriodPanel.eViewPeriodChange.MoveBackPeriod:
 
                         lViewEnd = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_END.ToString());
                         lViewStart = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_START.ToString());
-                        // Contract moves both start and end earlier by one extension period.
+                        // Moving back moves both start and end earlier by one extension period.
                         lChanges.Add(lViewStart, lTcs.StartDate - lTcs.ExtensionPeriod);
                         lChanges.Add(lViewEnd, lTcs.EndDate - lTcs.ExtensionPeriod);
                         break;
-                    case ControlLib.PeriodPanel.eViewPeriodChange.EXPAND:
+                    case ControlLib.PeriodPanel.eViewPeriodChange.ContractAtEnd:
 
                         lViewEnd = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_END.ToString());
-                        // Expand moves only the view end earlier by one extension period.
+                        // Contracting at the end moves only the view end earlier by one extension period.
                         lChanges.Add(lViewEnd, lTcs.EndDate - lTcs.ExtensionPeriod);
                         break;
-                    case ControlLib.PeriodPanel.eViewPeriodChange.FORWARDS:
+                    case ControlLib.PeriodPanel.eViewPeriodChange.ContractAtStart:
 
                         lViewStart = typeof(DataModel.UIState.TimelineControlState).GetProperty(ViewLogKeyEnum.VIEW_START.ToString());
-                        // Forwards moves only the view start later by one extension period, so the
+                        // Contracting at the start moves only the view start later by one extension period, so the
                         // visible span shrinks at the start.
                         lChanges.Add(lViewStart, lTcs.StartDate + lTcs.ExtensionPeriod);
                         break;

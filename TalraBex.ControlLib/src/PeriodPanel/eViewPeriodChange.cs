@@ -1,8 +1,7 @@
 namespace TalraBex.ControlLib.PeriodPanel
 {
 	/// <summary>
-	/// How a view period button moves the shown period. The older names that the page controls
-	/// switch on stand beside the member that does the same move.
+	/// How a view period button moves the shown period.
 	/// </summary>
 	public enum eViewPeriodChange
 	{
@@ -16,15 +15,6 @@ namespace TalraBex.ControlLib.PeriodPanel
 		ShowDefaultTimePeriod,
 		ShowCurrentTimePeriod,
 		ShowStartOfSchedule,
-		ShowEndOfSchedule,
-
-		BACK = ExtendBackPeriod,
-		FORWARDS = ContractAtStart,
-		CONTRACT = MoveBackPeriod,
-		ALL = MoveForwardPeriod,
-		EXPAND = ContractAtEnd,
-		RESET = ExtendForwardPeriod,
-		StepBackTimePeriod = MoveBackPeriod,
-		StepForwardTimePeriod = MoveForwardPeriod
+		ShowEndOfSchedule
 	}
 }
