@@ -26,7 +26,6 @@ namespace TalraBex.Commands
         eNoUndo = UndoOnPrevious,
         NONE = UndoOnPrevious,
         DoNotSaveInUndoList = UndoOnPrevious,
-        Oblivion = UndoOnPrevious,
         Discard = UndoOnPrevious
     }
 }

@@ -38,7 +38,7 @@ namespace TalraBex.ControlLib
 			{
 				return;
 			}
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.ApplyStylesToCells()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.ApplyStylesToCells()");
 
 			// The header font size depends on the pagination mode; the temporary Font is only
 			// needed to read its name and point size, so it is disposed straight away.
@@ -111,7 +111,7 @@ namespace TalraBex.ControlLib
 					}
 				}
 
-				Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.ApplyStylesToCells()");
+				Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.ApplyStylesToCells()");
 			}
 		}
 
@@ -121,7 +121,7 @@ namespace TalraBex.ControlLib
 		/// <param name="xiGroups"></param>
 		private TalraBex.DataModel.IProjectDataObjectBaseRO[] SortGroups(System.Collections.ICollection xiGroups)
 		{
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.SortGroups()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.SortGroups()");
 			// The array has the same length as the collection and keeps its enumeration order, so
 			// no sorting takes place despite the method name. An empty collection gives an empty
 			// array, not null.
@@ -131,7 +131,7 @@ namespace TalraBex.ControlLib
 				ArrayList lSortedArray = new ArrayList(xiGroups);
 				lSortedArray.CopyTo(lGroups);
 			}
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.SortGroups()");
+			Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.SortGroups()");
 			return lGroups;
 		}
 
@@ -141,7 +141,7 @@ namespace TalraBex.ControlLib
 		/// <param name="xiDate"></param>
 		private int GetColumnFromDate(DateTime xiDate)
 		{
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.GetColumnFromDate()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.GetColumnFromDate()");
 			int lCalculatedColumnIndex = -1;
 			// Maps a date to a zero-based column relative to TimescaleStartDate; dates before the
 			// start give negative indices and the result is not clamped to the column count. Only
@@ -181,7 +181,7 @@ namespace TalraBex.ControlLib
 
 				lCalculatedColumnIndex = lDayDifferenceModSeven + (lDayDifferenceDivSeven * 6);
 			}
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.GetColumnFromDate()");
+			Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.GetColumnFromDate()");
 			return lCalculatedColumnIndex;
 		}
 
@@ -193,7 +193,7 @@ namespace TalraBex.ControlLib
 		{
 			// Inverse of GetColumnFromDate for the current timescale; it returns the first day the
 			// column covers.
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.GetStartDateFromColumn()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.GetStartDateFromColumn()");
 			DateTime lStartDate = DateFormat.GlobalMinDate;
 
 			if (ActionListOverTimeControlState.TimeScaleType == TalraBex.DataModel.UIState.eTimeScaleType.Weeks)
@@ -207,7 +207,7 @@ namespace TalraBex.ControlLib
 				xiColumn += lAdditionalColumns;
 			}
 			lStartDate = TimescaleStartDate.AddDays(xiColumn);
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.GetStartDateFromColumn()");
+			Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.GetStartDateFromColumn()");
 
 			// The return value of this call is discarded, so it does not affect the result.
 			GetColumnFromDate(lStartDate);
@@ -221,7 +221,7 @@ namespace TalraBex.ControlLib
 		/// <returns></returns>
 		public override DataModel.IProjectDataObjectBaseRO[] CurrentSelection(bool xiForceSelection)
 		{
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.CurrentSelection()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.CurrentSelection()");
 			// The array always has exactly one slot and is never null. The slot is null when there
 			// is no active cell or when the active cell does not hold a project data object, so
 			// callers must check each element.
@@ -232,7 +232,7 @@ namespace TalraBex.ControlLib
 				lSelection.SetValue(usrGrid.ActiveCell.Value as DataModel.IProjectDataObjectBaseRO, 0);
 			}
 
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.CurrentSelection()");
+			Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.CurrentSelection()");
 			return lSelection;
 		}
 
@@ -241,7 +241,7 @@ namespace TalraBex.ControlLib
 		/// </summary>
 		public override void RefreshUIFromExistingData()
 		{
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.RefreshUIFromExistingData()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.RefreshUIFromExistingData()");
 			base.RefreshUIFromExistingData();
 
 			ApplyStylesToCells();
@@ -250,12 +250,12 @@ namespace TalraBex.ControlLib
 			this.usrGrid.Refresh();
 
 			SelectAfterPagination();
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit: ActionListOverTimeGrid.RefreshUIFromExistingData()");
+			Trace.Write(eTraceLevel.Detailed, "Exit: ActionListOverTimeGrid.RefreshUIFromExistingData()");
 		}
 
 		public override void DeleteSelection(bool xiShowConfirmation)
 		{
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.DeleteSelection()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.DeleteSelection()");
 			// CurrentSelection never returns null, so this branch always runs and the batch start
 			// and end events are always raised as a pair.
 			if (this.CurrentSelection(false) != null)
@@ -322,7 +322,7 @@ namespace TalraBex.ControlLib
 				}
 				FireOnBatchEnd(this, new Events.ControlBatchEventArgs());
 			}
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.DeleteSelection()");
+			Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.DeleteSelection()");
 		}
 
 		/// <summary>
@@ -495,7 +495,7 @@ namespace TalraBex.ControlLib
 
 		public override bool CanAcceptObject(DataModel.ProjectDataObjectBase xiDataObject)
 		{
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.CanAcceptObject()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.CanAcceptObject()");
 			bool lAcceptable = false;
 			if (xiDataObject is TalraBex.DataModel.Objects.ReadOnly.IEventRO)
 			{
@@ -515,7 +515,7 @@ namespace TalraBex.ControlLib
 				}
 			}
 
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.CanAcceptObject()");
+			Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.CanAcceptObject()");
 			return lAcceptable;
 		}
 
@@ -547,14 +547,14 @@ namespace TalraBex.ControlLib
 		
 		public UltraGridRow GetGridRow(int xiIndex)
 		{
-			Trace.Write(eTraceLevel.eGeekDebugger, "Entry: ActionListOverTimeGrid.GetGridRow()");
+			Trace.Write(eTraceLevel.Detailed, "Entry: ActionListOverTimeGrid.GetGridRow()");
 			// An index beyond the row count returns null instead of throwing; a negative index is
 			// not checked here. On success the method returns before the exit trace.
 			if (this.usrGrid.Rows.Count > xiIndex)
 			{
 				return this.usrGrid.Rows[xiIndex];
 			}
-			Trace.Write(eTraceLevel.eGeekDebugger, "Exit : ActionListOverTimeGrid.GetGridRow()");
+			Trace.Write(eTraceLevel.Detailed, "Exit : ActionListOverTimeGrid.GetGridRow()");
 			return null;		
 		}
 	}

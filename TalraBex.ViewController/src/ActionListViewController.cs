@@ -209,7 +209,7 @@ namespace TalraBex.ViewController
 					// ActionListCurrentUDSONoEventsOrUpdate. The update uses the Oblivion undo
 					// behaviour.
 					dict.Add(typeof(Event).GetProperty("ActionListCurrentUDSONoEventsOrUpdate"), item.ActionListCurrentUDSONoUpdate);
-					updatecommands.Add(new UpdateCommand(item, dict, eUndoBehaviour.Oblivion));
+					updatecommands.Add(new UpdateCommand(item, dict, eUndoBehaviour.UndoOnPrevious));
 				}
 				foreach (UpdateCommand command in updatecommands)
 				{

@@ -109,7 +109,7 @@ namespace TalraBex.ControlLib.Grid
 						activityGroupColumn.SortComparer = new Editors.ActivityGroup.AGSortComparer();
 					}
 
-					UltraGridColumn statusColumn = mGrid.DisplayLayout.Bands[ 0 ].Columns[ GridControlState.eColumnName.sta.ToString() ];
+					UltraGridColumn statusColumn = mGrid.DisplayLayout.Bands[ 0 ].Columns[ GridControlState.eColumnName.Status.ToString() ];
 					if ( statusColumn != null && !( statusColumn.SortComparer is Grid.Editors.EventStatusSortComparer ) )
 					{
 						statusColumn.SortComparer = new Editors.EventStatusSortComparer();
@@ -477,7 +477,7 @@ namespace TalraBex.ControlLib.Grid
 			// the type of combo box that is shown in the status column. Because these items are
 			// in the UDSO manner, we need to deduce the event type from the row's Tag (which contains
 			// the UDSO object itself)
-			if ( e.Cell.Column.Key == GridControlState.eColumnName.sta.ToString() )
+			if ( e.Cell.Column.Key == GridControlState.eColumnName.Status.ToString() )
 			{
 				IProjectDataObjectBaseRO lDataObject = GetDataObjectFromRowIndex( e.Cell.Row.Index );
 				if ( lDataObject is Objects.ReadOnly.IEventRO )

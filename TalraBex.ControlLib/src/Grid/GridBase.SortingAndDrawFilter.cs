@@ -182,7 +182,7 @@ namespace TalraBex.ControlLib.Grid
 
         private void mGrid_KeyDown(object sender, KeyEventArgs e)
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: GridBase.mGrid_KeyDown()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: GridBase.mGrid_KeyDown()");
             // Ctrl+Tab and Ctrl+Return are left out so they keep their default behaviour.
             if ((e.KeyCode == Keys.Tab || e.KeyCode == Keys.Return || e.KeyCode == Keys.Return) && e.Modifiers != Keys.Control)
             {
@@ -200,7 +200,7 @@ namespace TalraBex.ControlLib.Grid
                 CompleteItem();
                 e.Handled = true;
             }
-            Trace.Write(eTraceLevel.Layer2De, "Exit: GridBase.mGrid_KeyDown()");
+            Trace.Write(eTraceLevel.Detailed, "Exit: GridBase.mGrid_KeyDown()");
         }
         #endregion
 
@@ -232,7 +232,7 @@ namespace TalraBex.ControlLib.Grid
         /// </summary>
         public void SortByColumnAtPosition(Point xiPosition, eSortOrder xiSortOrder)
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: GridBase.SortByColumnAtPosition()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: GridBase.SortByColumnAtPosition()");
 
             ColumnSort[] columnSortOrder = new ColumnSort[1];
 
@@ -245,7 +245,7 @@ namespace TalraBex.ControlLib.Grid
             columnSortOrder.SetValue(new ColumnSort(ColumnHelper.ColumnEnumFromString(clickedColumn.Key), xiSortOrder), 0);
             AlterSortOrder(sortOrders, columnSortOrder, xiSortOrder == eSortOrder.Ascending);
 
-            Trace.Write(eTraceLevel.Layer2De, "Exit : GridBase.SortByColumnAtPosition()");
+            Trace.Write(eTraceLevel.Detailed, "Exit : GridBase.SortByColumnAtPosition()");
         }
         #endregion
         #region SortBySelectedColumn
@@ -280,7 +280,7 @@ namespace TalraBex.ControlLib.Grid
         /// </summary>
         protected void AlterSortOrder(PropertyInfo[] xiSortOrders, ColumnSort[] xiColumnSort, bool xiAscending)
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: GridBase.AlterSortOrder()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: GridBase.AlterSortOrder()");
             //this will be include all the changes we are about to make
             Hashtable updates = new Hashtable();
 
@@ -303,7 +303,7 @@ namespace TalraBex.ControlLib.Grid
 
             //refresh the grid
            mGrid.Refresh();
-            Trace.Write(eTraceLevel.Layer2De, "Exit : GridBase.AlterSortOrder()");
+            Trace.Write(eTraceLevel.Detailed, "Exit : GridBase.AlterSortOrder()");
         }
         #endregion
 
@@ -313,17 +313,17 @@ namespace TalraBex.ControlLib.Grid
         /// </summary>
         public void ClearAllFilters()
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: GridBase.ClearAllFilters()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: GridBase.ClearAllFilters()");
             GridBaseFilter[] gridBaseFilters = new GridBaseFilter[0];
             AlterFilters(gridBaseFilters);
-            Trace.Write(eTraceLevel.Layer2De, "Exit : GridBase.ClearAllFilters()");
+            Trace.Write(eTraceLevel.Detailed, "Exit : GridBase.ClearAllFilters()");
         }
         #endregion
 
         #region AlterFilters 
         private void AlterFilters(GridBaseFilter[] xiGridBaseFilters)
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: GridBase.AlterFilters()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: GridBase.AlterFilters()");
             //this will be include all the changes we are about to make
             Hashtable updates = new Hashtable();
 
@@ -335,7 +335,7 @@ namespace TalraBex.ControlLib.Grid
             FireOnControlStateChanged(this, new ControlStateChangedEventArgs(mControlState, updates));
 
             FireOnBatchEnd(this, new ControlBatchEventArgs());
-            Trace.Write(eTraceLevel.Layer2De, "Exit : GridBase.AlterFilters()");
+            Trace.Write(eTraceLevel.Detailed, "Exit : GridBase.AlterFilters()");
         }
         #endregion
         #region CreateSortOrderSnapshots
@@ -379,7 +379,7 @@ namespace TalraBex.ControlLib.Grid
         /// </summary>
         protected void UpdateContact(IProjectDataObjectBaseRO xiRowDataSource, IProjectDataObjectBaseRO xiParent, PropertyInfo xiContactProperty, string xiNewValue)
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: ActionListGrid.UpdateContact()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: ActionListGrid.UpdateContact()");
             string value = xiNewValue.ToString();
             //we need an object identifier for the contact
             IContactRO contact = null;
@@ -427,7 +427,7 @@ namespace TalraBex.ControlLib.Grid
                 new ControlChangedEventArgs(xiParent, updates);
             }
             mUpdatesToMake.Add(new ControlChangedEventArgs(xiParent, updates));
-            Trace.Write(eTraceLevel.Layer2De, "Exit: ActionListGrid.UpdateContact()");
+            Trace.Write(eTraceLevel.Detailed, "Exit: ActionListGrid.UpdateContact()");
         }
 
         protected virtual void UpdateActivityGroup(IProjectDataObjectBaseRO xiRowDataSource, IProjectDataObjectBaseRO xiParent, string xiNewValue)
@@ -443,7 +443,7 @@ namespace TalraBex.ControlLib.Grid
         /// </summary>
         protected Hashtable GetUpdateActivityGroupHash(IProjectDataObjectBaseRO xiRowDataSource, IProjectDataObjectBaseRO xiParent, string xiNewValue)
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: ActionListGrid.UpdateActivityGroup()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: ActionListGrid.UpdateActivityGroup()");
             if (xiNewValue != null && xiNewValue != "")
             {
                 //Create a new activity group with any information it can garner from the action item
@@ -517,7 +517,7 @@ namespace TalraBex.ControlLib.Grid
 
                 return updates;
             }
-            Trace.Write(eTraceLevel.Layer2De, "Exit: ActionListGrid.UpdateActivityGroup()");
+            Trace.Write(eTraceLevel.Detailed, "Exit: ActionListGrid.UpdateActivityGroup()");
             return new Hashtable();
         }
         #endregion
@@ -529,7 +529,7 @@ namespace TalraBex.ControlLib.Grid
         /// </summary>
         public Infragistics.Win.DrawPhase GetPhasesToFilter(ref Infragistics.Win.UIElementDrawParams drawParams)
         {
-            Trace.Write(eTraceLevel.Layer2De, "Entry: GridBase.GetPhasesToFilter()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: GridBase.GetPhasesToFilter()");
             Infragistics.Win.DrawPhase d;
 
 
@@ -545,7 +545,7 @@ namespace TalraBex.ControlLib.Grid
             {
                 d = DrawPhase.BeforeDrawChildElements | DrawPhase.AfterDrawChildElements;
             }
-            Trace.Write(eTraceLevel.Layer2De, "Entry: GridBase.GetPhasesToFilter()");
+            Trace.Write(eTraceLevel.Detailed, "Entry: GridBase.GetPhasesToFilter()");
             return d;
         }
 

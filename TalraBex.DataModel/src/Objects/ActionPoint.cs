@@ -318,7 +318,7 @@ namespace TalraBex.DataModel.Objects
 		{
 			get 
 			{
-				Trace.Write (eTraceLevel.RUBBISH, "ActionPoint.StatusAndColour get");
+				Trace.Write (eTraceLevel.Detailed, "ActionPoint.StatusAndColour get");
 				return new StatusAndColour(mStatus, mStatusColour);
 			}
 			// Sets status then colour through the public setters, so two separate change events

@@ -248,7 +248,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
 
                 // This is the only data setter here that raises no change event.
                 mType = value;
@@ -405,7 +405,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 String vRoleOld = mRole;
 
                 mRole = value;
@@ -424,7 +424,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vDepartmentOld = mDepartment;
 
                 mDepartment = value;
@@ -443,7 +443,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vCompanyOld = mCompany;
 
                 mCompany = value;
@@ -462,7 +462,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vJobTitleOld = mJobTitle;
 
                 mJobTitle = value;
@@ -481,7 +481,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vOfficePhoneOld = mOfficePhone;
 
                 mOfficePhone = value;
@@ -500,7 +500,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vMobilePhoneOld = mMobilePhone;
 
                 mMobilePhone = value;
@@ -519,7 +519,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vHomePhoneOld = mHomePhone;
 
                 mHomePhone = value;
@@ -538,7 +538,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vEmailAddressOld = mEmailAddress;
 
                 mEmailAddress = value;
@@ -559,7 +559,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vPostalAddressOld = mPostalAddress;
 
                 mPostalAddress = value;
@@ -578,7 +578,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 string vOfficeFaxOld = mOfficeFax;
 
                 mOfficeFax = value;
@@ -597,7 +597,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 bool vProjectTeamOld = mProjectTeam;
 
                 mProjectTeam = value;
@@ -616,7 +616,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 bool vStakeholderOld = mStakeholder;
 
                 mStakeholder = value;
@@ -635,7 +635,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 bool vProjectManagerOld = mProjectManager;
 
                 mProjectManager = value;
@@ -654,7 +654,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 bool vProjectSponsorOld = mProjectSponsor;
 
                 mProjectSponsor = value;
@@ -673,7 +673,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 int vNominalAllocationOld = mNominalAllocation;
 
                 // Values 0..99 are stored as given; anything below 0 becomes 0 and anything from
@@ -708,7 +708,7 @@ namespace TalraBex.DataModel.Objects
             }
             set
             {
-                Trace.Write(eTraceLevel.ALNEVAN, "Anfang");
+                Trace.Write(eTraceLevel.SetterEntry, "Anfang");
                 bool vSteeringCommitteeOld = mSteeringCommittee;
 
                 mSteeringCommittee = value;
