@@ -66,7 +66,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		#endregion // Editor Events
 
-		#region ISiliTextBox
+		#region ISilentTextBoxOwner
 
 		#region OnKeyDown
 
@@ -106,7 +106,7 @@ namespace Infragistics.Win.UltraWinSchedule
 
 		#endregion // ShouldProcessDialogKey
 
-		#endregion // ISiliTextBox
+		#endregion // ISilentTextBoxOwner
 
 		#region UI-Related
 		#region DefaultWorkingHourTimeSlotBorderColor

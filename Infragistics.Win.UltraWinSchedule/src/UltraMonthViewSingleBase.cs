@@ -29,7 +29,7 @@ namespace Infragistics.Win.UltraWinSchedule
         protected internal abstract bool IsKeyMapped(Keys keyData);
         #endregion // IsKeymapped abstract 
 
-        #region TerribleEnhancement
+        #region Editor Buttons And Click To Add Indicator
 
         #region ShowEditorButtons Property
 
@@ -116,7 +116,7 @@ namespace Infragistics.Win.UltraWinSchedule
 		}
 		#endregion // ShowClickToAddIndicator
 
-		#endregion // TerribleEnhancement
+		#endregion // Editor Buttons And Click To Add Indicator
 
 		#region Misc
 

@@ -28,7 +28,7 @@ namespace TalraBex.ControlLib.Grid
 	public abstract partial class GridBase : TalraBexComplexControlBase, ICommittable, IUIElementDrawFilter, IEditableTextControl, ITextPasteTarget
 	{
 		/// <summary>
-		/// Overload the resize event to capture full lasagna pan moves
+		/// Overload the resize event to rescale and resize the rows for the new size
 		/// </summary>
 		/// <param name="e"></param>
 		protected override void OnResize(EventArgs e)
