@@ -182,7 +182,12 @@ namespace TalraBex.Tests
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private static WeakReference DiscardedController(eViewType xiView)
 		{
-			return new WeakReference(ViewControllerFactory.Instance.CreateController(xiView));
+			// Made on a thread that then ends, so that no stale slot of a live stack can keep it.
+			WeakReference lController = null;
+			System.Threading.Thread lThread = new System.Threading.Thread(() => lController = new WeakReference(ViewControllerFactory.Instance.CreateController(xiView)));
+			lThread.Start();
+			lThread.Join();
+			return lController;
 		}
 
 		[Fact]
