@@ -265,9 +265,9 @@ namespace TalraBex.Pagination
             }
             else
             {
-                // Later pages get the full height when the section is shown only on the first
-                // page. Otherwise they keep the reduced height.
-                if (showPP == eShowProjectProcess.FirstPageOnly)
+                // Later pages keep the reduced height when the section is shown on every page.
+                // Otherwise they get the full height.
+                if (showPP == eShowProjectProcess.AllPages)
                 {
                     agsPerPageAfterFirstPage = NumberOfRowsOnPage(pageHeightRatio, pageHeightUsed, thisControlState.GutterRowHeight);
                 }

@@ -316,6 +316,43 @@ namespace TalraBex.Tests
 	}
 
 	/// <summary>
+	/// The standard timeline with more rows than fit on its first page: the project process section
+	/// takes room only on the pages that show it.
+	/// </summary>
+	[Collection("DataModel")]
+	public class TimelinePaginationTests : IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		private static int[] RowsPerPage(eShowProjectProcess xiShow)
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			TimelineControlState lState = (TimelineControlState) lProject.ViewState(eViewType.Timeline).GetControlState(eControlType.Timeline);
+			lState.ShowProjectProcess = xiShow;
+			lState.ActivityGroupRowsOnFirstPage = 2;
+			TimelineHelper lHelper = new TimelineHelper(lState, eViewType.Timeline);
+			lHelper.AddViewData(lProject.TimelineRows);
+			int[] lRows = lHelper.Paginate().Cast<ControlItemAssignment>().Where(xiItem => xiItem.PageNumber > 0)
+				.GroupBy(xiItem => xiItem.PageNumber).OrderBy(xiPage => xiPage.Key).Select(xiPage => xiPage.Count()).ToArray();
+			Interface.Instance.CloseFile();
+			return lRows;
+		}
+
+		[Fact]
+		public void PagesAfterTheFirstHoldMoreRowsOnlyWhenTheSectionIsShownOnTheFirstPageAlone()
+		{
+			int[] lFirstPageOnly = RowsPerPage(eShowProjectProcess.FirstPageOnly);
+			int[] lAllPages = RowsPerPage(eShowProjectProcess.AllPages);
+
+			Assert.True(lFirstPageOnly[1] > lFirstPageOnly[0], string.Join(",", lFirstPageOnly));
+			Assert.True(lAllPages[1] <= lAllPages[0], string.Join(",", lAllPages));
+		}
+	}
+
+	/// <summary>
 	/// The project status report of a report made with no next report date: its future milestones
 	/// section is left out of the pages.
 	/// </summary>
