@@ -135,6 +135,32 @@ namespace TalraBex.Tests
     }
 
     /// <summary>
+    /// The default tree model of the ILOG tree table: a child must be of its parent's type.
+    /// </summary>
+    public class ILOGTreeModelTests
+    {
+        [Fact]
+        public void AChildOfAnotherType_IsRefused_AndLeavesTheModelAsItWas()
+        {
+            DefaultTreeModel model = new DefaultTreeModel();
+            model.Add(null, "a");
+            int events = 0;
+            model.TreeModelChanged += delegate { events++; };
+            Assert.Throws<NotSupportedException>(() => model.AddRange("a", new object[] { "b", 1 }));
+            Assert.Equal(0, model.GetChildCount("a"));
+            Assert.False(model.Contains("b"));
+            Assert.Equal(0, events);
+
+            // A string's Length is an int, so its child-property subtree is refused too.
+            DefaultTreeModel byLength = new DefaultTreeModel();
+            byLength.ChildProperty = "Length";
+            Assert.Throws<NotSupportedException>(() => byLength.Add(null, "cd"));
+            Assert.Equal(0, byLength.GetChildCount(null));
+            Assert.False(byLength.Contains("cd"));
+        }
+    }
+
+    /// <summary>
     /// The ILOG component licence check: without a key, a licence resource or a registry entry
     /// the provider grants nothing.
     /// </summary>

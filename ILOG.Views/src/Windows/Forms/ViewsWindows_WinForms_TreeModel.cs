@@ -499,8 +499,17 @@ public class DefaultTreeModel : MarshalByValueComponent, ITreeModel
 		// Nodes are inserted into the list before their parent links and child-property subtrees
 		// are recorded.
 		childs.InsertRange(index, children);
-		foreach (object child in children) {
-			InsertInternal(parent, child);
+		try {
+			foreach (object child in children) {
+				InsertInternal(parent, child);
+			}
+		} catch (NotSupportedException) {
+			// A node of the wrong type takes the whole range back out, with the links and
+			// subtrees already recorded, so the model is as it was before the call.
+			childs.RemoveRange(index, children.Count);
+			foreach (object child in children)
+				RemoveInternal(child);
+			throw;
 		}
 	}
 
