@@ -65,6 +65,7 @@ namespace TalraBex.Tests
             Assert.Equal(5.0, Convert.ToDouble(Eval("MAX(1, 5, 3)")));
             Assert.Equal("HELLO", Eval("UPPER(\"hello\")"));
             Assert.Equal(3.0, Convert.ToDouble(Eval("LEN('abc')")));
+            Assert.Equal(3.0, Convert.ToDouble(Eval("SQRT(9)")));
         }
 
         [Fact]

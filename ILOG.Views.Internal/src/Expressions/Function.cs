@@ -891,17 +891,15 @@ namespace ILOG.Views.Internal.Expressions
       /// </summary>
       public override double EvalDouble(object[] args)
       {
-        // SQRT takes two arguments and returns the hypotenuse: SQRT(3, 4) gives 5.
-        if (args == null || args.Length != 2)
+        // SQRT takes one argument and returns its square root: SQRT(9) gives 3.
+        if (args == null || args.Length != 1)
         {
-          throw new System.FormatException("Error: function " + GetName() + " expects two and only two " +
-                                           "arguments.");
+          throw new System.FormatException("Error: function " + GetName() + " expects one and only one argument.");
         }
 
         double x = Convert.ToDouble(args[0], CultureInfo.InvariantCulture);
-        double y = Convert.ToDouble(args[1], CultureInfo.InvariantCulture);
 
-        return Math.Sqrt(x * x + y * y);
+        return Math.Sqrt(x);
       }
     }
 
