@@ -605,7 +605,8 @@ public class Expression
 		{
 			ArrayList l = new ArrayList();
 			IEvaluationNode arg = Parse(st);
-			// Empty arguments are dropped, so f() has no arguments and f(a,,b) has two.
+			// An empty argument comes back from Parse as an empty text constant, so f() passes one
+			// empty argument, which DATE reads as none, and f(a,,b) passes three.
 			if (arg != null)
 				l.Add(arg);
 
