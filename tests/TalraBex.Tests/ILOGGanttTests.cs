@@ -306,6 +306,7 @@ namespace TalraBex.Tests
 {
     using System.Xml;
     using ILOG.Views.Gantt.Data;
+    using ILOG.Views.Gantt.Windows.Forms;
 
     /// <summary>
     /// The Gantt data: a model with its reservations and calendars, its undo manager, its XML
@@ -416,6 +417,26 @@ namespace TalraBex.Tests
             adapter.Fill(data);
             Assert.Equal(1, data.Activities.Select().Length);
             Assert.Empty(data.Resources.Select());
+        }
+    }
+
+    /// <summary>
+    /// The Gantt controls' parts that work without a control: the bar style collection's change
+    /// notices and the work calendar's designer verbs.
+    /// </summary>
+    public class ILOGGanttFormsTests
+    {
+        [Fact]
+        public void BarStyleCollection_NotifiesEveryChange_WhileNotListeningToStyles()
+        {
+            ActivityBarStyleCollection styles = new ActivityBarStyleCollection();
+            int changes = 0;
+            styles.CollectionChanged += delegate { changes++; };
+            styles.Add(new ActivityBarStyle());
+            styles.Insert(0, new ActivityBarStyle());
+            Assert.Equal(2, changes);
+            styles.RemoveAt(0);
+            Assert.Equal(3, changes);
         }
     }
 

@@ -184,14 +184,14 @@ namespace ILOG.Views.Gantt.Windows.Forms
     protected override void OnInsertComplete(int index, object value)
     {
       base.OnInsertComplete(index, value);
-      // CollectionChanged for a single insert is raised only while listening is on, unlike remove
-      // and set, which always raise it.
+      // Handlers are registered only while listening; CollectionChanged is raised always, as for
+      // remove and set.
       if ( ListenToStylesModifications )
       {
         ActivityBarStyle style = (ActivityBarStyle)value;
         style.StyleChanged += new EventHandler(StyleHasChanged);
-        OnCollectionChanged(EventArgs.Empty);
       }
+      OnCollectionChanged(EventArgs.Empty);
     }
     /// <exclude />
     protected override void OnRemoveComplete(int index, object value)
