@@ -421,8 +421,8 @@ namespace TalraBex.Tests
     }
 
     /// <summary>
-    /// The Gantt controls' parts that work without a control: the bar style collection's change
-    /// notices and the work calendar's designer verbs.
+    /// The Gantt Windows Forms parts: the bar style collection's change notices, new rows in the
+    /// tables (built here by their web wrappers) and the work calendar's designer verbs.
     /// </summary>
     public class ILOGGanttFormsTests
     {
@@ -437,6 +437,43 @@ namespace TalraBex.Tests
             Assert.Equal(2, changes);
             styles.RemoveAt(0);
             Assert.Equal(3, changes);
+        }
+
+        private sealed class NoGroups : ILOG.Views.Windows.Forms.IRowGroup
+        {
+            public event EventHandler RowGroupChanged { add { } remove { } }
+            public object GetGroup(ILOG.Views.Windows.Forms.TreeModelView view, object row) { return null; }
+        }
+
+        [Fact]
+        public void NewRows_InATableWithARowGroup_GoRightAfterTheCurrentRow()
+        {
+            SimpleGanttModel model = new SimpleGanttModel();
+            foreach (string id in new[] { "A", "B" })
+            {
+                IResource r = model.NewResource();
+                r.ID = id;
+                model.Resources.Add(r);
+                IActivity a = model.NewActivity();
+                a.ID = id;
+                model.Activities.Add(a);
+            }
+            using (ILOG.Views.Gantt.Web.UI.ResourceTable resources = new ILOG.Views.Gantt.Web.UI.ResourceTable())
+            {
+                resources.GanttModel = model;
+                resources.TreeModelView.RowGroup = new NoGroups();
+                resources.CurrentRow = 0;
+                Assert.Equal(1, resources.NewResource("C", "C"));
+                Assert.Equal("C", resources.GetResourceAt(1).ID);
+            }
+            using (ILOG.Views.Gantt.Web.UI.ActivityTable activities = new ILOG.Views.Gantt.Web.UI.ActivityTable())
+            {
+                activities.GanttModel = model;
+                activities.TreeModelView.RowGroup = new NoGroups();
+                activities.CurrentRow = 0;
+                Assert.Equal(1, activities.NewActivity("C", "C", new DateTimeInterval(DateTime.Today, DateTime.Today.AddDays(1))));
+                Assert.Equal("C", activities.GetActivityAt(1).ID);
+            }
         }
     }
 

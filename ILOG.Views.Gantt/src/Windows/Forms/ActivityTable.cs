@@ -207,11 +207,11 @@ namespace ILOG.Views.Gantt.Windows.Forms {
                 // Top-level rows, and rows whose parent is not an activity, such as group nodes,
                 // insert into the model's root collection.
                 IActivityCollection activities = parent == null || !(parent is IActivity) ? GanttModel.Activities : (parent as IActivity).ChildActivities;
-                // When mapped, the view position is recorded first, just after the current row,
-                // and the model insert at 0 only makes the activity a child of the parent.
+                // When mapped, the model insert at 0 only makes the activity a child of the parent,
+                // and the view move then places it just after the current row.
                 if (TreeModelView.NeedsMapping) {
-                    TreeModelView.MoveNode(activity, index+1);
                     activities.Insert(0, activity);
+                    TreeModelView.MoveNode(activity, index+1);
                 } else {
                     // Without mapping, index+1 places the activity directly after the current
                     // row's node in the model.

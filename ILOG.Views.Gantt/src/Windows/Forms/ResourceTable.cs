@@ -279,10 +279,10 @@ namespace ILOG.Views.Gantt.Windows.Forms
           // If we wouldn't do this, the new node would be inserted
           // at the current row level in the model's resource
           // collection, that is under the current row's parent.
-          TreeModelView.MoveNode(resource, index + 1);
           // In the mapped case the model position is always 0; where it appears on screen comes
-          // from the view move just before.
+          // from the view move just after.
           resourceCollection.Insert(0, resource);
+          TreeModelView.MoveNode(resource, index + 1);
         }
       }
 
