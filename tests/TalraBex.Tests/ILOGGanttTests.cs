@@ -304,6 +304,8 @@ namespace TalraBex.Tests
 
 namespace TalraBex.Tests
 {
+    using System.ComponentModel;
+    using System.ComponentModel.Design;
     using System.Xml;
     using ILOG.Views.Gantt.Data;
     using ILOG.Views.Gantt.Windows.Forms;
@@ -474,6 +476,44 @@ namespace TalraBex.Tests
                 Assert.Equal(1, activities.NewActivity("C", "C", new DateTimeInterval(DateTime.Today, DateTime.Today.AddDays(1))));
                 Assert.Equal("C", activities.GetActivityAt(1).ID);
             }
+        }
+
+        private sealed class ChangeSite : ISite, IComponentChangeService
+        {
+            public Action Changing;
+            public IComponent Component { get; set; }
+            public IContainer Container { get { return null; } }
+            public bool DesignMode { get { return true; } }
+            public string Name { get; set; }
+            public object GetService(Type type) { return type == typeof(IComponentChangeService) ? this : null; }
+            public void OnComponentChanging(object component, MemberDescriptor member) { Changing(); }
+            public void OnComponentChanged(object component, MemberDescriptor member, object oldValue, object newValue) { }
+            public event ComponentEventHandler ComponentAdded { add { } remove { } }
+            public event ComponentEventHandler ComponentAdding { add { } remove { } }
+            public event ComponentChangedEventHandler ComponentChanged { add { } remove { } }
+            public event ComponentChangingEventHandler ComponentChanging { add { } remove { } }
+            public event ComponentEventHandler ComponentRemoved { add { } remove { } }
+            public event ComponentEventHandler ComponentRemoving { add { } remove { } }
+            public event ComponentRenameEventHandler ComponentRename { add { } remove { } }
+        }
+
+        [Fact]
+        public void ResetWorkingTimesVerb_AnnouncesTheChangeWhileTheCalendarIsStillAsItWas()
+        {
+            WorkCalendar cal = new WorkCalendar("Edited", null);
+            cal.SetNonWorking(DayOfWeek.Monday);
+            bool? mondayWhenChanging = null;
+            ChangeSite site = new ChangeSite { Component = cal, Name = "workCalendar1" };
+            site.Changing = delegate { mondayWhenChanging = cal.IsWorkingDay(DayOfWeek.Monday); };
+            cal.Site = site;
+            // The designer named on the calendar, found in its assembly as a design host would.
+            string designerName = ((DesignerAttribute)TypeDescriptor.GetAttributes(cal)[typeof(DesignerAttribute)]).DesignerTypeName;
+            IDesigner designer = (IDesigner)Activator.CreateInstance(typeof(WorkCalendar).Assembly.GetType(designerName));
+            designer.Initialize(cal);
+
+            designer.Verbs[1].Invoke();
+            Assert.Equal(false, mondayWhenChanging);
+            Assert.True(cal.IsWorkingDay(DayOfWeek.Monday));
         }
     }
 

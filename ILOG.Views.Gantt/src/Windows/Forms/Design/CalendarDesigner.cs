@@ -424,13 +424,13 @@ namespace ILOG.Views.Gantt.Windows.Forms.Design
             dialog.Calendar = cal;
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                // The calendar is changed only when the dialog closes with OK. Cancel leaves it as
-                // it was.
-                dialog.ApplyCalendarModification();
                 // The changing and changed events mark the designer as modified, so the serializer
                 // writes the new working times. Without them the edit could be lost when the form
                 // is saved.
                 RaiseComponentChanging(TypeDescriptor.GetProperties(cal)["WorkingTimes"]);
+                // The calendar is changed only when the dialog closes with OK. Cancel leaves it as
+                // it was.
+                dialog.ApplyCalendarModification();
                 // Flipping the flag makes the old value (!wt) and the new value (wt) always
                 // differ.
                 wt = !wt;
@@ -447,6 +447,8 @@ namespace ILOG.Views.Gantt.Windows.Forms.Design
         private void OnReset(object sender, EventArgs e)
         {
             WorkCalendar cal = (WorkCalendar)Component;
+            // As in OnEdit, the changing event is raised before the calendar is changed.
+            RaiseComponentChanging(TypeDescriptor.GetProperties(cal)["WorkingTimes"]);
             // A reset restores the base calendar if one is set, and Standard otherwise.
             if (cal.BaseCalendar != null)
             {
@@ -456,9 +458,6 @@ namespace ILOG.Views.Gantt.Windows.Forms.Design
             {
                 cal.CopyFrom(WorkCalendar.Standard);
             }
-            // Here the changing event is raised after CopyFrom has already changed the calendar,
-            // while OnEdit raises it after the dialog's changes are applied.
-            RaiseComponentChanging(TypeDescriptor.GetProperties(cal)["WorkingTimes"]);
             wt = !wt;
             RaiseComponentChanged(TypeDescriptor.GetProperties(cal)["WorkingTimes"],
                                   !wt, wt);
