@@ -118,6 +118,35 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void SortingAGridFromItsSortDialoguesSetsTheGridsSort()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			Project project = (Project)Interface.Instance.CurrentProject;
+			TalraBex.DataModel.UIState.GridControlState contacts = (TalraBex.DataModel.UIState.GridControlState)project.ViewState(TalraBex.DataModel.UIState.eViewType.ContactList).GetControlState(TalraBex.DataModel.UIState.eControlType.ContactList);
+			using (TalraBex.Dialogues.GridSortDialogue.GridSortDialogue dialogue = new TalraBex.Dialogues.GridSortDialogue.GridSortDialogue())
+			{
+				dialogue.Initialise(contacts, new TalraBex.ControlLib.Grid.ContactListColumnHelper());
+				((ComboBox)Field(dialogue, "mColumnComboBox")).SelectedValue = TalraBex.DataModel.UIState.GridControlState.eColumnName.Company;
+				((RadioButton)Field(dialogue, "mDescendingRadio")).Checked = true;
+				dialogue.SaveChanges();
+			}
+			Assert.Equal(TalraBex.DataModel.UIState.GridControlState.eColumnName.Company, contacts.ColumnSortOrder[0].Name);
+			Assert.Equal(TalraBex.DataModel.UIState.GridControlState.eSortOrder.Descending, contacts.ColumnSortOrder[0].SortOrder);
+
+			// The action list's sort dialogue, as its Sort command opens it.
+			TalraBex.DataModel.UIState.ViewState actionList = project.ViewState(TalraBex.DataModel.UIState.eViewType.ActionList);
+			TalraBex.DataModel.UIState.GridControlState actions = (TalraBex.DataModel.UIState.GridControlState)actionList.GetControlState(TalraBex.DataModel.UIState.eControlType.ActionList);
+			using (TalraBex.Dialogues.GridSortDialogue.ImportUDSOSortDialogue dialogue = new TalraBex.Dialogues.GridSortDialogue.ImportUDSOSortDialogue(new TalraBex.ControlLib.Grid.ActionListColumnHelper(), TalraBex.DataModel.UIState.eViewType.ActivityGroupDetail, TalraBex.DataModel.UIState.eViewType.ActionList, actionList, null, null))
+			{
+				((ComboBox)Field(dialogue, "cmbColumnChooser")).SelectedValue = TalraBex.DataModel.UIState.GridControlState.eColumnName.Comment;
+				((RadioButton)Field(dialogue, "radDescending")).Checked = true;
+				dialogue.SaveChanges();
+			}
+			Assert.Equal(TalraBex.DataModel.UIState.GridControlState.eColumnName.Comment, actions.ColumnSortOrder[0].Name);
+			Assert.Equal(TalraBex.DataModel.UIState.GridControlState.eSortOrder.Descending, actions.ColumnSortOrder[0].SortOrder);
+		}
+
+		[Fact]
 		public void ProjectDirectionFormatDialogueOpens()
 		{
 			using (TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue dialogue = new TalraBex.Dialogues.ControlFormat.ProjectDirectionFormatDialogue())

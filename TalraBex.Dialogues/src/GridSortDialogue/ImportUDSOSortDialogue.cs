@@ -226,13 +226,13 @@ namespace TalraBex.Dialogues.GridSortDialogue
 					// apply only to current AG, or all the AG controls.
 					if (mTargetView == eViewType.CreationView)
 					{
-						propsToCompareInfo = gridControlState.GetType().GetProperty("PropsToCompare");
-						sortPropsInfo = gridControlState.GetType().GetProperty("SortProps");
+						propsToCompareInfo = gridControlState.GetType().GetProperty("SortOrder");
+						sortPropsInfo = gridControlState.GetType().GetProperty("ColumnSortOrder");
 					}
 					else if (mTargetView == eViewType.ActivityGroupView && !chkApplyToAll.Checked)
 					{
-						propsToCompareInfo = gridControlState.GetType().GetProperty("PropsToCompare");
-						sortPropsInfo = gridControlState.GetType().GetProperty("SortProps");
+						propsToCompareInfo = gridControlState.GetType().GetProperty("SortOrder");
+						sortPropsInfo = gridControlState.GetType().GetProperty("ColumnSortOrder");
 						// If the detail state or its activity group is null, the collection stays
 						// empty and only the grid state command is issued.
 						IActivityGroupRO ag = null;
@@ -251,8 +251,8 @@ namespace TalraBex.Dialogues.GridSortDialogue
 					{
 						// Applying to all groups writes the Default properties and takes the rows
 						// from every event in the current project, not just the shown group.
-						propsToCompareInfo = gridControlState.GetType().GetProperty("DefaultPropsToCompare");
-						sortPropsInfo = gridControlState.GetType().GetProperty("DefaultSortProps");
+						propsToCompareInfo = gridControlState.GetType().GetProperty(ActivityGroupDetailControlState.cGlobalGridControlSortOrderProperty);
+						sortPropsInfo = gridControlState.GetType().GetProperty(ActivityGroupDetailControlState.cGlobalGridSortOrderProperty);
 						collection = new ArrayList(TalraBex.DataModel.Interface.Instance.CurrentProject.Events);
 					}
 
