@@ -187,9 +187,6 @@ namespace TalraBex.Dialogues.GridSortDialogue
 
 			// add these sorts to our data and change the controls for the sort
 			ArrayList lCommands = new ArrayList();
-			// The state update comes first, so it runs before the per-row updates inside the same
-			// group.
-			lCommands.Add( new UpdateCommand( mControlState, lSortProperties ) );
 
 
 			Type lRowType = this.mGridBaseColumnHelper.RowDataSourceType();
@@ -217,6 +214,9 @@ namespace TalraBex.Dialogues.GridSortDialogue
 				lGridSortProperties.Add( mControlState.GridCurrentSortOrderInfo, mControlState.GridCurrentSortOrderInfo.GetValue( lData, null ) );
 				lCommands.Add( new UpdateCommand( lData, lGridSortProperties ));
 			}
+			// The state update comes last: it renumbers the rows in the new order, and the per-row
+			// updates before it only keep their old numbers for undo.
+			lCommands.Add( new UpdateCommand( mControlState, lSortProperties ) );
 
 			// All updates run as one CommandGroup, so the state change and the row changes go
 			// together as a single command.

@@ -264,7 +264,6 @@ namespace TalraBex.Dialogues.GridSortDialogue
 					changes.Add(sortPropsInfo, sortProps);
 
 					ArrayList commands = new ArrayList();
-					commands.Add(new UpdateCommand(gridControlState, changes));
 
 					// rowType is not read after this point; each row's value comes from
 					// GridCurrentSortOrderInfo itself.
@@ -279,6 +278,9 @@ namespace TalraBex.Dialogues.GridSortDialogue
 						sortOrder.Add(gridControlState.GridCurrentSortOrderInfo, gridControlState.GridCurrentSortOrderInfo.GetValue(row, null));
 						commands.Add(new UpdateCommand(row, sortOrder));
 					}
+					// The grid state comes after the rows: its new sort order renumbers them, which
+					// the row updates above would otherwise undo.
+					commands.Add(new UpdateCommand(gridControlState, changes));
 
 					// All commands go into one CommandGroup so a single undo reverts the grid
 					// state and every row together.
