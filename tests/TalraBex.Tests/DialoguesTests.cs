@@ -52,6 +52,17 @@ namespace TalraBex.Tests
 			}
 		}
 		[Fact]
+		public void ANewReportFromTheWizardIsNotYetSaved()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			using (TalraBex.Dialogues.StatusReport.NewReportWizard wizard = new TalraBex.Dialogues.StatusReport.NewReportWizard())
+			{
+				typeof(TalraBex.Dialogues.StatusReport.NewReportWizard).GetMethod("WizardFinish", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null);
+				Assert.Equal(eStatusReportSaveState.NotSaved, wizard.Report.SaveState);
+			}
+		}
+
+		[Fact]
 		public void CalendarExportListsTheGroupsInTimelineOrder()
 		{
 			Interface.Instance.CreateNewProject(true, null);

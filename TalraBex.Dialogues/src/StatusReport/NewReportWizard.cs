@@ -191,7 +191,7 @@ namespace TalraBex.Dialogues.StatusReport
             }
 
             // setting the save state to false to indicate that this is the first creation of the status report
-            reporttemplate.SaveState = eStatusReportSaveState.SAVED;
+            reporttemplate.SaveState = eStatusReportSaveState.NotSaved;
             reporttemplate.TeamLeaders = this.usrReportDatesPage.TeamLeaders;
             reporttemplate.Sponsors = this.usrReportDatesPage.Sponsors;
 
