@@ -96,6 +96,18 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void BulletsPageOpensAndSavesForATimelineStateWithoutItsGroupState()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			TalraBex.DataModel.UIState.ActivityGroupDetailTimelineControlState state = new TalraBex.DataModel.UIState.ActivityGroupDetailTimelineControlState(TalraBex.DataModel.UIState.eControlType.ActivityGroupDetail);
+			using (TalraBex.Dialogues.ControlFormat.ActivityGroupDetailBulletsPage page = new TalraBex.Dialogues.ControlFormat.ActivityGroupDetailBulletsPage())
+			{
+				page.Initialise(state);
+				Assert.Null(page.SaveChanges());
+			}
+		}
+
+		[Fact]
 		public void LegendPageSavesAStateThatHasNoLegendData()
 		{
 			Interface.Instance.CreateNewProject(true, null);

@@ -174,7 +174,8 @@ namespace TalraBex.Dialogues.ControlFormat
             else if (xiState is ActivityGroupDetailTimelineControlState)
             {
                 ActivityGroupDetailControlState parent = ((ActivityGroupDetailTimelineControlState)xiState).ParentControlState;
-                // If a timeline state has no parent, mState stays null and the loop below throws.
+                // If a timeline state has no parent, mState stays null: the boxes stay unchecked
+                // and saving changes nothing, as on the view page.
                 if (parent != null)
                 {
                     mState = parent.HeaderControlState;
@@ -200,7 +201,7 @@ namespace TalraBex.Dialogues.ControlFormat
 
 			// Boxes start unchecked, so only bullet types found in the selection get ticked. Types
 			// outside the six listed are ignored, and duplicates just re-tick the same box.
-			foreach (BulletSelectionItem bsi in mState.BulletSelection)
+			foreach (BulletSelectionItem bsi in (mState != null) ? mState.BulletSelection : new BulletSelectionItem[0])
             {
                 switch (bsi.BulletType)
                 {
@@ -225,7 +226,7 @@ namespace TalraBex.Dialogues.ControlFormat
                 }
             }
 
-            chkShowBrilanixs.Checked = mState.ShowBrilanixs;
+            chkShowBrilanixs.Checked = (mState != null) && mState.ShowBrilanixs;
 
             // Handlers are attached only after the boxes are set from the state. Attaching them
             // earlier would make the initial load raise OnChanged as if the user had edited the
@@ -244,6 +245,10 @@ namespace TalraBex.Dialogues.ControlFormat
         {
             base.SaveChanges();
             CommandBase ret = null;
+            if (mState == null)
+            {
+                return ret;
+            }
             Hashtable props = new Hashtable();
 
             bool oldDel = false;
