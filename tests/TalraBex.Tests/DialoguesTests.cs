@@ -108,6 +108,16 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void TimelineEventsPageCaptionsItsDateBoxesAsDates()
+		{
+			using (TalraBex.Dialogues.ControlFormat.TimelineControlFormatEventsPage page = new TalraBex.Dialogues.ControlFormat.TimelineControlFormatEventsPage())
+			{
+				Assert.Equal(TalraBex.Language.StringCache.Instance["TimelineDialogueShowMeetingDatesCheck"], ((CheckBox)Field(page, "chkShowMeetingDates")).Text);
+				Assert.Equal(TalraBex.Language.StringCache.Instance["TimelineDialogueShowMilestoneDatesCheck"], ((CheckBox)Field(page, "chkShowMilestoneDates")).Text);
+			}
+		}
+
+		[Fact]
 		public void LegendPageSavesAStateThatHasNoLegendData()
 		{
 			Interface.Instance.CreateNewProject(true, null);

@@ -73,10 +73,8 @@ namespace TalraBex.Dialogues.ControlFormat
 			DialoguePageBase.FormatSubsectionLabel(lblEventsExpanation);
 			DialoguePageBase.FormatSubsectionLabel(lblDatesHeader);
 
-			// These checkboxes take their captions from the evidence chain string entries, not
-			// from timeline-specific ones.
-			chkShowMeetingDates.Text = StringCache.Instance[StringCache.EvidenceChainShowProcessNumbers];
-			chkShowMilestoneDates.Text = StringCache.Instance[StringCache.EvidenceChainShowProcessLabels];
+			chkShowMeetingDates.Text = StringCache.Instance[TalraBex.Constants.Language.Tags.DIALOGUE_TIMELINE_SHOW_MEETING_DATES_CHECK];
+			chkShowMilestoneDates.Text = StringCache.Instance[TalraBex.Constants.Language.Tags.DIALOGUE_TIMELINE_SHOW_MILESTONE_DATES_CHECK];
 
 			// The literals are single-precision values widened to double; rounding to one decimal
 			// place gives clean limits, so event width runs 2.0 to 10.0 percent of page width.
