@@ -556,6 +556,7 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.showQuickCustomizeButton = uts.showQuickCustomizeButton;
 			this.showShortcutsInToolTips = uts.showShortcutsInToolTips;
 			this.showToolTips = uts.showToolTips;
+			this.office2007UICompatibility = uts.office2007UICompatibility;
 			this.style = uts.style;
 			// Style was replaced, so the cached resolved style must be recomputed.
 			this.ResetCachedResolvedStyle();
@@ -585,6 +586,8 @@ namespace Infragistics.Win.UltraWinToolbars
 			this.useLargeImagesOnToolbar = uts.useLargeImagesOnToolbar;
 			this.runtimeCustomizationOptions = uts.runtimeCustomizationOptions;
 			this.toolTipDisplayStyle = uts.toolTipDisplayStyle;
+			this.transitionAreas = uts.transitionAreas;
+			this.autoGenerateKeyTips = uts.autoGenerateKeyTips;
 
 			if ( null != this.ribbon )
 				this.ribbon.SubObjectPropChanged -= this.SubObjectPropChangeHandler;

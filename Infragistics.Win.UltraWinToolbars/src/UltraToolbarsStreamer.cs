@@ -76,11 +76,7 @@ namespace Infragistics.Win.UltraWinToolbars
 		internal ToolbarTransitionAreas transitionAreas;
 		internal MiniToolbar miniToolbar;
 		internal bool autoGenerateKeyTips = true;
-		/// <summary>
-		/// Private while the other settings are internal, so code outside this class can't read the
-		/// restored value from the streamer.
-		/// </summary>
-		private bool office2007UICompatibility = true;
+		internal bool office2007UICompatibility = true;
 		
 		/// <summary>
 		/// Used when saving; the manager supplies the data through its own serialization helper.

@@ -123,6 +123,21 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void LoadedLayoutKeepsTheManagersCompatibilityKeyTipAndTransitionSettings()
+		{
+			UltraToolbarsManager loaded = SaveAndLoad(m =>
+			{
+				m.Office2007UICompatibility = false;
+				m.AutoGenerateKeyTips = false;
+				m.TransitionAreas = ToolbarTransitionAreas.None;
+			});
+
+			Assert.False(loaded.Office2007UICompatibility);
+			Assert.False(loaded.AutoGenerateKeyTips);
+			Assert.Equal(ToolbarTransitionAreas.None, loaded.TransitionAreas);
+		}
+
+		[Fact]
 		public void ToolbarHiddenFromItsDockAreaIsSavedAndLoadsBackHidden()
 		{
 			UltraToolbarsManager saved = new UltraToolbarsManager();
