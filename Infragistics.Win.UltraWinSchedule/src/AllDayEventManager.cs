@@ -664,7 +664,7 @@ namespace Infragistics.Win.UltraWinSchedule
 						// all-day event semantics
 						if( appointment.EndDateTime == appointment.EndDateTime.Date && 
 							appointment.StartDateTime != appointment.EndDateTime )
-							return appointment.EndDateTime;
+							return appointment.EndDateTime.AddMilliseconds( -1 );
 						return UltraCalendarInfo.ForceLatestTimeOfDay( ((Appointment)this.allDayEvent).EndDateTime );
 					}
 

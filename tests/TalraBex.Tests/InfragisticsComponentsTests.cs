@@ -291,6 +291,26 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void AnAllDayEventEndingAtTheNextMidnightLeavesThatDaysRowFree()
+		{
+			using (UltraDayView dayView = new UltraDayView())
+			{
+				DateTime date = new DateTime(2024, 3, 4);
+				dayView.CalendarInfo.SelectedDateRanges.Add(dayView.CalendarInfo.GetDay(date, true));
+				dayView.CalendarInfo.SelectedDateRanges.Add(dayView.CalendarInfo.GetDay(date.AddDays(1), true));
+				Appointment first = dayView.CalendarInfo.Appointments.Add(date, date.AddDays(1), "First");
+				first.AllDayEvent = true;
+				Appointment next = dayView.CalendarInfo.Appointments.Add(date.AddDays(1), date.AddDays(2), "Next");
+				next.AllDayEvent = true;
+
+				object manager = typeof(UltraDayView).GetProperty("AllDayEventManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dayView, null);
+				IEnumerable events = (IEnumerable)manager.GetType().GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager, null);
+				foreach (object allDayEvent in events)
+					Assert.Equal(0, (int)allDayEvent.GetType().GetProperty("Row", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(allDayEvent, null));
+			}
+		}
+
+		[Fact]
 		public void EscapeBeforeAnAllDayResizeStartedChangesNothing()
 		{
 			using (UltraDayView dayView = new UltraDayView())
