@@ -558,8 +558,6 @@ namespace Infragistics.Win.UltraWinToolbars
 							uiRole.ResolveAppearance( ref appearance, ref requestedProps, RoleState.MenuTrackDrawAsActive );
 					}
 
-					this.ResolveAppearancePhaseDefaults( ref phaseInfo, ref appearance, ref requestedProps );
-
 					if ( resOrder.UseStyleBefore )
 						uiRole.ResolveAppearance( ref appearance, ref requestedProps, RoleState.Normal );
 
@@ -568,6 +566,8 @@ namespace Infragistics.Win.UltraWinToolbars
 						this.ResolveToolLevelAppearanceHelper( phaseInfo.Phase,
 							ref appearance, ref requestedProps, phaseInfo.UseLargeImages, isMenu, isRibbonGroup );
 					}
+
+					this.ResolveAppearancePhaseDefaults( ref phaseInfo, ref appearance, ref requestedProps );
 					break;
 				}
 				case AppearanceResolutionPhase.ToolOwner:
