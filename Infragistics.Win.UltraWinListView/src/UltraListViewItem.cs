@@ -49,6 +49,7 @@ namespace Infragistics.Win.UltraWinListView
 		private int visibleIndexInGroup = -1;
 		private Size textSizeIconic = Size.Empty;
 		private Size textSizeList = Size.Empty;
+		private int textSizeListVersion = UltraListViewItemVersionNumbers.dirtyNumber;
 		internal UltraListViewItemVersionNumbers versionNumbers = new UltraListViewItemVersionNumbers();
         private UltraListViewSubItem[] deSerializedSubItems = null;
 		private bool isMeasuring = false;
@@ -785,12 +786,11 @@ namespace Infragistics.Win.UltraWinListView
 				UltraListView listView = this.Control;
 
 				if ( listView != null &&
-					 listView.versionNumberManager.ItemTextSizeVersion != this.versionNumbers.TextSizeVersion )
+					 listView.versionNumberManager.ItemTextSizeVersion != this.textSizeListVersion )
 				{
-					// TextSizeList shares the same TextSizeVersion stamp as TextSizeIconic.
-					// Reading one property after a version bump marks the item current, and the
-					// other property then returns its older cached size without remeasuring.
-					this.versionNumbers.TextSizeVersion = listView.versionNumberManager.ItemTextSizeVersion;
+					// TextSizeList keeps its own stamp, so reading TextSizeIconic after a version
+					// bump does not leave this size unmeasured.
+					this.textSizeListVersion = listView.versionNumberManager.ItemTextSizeVersion;
 
 					EmbeddableEditorBase editor = listView.ItemSettingsResolved.Editor;
 
@@ -1423,6 +1423,7 @@ namespace Infragistics.Win.UltraWinListView
 			this.visibleIndexInGroup = -1;
 			this.textSizeIconic = Size.Empty;
 			this.textSizeList = Size.Empty;
+			this.textSizeListVersion = UltraListViewItemVersionNumbers.dirtyNumber;
 			this.versionNumbers = new UltraListViewItemVersionNumbers( );
 			this.deSerializedSubItems = null;
 

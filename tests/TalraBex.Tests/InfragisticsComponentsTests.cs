@@ -221,11 +221,35 @@ namespace TalraBex.Tests
 	}
 
 	/// <summary>
-	/// UltraListView's view settings as they are saved and reset, and its accessible objects while the
-	/// control has no layout to navigate.
+	/// UltraListView's view settings as they are saved and reset, its accessible objects while the
+	/// control has no layout to navigate, and an item's measured text size.
 	/// </summary>
 	public class ListViewSettingsTests
 	{
+		private const System.Reflection.BindingFlags Internal = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
+		private static object Read(object target, string name)
+		{
+			return target.GetType().GetProperty(name, Internal).GetValue(target, null);
+		}
+
+		[Fact]
+		public void TheListTextSizeIsRemeasuredAfterTheIconicOneIsRead()
+		{
+			using (UltraListView list = new UltraListView())
+			{
+				UltraListViewItem item = list.Items.Add("a", "x");
+				int before = ((System.Drawing.Size)Read(item, "TextSizeList")).Width;
+
+				item.Value = "a text many times longer than the first";
+				object versions = typeof(UltraListView).GetField("versionNumberManager", Internal).GetValue(list);
+				versions.GetType().GetMethod("DirtyAll").Invoke(versions, null);
+				Read(item, "TextSizeIconic");
+
+				Assert.True(((System.Drawing.Size)Read(item, "TextSizeList")).Width > before);
+			}
+		}
+
 		[Fact]
 		public void ChangedViewSettingsAreSavedAndComeBack()
 		{
