@@ -291,10 +291,12 @@ namespace TalraBex.Tests
 	using System.Reflection;
 	using Infragistics.Win.UltraWinSchedule;
 	using Infragistics.Win.UltraWinSchedule.DayView;
+	using Infragistics.Win.UltraWinSchedule.MonthViewMulti;
 
 	/// <summary>
-	/// The schedule component's day view and month view: the borders and resizing of all-day events,
-	/// working hours, and selection by accessibility clients and by ranges of weeks and holidays.
+	/// The schedule component's day view and month views: the borders, rows and resizing of all-day events,
+	/// working hours, the month headers' scroll buttons, and selection by accessibility clients and by
+	/// ranges of weeks and holidays.
 	/// </summary>
 	public class ScheduleTests
 	{
@@ -419,6 +421,30 @@ namespace TalraBex.Tests
 				selection.SetPivotItem(calendar.GetDay(start, true), false);
 				Assert.False(selection.SelectRange(second, false));
 				Assert.False(selection.UnselectRange(second, false));
+			}
+		}
+
+		[Fact]
+		public void MonthButtonsAlignedToTheHeadersFollowTheTopRightOneAndMakeNoYearButton()
+		{
+			using (UltraMonthViewMulti monthView = new UltraMonthViewMulti())
+			{
+				monthView.Size = new System.Drawing.Size(500, 200);
+				monthView.MonthDimensions = new System.Drawing.Size(2, 1);
+				monthView.YearScrollButtonsVisible = false;
+				UIElement main = new UltraMonthViewMultiUIElement(monthView);
+				main.Rect = new System.Drawing.Rectangle(0, 0, 500, 200);
+				System.Drawing.Rectangle header = main.GetDescendant(typeof(MonthUIElement), monthView.VisibleMonths[0, 1]).GetDescendant(typeof(MonthHeaderAreaUIElement)).RectInsideBorders;
+
+				typeof(MonthViewMultiScrollButtonUIElementBase).GetMethod("PositionElementHelper", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] {
+					main, monthView, true, false, 12, true, main.Rect, 0, new System.Drawing.Size(2, 2), main.Rect.Width, null });
+
+				Assert.Null(main.GetDescendant(typeof(YearScrollButtonUIElement)));
+				UIElement right = null;
+				foreach (UIElement button in main.ChildElements)
+					if (button is MonthScrollButtonUIElement && ((MonthScrollButtonUIElement)button).ScrollButtonType == ScrollButton.Right)
+						right = button;
+				Assert.Equal(header.Right - 14, right.Rect.X);
 			}
 		}
 

@@ -256,15 +256,12 @@ namespace Infragistics.Win.UltraWinSchedule.MonthViewMulti
 				if ( null != rightTopHeaderElem )
 				{
 					Rectangle rcRightTopHeader = rightTopHeaderElem.RectInsideBorders;
-					if ( yearScrollButtonsVisible )
+					if ( monthScrollButtonsVisible )
 					{
-						// Here the inner right slot is placed only when year buttons are visible,
-						// and the outer slot only when month buttons are visible. The rectangles
-						// themselves were created for the opposite flags above.
 						containersRects[ 0 ].X = rcRightTopHeader.Right - (widthOffset + scrollSideLen + spacing);
 						containersRects[ 0 ].Y = rcRightTopHeader.Y + heightOffset;
 					}
-					if ( monthScrollButtonsVisible )
+					if ( yearScrollButtonsVisible )
 					{
 						containersRects[ 1 ].X = rcRightTopHeader.Right - (widthOffset + scrollSideLen);
 						containersRects[ 1 ].Y = rcRightTopHeader.Y + heightOffset;
