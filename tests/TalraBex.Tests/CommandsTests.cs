@@ -180,4 +180,42 @@ namespace TalraBex.Tests
 			Assert.Contains(lOther, System.Linq.Enumerable.Cast<ActivityGroup>(lProject.ActivityGroups));
 		}
 	}
+
+	/// <summary>
+	/// What the program stores and reads back with the binary formatter: a view's control states
+	/// (in the .pxp file).
+	/// </summary>
+	[Collection("DataModel")]
+	public class StoredStateTests : System.IDisposable
+	{
+		public void Dispose()
+		{
+			Interface.Instance.CloseFile();
+		}
+
+		private static GridControlState ContactGridReadBack(object xiFilterValue)
+		{
+			ContactListViewState lSaved = new ContactListViewState(System.Guid.NewGuid(), eViewType.ContactList, "Contacts");
+			lSaved.InitialiseEmptyControlStates();
+			GridControlState.GridBaseFilterCondition lCondition = new GridControlState.GridBaseFilterCondition();
+			lCondition.ComparisonValue = xiFilterValue;
+			GridControlState.GridBaseFilter lFilter = new GridControlState.GridBaseFilter();
+			lFilter.FilterConditions = new GridControlState.GridBaseFilterCondition[] { lCondition };
+			((GridControlState)lSaved.GetControlState(eControlType.ContactList)).ColumnFilters = new GridControlState.GridBaseFilter[] { lFilter };
+
+			ContactListViewState lRead = new ContactListViewState(System.Guid.NewGuid(), eViewType.ContactList, "Contacts");
+			lRead.ControlStateSerialisable = lSaved.ControlStateSerialisable;
+			return (GridControlState)lRead.GetControlState(eControlType.ContactList);
+		}
+
+		[Fact]
+		public void ControlStatesReadBackHoldOnlyTheTypesTheProgramWrites()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			Assert.Equal("Smith", ContactGridReadBack("Smith").ColumnFilters[0].FilterConditions[0].ComparisonValue);
+
+			// A value of a type the program never stores is not read: the view gets its defaults.
+			Assert.Null(ContactGridReadBack(new System.Version(1, 0)).ColumnFilters);
+		}
+	}
 }

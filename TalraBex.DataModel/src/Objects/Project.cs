@@ -2564,7 +2564,7 @@ namespace TalraBex.DataModel.Objects
 		/// <summary>
 		/// Limits the types that may be read back from stored view and control state.
 		/// </summary>
-		private sealed class StateTypeBinder : SerializationBinder
+		internal sealed class StateTypeBinder : SerializationBinder
 		{
 			public override Type BindToType(string assemblyName, string typeName)
 			{

@@ -250,6 +250,7 @@ namespace TalraBex.DataModel.UIState
 				MemoryStream stream = new MemoryStream(value);
 				BinaryFormatter b = new BinaryFormatter();
 				b.AssemblyFormat = FormatterAssemblyStyle.Simple;
+				b.Binder = new Project.StateTypeBinder();
 				ControlState[] serStates = new ControlState[0];
 				
 				try
