@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace TalraBex.DataModel
@@ -136,6 +138,7 @@ namespace TalraBex.DataModel
             using (FileStream stream = new FileStream(xiFilename, FileMode.Open))
             {
                 BinaryFormatter formatter = new BinaryFormatter();
+                formatter.Binder = new ScriptTypeBinder();
                 result = formatter.Deserialize(stream);
                 stream.Close();
             }
@@ -169,6 +172,22 @@ namespace TalraBex.DataModel
             set
             {
                 mFilename = value;
+            }
+        }
+
+        /// <summary>
+        /// Limits the types that may be read back from a script to those of the stored state, and
+        /// the holder in which the formatter writes a recorded Type (CreateObjectFromType).
+        /// </summary>
+        private sealed class ScriptTypeBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == "System.UnitySerializationHolder" && new AssemblyName(assemblyName).Name == "mscorlib")
+                {
+                    return typeof(object).Assembly.GetType(typeName);
+                }
+                return new Objects.Project.StateTypeBinder().BindToType(assemblyName, typeName);
             }
         }
 	}

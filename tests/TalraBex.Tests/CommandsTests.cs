@@ -183,13 +183,15 @@ namespace TalraBex.Tests
 
 	/// <summary>
 	/// What the program stores and reads back with the binary formatter: a view's control states
-	/// (in the .pxp file).
+	/// (in the .pxp file) and a recorded script (.pxs).
 	/// </summary>
 	[Collection("DataModel")]
 	public class StoredStateTests : System.IDisposable
 	{
 		public void Dispose()
 		{
+			ScriptCommand.ScriptingEnabled = false;
+			CommandManager.Instance.ClearUndoStacks();
 			Interface.Instance.CloseFile();
 		}
 
@@ -216,6 +218,28 @@ namespace TalraBex.Tests
 
 			// A value of a type the program never stores is not read: the view gets its defaults.
 			Assert.Null(ContactGridReadBack(new System.Version(1, 0)).ColumnFilters);
+		}
+
+		[Fact]
+		public void ARecordedScriptReadsBackAndOneHoldingOtherTypesIsRefused()
+		{
+			string lScript = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid() + ".pxs");
+			((ArrayList)typeof(ScriptCommand).GetField("mCommandList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			ScriptCommand.ScriptingEnabled = true;
+			Interface.Instance.CreateNewProject(true, null);
+			Contact lContact = (Contact)Interface.Instance.CreateObjectFromType(typeof(Contact), System.Guid.NewGuid());
+			CommandManager.Instance.ExecuteCommand(new UpdateCommand(lContact, typeof(Contact).GetProperty("Name"), "Fiona Reid", eUndoBehaviour.Normal));
+			ScriptCommand.FlushList(lScript);
+
+			ArrayList lRead = ScriptCommand.ReadList(lScript);
+			Assert.Equal(new eScriptCommand[] { eScriptCommand.CreateNewProject, eScriptCommand.CreateObjectFromType, eScriptCommand.ExecuteCommand },
+				System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ScriptCommand>(lRead), c => c.Command)));
+			Assert.Equal(typeof(Contact), ((TalraBex.Common.Pair)((ScriptCommand)lRead[1]).Data).First);
+
+			ScriptCommand.AddCommandToList(new ScriptCommand(eScriptCommand.ScriptFailure, new System.Version(1, 0)));
+			ScriptCommand.FlushList(lScript);
+			Assert.Throws<System.Runtime.Serialization.SerializationException>(() => ScriptCommand.ReadList(lScript));
+			System.IO.File.Delete(lScript);
 		}
 	}
 }
