@@ -246,9 +246,9 @@ namespace TalraBex.DataModel
           // under the new key, which throws if another object already holds it.
           if ( !mGuidSet )
           {
+            DeleteGuidFromLookup();
             mGuid = value;
 
-            DeleteGuidFromLookup();
             AddGuidToLookup();
             mGuidSet = true;
           }

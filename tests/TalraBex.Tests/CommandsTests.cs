@@ -182,8 +182,8 @@ namespace TalraBex.Tests
 	}
 
 	/// <summary>
-	/// What the program stores and reads back with the binary formatter: a view's control states
-	/// (in the .pxp file) and a recorded script (.pxs).
+	/// What the program stores and reads back: the objects and view control states of a project
+	/// file (.pxp), and a recorded script (.pxs).
 	/// </summary>
 	[Collection("DataModel")]
 	public class StoredStateTests : System.IDisposable
@@ -240,6 +240,23 @@ namespace TalraBex.Tests
 			ScriptCommand.FlushList(lScript);
 			Assert.Throws<System.Runtime.Serialization.SerializationException>(() => ScriptCommand.ReadList(lScript));
 			System.IO.File.Delete(lScript);
+		}
+
+		[Fact]
+		public void AnObjectReadFromAProjectFileIsLookedUpUnderItsSavedGuidOnly()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			System.Xml.Serialization.XmlSerializer lSerializer = new System.Xml.Serialization.XmlSerializer(typeof(Contact));
+			System.IO.StringWriter lFile = new System.IO.StringWriter();
+			lSerializer.Serialize(lFile, Interface.Instance.CreateObjectFromType(typeof(Contact), System.Guid.NewGuid(), false));
+
+			// As a project file is read: the lookup is emptied, then each object is made and given
+			// its saved Guid.
+			DataObjectBase.ClearGuids();
+			lSerializer.Deserialize(new System.IO.StringReader(lFile.ToString()));
+			string[] lKeys = DataObjectBase.GuidsToString().Split(new char[] { ':' }, System.StringSplitOptions.RemoveEmptyEntries);
+			Assert.Single(lKeys);
+			Assert.Equal(new System.Guid(lKeys[0]), DataObjectBase.DataObjectFromGuid(new System.Guid(lKeys[0])).Guid);
 		}
 	}
 }
