@@ -177,13 +177,14 @@ namespace TalraBex.DataModel
 
         /// <summary>
         /// Limits the types that may be read back from a script to those of the stored state, and
-        /// the holder in which the formatter writes a recorded Type (CreateObjectFromType).
+        /// the holders in which the formatter writes a recorded Type (CreateObjectFromType) and a
+        /// recorded command's PropertyInfo.
         /// </summary>
-        private sealed class ScriptTypeBinder : SerializationBinder
+        public sealed class ScriptTypeBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
-                if (typeName == "System.UnitySerializationHolder" && new AssemblyName(assemblyName).Name == "mscorlib")
+                if ((typeName == "System.UnitySerializationHolder" || typeName == "System.Reflection.MemberInfoSerializationHolder") && new AssemblyName(assemblyName).Name == "mscorlib")
                 {
                     return typeof(object).Assembly.GetType(typeName);
                 }

@@ -61,7 +61,9 @@ namespace TalraBex.GUI
 				case eScriptCommand.ExecuteCommand:
 					using (MemoryStream lStream = new MemoryStream((byte[])xiCommand.Data))
 					{
-						CommandBase lCommand = (CommandBase)new BinaryFormatter().Deserialize(lStream);
+						BinaryFormatter lFormatter = new BinaryFormatter();
+						lFormatter.Binder = new ScriptCommand.ScriptTypeBinder();
+						CommandBase lCommand = (CommandBase)lFormatter.Deserialize(lStream);
 						if (lCommand is ViewChangeCommand)
 						{
 							((ViewChangeCommand)lCommand).ViewChangeManager = xiDataScreen;

@@ -235,6 +235,14 @@ namespace TalraBex.Tests
 			Assert.Equal(new eScriptCommand[] { eScriptCommand.CreateNewProject, eScriptCommand.CreateObjectFromType, eScriptCommand.ExecuteCommand },
 				System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ScriptCommand>(lRead), c => c.Command)));
 			Assert.Equal(typeof(Contact), ((TalraBex.Common.Pair)((ScriptCommand)lRead[1]).Data).First);
+			// The recorded command plays back; one whose bytes hold another type is refused as it is read.
+			CommandManager.Instance.Undo();
+			new TalraBex.GUI.ScriptInterpreter(new ArrayList { lRead[2] }).Go(null, 0);
+			Assert.Equal("Fiona Reid", lContact.Name);
+			System.IO.MemoryStream lForeign = new System.IO.MemoryStream();
+			new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(lForeign, new System.Version(1, 0));
+			Assert.Throws<System.Runtime.Serialization.SerializationException>(() =>
+				new TalraBex.GUI.ScriptInterpreter(new ArrayList { new ScriptCommand(eScriptCommand.ExecuteCommand, lForeign.ToArray()) }).Go(null, 0));
 
 			ScriptCommand.AddCommandToList(new ScriptCommand(eScriptCommand.ScriptFailure, new System.Version(1, 0)));
 			ScriptCommand.FlushList(lScript);
