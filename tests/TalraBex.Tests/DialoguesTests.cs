@@ -171,6 +171,8 @@ namespace TalraBex.Tests
 			TalraBex.DataModel.UIState.GridControlState actions = (TalraBex.DataModel.UIState.GridControlState)actionList.GetControlState(TalraBex.DataModel.UIState.eControlType.ActionList);
 			using (TalraBex.Dialogues.GridSortDialogue.ImportUDSOSortDialogue dialogue = new TalraBex.Dialogues.GridSortDialogue.ImportUDSOSortDialogue(new TalraBex.ControlLib.Grid.ActionListColumnHelper(), TalraBex.DataModel.UIState.eViewType.ActivityGroupDetail, TalraBex.DataModel.UIState.eViewType.ActionList, actionList, null, null))
 			{
+				// The choice to import the group detail view's order is captioned with that view.
+				Assert.DoesNotContain("{0}", ((RadioButton)Field(dialogue, "radImportUDSO")).Text);
 				((ComboBox)Field(dialogue, "cmbColumnChooser")).SelectedValue = TalraBex.DataModel.UIState.GridControlState.eColumnName.Comment;
 				((RadioButton)Field(dialogue, "radDescending")).Checked = true;
 				dialogue.SaveChanges();

@@ -58,7 +58,7 @@ namespace TalraBex.DataModel.UIState
         CombinedTimelineView = Timeline, TIMELINE = Timeline, TIMELINE_VIEW = Timeline, eTimeline = Timeline, eViewType_Timeline = Timeline, Status = Timeline,
         ActionListGridsView = ActionList, ActionListView = ActionList, kActionListView = ActionList, ACTIONLISTS = ActionList, cActionList = ActionList,
         ActionListOverTimeView = ActionListOverTime, ACTION_LIST_OVER_TIME = ActionListOverTime, kActionListOverTime = ActionListOverTime,
-        ActivityGroupView = ActivityGroup,
+        ActivityGroupView = ActivityGroupDetail,
         ActivityGroupDetailView = ActivityGroupDetail, ACTIVITYGROUPDETAIL = ActivityGroupDetail, ACTIVITY_GROUP_DETAIL = ActivityGroupDetail,
         ACTIVITYGROUP_DETAIL = ActivityGroupDetail, GroupDetail = ActivityGroupDetail, kActivityGroupDetailView = ActivityGroupDetail,
         eActivityGroupDetailPage = ActivityGroupDetail, SubActivityDetail = ActivityGroupDetail, ActionListByAssignee = ActivityGroupDetail,
