@@ -180,8 +180,8 @@ namespace TalraBex.Dialogues.GridSortDialogue
 			Hashtable lSortProperties = new Hashtable();
 			// These properties are looked up by name on the runtime type of the state, so renaming
 			// them breaks the update without a compile error.
-			PropertyInfo lCollectionComparersPropertyInfo = mControlState.GetType().GetProperty( "SortOrder" );
-			PropertyInfo lColumnSortInfo = mControlState.GetType().GetProperty( "ColumnSortOrder" );
+			PropertyInfo lCollectionComparersPropertyInfo = mControlState.GetType().GetProperty( GridControlState.cControlSortOrderProperty );
+			PropertyInfo lColumnSortInfo = mControlState.GetType().GetProperty( GridControlState.cColumnSortOrderProperty );
 			lSortProperties.Add( lCollectionComparersPropertyInfo, lComparers );
 			lSortProperties.Add( lColumnSortInfo, lSortOrder );
 

@@ -226,13 +226,13 @@ namespace TalraBex.Dialogues.GridSortDialogue
 					// apply only to current AG, or all the AG controls.
 					if (mTargetView == eViewType.CreationView)
 					{
-						propsToCompareInfo = gridControlState.GetType().GetProperty("SortOrder");
-						sortPropsInfo = gridControlState.GetType().GetProperty("ColumnSortOrder");
+						propsToCompareInfo = gridControlState.GetType().GetProperty(GridControlState.cControlSortOrderProperty);
+						sortPropsInfo = gridControlState.GetType().GetProperty(GridControlState.cColumnSortOrderProperty);
 					}
 					else if (mTargetView == eViewType.ActivityGroupView && !chkApplyToAll.Checked)
 					{
-						propsToCompareInfo = gridControlState.GetType().GetProperty("SortOrder");
-						sortPropsInfo = gridControlState.GetType().GetProperty("ColumnSortOrder");
+						propsToCompareInfo = gridControlState.GetType().GetProperty(GridControlState.cControlSortOrderProperty);
+						sortPropsInfo = gridControlState.GetType().GetProperty(GridControlState.cColumnSortOrderProperty);
 						// If the detail state or its activity group is null, the collection stays
 						// empty and only the grid state command is issued.
 						IActivityGroupRO ag = null;
