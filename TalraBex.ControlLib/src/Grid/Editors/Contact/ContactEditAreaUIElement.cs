@@ -182,9 +182,10 @@ namespace TalraBex.ControlLib.Grid.Editors.Contact
                 ContactRenderer renderer;
               
                 // A selected row takes the grid's selected-row colours instead of the cell's own,
-                // so the contact stays in step with the row highlight. The cell is dereferenced
-                // here without a null check, so a Contact value means a cell context is assumed.
-                if (cell.Row.Selected)
+                // so the contact stays in step with the row highlight; with no grid found the
+                // cell's own colours apply. The cell is dereferenced here without a null check, so
+                // a Contact value means a cell context is assumed.
+                if (grid != null && cell.Row.Selected)
                 {
                     renderer = new ContactRenderer((TalraBex.DataModel.Objects.Contact)cacheitem, drawFont, grid.DisplayLayout.Override.SelectedRowAppearance.BackColor, grid.DisplayLayout.Override.SelectedRowAppearance.ForeColor, embeddable.IsToolTip);
                 }
