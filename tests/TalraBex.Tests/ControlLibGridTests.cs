@@ -675,6 +675,24 @@ namespace TalraBex.Tests
 			Assert.True(CommandManager.Instance.Undo());
 			Assert.Single(lState.ColumnFilters);
 		}
+
+		[Fact]
+		public void TheProjectTeamFiltersYesAndNoEntriesMatchTheContactsInAndOutOfTheTeam()
+		{
+			mAnn.ProjectTeam = true;
+			mBob.ProjectTeam = false;
+			EditGrid lGrid = new EditGrid(mController.GetBodyControlState(), mAnn, mBob);
+			ContactListColumnHelper lHelper = new ContactListColumnHelper();
+			UltraGridColumn lColumn = lGrid.Grid.DisplayLayout.Bands[0].Columns[GridControlState.eColumnName.ProjectTeam.ToString()];
+
+			Infragistics.Win.ValueListItem[] lItems = lHelper.ShowItemsInFilter(GridControlState.eColumnName.ProjectTeam);
+			FilterCondition lYes = lHelper.NewFilterCondition(GridControlState.eColumnName.ProjectTeam, lColumn, FilterComparisionOperator.Equals, lItems[0].DataValue);
+			FilterCondition lNo = lHelper.NewFilterCondition(GridControlState.eColumnName.ProjectTeam, lColumn, FilterComparisionOperator.Equals, lItems[1].DataValue);
+
+			Assert.True(lYes.MeetsCriteria(lGrid.Grid.Rows[0]));
+			Assert.False(lYes.MeetsCriteria(lGrid.Grid.Rows[1]));
+			Assert.True(lNo.MeetsCriteria(lGrid.Grid.Rows[1]));
+		}
 	}
 }
 

@@ -152,12 +152,12 @@ namespace TalraBex.ControlLib.Grid
 			{
 				retVal = new ValueListItem[2];
 				retVal[0] = new ValueListItem();
-				// Yes and No carry the Action and Meeting event names as their data values.
-				retVal[0].DataValue = eEventType.Action.ToString();
+				// Yes and No carry true and false as their data values, which the column holds.
+				retVal[0].DataValue = true;
 				retVal[0].DisplayText = StringCache.Instance["BooleanEditorYesTag"];
 
 				retVal[1] = new ValueListItem();
-				retVal[1].DataValue = eEventType.Meeting.ToString();
+				retVal[1].DataValue = false;
 				retVal[1].DisplayText = StringCache.Instance["BooleanEditorNoTag"];
 			}
 
