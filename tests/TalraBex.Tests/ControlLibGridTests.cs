@@ -399,6 +399,35 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void OnlySpacesTypedIntoAnActionsActivityGroupCellLeaveItsGroupAsItWas()
+		{
+			IActivityGroupRO lGroup = mProject.ActivityGroups.Cast<IActivityGroupRO>().Single(xiGroup => xiGroup.Type == eActivityGroupType.ProjectProcess);
+			SubActivityGroup lSubGroup = (SubActivityGroup) lGroup.SubActivityGroups[0];
+			Event lAction = (Event) Interface.Instance.CreateObjectFromType(typeof(Event), Guid.NewGuid(), false);
+			lAction.EventType = eEventType.Action;
+			lAction.Comment = "Action";
+			lAction.ResponsibleContact = mProject.Contacts[0];
+			lSubGroup.Events.Add(lAction);
+			UltraGrid lGrid = GridOf(FirstPageGrid(eViewType.ActionList, "usrActionList"));
+			UltraGridCell lCell = lGrid.Rows[0].Cells[GridControlState.eColumnName.SubActivity.ToString()];
+			TalraBex.ControlLib.Grid.Editors.ActivityGroup.ActivityGroupEditor lEditor = (TalraBex.ControlLib.Grid.Editors.ActivityGroup.ActivityGroupEditor) lCell.EditorResolved;
+			lGrid.ActiveCell = lCell;
+			Assert.True(lGrid.PerformAction(UltraGridAction.EnterEditMode));
+
+			// Typed text that names no group leaves no item of the list selected.
+			System.Windows.Forms.ComboBox lCombo = (System.Windows.Forms.ComboBox) typeof(TalraBex.ControlLib.Grid.Editors.ActivityGroup.ActivityGroupEditor).GetProperty("ActivityGroupComboEditor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lEditor);
+			lCombo.SelectedIndex = -1;
+			lCombo.Text = "   ";
+			lGrid.PerformAction(UltraGridAction.ExitEditMode);
+
+			Assert.False(lGrid.IsInEditMode);
+			Assert.Same(lSubGroup, lAction.SubActivityGroup);
+			SubActivityGroup lShown = lCell.Value as SubActivityGroup;
+			Assert.NotNull(lShown);
+			Assert.Equal(lSubGroup.Guid, lShown.Guid);
+		}
+
+		[Fact]
 		public void AContactListPageForTwoContactsShowsTwoRowsAndExportsAHeaderAndTwoLines()
 		{
 			// The new project's own contact and one more.

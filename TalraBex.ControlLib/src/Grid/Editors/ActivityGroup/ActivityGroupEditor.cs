@@ -373,8 +373,8 @@ namespace TalraBex.ControlLib.Grid.Editors.ActivityGroup
 						if (null != ActivityGroupComboEditor.Value)
 						{
                             string activityGroupName = ActivityGroupComboEditor.Value.ToString();
-							// Whitespace-only text creates nothing and leaves mActivityGroupData
-							// null.
+							// Whitespace-only text creates nothing and restores the value held
+							// before.
 							if ( activityGroupName.Trim().Length > 0)
 							{
 								ListDictionary parameters = new ListDictionary();
@@ -396,6 +396,10 @@ namespace TalraBex.ControlLib.Grid.Editors.ActivityGroup
 
 								// this also needed to inform the grid of the new stuff
 								InternalRaiseValueChanged();
+							}
+							else
+							{
+								mActivityGroupData = backupGroup;
 							}
 						}
 						else
