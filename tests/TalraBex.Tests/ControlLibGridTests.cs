@@ -722,6 +722,21 @@ namespace TalraBex.Tests
 			Assert.False(lYes.MeetsCriteria(lGrid.Grid.Rows[1]));
 			Assert.True(lNo.MeetsCriteria(lGrid.Grid.Rows[1]));
 		}
+
+		[Fact]
+		public void ClearingTheValueOfAnImpactOrIssueStatusEditorLeavesNoItemSelected()
+		{
+			TalraBex.ControlLib.Grid.Editors.ImpactComboEditor lImpact = new TalraBex.ControlLib.Grid.Editors.ImpactComboEditor();
+			TalraBex.ControlLib.Grid.Editors.IssueStatusComboEditor lStatus = new TalraBex.ControlLib.Grid.Editors.IssueStatusComboEditor();
+			lImpact.Value = eIssueImpact.High;
+			lStatus.Value = eIssueStatus.Live;
+
+			lImpact.Value = null;
+			lStatus.Value = null;
+
+			Assert.Null(lImpact.SelectedItem);
+			Assert.Null(lStatus.SelectedItem);
+		}
 	}
 }
 

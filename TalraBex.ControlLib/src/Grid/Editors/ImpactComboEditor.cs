@@ -156,9 +156,13 @@ namespace TalraBex.ControlLib.Grid.Editors
     private void ImpactComboEditor_SelectionChanged(object sender, System.EventArgs e)
     {
       Trace.Write(eTraceLevel.FLOW, "Entry: ImpactComboEditor.SelectionChanged()");
-      // SelectedItem is not checked for null, so clearing the selection would throw here.
-      Appearance.BackColor = SelectedItem.Appearance.BackColor;
-      Appearance.ForeColor = SelectedItem.Appearance.ForeColor;
+      // SelectedItem is null when the value matches no item; the colours then keep their last
+      // values.
+      if (SelectedItem != null)
+      {
+        Appearance.BackColor = SelectedItem.Appearance.BackColor;
+        Appearance.ForeColor = SelectedItem.Appearance.ForeColor;
+      }
       Trace.Write(eTraceLevel.FLOW, "Exit : ImpactComboEditor.SelectionChanged()");
     }
     #endregion

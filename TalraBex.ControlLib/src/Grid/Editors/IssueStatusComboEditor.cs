@@ -143,9 +143,13 @@ namespace TalraBex.ControlLib.Grid.Editors
     private void IssueStatusComboEditor_SelectionChanged(object sender, System.EventArgs e)
     {
       Trace.Write(eTraceLevel.FLOW, "Entry: IssueStatusComboEditor.SelectionChanged()");
-      // SelectedItem is not checked for null, so clearing the selection would throw here.
-      Appearance.BackColor = SelectedItem.Appearance.BackColor;
-      Appearance.ForeColor = SelectedItem.Appearance.ForeColor;
+      // SelectedItem is null when the value matches no item; the colours then keep their last
+      // values.
+      if (SelectedItem != null)
+      {
+        Appearance.BackColor = SelectedItem.Appearance.BackColor;
+        Appearance.ForeColor = SelectedItem.Appearance.ForeColor;
+      }
       Trace.Write(eTraceLevel.FLOW, "Exit : IssueStatusComboEditor.SelectionChanged()");
     }
     #endregion
