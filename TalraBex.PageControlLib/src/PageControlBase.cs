@@ -681,12 +681,12 @@ namespace TalraBex.PageControlLib
 
         public virtual void ImportUDSORequestedHandler(object sender, System.EventArgs e)
         {
-            Trace.Write(eTraceLevel.NORMAL, "PageLevel.ApplyUDSORequestedHandler");
+            Trace.Write(eTraceLevel.NORMAL, "PageLevel.ImportUDSORequestedHandler");
 
-            if (OnRequestUDSOApply != null)
-                OnRequestUDSOApply(this, e);
+            if (OnRequestUDSOImport != null)
+                OnRequestUDSOImport(this, e as UDSOImportRequestArgs);
 
-            Trace.Write(eTraceLevel.NORMAL, "PageLevel.ApplyUDSORequestedHandler");
+            Trace.Write(eTraceLevel.NORMAL, "PageLevel.ImportUDSORequestedHandler");
         }
 
         public virtual void OnHeaderLayoutChangedHandler(object xiObject, HeaderBaseStateEventArgs xiArgs)

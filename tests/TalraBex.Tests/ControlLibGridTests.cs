@@ -428,6 +428,23 @@ namespace TalraBex.Tests
 		}
 
 		[Fact]
+		public void AnImportRequestThatAPageHandlesIsPassedOnAsAnImportAndNotAsAnApply()
+		{
+			ContactListPageControl lPage = new ContactListPageControl(mProject.ViewState(eViewType.ContactList));
+			GC.SuppressFinalize(typeof(PageControlBase).GetProperty("usrHeader", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(lPage));
+			TalraBex.ControlLib.Events.UDSOImportRequestArgs lRequest = new TalraBex.ControlLib.Events.UDSOImportRequestArgs(eViewType.ActionList, eViewType.Date, null);
+			object lImported = null;
+			bool lApplied = false;
+			lPage.OnRequestUDSOImport += delegate(object xiSender, TalraBex.ControlLib.Events.UDSOImportRequestArgs xiArgs) { lImported = xiArgs; };
+			lPage.OnRequestUDSOApply += delegate { lApplied = true; };
+
+			lPage.ImportUDSORequestedHandler(null, lRequest);
+
+			Assert.Same(lRequest, lImported);
+			Assert.False(lApplied);
+		}
+
+		[Fact]
 		public void AContactListPageForTwoContactsShowsTwoRowsAndExportsAHeaderAndTwoLines()
 		{
 			// The new project's own contact and one more.
