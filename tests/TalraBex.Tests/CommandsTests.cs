@@ -266,5 +266,46 @@ namespace TalraBex.Tests
 			Assert.Single(lKeys);
 			Assert.Equal(new System.Guid(lKeys[0]), DataObjectBase.DataObjectFromGuid(new System.Guid(lKeys[0])).Guid);
 		}
+
+		private static ActivityGroup GroupReadBack(ActivityGroup xiSaved)
+		{
+			System.Xml.Serialization.XmlSerializer lSerializer = new System.Xml.Serialization.XmlSerializer(typeof(ActivityGroup));
+			System.IO.StringWriter lFile = new System.IO.StringWriter();
+			lSerializer.Serialize(lFile, xiSaved);
+			// As a project file is read: the dates are set with the loading flag up.
+			DataObjectBase.ClearGuids();
+			Interface.Instance.LoadingProjectFlag = true;
+			try
+			{
+				return (ActivityGroup)lSerializer.Deserialize(new System.IO.StringReader(lFile.ToString()));
+			}
+			finally
+			{
+				Interface.Instance.LoadingProjectFlag = false;
+			}
+		}
+
+		[Fact]
+		public void AGroupWithNoEndDateReadsBackWithNoEndDateAndNoDuration()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			ActivityGroup lGroup = (ActivityGroup)Interface.Instance.CreateObjectFromType(typeof(ActivityGroup), System.Guid.NewGuid(), false);
+			lGroup.StartDateString = "20240105";
+			lGroup.EndDate = TalraBex.Common.DateFormat.GlobalMinDate;
+
+			ActivityGroup lRead = GroupReadBack(lGroup);
+			Assert.Equal(TalraBex.Common.DateFormat.GlobalMinDate, lRead.EndDate);
+			Assert.Equal(0, lRead.Duration);
+		}
+
+		[Fact]
+		public void AGroupWithNoBaselineEndDateReadsBackWithNoBaselineEndDate()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			ActivityGroup lGroup = (ActivityGroup)Interface.Instance.CreateObjectFromType(typeof(ActivityGroup), System.Guid.NewGuid(), false);
+			lGroup.BaselineEndDate = TalraBex.Common.DateFormat.GlobalMinDate;
+
+			Assert.Equal(TalraBex.Common.DateFormat.GlobalMinDate, GroupReadBack(lGroup).BaselineEndDate);
+		}
 	}
 }

@@ -523,9 +523,11 @@ namespace TalraBex.DataModel.Objects
 			}
 			set
 			{
-				// The parsed day is moved to its last millisecond to match the EndDate storage. No
-				// change event fires.
-				mEndDate = ProjectDataObjectBase.DateTimeFromString(value).AddDays(1).AddMilliseconds(-1);
+				// The parsed day is moved to its last millisecond to match the EndDate storage, and
+				// a day at or below GlobalMinDate stays the null date, as in EndDate. No change
+				// event fires.
+				DateTime aDate = ProjectDataObjectBase.DateTimeFromString(value);
+				mEndDate = (aDate <= DateFormat.GlobalMinDate) ? DateFormat.GlobalMinDate : aDate.AddDays(1).AddMilliseconds(-1);
 			}
 		}
 
@@ -692,8 +694,10 @@ namespace TalraBex.DataModel.Objects
 				}
 				else
 				{
-					// As with EndDateString, the parsed day is stored as its last millisecond.
-					mBaselineEndDate = ProjectDataObjectBase.DateTimeFromString(value).AddDays(1).AddMilliseconds(-1);
+					// As with EndDateString, the parsed day is stored as its last millisecond, and
+					// a day at or below GlobalMinDate stays the null date.
+					DateTime aDate = ProjectDataObjectBase.DateTimeFromString(value);
+					mBaselineEndDate = (aDate <= DateFormat.GlobalMinDate) ? DateFormat.GlobalMinDate : aDate.AddDays(1).AddMilliseconds(-1);
 				}
 			}
 		}
