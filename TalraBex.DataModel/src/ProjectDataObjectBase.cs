@@ -1000,7 +1000,8 @@ namespace TalraBex.DataModel
                     lock (mIdLookup.SyncRoot)
                     {
 						// A key held by another object means a duplicate id, which leaves this
-						// object unregistered and mId unchanged; the ContainsKey result is kept
+						// object unregistered under it and mId unchanged, unless both are report
+						// milestones, which share the id; the ContainsKey result is kept
 						// because the indexer alone gives null for both a missing key and a null
 						// value.
 						isDuplicateIdInList = mIdLookup.ContainsKey(value);
@@ -1015,6 +1016,13 @@ namespace TalraBex.DataModel
                             if (!(this is ReportMilestone && dummyValue is ReportMilestone))
                             {
                                 isCorruptId = true;
+                            }
+                            else
+                            {
+                                // The id stays registered to the other milestone; this one takes
+                                // it and gives up its own.
+                                mIdLookup.Remove(mId);
+                                mId = value;
                             }
                         } // if
                         else

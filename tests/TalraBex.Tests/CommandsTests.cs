@@ -307,5 +307,22 @@ namespace TalraBex.Tests
 
 			Assert.Equal(TalraBex.Common.DateFormat.GlobalMinDate, GroupReadBack(lGroup).BaselineEndDate);
 		}
+
+		[Fact]
+		public void AReportMilestoneReadTwiceFromAProjectFileTakesItsSavedIdBothTimes()
+		{
+			Interface.Instance.CreateNewProject(true, null);
+			System.Xml.Serialization.XmlSerializer lSerializer = new System.Xml.Serialization.XmlSerializer(typeof(ReportMilestone));
+			System.IO.StringWriter lFile = new System.IO.StringWriter();
+			ReportMilestone lSaved = new ReportMilestone(System.Guid.NewGuid());
+			lSerializer.Serialize(lFile, lSaved);
+
+			// Report milestones, unlike other objects, may share a Guid and an id: the same one is read twice.
+			DataObjectBase.ClearGuids();
+			ReportMilestone lFirst = (ReportMilestone)lSerializer.Deserialize(new System.IO.StringReader(lFile.ToString()));
+			ReportMilestone lSecond = (ReportMilestone)lSerializer.Deserialize(new System.IO.StringReader(lFile.ToString()));
+			Assert.Equal(lSaved.Id, lFirst.Id);
+			Assert.Equal(lSaved.Id, lSecond.Id);
+		}
 	}
 }
