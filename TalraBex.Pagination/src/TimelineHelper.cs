@@ -541,8 +541,8 @@ namespace TalraBex.Pagination
 
             bool hasPP = true;
             // If a row plus one minimum activity row cannot fit beside the project process
-            // section, the section moves: it is dropped when the first row fails, or shown on
-            // every page when a later row fails.
+            // section, the section moves: it is dropped when the first row fails, or kept to the
+            // first page when a later row fails, so that the later pages get the full height.
             if (ppVal == eShowProjectProcess.FirstPageOnly || 
                 ppVal == eShowProjectProcess.AllPages)
             {
@@ -567,7 +567,7 @@ namespace TalraBex.Pagination
                         }
                         else
                         {
-                            ppVal = eShowProjectProcess.AllPages;
+                            ppVal = eShowProjectProcess.FirstPageOnly;
                         }
 
                         break;
@@ -616,9 +616,9 @@ namespace TalraBex.Pagination
                         assignedPage++;
 
                         nextPage.Add(assignedPage, ar);
-                        if (ppVal == eShowProjectProcess.FirstPageOnly)
+                        if (ppVal == eShowProjectProcess.AllPages)
                             pageHeight = xiPPPageHeightRatio - thisHeight;
-                        else if (ppVal != eShowProjectProcess.FirstPageOnly)
+                        else if (ppVal != eShowProjectProcess.AllPages)
                             pageHeight = xiPageHeightRatio - thisHeight;
 
                         // This takes a label row off once, for the first page opened after the

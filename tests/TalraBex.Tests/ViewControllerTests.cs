@@ -316,8 +316,8 @@ namespace TalraBex.Tests
 	}
 
 	/// <summary>
-	/// The standard timeline with more rows than fit on its first page: the project process section
-	/// takes room only on the pages that show it.
+	/// The standard and the interlaced timeline with more rows than fit on their first page: the
+	/// project process section takes room only on the pages that show it.
 	/// </summary>
 	[Collection("DataModel")]
 	public class TimelinePaginationTests : IDisposable
@@ -346,6 +346,39 @@ namespace TalraBex.Tests
 		{
 			int[] lFirstPageOnly = RowsPerPage(eShowProjectProcess.FirstPageOnly);
 			int[] lAllPages = RowsPerPage(eShowProjectProcess.AllPages);
+
+			Assert.True(lFirstPageOnly[1] > lFirstPageOnly[0], string.Join(",", lFirstPageOnly));
+			Assert.True(lAllPages[1] <= lAllPages[0], string.Join(",", lAllPages));
+		}
+
+		private static int[] InterlacedRowsPerPage(eShowProjectProcess xiShow)
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			// Twelve activity rows at the tallest minimum row height the layout page offers.
+			for (int lSortOrder = lProject.TimelineRows.Count - 1; lSortOrder < 12; lSortOrder++)
+			{
+				TimelineRow lRow = lProject.TimelineRowsRoot.CreateItem(Guid.NewGuid());
+				lRow.Type = eTimelineRowType.MainTimeline;
+				lRow.SortOrder = lSortOrder;
+				lProject.TimelineRows.Add(lRow);
+			}
+			TimelineControlState lState = (TimelineControlState) lProject.ViewState(eViewType.Timeline).GetControlState(eControlType.Timeline);
+			lState.ShowProjectProcess = xiShow;
+			lState.TimelineMode = eTimelineViewMode.InterlacedMeetings;
+			lState.MinActivityGroupRowHeightInterlaced = 0.08f;
+			TimelineHelper lHelper = new TimelineHelper(lState, eViewType.Timeline);
+			lHelper.AddViewData(lProject.TimelineRows);
+			int[] lRows = lHelper.Paginate().Cast<ControlItemAssignment>().Where(xiItem => xiItem.PageNumber > 0)
+				.GroupBy(xiItem => xiItem.PageNumber).OrderBy(xiPage => xiPage.Key).Select(xiPage => xiPage.Count()).ToArray();
+			Interface.Instance.CloseFile();
+			return lRows;
+		}
+
+		[Fact]
+		public void InterlacedPagesAfterTheFirstHoldMoreRowsOnlyWhenTheSectionIsShownOnTheFirstPageAlone()
+		{
+			int[] lFirstPageOnly = InterlacedRowsPerPage(eShowProjectProcess.FirstPageOnly);
+			int[] lAllPages = InterlacedRowsPerPage(eShowProjectProcess.AllPages);
 
 			Assert.True(lFirstPageOnly[1] > lFirstPageOnly[0], string.Join(",", lFirstPageOnly));
 			Assert.True(lAllPages[1] <= lAllPages[0], string.Join(",", lAllPages));
