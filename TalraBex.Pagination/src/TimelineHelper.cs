@@ -921,9 +921,9 @@ namespace TalraBex.Pagination
 
                             if (rowIsUsed)
                             {
-                                // The end date is excluded here, while the box's EndDate is set to
-                                // the end of that day. The last day stays unclaimed.
-                                for (DateTime dayToAdd = startDate; dayToAdd < endDate; dayToAdd = dayToAdd.AddDays(1))
+                                // The end date is claimed too, as the box's EndDate is set to the
+                                // end of that day.
+                                for (DateTime dayToAdd = startDate; dayToAdd <= endDate; dayToAdd = dayToAdd.AddDays(1))
                                 {
                                     testingRow.Add(dayToAdd, iT.AGTextHeightRatio);
                                 }

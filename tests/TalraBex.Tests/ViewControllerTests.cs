@@ -317,7 +317,8 @@ namespace TalraBex.Tests
 
 	/// <summary>
 	/// The standard and the interlaced timeline with more rows than fit on their first page: the
-	/// project process section takes room only on the pages that show it.
+	/// project process section takes room only on the pages that show it. In an interlaced text
+	/// row, text boxes that would cover the same day go in different overlap rows.
 	/// </summary>
 	[Collection("DataModel")]
 	public class TimelinePaginationTests : IDisposable
@@ -382,6 +383,39 @@ namespace TalraBex.Tests
 
 			Assert.True(lFirstPageOnly[1] > lFirstPageOnly[0], string.Join(",", lFirstPageOnly));
 			Assert.True(lAllPages[1] <= lAllPages[0], string.Join(",", lAllPages));
+		}
+
+		[Fact]
+		public void OneDayTextBoxesOnTheSameDayTakeDifferentOverlapRows()
+		{
+			Project lProject = Interface.Instance.CreateNewProject(true, null);
+			DateTime lDay = DateTime.Today.AddDays(3);
+			TimelineRow lTimelineRow = lProject.TimelineRows[1];
+			for (int lGroupNdx = 0; lGroupNdx < 2; lGroupNdx++)
+			{
+				ActivityGroup lGroup = lProject.ActivityGroupsRoot.CreateItem(Guid.NewGuid());
+				lGroup.Title = "Review " + lGroupNdx;
+				lGroup.Type = eActivityGroupType.Normal;
+				// Dated as a saved project dates it on loading: the StartDate and EndDate setters
+				// reach for the project's own activity group by a hidden string.
+				lGroup.StartDateString = lDay.ToString("yyyyMMdd");
+				lGroup.EndDateString = lDay.ToString("yyyyMMdd");
+				lGroup.ResponsibleContact = lProject.Contacts[0];
+				lGroup.TimelineRow = lTimelineRow;
+				lProject.ActivityGroups.Add(lGroup);
+			}
+			// A week-long timeline, on which one day is at least as wide as the narrowest text box.
+			TimelineControlState lState = (TimelineControlState) lProject.ViewState(eViewType.Timeline).GetControlState(eControlType.Timeline);
+			lState.StartDate = DateTime.Today;
+			lState.EndDate = DateTime.Today.AddDays(7);
+			lState.TimelineMode = eTimelineViewMode.InterlacedOutputs;
+			TimelineHelper lHelper = new TimelineHelper(lState, eViewType.Timeline);
+			lHelper.AddViewData(lProject.TimelineRows);
+			TimelineControlItemAssignment lAssignment = lHelper.Paginate().OfType<TimelineControlItemAssignment>().Single(xiItem => xiItem.DataItem == lTimelineRow);
+
+			int[] lOverlapRows = lAssignment.InterlacedItemDetails.Cast<TalraBex.ControlLib.TimelineDetails.InterlacedText>()
+				.Where(xiText => !xiText.Hidden).Select(xiText => xiText.Row).OrderBy(xiRow => xiRow).ToArray();
+			Assert.Equal(new[] { 0, 1 }, lOverlapRows);
 		}
 	}
 
