@@ -196,7 +196,7 @@ namespace TalraBex.Dialogues.ControlFormat
 					ControlHeight -= MeetingHeight;
 
 					// Substract the Lanel height
-					ControlHeight -= mState.LabelRowHeight * 100;
+					ControlHeight -= mState.LabelRowHeight;
 
 					// Substract 5 pixels for the Separator we include between the 2 timelines
 					if( ResizeManager.SlideSize.Height > 0 )
@@ -210,7 +210,7 @@ namespace TalraBex.Dialogues.ControlFormat
 					ControlHeight -= MilestoneHeight;
 
 					// Substract the Lanel height
-					ControlHeight -= mState.LabelRowHeight * 100;
+					ControlHeight -= mState.LabelRowHeight;
 
 					// Substract 5 pixels for the Separator we include between the 2 timelines
 					if( ResizeManager.SlideSize.Height > 0 )
@@ -218,7 +218,7 @@ namespace TalraBex.Dialogues.ControlFormat
 				}
 
 				// Always substract 1 Lable height for the WW / Calendar
-				ControlHeight -= mState.LabelRowHeight * 100;
+				ControlHeight -= mState.LabelRowHeight;
 
 				// Border around each of the 3 aread
 				ControlHeight -= 3 * (17f / ResizeManager.SlideSize.Height);
