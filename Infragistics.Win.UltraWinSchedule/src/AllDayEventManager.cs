@@ -338,10 +338,10 @@ namespace Infragistics.Win.UltraWinSchedule
 					{
 						DateTime currentDate = this.dayView.VisibleDays[ originatingDay ].Date;
 
-						// The end day is moved forward only on the visible day where the
-						// appointment's end date falls. On other days the matched appointment is
-						// left unchanged.
-						if ( appt2.EndDateTime.Date == currentDate )
+						// The end day is moved forward to each later visible day the appointment
+						// covers, so it runs to its end or to the last visible day; an all-day
+						// appointment's end at midnight does not cover that day.
+						if ( allDayEvent.IsDateInRange( currentDate ) )
 							allDayEvent.EndDay = originatingDay;
 					}
 

@@ -336,6 +336,26 @@ namespace TalraBex.Tests
 			}
 		}
 
+		[Theory]
+		[InlineData(2, 1)]
+		[InlineData(5, 2)]
+		public void AnAllDayEventOverSeveralDaysEndsOnTheLastVisibleDayItCovers(int days, int lastCoveredDay)
+		{
+			using (UltraDayView dayView = new UltraDayView())
+			{
+				DateTime date = new DateTime(2024, 3, 4);
+				for (int i = 0; i < 3; i++)
+					dayView.CalendarInfo.SelectedDateRanges.Add(dayView.CalendarInfo.GetDay(date.AddDays(i), true));
+				Appointment appointment = dayView.CalendarInfo.Appointments.Add(date, date.AddDays(days), "Conference");
+				appointment.AllDayEvent = true;
+
+				object manager = typeof(UltraDayView).GetProperty("AllDayEventManager", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dayView, null);
+				IEnumerable events = (IEnumerable)manager.GetType().GetProperty("Events", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager, null);
+				object allDayEvent = Assert.Single(System.Linq.Enumerable.Cast<object>(events));
+				Assert.Equal(dayView.VisibleDays.IndexOf(date.AddDays(lastCoveredDay)), (int)allDayEvent.GetType().GetProperty("EndDay", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(allDayEvent, null));
+			}
+		}
+
 		[Fact]
 		public void EscapeBeforeAnAllDayResizeStartedChangesNothing()
 		{
