@@ -689,8 +689,8 @@ namespace ILOG.Views.Gantt.Windows.Forms {
                             end = SnapTime(_initialTimeInterval.End + deltaTime, _movedReservation, _movedReservationBarStyleInfo.Style, _activityInteractionMode);
                             start = oldGhostInterval.Start;
                             // Only the preview interval is clamped so the end never precedes the
-                            // start; with instant editing the end value is passed on to the event
-                            // handlers and the style as computed.
+                            // start; with instant editing the interval below puts the earlier date
+                            // first, so its end, which the style is given, is still the start.
                             if (!InstantEditing && end < start) end = start; // prevent negative duration
                             break;
                         default:
