@@ -334,8 +334,13 @@ namespace TalraBex.Tests
 			TimelineControlState lState = (TimelineControlState) lProject.ViewState(eViewType.Timeline).GetControlState(eControlType.Timeline);
 			lState.ShowProjectProcess = xiShow;
 			lState.ActivityGroupRowsOnFirstPage = 2;
-			TimelineHelper lHelper = new TimelineHelper(lState, eViewType.Timeline);
-			lHelper.AddViewData(lProject.TimelineRows);
+			return RowsPerPage(lProject, lState);
+		}
+
+		private static int[] RowsPerPage(Project xiProject, TimelineControlState xiState)
+		{
+			TimelineHelper lHelper = new TimelineHelper(xiState, eViewType.Timeline);
+			lHelper.AddViewData(xiProject.TimelineRows);
 			int[] lRows = lHelper.Paginate().Cast<ControlItemAssignment>().Where(xiItem => xiItem.PageNumber > 0)
 				.GroupBy(xiItem => xiItem.PageNumber).OrderBy(xiPage => xiPage.Key).Select(xiPage => xiPage.Count()).ToArray();
 			Interface.Instance.CloseFile();
@@ -367,12 +372,7 @@ namespace TalraBex.Tests
 			lState.ShowProjectProcess = xiShow;
 			lState.TimelineMode = eTimelineViewMode.InterlacedMeetings;
 			lState.MinActivityGroupRowHeightInterlaced = 0.08f;
-			TimelineHelper lHelper = new TimelineHelper(lState, eViewType.Timeline);
-			lHelper.AddViewData(lProject.TimelineRows);
-			int[] lRows = lHelper.Paginate().Cast<ControlItemAssignment>().Where(xiItem => xiItem.PageNumber > 0)
-				.GroupBy(xiItem => xiItem.PageNumber).OrderBy(xiPage => xiPage.Key).Select(xiPage => xiPage.Count()).ToArray();
-			Interface.Instance.CloseFile();
-			return lRows;
+			return RowsPerPage(lProject, lState);
 		}
 
 		[Fact]
